@@ -1,0 +1,11 @@
+using UnityEngine;
+
+[System.Serializable]
+
+public class AssetsbundleCategory : ScriptableObject
+{
+
+    public string[] keys;
+    public string[] values;
+
+}

@@ -1,0 +1,15 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// One way win, with the screen positions it covers.
+/// </summary>
+public class BingoWay
+{
+	public string bingoKey;
+
+	public int symbolid;
+
+	public int score;
+
+	public List<int> screenidx;
+}

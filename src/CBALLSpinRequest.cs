@@ -1,0 +1,11 @@
+using System;
+
+[Serializable]
+public class CBALLSpinRequest : SlotBasicGameMessageRequest
+{
+	public int betcount;
+
+	public BALLOption option;
+
+	public string itemSn;
+}

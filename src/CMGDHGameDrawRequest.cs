@@ -1,0 +1,17 @@
+/// <summary>
+/// Draw request carrying only the seat id.
+/// </summary>
+public class CMGDHGameDrawRequest
+{
+	private string seatId;
+
+	public string getSeatId()
+	{
+		return seatId;
+	}
+
+	public void setSeatId(string seatId)
+	{
+		this.seatId = seatId;
+	}
+}

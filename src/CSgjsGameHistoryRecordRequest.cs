@@ -1,0 +1,6 @@
+public class CSgjsGameHistoryRecordRequest : SlotBasicGameMessageRequest
+{
+	public CSgjsGameHistoryRecordRequest()
+	{
+	}
+}

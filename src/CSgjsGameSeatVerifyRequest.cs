@@ -1,0 +1,6 @@
+public class CSgjsGameSeatVerifyRequest : SlotBasicGameMessageRequest
+{
+	public CSgjsGameSeatVerifyRequest()
+	{
+	}
+}

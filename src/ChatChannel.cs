@@ -1,0 +1,69 @@
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class ChatChannel : MonoBehaviour
+{
+    [SerializeField]
+    private ChatMain chatmain;
+
+    [SerializeField]
+    private Dropdown dropdown;
+
+    public ChannelRoomData roomData { get; private set; }
+
+    /// <summary>
+    /// Loads the channel list, fills the dropdown with public channels only, then joins a random
+    /// channel.
+    /// </summary>
+    public IEnumerator Init()
+    {
+        yield return chatmain.Network.GetChannels();
+        var channelNames = chatmain.Network.channels.channelInfos.Where((info) => info.type == ChannelType.Public).Select((info) => info.name).ToList();
+        dropdown.AddOptions(channelNames);
+        yield return JoinRandomChannel();
+    }
+
+    private IEnumerator JoinRandomChannel()
+    {
+        yield return chatmain.Network.JoinRandomChannel();
+        // The dropdown holds only public channels but this index is taken from the full channel
+        // list, so the two line up only while every channel is public.
+        dropdown.value = chatmain.Network.channels.channelInfos.Select((info) => info.channelID).ToList().IndexOf(chatmain.Network.randomChannel.channel);
+        roomData = new ChannelRoomData(chatmain.Network.randomChannel.channel, chatmain.Network.randomChannel.name);
+        // Called directly to reload messages for the new room; it does nothing while the object is
+        // inactive.
+        OnEnable();
+    }
+
+    public void OnChannelChange(int index)
+    {
+        // Only a mouse-button release switches channel; a value change set from code, such as the
+        // one in JoinRandomChannel, is ignored here.
+        if (Input.GetMouseButtonUp(0) == false) { return; }
+        // The index is looked up in the full channel list, not the filtered dropdown options.
+        StartCoroutine(OnChannelChangeCoroutine(chatmain.Network.channels.channelInfos[index].channelID));
+    }
+
+    private IEnumerator OnChannelChangeCoroutine(int channelID)
+    {
+        yield return chatmain.Network.ChangeChannel(channelID, null);
+        roomData = new ChannelRoomData(chatmain.Network.changeChannel.channel, chatmain.Network.changeChannel.name);
+        OnEnable();
+    }
+
+    private void OnEnable()
+    {
+        // Coroutines cannot start on an inactive object, so this guard is needed when called by
+        // hand.
+        if (gameObject.activeSelf == false) { return; }
+        StartCoroutine(EnableCoroutine());
+    }
+
+    private IEnumerator EnableCoroutine()
+    {
+        yield return chatmain.Room.LoadMessage(roomData);
+    }
+}

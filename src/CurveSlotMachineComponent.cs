@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class CurveSlotMachineComponent:MonoBehaviour
+{
+    [SerializeField]
+    private CurveSlotMachine SlotMachine;
+
+    public CurveSlotMachine slotMachine
+    {
+        get
+        {
+            return SlotMachine;
+        }
+    }
+}

@@ -1,0 +1,10 @@
+/// <summary>
+/// History type with nothing beyond its base class.
+/// </summary>
+public class DOGGYDayHistory : SlotHistoryBase
+{
+    public DOGGYDayHistory()
+        : base()
+    {
+    }
+}

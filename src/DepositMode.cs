@@ -1,0 +1,9 @@
+/// <summary>
+/// Only two values exist, and 0 is the default for an unset field.
+/// </summary>
+public enum DepositMode {
+
+	FormalStore = 0,
+	OfficalWeb = 1,
+
+}

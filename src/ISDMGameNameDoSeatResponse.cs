@@ -1,0 +1,9 @@
+/// <summary>
+/// Inherits getErrorCode from IErrorCode in lowercase form.
+/// </summary>
+public interface ISDMGameNameDoSeatResponse : IErrorCode
+{
+    string getTargeModuleID();
+    string getSeatID();
+    int getMachineid();
+}

@@ -1,0 +1,7 @@
+public interface ITotalSeat
+{
+	/// <summary>
+	/// Returns the total seat count as an int.
+	/// </summary>
+	int getTotalseat();
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Adds nothing to the base daily history.
+/// </summary>
+public class KOWCDayHistory : SlotHistoryBase
+{
+}

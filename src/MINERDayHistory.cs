@@ -1,0 +1,6 @@
+/// <summary>
+/// Shape comes entirely from SlotHistoryBase.
+/// </summary>
+public class MINERDayHistory : SlotHistoryBase
+{
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Spin options, built entirely by the base from auto-play data.
+/// </summary>
+public class MINEROption : SlotOptionBase
+{
+    public MINEROption(AutoPlayData autoplayData) : base(autoplayData)
+    {
+    }
+}

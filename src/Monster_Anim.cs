@@ -1,0 +1,10 @@
+using DG.Tweening;
+using UnityEngine;
+
+public class Monster_Anim : MonoBehaviour
+{
+    public void CloseGameObj()
+    {
+        gameObject.SetActive(false);
+    }
+}

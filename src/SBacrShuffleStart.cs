@@ -1,0 +1,7 @@
+/// <summary>
+/// Step-start message with only the base start time.
+/// </summary>
+public class SBacrShuffleStart : BacrStepStartMsgBase
+{
+
+}

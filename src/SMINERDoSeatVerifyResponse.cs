@@ -1,0 +1,7 @@
+/// <summary>
+/// Adds nothing to the base verify response.
+/// </summary>
+public class SMINERDoSeatVerifyResponse : SlotGameDoSeatVerifyResponse
+{
+
+}

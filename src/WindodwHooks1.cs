@@ -1,0 +1,5 @@
+using UnityEngine;
+using System.Security.Principal;
+
+public class WindodwHooks1 : MonoBehaviour {
+}

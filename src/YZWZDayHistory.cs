@@ -1,0 +1,7 @@
+public class YZWZDayHistory : SlotHistoryBase
+{
+    public YZWZDayHistory()
+    {
+    }
+
+}

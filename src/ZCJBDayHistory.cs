@@ -1,0 +1,7 @@
+/// <summary>
+/// History entry for this game. All its data comes from SlotHistoryBase.
+/// </summary>
+public class ZCJBDayHistory : SlotHistoryBase {
+	public ZCJBDayHistory() {
+	}
+}

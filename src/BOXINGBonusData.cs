@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Newtonsoft.Json;
-using BoxingGameMain;
+using static BoxingGameMain;
 
 /// <summary>
 /// Bonus round result; converts server screen indices into the client's layout of 19 cells in five

@@ -12,6 +12,10 @@ public class CAccountCharacterCreateRequest
 	// 推廣碼
 	public string inviteCode;
 
+    public CAccountCharacterCreateRequest()
+    {
+    }
+
     public CAccountCharacterCreateRequest(string a_name, bool a_gender, string a_facephoto, string a_inviteCode)
     {
         name = a_name;

@@ -8,6 +8,10 @@ public class CAccountCharacterLoginRequest
 
 	public string recontoken;
 
+    public CAccountCharacterLoginRequest()
+    {
+    }
+
     public CAccountCharacterLoginRequest(GUID a_playerGuid, string a_recontoken)
     {
         playerGuid = a_playerGuid;

@@ -7,6 +7,10 @@ public class CPlayerLoginZoneRequest
 
 	private string verifyCode;
 
+	public CPlayerLoginZoneRequest()
+	{
+	}
+
 	public CPlayerLoginZoneRequest(GUID a_userId, string a_verifyCode)
 	{
 		this.userId = a_userId;

@@ -13,7 +13,7 @@ public class ChatItemRoomSystemMessage : ChatItemSize, ILoopListItem
     [SerializeField]
     private Text time;
 
-	private string AnnouncementInfoCook(P31RestKit.ChannelAnnouncementInfo info) {
+	private string AnnouncementInfoCook(ChannelAnnouncementInfo info) {
 		// Plain announcements carry their words directly.
 		if (!info.isUseStringTable()) {
 			return info.getWords();

@@ -4,7 +4,6 @@ using MineRelSource.P31RestKit;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
-using TimerManager = P31RestKit.TimerManager;
 
 [Serializable]
 public class ChatMessageEvent : UnityEngine.Events.UnityEvent<ChatMessageRecords>{}

@@ -1,4 +1,4 @@
-using DoggyGameMain;
+using static DoggyGameMain;
 using ISlot;
 using System;
 using System.Collections.Generic;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using System.IO;
 using UnityEngine.UI;
-using Debuger;
 
 
 /// <summary>
@@ -142,7 +141,7 @@ public class DebugLog : MonoBehaviour
     public void AddLog(string msg)
     {
         if(m_GameSetting.Debuglog)
-            Debuger.Debuger.Log(msg);
+            Debuger.Log(msg);
     }
     public void AddErrorLog(string msg)
     {
@@ -235,7 +234,7 @@ public class DebugLog : MonoBehaviour
     {
         if (m_GameSetting.Debuglog)
         {
-            Debuger.Debuger.Log(((LogKind)index).ToString() + ":" + msg);
+            Debuger.Log(((LogKind)index).ToString() + ":" + msg);
             // Each stored line is prefixed with the server time, so the files read in server time,
             // not local time.
             logs[index].Add(User.instance.Game2ServerTime.ToString ()+ "   " + msg);
@@ -266,7 +265,7 @@ public class DebugLog : MonoBehaviour
     {
         if (m_GameSetting.Debuglog)
         {
-            Debuger.Debuger.LogError(((LogKind)index).ToString() + ":" + msg);
+            Debuger.LogError(((LogKind)index).ToString() + ":" + msg);
             logs[index].Add(User.instance.Game2ServerTime.ToString()+ "   " + msg);
         }
     }
@@ -332,17 +331,17 @@ public class DebugLog : MonoBehaviour
             path = Application.persistentDataPath + "/";
 
             path += LogDir;
-            Debuger.Debuger.Log("GetFilePath:" + path);
+            Debuger.Log("GetFilePath:" + path);
             if (!Directory.Exists(path))
             {
-                Debuger.Debuger.Log("GetFilePath: create Dir Start");
+                Debuger.Log("GetFilePath: create Dir Start");
                 Directory.CreateDirectory(path);
-                Debuger.Debuger.Log("GetFilePath: create Dir End");
+                Debuger.Log("GetFilePath: create Dir End");
             }
 
             path = path + "/" + kind.ToString()+ ".txt";
 
-            Debuger.Debuger.Log("GetFilePath: File Name:" + path);
+            Debuger.Log("GetFilePath: File Name:" + path);
 
             m_savedir.Add(kind, path);
         }
@@ -388,7 +387,7 @@ public class DebugLog : MonoBehaviour
             }
             catch (System.Exception ex)
             {
-                Debuger.Debuger.LogError("SaveLog faild:" + ex);
+                Debuger.LogError("SaveLog faild:" + ex);
             }
 
             // The buffer is cleared even when the write threw, so those lines are dropped, not

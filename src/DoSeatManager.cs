@@ -391,7 +391,7 @@ public class DoSeatManager : InstanceMaker<DoSeatManager> {
         //a.	PlayerSwitchZone For Slot 21125
 
         CPlayerSwitchZoneRequest changeZoneMessage = new CPlayerSwitchZoneRequest(moduleID);
-        yield return send = new MessageHandler.Send(MessageTypeID.C_PLAYERSWITCHZONE, MessageTypeID.S_PLAYERSWITCHZONE, changeZoneMessage, false);
+        yield return send = new MessageHandler.Send(MessageTypeID.C_PLAYER_SWITCH_ZONE_REQUEST, MessageTypeID.S_ZONE_SWITCH_VERIFYCODE_RESPONSE, changeZoneMessage, false);
         SPlayerSwitchZoneResponse switchZoneResponse = (SPlayerSwitchZoneResponse)send.result;
 
         if (!MessageErrorCodeManager.instance.CheckReturnSucess(switchZoneResponse.getErrorCode().ToString(), MessageBoxPos.Msg))

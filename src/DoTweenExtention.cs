@@ -12,7 +12,7 @@ public static class DoTweenExtention
 	/// <summary>
 	/// 等待Tween播放完畢
 	/// </summary>
-	public static System.Collections.IEnumerator Coroutine(DG.Tweening.Tweener tweener)
+	public static System.Collections.IEnumerator Coroutine(this DG.Tweening.Tweener tweener)
 	{
 		// The loop ends only on completion. A tween killed without completing leaves this
 		// coroutine waiting forever.

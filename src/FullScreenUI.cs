@@ -3,7 +3,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
 using System.Collections.Generic;
-using Debuger = P31RestKit.P31Debuger;
 
 
 /// <summary>

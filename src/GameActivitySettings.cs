@@ -6,8 +6,6 @@ using UnityEngine;
 using UnityEngine.Networking;
 using UnityEngine.UI;
 
-using Debuger = P31RestKit.P31Debuger;
-using StringHelper = P31RestKit.StringHelper;
 
 /// <summary>
 /// Plain holder for the two activity time lists. Both stay null until they are set, and the getters

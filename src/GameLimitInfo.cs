@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
-using Debuger = P31RestKit.P31Debuger;
 using System.Collections.Generic;
 
 public class GameLimitInfo : InstanceMaker<GameLimitInfo>

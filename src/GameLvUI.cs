@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections.Generic;
-using Debuger = P31RestKit.P31Debuger;
 public class GameLvUI : UIBase
 {
     private const string m_sMGDHModuleID = "mgdhmodule";

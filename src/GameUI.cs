@@ -1,6 +1,4 @@
 using UnityEngine.UI;
-using Debuger = P31RestKit.P31Debuger;
-using SH = P31RestKit.StringHelper;
 
 /// <summary>
 /// Base class for in-game screens that takes every event as handled.

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
-using Debuger = P31RestKit.MyDebug;
 
 /// <summary>
 /// Holds the Halloween 3x3 slot state shared by the UI, animation and message layers; bet values

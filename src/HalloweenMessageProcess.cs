@@ -1,5 +1,4 @@
 using UnityEngine;
-using Debuger = P31RestKit.MyDebug;
 /// <summary>
 /// 授理遊戲裡所有訊息的呼叫與回傳行為, 並且將訊息送去各Controller處理
 /// </summary>

@@ -8,7 +8,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
 using Newtonsoft.Json;
-using Debuger = RS.PublicModule.Debuger;
 
 public class ItemBoxController
 {

@@ -2,7 +2,6 @@ using System;
 using DG.Tweening;
 using System.Collections.Generic;
 using System.Linq;
-using Debuger;
 using UISpace;
 using UISpace.Button;
 using UnityEngine;

@@ -16,5 +16,7 @@ public enum Layer
     RedMoney = 59,
     First = 60,
 	MessageBox = 61,
+	// Old name of Last; declared after it so that ToString still gives "Last".
+	Bottom = Last,
 
 }

@@ -70,7 +70,7 @@ public class LobbyGameSingleBtn : MonoBehaviour
         }
         catch (Exception e)
         {
-            Debuger.Debuger.Log(GameType + " >>該AB不存在");
+            Debuger.Log(GameType + " >>該AB不存在");
             return AssetBundleSource.NONE;
         }
     }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Debuger;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -34,17 +33,17 @@ public class MagicRecord : UIBase
     {
         // Free players never change the stored record; the old response is returned untouched.
         if(User.instance.userData.IsFreePlayer()){
-            Debuger.Debuger.Log("體驗會員不影響紀錄");
+            Debuger.Log("體驗會員不影響紀錄");
             return res;
         }
         
         if(newRes == null){
-            Debuger.Debuger.LogError("新開獎紀錄無資料");   
+            Debuger.LogError("新開獎紀錄無資料");   
             return res;
         }
 
         if(res == null){
-            Debuger.Debuger.LogError("開獎紀錄無資料");
+            Debuger.LogError("開獎紀錄無資料");
             return res;
         }
         
@@ -113,14 +112,14 @@ public class MagicRecord : UIBase
             }
             else
             {
-                Debuger.Debuger.LogWarning("歷史紀錄無資料");
+                Debuger.LogWarning("歷史紀錄無資料");
             }  
         }
         catch(Exception)
         {
             // A date string that Convert.ToDateTime cannot parse leaves the history unchanged, but
             // the unopen list has already been merged above.
-            Debuger.Debuger.LogWarning("時間格式錯誤");
+            Debuger.LogWarning("時間格式錯誤");
         }
 
         res.setHistory(oldHistory);
@@ -136,17 +135,17 @@ public class MagicRecord : UIBase
     static private IHistoryDataResponse OneUpdateDataAndShow(IHistoryDataResponse newRes, IHistoryDataResponse res)
     {
         if(User.instance.userData.IsFreePlayer()){
-            Debuger.Debuger.Log("體驗會員不影響紀錄");
+            Debuger.Log("體驗會員不影響紀錄");
             return res;
         }
         
         if(newRes == null){
-            Debuger.Debuger.LogError("新開獎紀錄無資料");   
+            Debuger.LogError("新開獎紀錄無資料");   
             return res;
         }
 
         if(res == null){
-            Debuger.Debuger.LogError("開獎紀錄無資料");
+            Debuger.LogError("開獎紀錄無資料");
             return res;
         }
         

@@ -364,8 +364,8 @@ public class MainStage : BasicStage {
 
     //儲值 資料
     private void Request_C_PURCHASE_DATA_LIST_REQUEST() {
-        MessageTypeID sid = ApplicationUtil.platform == RuntimePlatform.IPhonePlayer ? MessageTypeID.C_C_PURCHASE_DATA_LIST_REQUEST_IOS : MessageTypeID.C_C_PURCHASE_DATA_LIST_REQUEST_Andriod;
-        MessageTypeID rid = ApplicationUtil.platform == RuntimePlatform.IPhonePlayer ? MessageTypeID.S_S_PURCHASE_DATA_LIST_RESULT_IOS : MessageTypeID.S_S_PURCHASE_DATA_LIST_RESULT_Andriod;
+        MessageTypeID sid = ApplicationUtil.platform == RuntimePlatform.IPhonePlayer ? MessageTypeID.C_PURCHASE_DATA_LIST_REQUEST_IOS : MessageTypeID.C_PURCHASE_DATA_LIST_REQUEST;
+        MessageTypeID rid = ApplicationUtil.platform == RuntimePlatform.IPhonePlayer ? MessageTypeID.S_PURCHASE_DATA_LIST_RESULT_IOS : MessageTypeID.S_PURCHASE_DATA_LIST_RESULT;
         MessageHandler.instance.send(sid, rid, null, receiveInitGameData(Receive_S_PURCHASE_DATA_LIST_RESULT), timeoutInitGameData(null));
     }
 

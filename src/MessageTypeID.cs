@@ -669,6 +669,18 @@ public enum MessageTypeID
     /// </summary>
     [StringValue("126003")]
     S_PURCHASE_DATA_LIST_RESULT_IOS = 226004,
+
+    /// <summary>
+    /// 禮包列表 官網
+    /// </summary>
+    [StringValue("226006")]
+    C_GET_WEB_PURCHASE_DATA_REQUEST = 126005,
+
+    /// <summary>
+    /// 禮包列表 官網
+    /// </summary>
+    [StringValue("126005")]
+    S_GET_WEB_PURCHASE_DATA_RESPONSE = 226006,
     
     /// <summary>
     /// 獲取月租訊息
@@ -2286,6 +2298,18 @@ public enum MessageTypeID
     S_FRUIT_VIERFY = 2290006,
 
     /// <summary>
+    /// 水果機台進入遊戲
+    /// </summary>
+    [StringValue("229005")]
+    C_SLOT_FRUIT_DO_SEAT = 129004,
+
+    /// <summary>
+    /// 水果機台進入遊戲
+    /// </summary>
+    [StringValue("129004")]
+    GAME_SLOT_FRUIT_DO_SEAT = 229005,
+
+    /// <summary>
     /// Dm水果機台離座Request
     /// </summary>
     [StringValue("2290010")]
@@ -2309,6 +2333,18 @@ public enum MessageTypeID
     /// </summary>
     [StringValue("118003")]
     S_HALLOWEEN_MACHINE_SEAT = 218004,
+
+    /// <summary>
+    /// 小瑪莉機台進入遊戲
+    /// </summary>
+    [StringValue("218005")]
+    C_SLOT_SYM3X3HALLOWEEN_DO_SEAT = 118005,
+
+    /// <summary>
+    /// 小瑪莉機台進入遊戲
+    /// </summary>
+    [StringValue("118005")]
+    GAME_SLOT_SYM3X3HALLOWEEN_DO_SEAT = 218005,
 
     /// <summary>
     /// Dm嘿虐機台-MG檢查座位
@@ -2440,6 +2476,18 @@ public enum MessageTypeID
     /// </summary>
     [StringValue("119013")]
     S_SGJS_DM_ENTER_SEAT_RESULT = 219014,
+
+    /// <summary>
+    /// 索罟財神機台進入遊戲
+    /// </summary>
+    [StringValue("219018")]
+    C_SLOT_ITEM_BOX_DO_SEAT = 119017,
+
+    /// <summary>
+    /// 索罟財神機台進入遊戲
+    /// </summary>
+    [StringValue("119017")]
+    GAME_SLOT_ITEM_BOX_DO_SEAT = 219018,
 
     /// <summary>
     /// 索罟財神機台驗證座位
@@ -2574,6 +2622,30 @@ public enum MessageTypeID
     /// </summary>
     [StringValue("121005")]
     C_SLOT_COMMON_STOP_AUTO_SPIN_OPTION_REQUEST = 121005,
+
+    /// <summary>
+    /// 公用DM機台選擇座位
+    /// </summary>
+    [StringValue("221002")]
+    C_Common_DM_DO_SEAT = 121002,
+
+    /// <summary>
+    /// 公用DM機台選擇座位
+    /// </summary>
+    [StringValue("121002")]
+    S_Common_DM_DO_SEAT = 221002,
+
+    /// <summary>
+    /// 公用大廳機台進入遊戲
+    /// </summary>
+    [StringValue("221006")]
+    C_SLOT_COMMON_GAMELOBBY_DO_SEAT = 121006,
+
+    /// <summary>
+    /// 公用大廳機台進入遊戲
+    /// </summary>
+    [StringValue("121006")]
+    GAME_GAMELOBBY_SEAT_DO_SEAT = 221006,
     #endregion
 
     #region 大紅包機台
@@ -3025,6 +3097,18 @@ public enum MessageTypeID
     /// </summary>
     [StringValue("102080")]
     SDM_LNSN_HALL_MACHINEDATA = 231005,
+
+    /// <summary>
+    /// 麗莎印紗囚機台進入遊戲
+    /// </summary>
+    [StringValue("231001")]
+    C_SLOT_LNSN_DO_SEAT = 131001,
+
+    /// <summary>
+    /// 麗莎印紗囚機台進入遊戲
+    /// </summary>
+    [StringValue("131001")]
+    GAME_SLOT_LNSN_DO_SEAT = 231001,
 
     #region LNSN機台歷史資訊
     /// <summary>

@@ -1,7 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using BoxingGameMain;
+using static BoxingGameMain;
 
 /// <summary>
 /// Spin reply; the interface members reshape its screen, history and counters for shared slot code.

@@ -5,18 +5,6 @@ using DG.Tweening;
 
 
 
-public enum ESangoUIState
-{
-    _None,
-    _StageReady_1,  //開始過場
-    _Playing,       //遊戲中
-    _PlayingShowPhase1,  //結算分數1
-    _PlayingShowPhase2,  //結算分數2
-    _EndReady,     //遊戲結束過場1
-    _ShowResult,    //遊戲結束過場2
-    _StageEnd_1,    //遊戲結束過場3
-}
-
 /// <summary>
 /// Bonus flag round: six flag buttons and five stage markers; each pick goes to the server, and the
 /// reply decides the score, the board reveal and whether the round goes on.

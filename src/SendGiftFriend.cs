@@ -24,7 +24,7 @@ public class SendGiftFriend : MonoBehaviour,IInfiniteItem
 
     public int itemIndex { get; set; }
 
-    public void SetFriendEntry(List<PlayerSocialData> lFriend,VoidDelegate ClickFriend)
+    public void SetFriendEntry(List<PlayerSocialData> lFriend,EventTriggerListener.VoidDelegate ClickFriend)
     {
         m_friendList = lFriend;
 

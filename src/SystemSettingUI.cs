@@ -7,7 +7,6 @@ using UnityEngine.UI;
 using DG.Tweening;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
-using Facebook.Unity;
 /// <summary>
 /// Settings panel for the lobby. Each on/off row has an Open and a Close child, and exactly one of
 /// the two is shown to reflect the current state; clicking either one flips that state.

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
-using CurveSlotMachine;
+using static CurveSlotMachine;
 using Spine.Unity;
 using System.Text.RegularExpressions;
 

@@ -1,11 +1,10 @@
-using Debuger;
 using DG.Tweening;
 using Framework.Utilities;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using WukongGameMain;
+using static WukongGameMain;
 /// <summary>
 /// Runs one door-pick round each time the object is enabled; OnEnable resets state and plays the
 /// door entry sequence before any door accepts clicks.

@@ -1,7 +1,7 @@
 using Framework.Utilities;
 using UnityEngine;
 using UnityEngine.UI;
-using WukongGameMain;
+using static WukongGameMain;
 public class Wukong_Multi : MonoBehaviour
 {
     public Image FAIRY_Num;

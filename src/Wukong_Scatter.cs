@@ -1,4 +1,3 @@
-using Debuger;
 using DG.Tweening;
 using Framework.Utilities;
 using UnityEngine;

@@ -12,4 +12,8 @@ public partial class XmasGameMain
 
         ISlot.IGetCover<List<int>> GetMestoryCover();
     }
+
+    public interface ISeatResponse : ISlot.IGetRessult<List<int>>, ISlot.IGetUnfull
+    {
+    }
 }

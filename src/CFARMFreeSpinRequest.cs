@@ -1,0 +1,5 @@
+public class CFARMFreeSpinRequest : SlotBasicGameMessageRequest
+{
+    public int stages;
+    public string orderID;
+}

@@ -1,0 +1,9 @@
+public class CFacePhotoAccessKeyRequest
+{
+    private string clientPrefix;
+
+    public void setClientPrefix(string clientPrefix)
+    {
+        this.clientPrefix = clientPrefix;
+    }
+}

@@ -1,0 +1,7 @@
+using System.Collections.Generic;
+
+public class ELFLineResult
+{
+    public int totalscore;
+    public List<ELFBingoLine> lines;
+}

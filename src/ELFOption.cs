@@ -1,0 +1,6 @@
+public class ELFOption : SlotOptionBase
+{
+    public ELFOption(AutoPlayData autoPlayData) : base(autoPlayData)
+    {
+    }
+}

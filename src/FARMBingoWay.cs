@@ -1,0 +1,23 @@
+using System.Collections.Generic;
+
+public class FARMBingoWay : IWay
+{
+    public int count;
+    public int score;
+    public List<int> screenidx;
+
+    public int getCount()
+    {
+        return count;
+    }
+
+    public int getScore()
+    {
+        return score;
+    }
+
+    public List<int> getScreenidx()
+    {
+        return screenidx;
+    }
+}

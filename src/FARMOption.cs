@@ -1,0 +1,6 @@
+public class FARMOption : SlotOptionBase
+{
+    public FARMOption(AutoPlayData autoPlayData) : base(autoPlayData)
+    {
+    }
+}

@@ -1,0 +1,5 @@
+public class ForciblyBulletinInfo
+{
+    public string content;
+    public long startTime;
+}

@@ -1,0 +1,4 @@
+public class FruitFeverGameList
+{
+    public FruitSpinScoreData scoredata;
+}

@@ -1,0 +1,7 @@
+using System.Collections.Generic;
+
+public class FruitGranuleInfo
+{
+    public int socre;
+    public List<int> idx;
+}

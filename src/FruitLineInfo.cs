@@ -1,0 +1,5 @@
+public class FruitLineInfo
+{
+    public int line;
+    public int socre;
+}

@@ -1,0 +1,4 @@
+public class FruitMinJPInfo
+{
+    public string jpmoney;
+}

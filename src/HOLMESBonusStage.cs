@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+
+public class HOLMESBonusStage
+{
+    private List<int> blocks;
+
+    public List<int> getBlocks()
+    {
+        return blocks;
+    }
+}

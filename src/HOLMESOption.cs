@@ -1,0 +1,6 @@
+public class HOLMESOption : SlotOptionBase
+{
+    public HOLMESOption(AutoPlayData autoPlayData) : base(autoPlayData)
+    {
+    }
+}

@@ -1,0 +1,23 @@
+using System;
+
+/// <summary>
+/// Mahjong: the hall is chosen first (GameLvUI), then a seat of that hall.
+/// </summary>
+public class LobbyToGameMGDH : LobbyToGameNormal
+{
+    public int GetHallIndex(string hall)
+    {
+        return MGDH_Utility.AMFConfig.GameTypeList.IndexOf(hall);
+    }
+
+    public override void In()
+    {
+        UIManager.instance.ShowUI<GameLvUI>((Action<string>)SelectHall);
+    }
+
+    void SelectHall(string hall)
+    {
+        GetSeatListData().hall = hall;
+        UIManager.instance.GetUI<SeatListUI>().Show(seatListData, false, GetHallIndex(hall));
+    }
+}

@@ -1,0 +1,24 @@
+using System.Collections.Generic;
+
+public class MONSTERBingoLine : ISlot.ILine
+{
+    public int lineID;
+    public int count;
+    public int score;
+    public List<int> screenidx;
+
+    public int getCount()
+    {
+        return count;
+    }
+
+    public int getScore()
+    {
+        return score;
+    }
+
+    public List<int> GetScreenIdx()
+    {
+        return screenidx;
+    }
+}

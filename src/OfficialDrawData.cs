@@ -1,0 +1,5 @@
+public class OfficialDrawData
+{
+    public string nickname;
+    public long money;
+}

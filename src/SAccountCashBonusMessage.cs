@@ -1,0 +1,4 @@
+public class SAccountCashBonusMessage
+{
+    public long cashValue;
+}

@@ -1,0 +1,9 @@
+public class SOfflineSpinResultGetResult
+{
+    private OfflineSpinResultData result;
+
+    public OfflineSpinResultData getResult()
+    {
+        return result;
+    }
+}

@@ -1,0 +1,9 @@
+public class SPACHISLOTScreenVerifyResponse
+{
+    private int errorCode;
+
+    public int getErrorCode()
+    {
+        return errorCode;
+    }
+}

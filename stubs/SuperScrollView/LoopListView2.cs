@@ -1,0 +1,10 @@
+// Stand-in for SuperScrollView's LoopListView2 (not to be had here): nothing is drawn, so there is no panel to move.
+namespace SuperScrollView
+{
+    public class LoopListView2 : UnityEngine.MonoBehaviour
+    {
+        public void MovePanelToItemIndex(int itemIndex, float offset)
+        {
+        }
+    }
+}

@@ -1,0 +1,156 @@
+// Stand-in for UnityEngine.Resources, AssetBundle and their requests (the Unity engine can't be had here).
+// A ScriptableObject loads from src/Resources/<path>.json (its public and [SerializeField] fields), a TextAsset
+// from src/Resources/<path>.txt/.json/.bytes/.xml; anything else is a blank placeholder (a GameObject placeholder
+// is a prefab that makes the children and components asked of it).
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Security.Cryptography;
+using System.Text;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Serialization;
+
+namespace UnityEngine
+{
+    public static class Resources
+    {
+        static readonly Dictionary<(string, Type), Object> s_cache = new();
+        static readonly string[] s_textExt = { ".txt", ".json", ".bytes", ".xml" };
+
+        // Unity's serialization rules for JSON: public and [SerializeField] fields.
+        sealed class FieldResolver : DefaultContractResolver
+        {
+            protected override List<MemberInfo> GetSerializableMembers(Type type)
+            {
+                var r = new List<MemberInfo>();
+                for (var t = type; t != null && t != typeof(object) && t != typeof(Object); t = t.BaseType)
+                    foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                        if (!f.IsDefined(typeof(NonSerializedAttribute)) && (f.IsPublic || f.IsDefined(typeof(SerializeField)))) r.Add(f);
+                return r;
+            }
+            protected override JsonProperty CreateProperty(MemberInfo member, MemberSerialization ms)
+            {
+                var p = base.CreateProperty(member, ms);
+                p.Readable = p.Writable = true;
+                return p;
+            }
+        }
+        internal static readonly JsonSerializerSettings Json = new() { ContractResolver = new FieldResolver(), ObjectCreationHandling = ObjectCreationHandling.Replace };
+
+        internal static void Reset() => s_cache.Clear();
+
+        public static Object Load(string path) => Load(path, typeof(Object));
+        public static T Load<T>(string path) where T : Object => (T)Load(path, typeof(T));
+        public static Object Load(string path, Type systemTypeInstance)
+        {
+            var key = (path, systemTypeInstance);
+            if (!s_cache.TryGetValue(key, out var o)) s_cache[key] = o = Make(path, systemTypeInstance);
+            return o;
+        }
+
+        static Object Make(string path, Type t)
+        {
+            string file = Path.Combine(Application.dataPath, "Resources", path);
+            string name = Path.GetFileName(path);
+            if (typeof(ScriptableObject).IsAssignableFrom(t))
+            {
+                var so = ScriptableObject.CreateInstance(t);
+                if (File.Exists(file + ".json")) JsonConvert.PopulateObject(File.ReadAllText(file + ".json"), so, Json);
+                so.name = name;
+                return so;
+            }
+            if (t == typeof(TextAsset) || t == typeof(Object))
+            {
+                var ext = s_textExt.FirstOrDefault(e => File.Exists(file + e));
+                if (ext != null) return new TextAsset(File.ReadAllBytes(file + ext)) { name = name };
+                if (t == typeof(TextAsset)) return null;
+            }
+            return BlankAsset(t == typeof(Object) ? typeof(GameObject) : t, name);
+        }
+
+        // A blank asset of type t: a placeholder prefab for a GameObject or a component, else a new blank object.
+        internal static Object BlankAsset(Type t, string name)
+        {
+            if (t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t))
+            {
+                var g = new GameObject(name, true, false) { m_placeholder = true };
+                return t == typeof(GameObject) ? g : g.GetComponent(t);
+            }
+            var o = typeof(ScriptableObject).IsAssignableFrom(t) ? ScriptableObject.CreateInstance(t) : (Object)Activator.CreateInstance(t, true);
+            o.name = name;
+            return o;
+        }
+
+        public static T[] LoadAll<T>(string path) where T : Object => new[] { Load<T>(path) }.Where(o => o != null).ToArray();
+
+        public static ResourceRequest LoadAsync(string path) => LoadAsync(path, typeof(Object));
+        public static ResourceRequest LoadAsync(string path, Type type)
+        {
+            var r = new ResourceRequest { asset = Load(path, type) };
+            r.Finish();
+            return r;
+        }
+
+        public static AsyncOperation UnloadUnusedAssets()
+        {
+            var r = new AsyncOperation();
+            r.Finish();
+            return r;
+        }
+    }
+
+    public class ResourceRequest : AsyncOperation
+    {
+        public Object asset { get; internal set; }
+    }
+
+    // A downloaded bundle holds no real assets here: LoadAsset gives blank placeholders named after the asset.
+    public class AssetBundle : Object
+    {
+        public static AssetBundleCreateRequest LoadFromFileAsync(string path)
+        {
+            var r = new AssetBundleCreateRequest { assetBundle = File.Exists(path) ? new AssetBundle { name = Path.GetFileName(path) } : null };
+            r.Finish();
+            return r;
+        }
+
+        public Object LoadAsset(string name) => LoadAsset(name, typeof(Object));
+        public T LoadAsset<T>(string name) where T : Object => (T)LoadAsset(name, typeof(T));
+        public Object LoadAsset(string name, Type type) =>
+            name == "AssetBundleManifest" ? new AssetBundleManifest { name = name }
+            : Resources.BlankAsset(type == typeof(Object) ? typeof(GameObject) : type, Path.GetFileNameWithoutExtension(name));
+
+        public AssetBundleRequest LoadAssetAsync(string name)
+        {
+            var r = new AssetBundleRequest { asset = LoadAsset(name) };
+            r.Finish();
+            return r;
+        }
+
+        public void Unload(bool unloadAllLoadedObjects) => m_destroyed = true;
+    }
+
+    public class AssetBundleCreateRequest : AsyncOperation
+    {
+        public AssetBundle assetBundle { get; internal set; }
+    }
+
+    public class AssetBundleRequest : AsyncOperation
+    {
+        public Object asset { get; internal set; }
+    }
+
+    public class AssetBundleManifest : Object
+    {
+        public Hash128 GetAssetBundleHash(string assetBundleName) => new Hash128(assetBundleName);
+    }
+
+    public struct Hash128
+    {
+        readonly string m_hex;
+        internal Hash128(string of) { m_hex = Convert.ToHexString(MD5.HashData(Encoding.UTF8.GetBytes(of))).ToLowerInvariant(); }
+        public override string ToString() => m_hex ?? new string('0', 32);
+    }
+}

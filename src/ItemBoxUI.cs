@@ -967,7 +967,7 @@ public class ItemBoxUI : UIBase, RLBtnInterface, EnterInterface
     /// 使用道具，設置與顯示
     /// </summary>
     /// <param name="context">視窗顯示的內容</param>
-    private void setItemUseWindow(string context, UIBase.VoidDelegate defineDelegate)
+    private void setItemUseWindow(string context, EventTriggerListener.VoidDelegate defineDelegate)
     {
         initItemUseWindow();
 

@@ -13,6 +13,9 @@ public class NotifyCenter
 
     public bool SendGiftMessage;
     public bool SendGiftTimeout;
+    MainStageUI m_ShownUI;
+    bool m_Shown;
+    int m_ShownCount;
 
     public static bool isPushPlayer;
     static string m_PlayerGuid = string.Empty;
@@ -31,13 +34,22 @@ public class NotifyCenter
     }
 
     /// <summary>
-    /// Keeps the lobby's gift notice mark in step with SendGiftMessage.
+    /// Keeps the lobby's gift notice mark (and its count) in step with SendGiftMessage.
     /// </summary>
     public void Update(float dt)
     {
-        if (UIManager.instance.IsUIExist<MainStageUI>())
+        if (!UIManager.instance.IsUIExist<MainStageUI>())
         {
-            UIManager.instance.GetUI<MainStageUI>().EnableNotifySendGift(SendGiftMessage);
+            return;
+        }
+        MainStageUI ui = UIManager.instance.GetUI<MainStageUI>();
+        int count = User.instance.sendGiftData.NeedAnswer;
+        if (ui != m_ShownUI || SendGiftMessage != m_Shown || count != m_ShownCount)
+        {
+            m_ShownUI = ui;
+            m_Shown = SendGiftMessage;
+            m_ShownCount = count;
+            ui.EnableNotifySendGift(SendGiftMessage);
         }
     }
 

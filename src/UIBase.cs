@@ -8,7 +8,6 @@ using UnityEngine.UI;
 /// </summary>
 public abstract class UIBase : IEventListener
 {
-    public delegate void VoidDelegate(GameObject go);
     public delegate void ObjectDelegate(object obj);
 
     public GameObject UIGameObject;

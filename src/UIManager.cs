@@ -36,6 +36,7 @@ public class UIManager
 
     public void init()
     {
+        m_UIs.Clear();
         SceneObjRoot = GameMain.instance.m_RootTrans.gameObject;
         InstanceMaker<DepthManager>.Instance.Init(GameMain.instance.m_Canvas.GetComponent<Canvas>());
     }

@@ -27,11 +27,7 @@ namespace UnityEngine.EventSystems
         public int pixelDragThreshold = 10;
 
         // The scene's EventSystem; one is made when none is enabled.
-        public static EventSystem current
-        {
-            get => s_Current != null ? s_Current : new GameObject("EventSystem").AddComponent<EventSystem>();
-            set => s_Current = value;
-        }
+        public static EventSystem current => s_Current != null ? s_Current : new GameObject("EventSystem").AddComponent<EventSystem>();
 
         public GameObject currentSelectedGameObject => m_Selected;
         public bool alreadySelecting => m_Selecting;
@@ -44,13 +40,10 @@ namespace UnityEngine.EventSystems
         {
             if (m_Selecting || selected == m_Selected) return;
             m_Selecting = true;
-            try
-            {
-                ExecuteEvents.Execute(m_Selected, pointer, ExecuteEvents.deselectHandler);
-                m_Selected = selected;
-                ExecuteEvents.Execute(m_Selected, pointer, ExecuteEvents.selectHandler);
-            }
-            finally { m_Selecting = false; }
+            ExecuteEvents.Execute(m_Selected, pointer, ExecuteEvents.deselectHandler);
+            m_Selected = selected;
+            ExecuteEvents.Execute(m_Selected, pointer, ExecuteEvents.selectHandler);
+            m_Selecting = false;
         }
 
         public void RaycastAll(PointerEventData eventData, List<RaycastResult> raycastResults) => raycastResults.Clear();
@@ -80,7 +73,6 @@ namespace UnityEngine.EventSystems
     public interface IEndDragHandler : IEventSystemHandler { void OnEndDrag(PointerEventData eventData); }
     public interface ISelectHandler : IEventSystemHandler { void OnSelect(BaseEventData eventData); }
     public interface IDeselectHandler : IEventSystemHandler { void OnDeselect(BaseEventData eventData); }
-    public interface IUpdateSelectedHandler : IEventSystemHandler { void OnUpdateSelected(BaseEventData eventData); }
 
     public static class ExecuteEvents
     {
@@ -91,9 +83,6 @@ namespace UnityEngine.EventSystems
         public static EventFunction<IPointerDownHandler> pointerDownHandler { get; } = (h, e) => h.OnPointerDown((PointerEventData)e);
         public static EventFunction<IPointerUpHandler> pointerUpHandler { get; } = (h, e) => h.OnPointerUp((PointerEventData)e);
         public static EventFunction<IPointerClickHandler> pointerClickHandler { get; } = (h, e) => h.OnPointerClick((PointerEventData)e);
-        public static EventFunction<IBeginDragHandler> beginDragHandler { get; } = (h, e) => h.OnBeginDrag((PointerEventData)e);
-        public static EventFunction<IDragHandler> dragHandler { get; } = (h, e) => h.OnDrag((PointerEventData)e);
-        public static EventFunction<IEndDragHandler> endDragHandler { get; } = (h, e) => h.OnEndDrag((PointerEventData)e);
         public static EventFunction<ISelectHandler> selectHandler { get; } = (h, e) => h.OnSelect(e);
         public static EventFunction<IDeselectHandler> deselectHandler { get; } = (h, e) => h.OnDeselect(e);
 
@@ -140,7 +129,7 @@ namespace UnityEngine.EventSystems
     }
 
     public class EventTrigger : MonoBehaviour, IPointerEnterHandler, IPointerExitHandler, IPointerDownHandler, IPointerUpHandler,
-        IPointerClickHandler, IBeginDragHandler, IDragHandler, IEndDragHandler, ISelectHandler, IDeselectHandler, IUpdateSelectedHandler
+        IPointerClickHandler
     {
         [Serializable] public class TriggerEvent : UnityEvent<BaseEventData> { }
 
@@ -151,13 +140,13 @@ namespace UnityEngine.EventSystems
             public TriggerEvent callback = new TriggerEvent();
         }
 
-        [SerializeField] List<Entry> m_Delegates;
-        public List<Entry> triggers { get => m_Delegates ??= new List<Entry>(); set => m_Delegates = value; }
+        List<Entry> m_Delegates;
+        public List<Entry> triggers => m_Delegates ??= new List<Entry>();
 
         void Execute(EventTriggerType id, BaseEventData eventData)
         {
             for (int i = 0; i < triggers.Count; i++)
-                if (triggers[i].eventID == id) triggers[i].callback?.Invoke(eventData);
+                if (triggers[i].eventID == id) triggers[i].callback.Invoke(eventData);
         }
 
         public virtual void OnPointerEnter(PointerEventData eventData) => Execute(EventTriggerType.PointerEnter, eventData);
@@ -165,11 +154,5 @@ namespace UnityEngine.EventSystems
         public virtual void OnPointerDown(PointerEventData eventData) => Execute(EventTriggerType.PointerDown, eventData);
         public virtual void OnPointerUp(PointerEventData eventData) => Execute(EventTriggerType.PointerUp, eventData);
         public virtual void OnPointerClick(PointerEventData eventData) => Execute(EventTriggerType.PointerClick, eventData);
-        public virtual void OnBeginDrag(PointerEventData eventData) => Execute(EventTriggerType.BeginDrag, eventData);
-        public virtual void OnDrag(PointerEventData eventData) => Execute(EventTriggerType.Drag, eventData);
-        public virtual void OnEndDrag(PointerEventData eventData) => Execute(EventTriggerType.EndDrag, eventData);
-        public virtual void OnSelect(BaseEventData eventData) => Execute(EventTriggerType.Select, eventData);
-        public virtual void OnDeselect(BaseEventData eventData) => Execute(EventTriggerType.Deselect, eventData);
-        public virtual void OnUpdateSelected(BaseEventData eventData) => Execute(EventTriggerType.UpdateSelected, eventData);
     }
 }

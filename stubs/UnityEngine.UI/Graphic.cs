@@ -1,6 +1,7 @@
 // Stand-in for UnityEngine.UI's graphics (the Unity engine can't be had here): Graphic, Text, Image, RawImage,
 // Mask, RectMask2D, the mesh effects (BaseMeshEffect, Shadow, Outline), VertexHelper, CanvasScaler and
-// GraphicRaycaster. Nothing is drawn: they keep the values the game sets and reads; mesh members hold data.
+// GraphicRaycaster. Nothing is drawn: they keep the values the game sets and reads; a graphic without a material
+// answers the shared default one, as in the engine; mesh members hold data.
 using System;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
@@ -15,13 +16,9 @@ namespace UnityEngine.UI
         Color m_Color = Color.white;
 
         public virtual Color color { get => m_Color; set => m_Color = value; }
-        public virtual Material material { get => m_Material != null ? m_Material : defaultMaterial; set => m_Material = value; }
-        public virtual Material defaultMaterial => s_DefaultMaterial != null ? s_DefaultMaterial : s_DefaultMaterial = new Material(Shader.Find("UI/Default"));
+        public virtual Material material { get => m_Material != null ? m_Material : s_DefaultMaterial ??= new Material(Shader.Find("UI/Default")); set => m_Material = value; }
         public bool raycastTarget { get; set; } = true;
         public RectTransform rectTransform => transform as RectTransform ?? gameObject.AddComponent<RectTransform>();
-        public virtual void SetAllDirty() { }
-        public virtual void SetVerticesDirty() { }
-        protected virtual void OnPopulateMesh(VertexHelper vh) => vh.Clear();
     }
 
     public abstract class MaskableGraphic : Graphic

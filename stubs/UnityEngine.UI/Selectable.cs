@@ -31,14 +31,10 @@ namespace UnityEngine.UI
         Graphic m_TargetGraphic;
         bool m_Interactable = true, m_Down, m_Inside, m_Selected;
 
-        public Transition transition { get; set; } = Transition.ColorTint;
+        public Transition transition { get; } = Transition.ColorTint;
         public SpriteState spriteState { get; set; }
         public Navigation navigation { get; set; } = new Navigation { mode = Navigation.Mode.Automatic };
-        public Image image
-        {
-            get => (m_TargetGraphic != null ? m_TargetGraphic : m_TargetGraphic = GetComponent<Graphic>() ?? GetComponent<Image>()) as Image;
-            set => m_TargetGraphic = value;
-        }
+        public Image image => (m_TargetGraphic != null ? m_TargetGraphic : m_TargetGraphic = GetComponent<Graphic>() ?? GetComponent<Image>()) as Image;
 
         public bool interactable
         {
@@ -160,11 +156,11 @@ namespace UnityEngine.UI
         string m_Text = "";
         bool m_AllowInput;
 
-        public Text textComponent { get => Part(ref m_TextComponent, transform, "Text"); set => m_TextComponent = value; }
+        public Text textComponent => Part(ref m_TextComponent, transform, "Text");
         public Graphic placeholder => Part(ref m_Placeholder, transform, "Placeholder");
         public int characterLimit { get; set; }
-        public SubmitEvent onEndEdit { get; set; } = new SubmitEvent();
-        public OnChangeEvent onValueChanged { get; set; } = new OnChangeEvent();
+        public SubmitEvent onEndEdit { get; } = new SubmitEvent();
+        public OnChangeEvent onValueChanged { get; } = new OnChangeEvent();
         [Obsolete] public OnChangeEvent onValueChange => onValueChanged;
         public bool isFocused => m_AllowInput;
 
@@ -202,7 +198,7 @@ namespace UnityEngine.UI
         protected override void OnDisable() { DeactivateInputField(); base.OnDisable(); }
     }
 
-    public class Dropdown : Selectable
+    public class Dropdown : Selectable, IPointerClickHandler
     {
         [Serializable]
         public class OptionData
@@ -217,9 +213,10 @@ namespace UnityEngine.UI
         Text m_CaptionText;
         List<OptionData> m_Options = new();
         int m_Value;
+        GameObject m_List;
 
-        public List<OptionData> options { get => m_Options; set { m_Options = value; RefreshShownValue(); } }
-        public DropdownEvent onValueChanged { get; set; } = new DropdownEvent();
+        public List<OptionData> options => m_Options;
+        public DropdownEvent onValueChanged { get; } = new DropdownEvent();
 
         public int value
         {
@@ -241,6 +238,24 @@ namespace UnityEngine.UI
         public void AddOptions(List<OptionData> options) { m_Options.AddRange(options); RefreshShownValue(); }
         public void AddOptions(List<string> options) { foreach (var s in options) m_Options.Add(new OptionData(s)); RefreshShownValue(); }
         public void ClearOptions() { m_Options.Clear(); m_Value = 0; RefreshShownValue(); }
+
+        // A tap opens the list: a child "Dropdown List" with a toggle "Item i: text" per option; choosing one sets value.
+        public virtual void OnPointerClick(PointerEventData eventData)
+        {
+            if (!IsActive() || !IsInteractable() || m_List != null) return;
+            m_List = new GameObject("Dropdown List");
+            m_List.transform.SetParent(transform, false);
+            for (int i = 0; i < m_Options.Count; i++)
+            {
+                int index = i;
+                var item = new GameObject("Item " + i + ": " + m_Options[i].text);
+                item.transform.SetParent(m_List.transform, false);
+                item.AddComponent<Text>().text = m_Options[i].text ?? "";
+                var toggle = item.AddComponent<Toggle>();
+                toggle.isOn = i == m_Value;
+                toggle.onValueChanged.AddListener(on => { value = index; Destroy(m_List); m_List = null; });
+            }
+        }
     }
 
     public class Scrollbar : Selectable
@@ -248,7 +263,7 @@ namespace UnityEngine.UI
         [Serializable] public class ScrollEvent : UnityEvent<float> { }
 
         float m_Value;
-        public ScrollEvent onValueChanged { get; set; } = new ScrollEvent();
+        public ScrollEvent onValueChanged { get; } = new ScrollEvent();
         public float value
         {
             get => m_Value;
@@ -261,7 +276,7 @@ namespace UnityEngine.UI
         [Serializable] public class SliderEvent : UnityEvent<float> { }
 
         float m_Value;
-        public SliderEvent onValueChanged { get; set; } = new SliderEvent();
+        public SliderEvent onValueChanged { get; } = new SliderEvent();
         public float value
         {
             get => m_Value;
@@ -277,10 +292,10 @@ namespace UnityEngine.UI
         Scrollbar m_VerticalScrollbar;
         Vector2 m_Position;
 
-        public RectTransform viewport { get => Selectable.Part(ref m_Viewport, transform, "Viewport"); set => m_Viewport = value; }
-        public RectTransform content { get => Selectable.Part(ref m_Content, viewport, "Content"); set => m_Content = value; }
-        public Scrollbar verticalScrollbar { get => Selectable.Part(ref m_VerticalScrollbar, transform, "Scrollbar Vertical"); set => m_VerticalScrollbar = value; }
-        public ScrollRectEvent onValueChanged { get; set; } = new ScrollRectEvent();
+        public RectTransform viewport => Selectable.Part(ref m_Viewport, transform, "Viewport");
+        public RectTransform content => Selectable.Part(ref m_Content, viewport, "Content");
+        public Scrollbar verticalScrollbar => Selectable.Part(ref m_VerticalScrollbar, transform, "Scrollbar Vertical");
+        public ScrollRectEvent onValueChanged { get; } = new ScrollRectEvent();
 
         public Vector2 normalizedPosition
         {

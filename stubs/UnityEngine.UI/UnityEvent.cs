@@ -18,7 +18,7 @@ namespace UnityEngine.Events
         [NonSerialized] readonly List<Delegate> m_Calls = new();
 
         protected void Add(Delegate d) { if (d != null) m_Calls.Add(d); }
-        protected void Remove(Delegate d) { int i = m_Calls.LastIndexOf(d); if (i >= 0) m_Calls.RemoveAt(i); }
+        protected void Remove(Delegate d) => m_Calls.RemoveAll(c => c.Equals(d));
         protected IEnumerable<T> Calls<T>() where T : Delegate { foreach (var d in m_Calls.ToArray()) yield return (T)d; }
         public void RemoveAllListeners() => m_Calls.Clear();
         public int GetPersistentEventCount() => 0;

@@ -68,7 +68,9 @@ namespace UnityEngine
             return r;
         }
 
-        Component Make(Type t) => m_placeholder && !m_destroyed && typeof(Component).IsAssignableFrom(t) && !t.IsAbstract ? AddComponent(t) : null;
+        // What a placeholder answers when the component asked for is missing: its own, else a new one.
+        Component Make(Type t) => m_placeholder && !m_destroyed && typeof(Component).IsAssignableFrom(t) && !t.IsAbstract
+            ? m_comps.FirstOrDefault(t.IsInstanceOfType) ?? AddComponent(t) : null;
 
         public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
         public Component GetComponent(Type type) => m_comps.FirstOrDefault(type.IsInstanceOfType) ?? Make(type);

@@ -4,6 +4,8 @@ using System.Collections.Generic;
 using UnityEngine;
 using DG.Tweening;
 using System.Linq;
+using StringTable_BRITEREXConfig = StringTable_AMFConfig;
+using Bacr_BRITEREXConfig = Bacr_AMFConfig;
 
 public class Bacr_Table : MonoBehaviour
 {

@@ -50,7 +50,7 @@ public class BinDataController
     public void LoadData()
     {
 #if !PVE_Release
-        if (UtilityConfig.GetGameSetting().e_DataLoadingMode == GameSetting.DataLoadingMode.AssetBundle)
+        if (UtilityConfig.GetGameSetting().e_DataLoadingMode == eLOADINGMODE.ASSET_BUNDLE)
         {
             IsDownLoadRead = true;
             return;

@@ -5,5 +5,8 @@ public enum DepositMode {
 
 	FormalStore = 0,
 	OfficalWeb = 1,
+	NORMAL = 2,
+	Login = 3,
+	WeldenixWeb = 4,
 
 }

@@ -72,6 +72,7 @@ public enum eLOADINGMODE
 {
     LOCAL,
     ASSET_BUNDLE,
+    FUNCTIONCALL,
 }
 
 public enum ePC_Mode

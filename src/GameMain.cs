@@ -189,7 +189,7 @@ public class GameMain: MonoBehaviour
 			var	mainStageUI = UIManager.instance.GetUI<MainStageUI>();
 			if(mainStageUI.LobbyReturnIsEnable)
 			{
-				mainStageUI.BackLastStep();
+				mainStageUI.BackLastStep(null);
 			}
 		}
 		if(Input.GetKeyDown(KeyCode.F11))

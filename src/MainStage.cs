@@ -1370,6 +1370,35 @@ public class MainStage : BasicStage {
             ui_PlayerInfo.UpdatePlayerAttr();
         }
     }
+
+    /// <summary>
+    /// A balance update during a game waits for the game's score step: games with their own hook take
+    /// it (the bet debit they still apply at once), and during a round of the other games it is kept
+    /// for UpdatePlayerAttribute(). Outside a round it applies at once.
+    /// </summary>
+    private void Switch_To_Game_UpdatePlayerAttribute(List<UpdateAttribute> list) {
+        UIManager ui = UIManager.instance;
+        if (ui.IsUIExistAndActive<HalloweenUI>()) {
+            ui.GetUI<HalloweenUI>().MoneyUpdateByBroadcase(list);
+        } else if (ui.IsUIExistAndActive<SangoUI>()) {
+            ui.GetUI<SangoUI>().MoneyUpdateByBroadcase(list);
+        } else if (ui.IsUIExistAndActive<MinerUI>()) {
+            ui.GetUI<MinerUI>().MoneyUpdateByBroadcase(list);
+        } else if (ui.IsUIExistAndActive<BallUI>() && !ui.GetUI<BallUI>().waitDebit) {
+            ui.GetUI<BallUI>().m_dataScoreMoneyUpdate = list;
+        } else if (ui.IsUIExistAndActive<MagicUI>() && !ui.GetUI<MagicUI>().waitDebit) {
+            ui.GetUI<MagicUI>().m_dataScoreMoneyUpdate = list;
+        } else if (ui.IsUIExistAndActive<YzwzUI>() && !ui.GetUI<YzwzUI>().waitDebit) {
+            ui.GetUI<YzwzUI>().m_dataScoreMoneyUpdate = list;
+        } else if (ui.IsUIExistAndActive<LnsnUI>() && !ui.GetUI<LnsnUI>().waitDebit) {
+            ui.GetUI<LnsnUI>().m_dataScoreMoneyUpdate = list;
+        } else if (MainStageUI.GameInterface != null && MainStageUI.GameInterface.isPlaying()) {
+            lockAttrList = list;
+            lockScore = true;
+        } else {
+            UpdatePlayerAttribute(list);
+        }
+    }
     #endregion
 
     private void OnForciblyBulletin(object obj)

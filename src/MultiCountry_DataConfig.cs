@@ -33,7 +33,7 @@ public class MultiCountry_DataConfig : MonoBehaviour
             case E_Country.INDONESIA:
                 return "https://id-test.slot-api.example";
             default:
-                return "https://tw-test.slot-api.example";
+                return mGamesetting.PlayerPlatform_ApiDomain_Test;
         }
     }
 

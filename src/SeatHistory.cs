@@ -3,6 +3,7 @@ using UnityEngine.UI;
 using System.Collections;
 using System.Collections.Generic;
 using System;
+using BasicSetting_BRITEREXConfig = BasicSetting_AMFConfig;
 
 /// <summary>
 /// Detail panel for one seat, opened from the seat list, with entry, player info and bonus history

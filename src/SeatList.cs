@@ -2,6 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Collections;
 using System.Collections.Generic;
+using StringTable_BRITEREXConfig = StringTable_AMFConfig;
 
 /// <summary>
 /// Paged seat grid for one game and hall, backed by a SeatListData that holds a live server feed.

@@ -58,7 +58,7 @@ public class UtilityConfig
     /// <summary>
     /// Beta環境FTP以及BUNDLE網域
     /// </summary>
-    private const string Domain_Beta = "http://cdn-beta.example";
+    private static string Domain_Beta { get { return GetGameSetting().Domain_Beta; } }
 
     private const string sAssetBundle_Formal = "FORMAL/";
 
@@ -206,7 +206,7 @@ public class UtilityConfig
                             PlayerPrefs.SetInt("SELECT_LANGUAGE", (int)E_Language.SIMPLIFIED_CHINESE);
                             break;
                         case SystemLanguage.Japanese:
-                            PlayerPrefs.SetInt("SELECT_LANGUAGE", (int)E_Language.JAPANESE);
+                            PlayerPrefs.SetInt("SELECT_LANGUAGE", (int)E_Language.JAPAN);
                             break;
                         case SystemLanguage.Indonesian:
                             PlayerPrefs.SetInt("SELECT_LANGUAGE", (int)E_Language.INDONESIA);
@@ -222,7 +222,7 @@ public class UtilityConfig
                     switch (GetGameSetting().e_Language)
                     {
                         case E_Country.JAPAN:
-                            PlayerPrefs.SetInt("SELECT_LANGUAGE", (int)E_Language.JAPANESE);
+                            PlayerPrefs.SetInt("SELECT_LANGUAGE", (int)E_Language.JAPAN);
                             break;
                         case E_Country.ENGLISH:
                             PlayerPrefs.SetInt("SELECT_LANGUAGE", (int)E_Language.ENGLISH);

@@ -85,10 +85,9 @@ namespace UnityEngine
 
         public static T[] LoadAll<T>(string path) where T : Object => new[] { Load<T>(path) }.Where(o => o != null).ToArray();
 
-        public static ResourceRequest LoadAsync(string path) => LoadAsync(path, typeof(Object));
-        public static ResourceRequest LoadAsync(string path, Type type)
+        public static ResourceRequest LoadAsync(string path)
         {
-            var r = new ResourceRequest { asset = Load(path, type) };
+            var r = new ResourceRequest { asset = Load(path) };
             r.Finish();
             return r;
         }
@@ -116,11 +115,8 @@ namespace UnityEngine
             return r;
         }
 
-        public Object LoadAsset(string name) => LoadAsset(name, typeof(Object));
-        public T LoadAsset<T>(string name) where T : Object => (T)LoadAsset(name, typeof(T));
-        public Object LoadAsset(string name, Type type) =>
-            name == "AssetBundleManifest" ? new AssetBundleManifest { name = name }
-            : Resources.BlankAsset(type == typeof(Object) ? typeof(GameObject) : type, Path.GetFileNameWithoutExtension(name));
+        public Object LoadAsset(string name) =>
+            name == "AssetBundleManifest" ? new AssetBundleManifest { name = name } : Resources.BlankAsset(typeof(GameObject), Path.GetFileNameWithoutExtension(name));
 
         public AssetBundleRequest LoadAssetAsync(string name)
         {

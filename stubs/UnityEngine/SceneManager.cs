@@ -12,7 +12,6 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         public string name { get; internal set; }
-        public int buildIndex { get; internal set; }
         // Every root object, DontDestroyOnLoad ones too (the player walks the scene from here).
         public GameObject[] GetRootGameObjects() => EngineLoop.s_roots.Select(t => t.gameObject).ToArray();
     }
@@ -26,14 +25,14 @@ namespace UnityEngine.SceneManagement
         }
 
         static readonly List<Load> s_pending = new();
-        static Scene s_active = new Scene { name = "", buildIndex = 0 };
+        static Scene s_active = new Scene { name = "" };
 
         public static event Action<Scene, LoadSceneMode> sceneLoaded;
         public static Scene GetActiveScene() => s_active;
 
         public static void LoadScene(string sceneName, LoadSceneMode mode = LoadSceneMode.Single) => LoadSceneAsync(sceneName, mode);
-        public static void LoadScene(int sceneBuildIndex, LoadSceneMode mode = LoadSceneMode.Single) => Queue(new Scene { name = sceneBuildIndex.ToString(), buildIndex = sceneBuildIndex }, mode);
-        public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode = LoadSceneMode.Single) => Queue(new Scene { name = sceneName, buildIndex = -1 }, mode);
+        public static void LoadScene(int sceneBuildIndex, LoadSceneMode mode = LoadSceneMode.Single) => Queue(new Scene { name = sceneBuildIndex.ToString() }, mode);
+        public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode = LoadSceneMode.Single) => Queue(new Scene { name = sceneName }, mode);
 
         static AsyncOperation Queue(Scene s, LoadSceneMode mode)
         {
@@ -61,7 +60,7 @@ namespace UnityEngine.SceneManagement
         internal static void Reset()
         {
             s_pending.Clear();
-            s_active = new Scene { name = "", buildIndex = 0 };
+            s_active = new Scene { name = "" };
         }
     }
 }

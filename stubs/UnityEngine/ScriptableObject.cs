@@ -14,7 +14,6 @@ namespace UnityEngine
     {
         byte[] m_bytes = Array.Empty<byte>();
         public TextAsset() { }
-        public TextAsset(string text) { m_bytes = Encoding.UTF8.GetBytes(text); }
         internal TextAsset(byte[] bytes) { m_bytes = bytes; }
         public string text => Encoding.UTF8.GetString(m_bytes);
         public byte[] bytes => m_bytes;

@@ -1,0 +1,9 @@
+namespace SangoGame
+{
+    /// <summary>
+    /// Why a session closed (SessionCloseNotify); sent by name.
+    /// </summary>
+    public enum CloseType
+    {
+    }
+}

@@ -606,7 +606,7 @@ public class ActiveDepositAdsUI : UIBase
         string msgTemp = string.Empty;
         switch(givePurcahseType)
         {
-            case PurchaseType.Purchase_Deposit_Month:
+            case PurchaseType.MONTH:
                 {
                     msgTemp = StringTable_AMFConfig.instance.GetString(1301036);
                 }

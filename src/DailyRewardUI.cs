@@ -364,7 +364,7 @@ public class DailyRewardUI : UIBase
         {
             MessageBoxUI ui = (MessageBoxUI)UIManager.instance.GetUI<MessageBoxUI>();
             ui.ShowCustomWindow(StringTable_AMFConfig.instance.GetString(22005), MessageBoxType.BOX_Custom_1btn,
-                StringTable_AMFConfig.instance.GetString(22006), string.Empty, autoDestory: true, timeOutToClose: 7f);
+                StringTable_AMFConfig.instance.GetString(22006), string.Empty, bAutoClose: true, AutoTime: 7f);
         }
     }
 

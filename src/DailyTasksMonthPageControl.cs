@@ -6,7 +6,6 @@ using System.Data;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
-using Utils = Utils_Helper;
 using XUI;
 
 /// <summary>

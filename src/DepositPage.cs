@@ -558,7 +558,7 @@ public class DepositPage : MonoBehaviour
 			string msg = string.Empty;
 			// A failure message is shown only in Google_Apple deposit mode. In other modes, or
 			// when the string is empty, the failure returns silently after hiding the waiting UI.
-			if (UtilityConfig.GetGameSetting().e_DepositMode == GameSettingTable.DepositInfoMode.Google_Apple)
+			if (UtilityConfig.GetGameSetting().e_DepositMode == DepositMode.FormalStore)
 				msg = StringTable_AMFConfig.instance.GetString(1301047);
 
 			if (string.IsNullOrEmpty(msg))

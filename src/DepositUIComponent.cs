@@ -92,7 +92,7 @@ public class DepositUIComponent : MonoBehaviour
             VipInfoUIUpdate(true);
         });
 
-        DepositMissionManager.instance.CheckRedPointIsActive(depositMissionNotifyObj);
+        DepositMissionManager.instance.CheckRedPointIsActive(depositMissionNotifyObj, false);
 
         UIManager.instance.GetUI<MainStageUI>().CloseNoteDeposit();
 

@@ -7,7 +7,7 @@ using UnityEngine.UI;
 /// </summary>
 public class FlashScore : MonoBehaviour
 {
-    public float duration = 1f;
+    private const float Duration = 1f;
 
     private double m_From;
     private double m_To;
@@ -67,12 +67,12 @@ public class FlashScore : MonoBehaviour
             return;
         }
         m_Time += Time.deltaTime;
-        if (m_Time >= duration)
+        if (m_Time >= Duration)
         {
             StopFlash();
             return;
         }
-        Show(m_From + (m_To - m_From) * m_Time / duration);
+        Show(m_From + (m_To - m_From) * m_Time / Duration);
     }
 
     private void Show(double value)

@@ -1384,20 +1384,25 @@ public class MainStage : BasicStage {
             ui.GetUI<SangoUI>().MoneyUpdateByBroadcase(list);
         } else if (ui.IsUIExistAndActive<MinerUI>()) {
             ui.GetUI<MinerUI>().MoneyUpdateByBroadcase(list);
-        } else if (ui.IsUIExistAndActive<BallUI>() && !ui.GetUI<BallUI>().waitDebit) {
-            ui.GetUI<BallUI>().m_dataScoreMoneyUpdate = list;
-        } else if (ui.IsUIExistAndActive<MagicUI>() && !ui.GetUI<MagicUI>().waitDebit) {
-            ui.GetUI<MagicUI>().m_dataScoreMoneyUpdate = list;
-        } else if (ui.IsUIExistAndActive<YzwzUI>() && !ui.GetUI<YzwzUI>().waitDebit) {
-            ui.GetUI<YzwzUI>().m_dataScoreMoneyUpdate = list;
-        } else if (ui.IsUIExistAndActive<LnsnUI>() && !ui.GetUI<LnsnUI>().waitDebit) {
-            ui.GetUI<LnsnUI>().m_dataScoreMoneyUpdate = list;
+        } else if (ui.IsUIExistAndActive<BallUI>()) {
+            KeepForScore(ui.GetUI<BallUI>().waitDebit, list, ref ui.GetUI<BallUI>().m_dataScoreMoneyUpdate);
+        } else if (ui.IsUIExistAndActive<MagicUI>()) {
+            KeepForScore(ui.GetUI<MagicUI>().waitDebit, list, ref ui.GetUI<MagicUI>().m_dataScoreMoneyUpdate);
+        } else if (ui.IsUIExistAndActive<YzwzUI>()) {
+            KeepForScore(ui.GetUI<YzwzUI>().waitDebit, list, ref ui.GetUI<YzwzUI>().m_dataScoreMoneyUpdate);
+        } else if (ui.IsUIExistAndActive<LnsnUI>()) {
+            KeepForScore(ui.GetUI<LnsnUI>().waitDebit, list, ref ui.GetUI<LnsnUI>().m_dataScoreMoneyUpdate);
         } else if (MainStageUI.GameInterface != null && MainStageUI.GameInterface.isPlaying()) {
             lockAttrList = list;
             lockScore = true;
         } else {
             UpdatePlayerAttribute(list);
         }
+    }
+
+    private void KeepForScore(bool waitDebit, List<UpdateAttribute> list, ref List<UpdateAttribute> kept) {
+        if (waitDebit) UpdatePlayerAttribute(list);
+        else kept = list;
     }
     #endregion
 

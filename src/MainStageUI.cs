@@ -948,7 +948,7 @@ public partial class MainStageUI : UIBase
     private void CheckDepositEvent()
     {
         if (UtilityConfig.GetGameSetting().e_DepositMode == DepositMode.Login) {
-            DepositMissionManager.instance.CheckRedPointIsActive(m_NoteDeposit);
+            DepositMissionManager.instance.CheckRedPointIsActive(m_NoteDeposit, true);
         }
     }
 

@@ -139,7 +139,7 @@ public class MessageBoxUI : UIBase
     /// </summary>
     /// <param name="contentText">讯息内容</param>
     /// <param name="msgBoxType">讯息视窗类型</param>
-    public void ShowChatWindow(string contentText, MessageBoxType msgBoxType, MessageBoxUI.VoidDelegate okBtnCallback = null, MessageBoxUI.VoidDelegate yesBtnCallback = null, MessageBoxUI.VoidDelegate noBtnCallback = null, object param = null, bool bAutoClose = false)
+    public void ShowChatWindow(string contentText, MessageBoxType msgBoxType = MessageBoxType.BOX_OK, MessageBoxUI.VoidDelegate okBtnCallback = null, MessageBoxUI.VoidDelegate yesBtnCallback = null, MessageBoxUI.VoidDelegate noBtnCallback = null, object param = null, bool bAutoClose = false)
     {
         ShowSystemWindow(contentText, msgBoxType, okBtnCallback, yesBtnCallback, noBtnCallback, param, bAutoClose, CancelBtnCallback: null, displayCancel: true);
     }
@@ -147,7 +147,7 @@ public class MessageBoxUI : UIBase
     /// <summary>
     /// 系统讯息窗口
     /// </summary>
-    public void ShowSystemWindow(string contentText, MessageBoxType msgBoxType, MessageBoxUI.VoidDelegate okBtnCallback = null, MessageBoxUI.VoidDelegate yesBtnCallback = null, MessageBoxUI.VoidDelegate noBtnCallback = null, object param = null, bool bAutoClose = false, MessageBoxUI.VoidDelegate CancelBtnCallback = null, bool displayCancel = true, float AutoTime = 7, int windowsWidth = 548 , bool EnableBlackmaskAndCancelClick = true)
+    public void ShowSystemWindow(string contentText, MessageBoxType msgBoxType = MessageBoxType.BOX_OK, MessageBoxUI.VoidDelegate okBtnCallback = null, MessageBoxUI.VoidDelegate yesBtnCallback = null, MessageBoxUI.VoidDelegate noBtnCallback = null, object param = null, bool bAutoClose = false, MessageBoxUI.VoidDelegate CancelBtnCallback = null, bool displayCancel = true, float AutoTime = 7, int windowsWidth = 548 , bool EnableBlackmaskAndCancelClick = true)
     {
         // Only one system window can be open at a time. A call made while one is showing is
         // dropped, and its callbacks never run. isWindowShow is cleared only in hideUI, which runs
@@ -173,10 +173,10 @@ public class MessageBoxUI : UIBase
                         CancelBtnCallback,
                         false,
                         displayCancel,
-                        reverseWindow: false,
-                        EnableBlackmaskAndCancelbtnClick: EnableBlackmaskAndCancelClick,
+                        bGreenBtn: false,
+                        EnableBlackmaskAndCancelClick: EnableBlackmaskAndCancelClick,
                         AutoTime: AutoTime,
-                        windowWidth: 548
+                        WindowWidth: 548
                 ));
 		// The window is already in the list before ShowUI, and the entry just added is always the
 		// last one, so showClisk targets it.
@@ -209,10 +209,10 @@ public class MessageBoxUI : UIBase
                         CancelBtnCallback,
                         false,
                         displayCancel,
-                        reverseWindow: false,
-                        EnableBlackmaskAndCancelbtnClick: false,
+                        bGreenBtn: false,
+                        EnableBlackmaskAndCancelClick: false,
                         AutoTime: AutoTime,
-                        windowWidth: windowsWidth
+                        WindowWidth: windowsWidth
                 ));
 		UIManager.instance.ShowUI<MessageBoxUI>();
         m_lMsgWinSystem[m_lMsgWinSystem.Count - 1].showClisk();

@@ -218,7 +218,7 @@ public class MessageWindow : RLBtnInterface, EnterInterface
         return true;
     }
 
-    void RLBtnInterface.showClisk()
+    public void showClisk()
     {
     }
 

@@ -140,6 +140,9 @@ public class SelectPlayerUI : UIBase
         MessageDequeue();
     }
 
+    // This screen queues no events: its replies come through MessageHandler's listeners.
+    private void MessageDequeue() { }
+
     public override bool HandleEvent(GameEventArgs evt)
     {
         return true;

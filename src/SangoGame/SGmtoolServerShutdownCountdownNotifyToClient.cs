@@ -5,6 +5,12 @@ namespace SangoGame
     /// </summary>
     public class SGmtoolServerShutdownCountdownNotifyToClient
     {
+        public enum CountDownType : byte
+        {
+            ServerShutdown = 0,
+            SingleMaintain = 1,
+        }
+
         //countdownTime完整的截止时间
         private long countdownTime;
         //countdownType：0为有限时间,1为无限制时间.

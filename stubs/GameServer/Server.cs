@@ -91,7 +91,7 @@ namespace GameServer
             string name = Path.GetFileName(ctx.Request.Url.AbsolutePath);
             byte[] body = null;
             Func<Server, Dictionary<string, string>, object> api;
-            if (Web.Api.TryGetValue(name, out api))
+            if (Web.Api.TryGetValue(Path.GetFileNameWithoutExtension(name), out api))
             {
                 object reply;
                 lock (State)

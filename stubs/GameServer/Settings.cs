@@ -12,6 +12,7 @@ namespace GameServer
         public int HttpPort = 9180;
         public int Seed = 1;
         public long Gold = 100000;
+        public string SmsCode = "123456";
         public string Www = "www";
         public List<string> Games = new List<string>();
         public List<string> Bulletins = new List<string>();

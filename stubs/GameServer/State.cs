@@ -13,6 +13,10 @@ namespace GameServer
         public string Code;
         public string Token;
         public GUID LastLock;
+        public string OpenId
+        {
+            get { return "oid" + Id; }
+        }
         public List<Character> Characters = new List<Character>();
         public List<SSimpleItem> Items = new List<SSimpleItem>();
     }

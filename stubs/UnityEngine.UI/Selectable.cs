@@ -82,7 +82,7 @@ namespace UnityEngine.UI
     {
         [Serializable] public class ButtonClickedEvent : UnityEvent { }
 
-        ButtonClickedEvent m_OnClick = new ButtonClickedEvent();
+        [SerializeField] ButtonClickedEvent m_OnClick = new ButtonClickedEvent();
         public ButtonClickedEvent onClick { get => m_OnClick; set => m_OnClick = value; }
 
         public virtual void OnPointerClick(PointerEventData eventData)

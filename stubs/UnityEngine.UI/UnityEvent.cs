@@ -1,8 +1,9 @@
 // Stand-in for UnityEngine.Events (the Unity engine can't be had here): UnityAction delegates and UnityEvent with
-// listeners added and removed at run time; Invoke calls the listeners present when it starts. No persistent
-// (Inspector) listeners exist, so GetPersistentEventCount is 0.
+// listeners added and removed at run time; Invoke calls the persistent (Inspector) calls that a prefab's data gives,
+// then the listeners present when it starts.
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 
 namespace UnityEngine.Events
 {
@@ -13,15 +14,34 @@ namespace UnityEngine.Events
     public delegate void UnityAction<T0, T1, T2, T3>(T0 arg0, T1 arg1, T2 arg2, T3 arg3);
 
     [Serializable]
+    public class PersistentCall
+    {
+        public Object target;
+        public string method;
+    }
+
+    [Serializable]
     public abstract class UnityEventBase
     {
         [NonSerialized] readonly List<Delegate> m_Calls = new();
+        [SerializeField] List<PersistentCall> m_PersistentCalls = new();
+
+        internal void AddPersistent(Object target, string method) => m_PersistentCalls.Add(new PersistentCall { target = target, method = method });
+        protected void InvokePersistent(params object[] args)
+        {
+            foreach (var p in m_PersistentCalls.ToArray())
+            {
+                if (!p.target) continue;
+                var m = p.target.GetType().GetMethod(p.method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                m.Invoke(p.target, m.GetParameters().Length == 0 ? null : args);
+            }
+        }
 
         protected void Add(Delegate d) { if (d != null) m_Calls.Add(d); }
         protected void Remove(Delegate d) => m_Calls.RemoveAll(c => c.Equals(d));
         protected IEnumerable<T> Calls<T>() where T : Delegate { foreach (var d in m_Calls.ToArray()) yield return (T)d; }
         public void RemoveAllListeners() => m_Calls.Clear();
-        public int GetPersistentEventCount() => 0;
+        public int GetPersistentEventCount() => m_PersistentCalls.Count;
     }
 
     [Serializable]
@@ -29,7 +49,7 @@ namespace UnityEngine.Events
     {
         public void AddListener(UnityAction call) => Add(call);
         public void RemoveListener(UnityAction call) => Remove(call);
-        public void Invoke() { foreach (var c in Calls<UnityAction>()) c(); }
+        public void Invoke() { InvokePersistent(); foreach (var c in Calls<UnityAction>()) c(); }
     }
 
     [Serializable]
@@ -37,7 +57,7 @@ namespace UnityEngine.Events
     {
         public void AddListener(UnityAction<T0> call) => Add(call);
         public void RemoveListener(UnityAction<T0> call) => Remove(call);
-        public void Invoke(T0 arg0) { foreach (var c in Calls<UnityAction<T0>>()) c(arg0); }
+        public void Invoke(T0 arg0) { InvokePersistent(arg0); foreach (var c in Calls<UnityAction<T0>>()) c(arg0); }
     }
 
     [Serializable]
@@ -45,7 +65,7 @@ namespace UnityEngine.Events
     {
         public void AddListener(UnityAction<T0, T1> call) => Add(call);
         public void RemoveListener(UnityAction<T0, T1> call) => Remove(call);
-        public void Invoke(T0 arg0, T1 arg1) { foreach (var c in Calls<UnityAction<T0, T1>>()) c(arg0, arg1); }
+        public void Invoke(T0 arg0, T1 arg1) { InvokePersistent(arg0, arg1); foreach (var c in Calls<UnityAction<T0, T1>>()) c(arg0, arg1); }
     }
 
     [Serializable]
@@ -53,7 +73,7 @@ namespace UnityEngine.Events
     {
         public void AddListener(UnityAction<T0, T1, T2> call) => Add(call);
         public void RemoveListener(UnityAction<T0, T1, T2> call) => Remove(call);
-        public void Invoke(T0 arg0, T1 arg1, T2 arg2) { foreach (var c in Calls<UnityAction<T0, T1, T2>>()) c(arg0, arg1, arg2); }
+        public void Invoke(T0 arg0, T1 arg1, T2 arg2) { InvokePersistent(arg0, arg1, arg2); foreach (var c in Calls<UnityAction<T0, T1, T2>>()) c(arg0, arg1, arg2); }
     }
 
     [Serializable]
@@ -61,6 +81,6 @@ namespace UnityEngine.Events
     {
         public void AddListener(UnityAction<T0, T1, T2, T3> call) => Add(call);
         public void RemoveListener(UnityAction<T0, T1, T2, T3> call) => Remove(call);
-        public void Invoke(T0 arg0, T1 arg1, T2 arg2, T3 arg3) { foreach (var c in Calls<UnityAction<T0, T1, T2, T3>>()) c(arg0, arg1, arg2, arg3); }
+        public void Invoke(T0 arg0, T1 arg1, T2 arg2, T3 arg3) { InvokePersistent(arg0, arg1, arg2, arg3); foreach (var c in Calls<UnityAction<T0, T1, T2, T3>>()) c(arg0, arg1, arg2, arg3); }
     }
 }

@@ -1,6 +1,7 @@
 // Stand-in for UnityEngine.Resources, AssetBundle and their requests (the Unity engine can't be had here).
 // A ScriptableObject loads from src/Resources/<path>.json (its public and [SerializeField] fields), a TextAsset
-// from src/Resources/<path>.txt/.json/.bytes/.xml; anything else is a blank placeholder (a GameObject placeholder
+// from src/Resources/<path>.txt/.json/.bytes/.xml, a prefab with data from <path>.prefab.json (PrefabData);
+// anything else is a blank placeholder (a GameObject placeholder
 // is a prefab that makes the children and components asked of it).
 using System;
 using System.Collections.Generic;
@@ -67,6 +68,7 @@ namespace UnityEngine
                 if (ext != null) return new TextAsset(File.ReadAllBytes(file + ext)) { name = name };
                 if (t == typeof(TextAsset)) return null;
             }
+            if ((t == typeof(GameObject) || t == typeof(Object)) && File.Exists(file + ".prefab.json")) return PrefabData.Build(name, File.ReadAllText(file + ".prefab.json"));
             return BlankAsset(t == typeof(Object) ? typeof(GameObject) : t, name);
         }
 

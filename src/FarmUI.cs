@@ -1,0 +1,7 @@
+/// <summary>
+/// Screen of the FARM game.
+/// </summary>
+public class FarmUI : GameUI
+{
+    public FarmUI() : base(Layer.Last) { }
+}

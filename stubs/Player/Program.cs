@@ -1,0 +1,106 @@
+// Stand-in for the Unity engine's player (the engine can't be had here): loads the start scene, runs the frame loop
+// in real time and reads typed commands that stand for the screen and the player's fingers:
+//   tree [path]        the active objects under the UI root, with texts, toggles and inputs
+//   tap <path>         a finger tap on the object at that path (as `tree` prints it)
+//   type <path> <text> types the text into the input field at that path
+//   key <KeyCode>      presses a key (Escape, F6, F11...)
+//   wait <seconds>     lets the game run for that long
+//   quit               ends the run (so does the end of the input)
+using System;
+using System.Collections.Concurrent;
+using System.Diagnostics;
+using System.IO;
+using System.Text;
+using System.Threading;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+public static class Program
+{
+    const float Frame = 1f / 30f;
+    static bool s_quit;
+
+    public static void Main(string[] args)
+    {
+        Application.persistentDataPath = Path.GetFullPath(args.Length > 0 ? args[0] : ".run/player");
+        Directory.CreateDirectory(Application.persistentDataPath);
+        var commands = new BlockingCollection<string>();
+        new Thread(() => { string l; while ((l = Console.ReadLine()) != null) commands.Add(l); commands.CompleteAdding(); }) { IsBackground = true }.Start();
+        StartScene.Load();
+        var clock = Stopwatch.StartNew();
+        double last = 0, waitUntil = 0;
+        while (!EngineLoop.QuitRequested && !s_quit)
+        {
+            double now = clock.Elapsed.TotalSeconds;
+            EngineLoop.Step((float)(now - last));
+            last = now;
+            if (now >= waitUntil && commands.TryTake(out string line))
+                waitUntil = now + Run(line);
+            else if (now >= waitUntil && commands.IsCompleted)
+                break;
+            Thread.Sleep((int)(Frame * 1000));
+        }
+    }
+
+    // Runs one command; returns how many seconds to let the game run before the next.
+    public static float Run(string line)
+    {
+        string[] w = line.Trim().Split(' ', 3, StringSplitOptions.RemoveEmptyEntries);
+        if (w.Length == 0) return 0;
+        switch (w[0])
+        {
+            case "tree":
+                Console.Write(Tree(w.Length > 1 ? Find(w[1]) : GameObject.Find(StartScene.UIRoot)));
+                return 0;
+            case "tap" when w.Length > 1:
+                var go = Find(w[1]);
+                if (go != null && !Finger.Tap(go)) Console.WriteLine("not tappable: " + w[1]);
+                return 0;
+            case "type" when w.Length > 1:
+                var field = Find(w[1]);
+                if (field != null && !Finger.Type(field, w.Length > 2 ? w[2] : "")) Console.WriteLine("not an input field: " + w[1]);
+                return 0;
+            case "key" when w.Length > 1 && Enum.TryParse(w[1], true, out KeyCode k):
+                Input.PressKey(k);
+                return 0;
+            case "wait" when w.Length > 1 && float.TryParse(w[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float s):
+                return s;
+            case "quit":
+                s_quit = true;
+                return 0;
+        }
+        Console.WriteLine("unknown command: " + line.Trim());
+        return 0;
+    }
+
+    static GameObject Find(string path)
+    {
+        var go = GameObject.Find(path);
+        if (go == null) Console.WriteLine("no such object: " + path);
+        return go;
+    }
+
+    public static string Tree(GameObject go)
+    {
+        var sb = new StringBuilder();
+        if (go != null) Print(go.transform, 0, sb);
+        return sb.ToString();
+    }
+
+    static void Print(Transform t, int depth, StringBuilder sb)
+    {
+        if (!t.gameObject.activeInHierarchy) return;
+        sb.Append(' ', depth * 2).Append(t.name);
+        // GetComponents, since GetComponent on a placeholder would add what it asks for.
+        foreach (var c in t.GetComponents<Component>())
+        {
+            if (c is Text text && !string.IsNullOrEmpty(text.text)) sb.Append(" \"").Append(text.text.Replace("\n", "\\n")).Append('"');
+            if (c is Toggle toggle) sb.Append(toggle.isOn ? " [on]" : " [off]");
+            if (c is InputField input) sb.Append(" [input \"").Append(input.text).Append("\"]");
+            if (c is Selectable sel && !sel.interactable) sb.Append(" [disabled]");
+        }
+        sb.Append('\n');
+        for (int i = 0; i < t.childCount; i++) Print(t.GetChild(i), depth + 1, sb);
+    }
+}

@@ -1,0 +1,34 @@
+// Stand-in for the game's start scene (scenes are not written): a placeholder object "Application" holding GameMain
+// and the components the game finds on it, the UI canvas with its root, and the EventSystem.
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using Utility.CommonTool;
+
+public static class StartScene
+{
+    public const string UIRoot = "Canvas";
+
+    public static GameMain Load()
+    {
+        var canvas = new GameObject(UIRoot);
+        canvas.AddComponent<Canvas>().worldCamera = new GameObject("UICamera").AddComponent<Camera>();
+        var scaler = canvas.AddComponent<CanvasScaler>();
+        var root = new GameObject("UIRoot").AddComponent<RectTransform>();
+        root.SetParent(canvas.transform, false);
+        new GameObject("EventSystem").AddComponent<EventSystem>();
+
+        // Inactive until its fields are set, so that Awake sees them, as a loaded scene's objects do.
+        var app = EngineLoop.NewPlaceholder("Application");
+        app.SetActive(false);
+        app.AddComponent<CoroutineManager>();
+        app.AddComponent<ResourceCenter>();
+        app.AddComponent<AudioController>();
+        app.AddComponent<MessageHandler>();
+        var main = app.AddComponent<GameMain>();
+        main.m_Canvas = scaler;
+        main.m_RootTrans = root;
+        app.SetActive(true);
+        return main;
+    }
+}

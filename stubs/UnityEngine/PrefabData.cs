@@ -1,0 +1,58 @@
+// Stand-in for a prefab's serialized data (prefabs are not written here): src/Resources/<path>.prefab.json holds, for a
+// prefab whose wiring lives only in its data, its objects by path with their active state, components and fields.
+// A field names an object of the prefab by path (its component of the field's type); a UnityEvent field names
+// "path:Method", a persistent call as the engine's inspector sets it. Everything else stays a blank placeholder.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using Newtonsoft.Json.Linq;
+using UnityEngine.Events;
+
+namespace UnityEngine
+{
+    static class PrefabData
+    {
+        const BindingFlags Fields = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+
+        internal static GameObject Build(string name, string json)
+        {
+            var root = new GameObject(name, true, false) { m_placeholder = true };
+            var made = new List<(Component, JObject)>();
+            foreach (var (path, entry) in JObject.Parse(json))
+            {
+                var go = path.Length == 0 ? root : root.transform.Find(path).gameObject;
+                foreach (var (key, value) in (JObject)entry)
+                {
+                    if (key == "active") { go.m_self = (bool)value; continue; }
+                    var type = AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => a.GetTypes()).First(t => t.Name == key && typeof(Component).IsAssignableFrom(t));
+                    go.m_placeholder = false;
+                    made.Add((go.AddComponent(type), (JObject)value));
+                    go.m_placeholder = true;
+                }
+            }
+            foreach (var (c, fields) in made)
+            {
+                foreach (var (fieldName, value) in fields)
+                {
+                    FieldInfo f = null;
+                    for (var t = c.GetType(); f == null; t = t.BaseType) f = t.GetField(fieldName, Fields | BindingFlags.DeclaredOnly);
+                    string[] target = ((string)value).Split(':');
+                    var go = target[0].Length == 0 ? root : root.transform.Find(target[0]).gameObject;
+                    if (typeof(UnityEventBase).IsAssignableFrom(f.FieldType))
+                    {
+                        var e = (UnityEventBase)(f.GetValue(c) ?? Activator.CreateInstance(f.FieldType));
+                        e.AddPersistent(go.m_comps.First(x => x.GetType().GetMethod(target[1], Fields) != null), target[1]);
+                        f.SetValue(c, e);
+                    }
+                    else
+                    {
+                        f.SetValue(c, f.FieldType == typeof(GameObject) ? go : go.GetComponent(f.FieldType));
+                    }
+                }
+                EngineLoop.Fill(c);
+            }
+            return root;
+        }
+    }
+}

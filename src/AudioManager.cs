@@ -311,9 +311,9 @@ public class AudioManager
 		AMB_Change(AMB.AMB_Stop);
 	}
 
-	public void BGM_Change(BGM BGMState, float volume = 0.8f, bool isFade = true)
+	public void BGM_Change(BGM BGMState, float volume = 0.8f, bool isloop = true)
 	{
-		BGM_Change(BGMState.ToString(), BGMType.BGM, volume, isFade);
+		BGM_Change(BGMState.ToString(), BGMType.BGM, volume, isloop);
 	}
 
 	public void BGM_Change(int audioID, float volume = 0.8f, bool isFade = true)

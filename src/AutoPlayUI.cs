@@ -14,7 +14,7 @@ public class AutoPlayUI : UIBase
 
     }
 
-    public void AutoPlaySetting(Action<AutoPlayData> callBack, int _BetValue, bool hasJP, bool hasBouns = true)
+    public void AutoPlaySetting(Action<AutoPlayData> callBack, int _BetValue, bool hasJP = true, bool hasBouns = true)
     {
         m_Controller.AutoPlaySetting(callBack, _BetValue, hasJP, hasBouns);
     }

@@ -240,7 +240,7 @@ public class BacrUI : UIBase, MainStageUI.MainStageInterface,IGameController
         for (int i = 0; i < msg.dealtCardList.Count; i++)
         {
             BacrCardInfor cardInfor = Bacr_AMFConfig.instance.GetCardInfor(msg.dealtCardList[i].index);
-            if (cardInfor.iconType == (byte)Bacr_AMFConfig.IconType.IT_RED)
+            if (cardInfor.iconType == (byte)Bacr_DataBase.PokerSuit.Red_Card)
             {
                 redNum = i;
                 if(i>0)
@@ -417,7 +417,7 @@ public class BacrUI : UIBase, MainStageUI.MainStageInterface,IGameController
             BacrLog("閒家牌列表 :" + msg.playerCards[i].index);
             //是否紅牌
             if (Bacr_AMFConfig.instance.GetCardInfor(msg.playerCards[i].index).iconType != 
-                (byte)Bacr_AMFConfig.IconType.IT_RED)
+                (byte)Bacr_DataBase.PokerSuit.Red_Card)
             {
                 InstanceMaker<Bacr_DataBase>.Instance.playerCards.Add(msg.playerCards[i]);
                 InstanceMaker<Bacr_DataBase>.Instance.nowPoint_P 
@@ -436,7 +436,7 @@ public class BacrUI : UIBase, MainStageUI.MainStageInterface,IGameController
         {
             BacrLog("莊家牌列表 :" + msg.bankerCards[i].index);
             //是否紅牌
-            if (Bacr_AMFConfig.instance.GetCardInfor(msg.bankerCards[i].index).iconType != (byte)Bacr_AMFConfig.IconType.IT_RED)
+            if (Bacr_AMFConfig.instance.GetCardInfor(msg.bankerCards[i].index).iconType != (byte)Bacr_DataBase.PokerSuit.Red_Card)
             {
                 InstanceMaker<Bacr_DataBase>.Instance.bankerCards.Add(msg.bankerCards[i]);
                 InstanceMaker<Bacr_DataBase>.Instance.nowPoint_B 

@@ -7,7 +7,6 @@ using Spine.Unity;
 using UnityEngine;
 using UnityEngine.UI;
 using GameDataEditor;
-using Invoker = GameInvoker;
 
 public class BoxingUI : GameUI, MainStageUI.MainStageInterface, ItemCardInterface
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using static CommonEnum;
 
 /// <summary>
 /// The attribute text differs from the member name, e.g. "Button_OK" versus "BUTTON_OK" from

@@ -1,7 +1,7 @@
 /// <summary>
 /// Paged commission query for one sub distributor.
 /// </summary>
-public class CGetDownlineCommInfoRequest
+public class CGetDownlineCommInfoRequest : PacketBase
 {
 	private string subDistributorId;
 	// 第幾頁

@@ -1,3 +1,21 @@
-public class CWUKONGSpinRequest
+public class CWUKONGSpinRequest : SlotBasicGameMessageRequest
 {
+    private int betcount;
+    private string itemSn;
+    private WUKONGOption option;
+
+    public void setBetcount(int betcount)
+    {
+        this.betcount = betcount;
+    }
+
+    public void setItemSn(string itemSn)
+    {
+        this.itemSn = itemSn;
+    }
+
+    public void setOption(WUKONGOption option)
+    {
+        this.option = option;
+    }
 }

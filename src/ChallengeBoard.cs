@@ -720,7 +720,7 @@ public class ChallengeBoard : MonoBehaviour
             tileHistory.RemoveAt(tileHistory.Count - 1);
         }
 
-        GameObject newTile = main.CreateDisplayTile(tileHistoryPos, tileID);
+        GameObject newTile = main.CreateDisplayTile(tileHistoryPos, tileID, 0, 0);
         newTile.GetComponent<TileData>().IsBaoTile = false;
 
         tileHistory.Insert(0, newTile);

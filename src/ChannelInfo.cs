@@ -42,6 +42,6 @@ public class ChannelInfo : IChannelInfo
     /// <summary>
     /// Channel IDs below 900 count as Public; 900 and above count as Virtual.
     /// </summary>
-    ChannelType IChannelInfo.type { get { return this.channelID < 900 ? ChannelType.Public : ChannelType.Virtual; } }
+    public ChannelType type { get { return this.channelID < 900 ? ChannelType.Public : ChannelType.Virtual; } }
     string IChannelInfo.name { get { return this.name; } }
 }

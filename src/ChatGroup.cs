@@ -199,14 +199,14 @@ public class ChatGroup : MonoBehaviour
         // rebuild.
         if (gameObject.activeSelf == false) { return; }
 
-        foreach(var m in mineGroup.list)
+        foreach(var m in mineGroup.GetList())
         {
             if (update.channelData.ContainsKey(m.channelID))
             {
                 m.length = update.channelData[m.channelID].length;
             }
         }
-        foreach (var m in publicGroup.list)
+        foreach (var m in publicGroup.GetList())
         {
             if (update.channelData.ContainsKey(m.channelID))
             {

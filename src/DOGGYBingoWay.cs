@@ -6,7 +6,7 @@ using ISlot;
 /// A single winning way; IWay.getCount returns symbolid, so aggregated ways reuse symbolid as a
 /// counter.
 /// </summary>
-public class DOGGYBingoWay : IWay
+public class DOGGYBingoWay : ISlot.IWay
 {
     public string bingoKey;
     public int symbolid;
@@ -44,7 +44,7 @@ public class DOGGYBingoWay : IWay
     /// Returns symbolid on purpose; after DOGGYWayResult aggregation that field holds the way
     /// count.
     /// </summary>
-    int IWay.getCount()
+    int ISlot.IWay.getCount()
     {
         return symbolid;
     }

@@ -28,7 +28,7 @@ public class DOGGYFreeGameData : ISpinResponse, IGetRessult<List<int>>, IGetWayR
         throw new NotSupportedException();
     }
 
-    IGetCover<List<int>> ISpinResponse.GetCover()
+    public IGetCover<List<int>> GetCover()
     {
         if (walkGameScreen == null)
             return null;

@@ -15,7 +15,7 @@ public class DOGGYWayResult : IWayResult
         return totalscore;
     }
 
-    public List<IWay> getWays()
+    public List<ISlot.IWay> getWays()
     {
         Dictionary<int, DOGGYBingoWay> waydic = new Dictionary<int, DOGGYBingoWay>();
         foreach (DOGGYBingoWay way in ways)
@@ -38,6 +38,6 @@ public class DOGGYWayResult : IWayResult
             waydic[way.getID()].symbolid += 1;
         }
         // Dictionary value order follows insertion order here, but that order is not guaranteed.
-        return waydic.Values.Cast<IWay>().ToList();
+        return waydic.Values.Cast<ISlot.IWay>().ToList();
     }
 }

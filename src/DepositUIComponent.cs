@@ -200,7 +200,7 @@ public class DepositUIComponent : MonoBehaviour
         // iPhone builds request the web purchase data; other platforms use the regular request.
         MessageTypeID send = ApplicationUtil.platform == RuntimePlatform.IPhonePlayer ? MessageTypeID.C_GET_WEB_PURCHASE_DATA_REQUEST : MessageTypeID.C_PURCHASE_DATA_LIST_REQUEST;
         MessageTypeID recv = ApplicationUtil.platform == RuntimePlatform.IPhonePlayer ? MessageTypeID.S_GET_WEB_PURCHASE_DATA_RESPONSE : MessageTypeID.S_PURCHASE_DATA_LIST_RESULT;
-        var purchase = new MessageHandler.Send(send, recv, isUiWaitting: true);
+        var purchase = new MessageHandler.Send(send, recv, needShowWaitUI: true);
 
         yield return purchase;
 

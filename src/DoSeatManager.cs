@@ -276,9 +276,9 @@ public class DoSeatManager : InstanceMaker<DoSeatManager> {
         // The request type must derive from SlotBasicDMMessageRequest and implement IGainRateID,
         // or these casts throw.
         object message = Activator.CreateInstance(CDMGameNameDoSeatRequest);
-        ((SlotBasicDMMessageRequest)message).setGameName(gamename);
+        ((SlotBasicDMMessageRequest)message).setGamename(gamename);
         ((SlotBasicDMMessageRequest)message).setHalltype(halltype);
-        ((SlotBasicDMMessageRequest)message).setSeatID(seatid);
+        ((SlotBasicDMMessageRequest)message).setSeatid(seatid);
         ((IGainRateID)message).setGainRateID(gainRateID);
         MessageHandler.Send send = null;
         yield return send = new MessageHandler.Send(CDM_GameName_DOSEAT, SDM_GameName_DOSEAT_BACK, message);
@@ -290,6 +290,8 @@ public class DoSeatManager : InstanceMaker<DoSeatManager> {
             LoadingCanvasControler.Instance.HideLoading();
             yield break;
         }
+        User.instance.seatData.CurrentSeatData.setSeatId(result.getSeatID());
+        User.instance.seatData.CurrentSeatData.setMachineid(result.getMachineid());
 
         //讀取Slot換場景(原網站登入1032驗證結果)
         #region 換場景
@@ -312,7 +314,7 @@ public class DoSeatManager : InstanceMaker<DoSeatManager> {
         #endregion
 
         object slotBasicGameMessage = Activator.CreateInstance(slotBasicGameMessageRequest);
-        ((ISlotBasicGameMessageRequest)slotBasicGameMessage).setGameName(gamename);
+        ((ISlotBasicGameMessageRequest)slotBasicGameMessage).setSeatId(seatid);
         ((ISlotBasicGameMessageRequest)slotBasicGameMessage).setHalltype(halltype);
 
         yield return send = new MessageHandler.Send(C_SLOT_DOSEAT_VERIFY, S_SLOT_DOSEAT_VERIFY_BACK, slotBasicGameMessage);
@@ -324,9 +326,9 @@ public class DoSeatManager : InstanceMaker<DoSeatManager> {
 
         if (!MessageErrorCodeManager.instance.CheckReturnSucess(SlotGame_DoSeatResult.getErrorCode().ToString(), MessageBoxPos.Msg)) yield break;
 
-        // The callback gets the first seat response, not the verify response.
+        // The callback gets the verify response, which the game screens read.
         if (callback != null)
-            callback(result);
+            callback(SlotGame_DoSeatResult);
     }
 
     //默認用Slot的LeaveSeat

@@ -380,6 +380,8 @@ public enum EffectSound {
 	/// <summary>
 	/// The last member has no trailing comma; add one before appending another entry.
 	/// </summary>
-	Play_event_Magic_fakebonus = 70063
+	Play_event_Magic_fakebonus = 70063,
+	Play_UI_BONUS_CMoltiply = 70064,
+	Play_UI_BONUS_CNormal = 70065
 	//Magic Crusade End
 }

@@ -27,9 +27,9 @@ public class FlashScore : MonoBehaviour
         StartFlash(fStart, fEnd, iDemicalNum < 0 ? "N0" : "N" + iDemicalNum, onFinish);
     }
 
-    public void StartFlashByUpdate(double fStart, double fEnd, string format, VoidDelegate onFinish)
+    public void StartFlashByUpdate(double fStart, double fEnd, string format, VoidDelegate onFinish, Text SynText = null)
     {
-        m_SynText = null;
+        m_SynText = SynText;
         StartFlash(fStart, fEnd, format, onFinish);
     }
 

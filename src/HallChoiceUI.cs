@@ -38,6 +38,35 @@ public class HallChoiceUI : UIBase, MainStageUI.MainStageInterface
 
     String lastClass;
 
+    public override void init()
+    {
+        GridPlane = UIGameObject.transform.Find("GridPlane");
+    }
+
+    /// <summary>
+    /// Shows the hall with one entry of prefab T per name, kept while T stays the same, and returns
+    /// the entries by name.
+    /// </summary>
+    public Dictionary<string, object> Init<T>(List<string> names) where T : Component
+    {
+        showUI();
+        if (lastClass != typeof(T).Name)
+        {
+            Clear();
+            lastClass = typeof(T).Name;
+        }
+        GameObject prefab = ResourceCenter.instance.getResource(typeof(T).Name) as GameObject;
+        foreach (string name in names)
+        {
+            if (Dir_TableObjectList.ContainsKey(name))
+                continue;
+            GameObject item = UnityEngine.Object.Instantiate(prefab, GridPlane, false);
+            item.name = name;
+            Dir_TableObjectList.Add(name, item.GetComponent<T>());
+        }
+        return Dir_TableObjectList;
+    }
+
     // 全部的table
     Dictionary<String, object> Dir_TableObjectList = new Dictionary<String, object>();
 

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using BRAROBEX_Utility = MGDH_Utility;
 using UnityEngine.UI;
 using DG.Tweening;
 

@@ -2,6 +2,8 @@ using System.Collections.Generic;
 
 public class HolmesSymbolData
 {
+	public const int SymbolBonus = 20;
+
 	public enum PosType
 	{
 		Up,

@@ -23,7 +23,7 @@ public class Holmes_VAULT_Door : MonoBehaviour
         Effect[1].SetActive(false);
         m_Btn.interactable = true;
     }
-    public void SetScore(long score, bool isClick)
+    public void SetScore(long score, bool isClick = false)
     {
         // The score is in tenths, so 25 shows "X2.5".
         float multiply = score * 0.1f;

@@ -7,7 +7,7 @@ using UnityEngine.UI;
 public class ImageSpriteTempSet : MonoBehaviour
 {
     [SerializeField]
-    private Sprite[] m_Sprites;
+    private Sprite[] m_Sprites = new Sprite[0];
 
     public void SetSprite(int index)
     {

@@ -102,7 +102,7 @@ public class JPWinUI : UIBase
     {
         HotKeyManager.IsBigWin = true;
 
-        this.GetUIComponent<SpriteSheetOld>("root/Title").State.Index = (int) args[0];
+        this.GetUIComponent<SpriteSheet>("root/Title").State.Index = (int) args[0];
         this.GetUIComponent<Text>("root/Score/Text").text = args[1].ToString();
         this.GetUIComponent<Animator>("root").Play("Start", 0, 0);
 

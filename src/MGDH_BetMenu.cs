@@ -13,7 +13,7 @@ using DG.Tweening;
 public class MGDH_BetMenu : MonoBehaviour, MainStageUI.MainStageInterface
 {
     public enum dmg { FALSE,TRUE,NULL}
-    dmg dd;
+    dmg dd = dmg.NULL;
 
     public dmg DMGState
     {

@@ -420,7 +420,7 @@ public class MGDH_Controller : MonoBehaviour {
             startChangeItem.transform.SetParent(m_StartChangeAnimPos, false);
             startChangeItem.transform.localPosition = new Vector3(0, 0, 0);
             startChangeItem.transform.localScale = new Vector3(1, 1, 1);
-            MGDHStartAnim_Android startChangeAnimInst = startChangeItem.GetComponent<MGDHStartAnim_Android>();
+            MGDHStartAnim startChangeAnimInst = startChangeItem.GetComponent<MGDHStartAnim>();
             yield return StartCoroutine(startChangeAnimInst.Play());
             GameObject.Destroy(startChangeAnimInst.gameObject);
         }

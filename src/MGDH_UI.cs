@@ -236,7 +236,7 @@ public class MGDH_UI : GameUI, IGameController
         {
             return;
         }
-        if (this.MGDH_BET_MENU.DMGState != MGDH_BetMenu.DragonMicroGamesState.WaitforInit)
+        if (this.MGDH_BET_MENU.DMGState != MGDH_BetMenu.dmg.NULL)
         {
             return;
         }

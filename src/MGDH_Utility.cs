@@ -184,7 +184,7 @@ public class MGDH_Utility
         if (res.values[needCnt - 1] != -1)
         {
             res.kongID = tileID;
-            res.tileType = isMoPai ? (MGDH_Controller.NameList.AN_KONG) : (MGDH_Controller.NameList.KONG);
+            res.tileType = isMoPai ? (MGDH_Controller.NameList.HIDEKONG) : (MGDH_Controller.NameList.KONG);
             return true;
         }
         return false;

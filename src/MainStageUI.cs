@@ -1815,7 +1815,7 @@ public partial class MainStageUI : UIBase
     /// call from QUANOTRA LEAVE GAME ESC
     /// </summary>
     /// <param name="keepSeat"></param>
-    public void Quanotra_LeaveSeat(bool keepSeat)
+    public void Quanotra_LeaveSeat(bool keepSeat = false)
     {
         ClickLeaveSeat(keepSeat);
     }

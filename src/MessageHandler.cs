@@ -325,7 +325,7 @@ public class MessageHandler : MonoBehaviour
     /// <param name="timeoutCB"></param>
     /// <param name="needShowWaitUI"></param>
     /// <param name="mid"></param>
-    public bool send(MessageTypeID msgTypeID, object message, VoidDelegate timeoutCB = null, bool needShowWaitUI = false, ModuleIDType mid = ModuleIDType.DYNAMIC, TimeoutState timeoutState = TimeoutState.TIMEOUT_NONE, float timeout = 0f)
+    public bool send(MessageTypeID msgTypeID, object message = null, VoidDelegate timeoutCB = null, bool needShowWaitUI = false, ModuleIDType mid = ModuleIDType.DYNAMIC, TimeoutState timeoutState = TimeoutState.TIMEOUT_NONE, float timeout = 0f)
     {
         if (MessageAction.IsConnected() && MessageAction.IsKeyChangeCompleted())
         {
@@ -375,26 +375,26 @@ public class MessageHandler : MonoBehaviour
     /// <param name="TimeoutCallback"></param>
     /// <param name="needShowWaitUI"></param>
     /// <param name="gameTypeMID">Broadcast不需要，送GameType時需設置gametypeMid(GameMid)</param>
-    public bool send(MessageTypeID msgTypeIDSend, MessageTypeID msgTypeIDReceive, object message, VoidDelegate ReceiveCallback = null, VoidDelegate TimeoutCallback = null, bool needShowWaitUI = false, ModuleIDType mid = ModuleIDType.DYNAMIC, string gameTypeMID = "", TimeoutState timeoutState = TimeoutState.TIMEOUT_NONE, float timeout = 0f)
+    public bool send(MessageTypeID messageTypeID, MessageTypeID interceptID, object data, VoidDelegate responseDelegate = null, VoidDelegate timeoutDelegate = null, bool needWaiting = false, ModuleIDType moduleID = ModuleIDType.DYNAMIC, string mess = "", TimeoutState timeoutState = TimeoutState.TIMEOUT_NONE, float serverCheckTime = 0f)
     {
         if (MessageAction.IsConnected() && MessageAction.IsKeyChangeCompleted())
         {
             //轉換成int進行運算
-            if (!IsIndependentMsg(msgTypeIDSend))
+            if (!IsIndependentMsg(messageTypeID))
             {
                 lock (m_dicMsgTimeoutCB)
                 {
-                    if (m_dicMsgTimeoutCB.ContainsKey(msgTypeIDSend) == false)
+                    if (m_dicMsgTimeoutCB.ContainsKey(messageTypeID) == false)
                     {
-                        m_dicMsgTimeoutCB.Add(msgTypeIDSend, new TimeoutCallbackData(TimeoutCallback, message, timeout, msgTypeIDSend, msgTypeIDReceive, timeoutState));
+                        m_dicMsgTimeoutCB.Add(messageTypeID, new TimeoutCallbackData(timeoutDelegate, data, serverCheckTime, messageTypeID, interceptID, timeoutState));
                     }
                 }
 
                 lock (WaitingUI.WaittingUI_List)
                 {
-                    if (!WaitingUI.WaittingUI_List.ContainsKey(msgTypeIDSend) && needShowWaitUI && !WaitingUI.always_show)
+                    if (!WaitingUI.WaittingUI_List.ContainsKey(messageTypeID) && needWaiting && !WaitingUI.always_show)
                     {
-                        WaitingUI.WaittingUI_List.Add(msgTypeIDSend, string.Empty);
+                        WaitingUI.WaittingUI_List.Add(messageTypeID, string.Empty);
                     }
                 }
             }
@@ -402,11 +402,11 @@ public class MessageHandler : MonoBehaviour
 
             // With NONE as the receive ID no listener is registered, so only the timeout entry
             // tracks this request.
-            if (msgTypeIDReceive != MessageTypeID.NONE)
+            if (interceptID != MessageTypeID.NONE)
             {
-                m_messageReceive.addEventListener(msgTypeIDSend, msgTypeIDReceive, ReceiveCallback);
+                m_messageReceive.addEventListener(messageTypeID, interceptID, responseDelegate);
             }
-            messageSend(msgTypeIDSend, message, mid, gameTypeMID);
+            messageSend(messageTypeID, data, moduleID, mess);
 
             return true;
         }

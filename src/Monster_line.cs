@@ -318,7 +318,7 @@ public class MonsterLine : LinesController
     }
 }
 
-public class MonsterSlotMachine : CurveSlotMachine.CurveSlotShow
+public class MonsterSlotMachine : CurveSlotShow
 {
     [SerializeField]
     private Dictionary<int, Sprite> symbolDic = new Dictionary<int, Sprite>();

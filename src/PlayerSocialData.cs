@@ -1,4 +1,4 @@
-public class PlayerSocialData
+public class PlayerSocialData : IChatPlayerData
 {
     public string name;
     public bool isOnline;
@@ -20,4 +20,7 @@ public class PlayerSocialData
     {
         this.facephoto = facephoto;
     }
+
+    string IChatPlayerData.name { get { return name; } }
+    string IChatPlayerData.facephoto { get { return facephoto; } }
 }

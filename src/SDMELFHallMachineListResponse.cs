@@ -1,3 +1,24 @@
-public class SDMELFHallMachineListResponse
+using System.Collections;
+using System.Collections.Generic;
+
+public class SDMELFHallMachineListResponse : SSlotDMMachineListResponse, IErrorCode, IGetList, ITotalSeat
 {
+	private int errorCode;
+	private int totalseat;
+	private List<ELFSeatInfo> seatData;
+
+	public int getErrorCode()
+	{
+		return errorCode;
+	}
+
+	public int getTotalseat()
+	{
+		return totalseat;
+	}
+
+	IList IGetList.GetList()
+	{
+		return seatData;
+	}
 }

@@ -1,3 +1,19 @@
-public class SDMXMASSeatStatUpdateResponse
+using System.Collections;
+using System.Collections.Generic;
+
+public class SDMXMASSeatStatUpdateResponse : IErrorCode, IGetList
 {
+	private string gameName;
+	private List<XMASSeatInfo> data;
+	private int errorCode;
+
+	public int getErrorCode()
+	{
+		return errorCode;
+	}
+
+	public IList GetList()
+	{
+		return data;
+	}
 }

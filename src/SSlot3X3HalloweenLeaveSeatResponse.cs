@@ -31,4 +31,14 @@ public class SSlot3X3HalloweenLeaveSeatResponse : ISlotGameLeaveResponse
     {
         this.seatId = seatId;
     }
+
+    public string getHalltype()
+    {
+        throw new System.NotSupportedException();
+    }
+
+    public void setHalltype(string halltype)
+    {
+        throw new System.NotSupportedException();
+    }
 }

@@ -1,3 +1,59 @@
-public class SWUKONGSpinResponse
+using System.Collections;
+using System.Collections.Generic;
+
+public class SWUKONGSpinResponse : ISpinResponseHistory
 {
+    private int errorCode;
+    private List<int> screensymbol;
+    private WUKONGLineResult lineResult;
+    private WUKONGScatter scatter;
+    private WUKONGBonusResult bonus;
+    private string score;
+    private int unfullCount;
+    private WUKONGDayHistory history;
+
+    public int getErrorCode()
+    {
+        return errorCode;
+    }
+
+    public List<int> getScreensymbol()
+    {
+        return screensymbol;
+    }
+
+    public WUKONGLineResult getLineResult()
+    {
+        return lineResult;
+    }
+
+    public WUKONGScatter getScatter()
+    {
+        return scatter;
+    }
+
+    public WUKONGBonusResult getBonus()
+    {
+        return bonus;
+    }
+
+    public string getScore()
+    {
+        return score;
+    }
+
+    public int getUnfull()
+    {
+        return unfullCount;
+    }
+
+    public IList getHistory()
+    {
+        return new List<WUKONGDayHistory> { history };
+    }
+
+    public List<int> getUnopen()
+    {
+        return new List<int> { unfullCount };
+    }
 }

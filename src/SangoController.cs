@@ -7,6 +7,7 @@ using System.Linq;
 using System.Reflection.Emit;
 using Sirenix.Serialization;
 using UnityEngine;
+using BRAROBEX_Utility = MGDH_Utility;
 
 public class SangoController
 {
@@ -711,7 +712,7 @@ public class SangoController
             AutoplayCount = 0;
 
             messageBox.ShowSystemWindow(mesg, MessageBoxType.BOX_OK, null,
-                        null, null, null, false, null, true, 7, (int)Def_DepthUI.MessageBox, true);
+                        null, null, null, false, null, true, 7, (int)Layer.MessageBox, true);
 
         }
         else
@@ -754,7 +755,7 @@ public class SangoController
             string sMessage0 = StringTable_AMFConfig.instance.GetString(11200);
             MessageBoxUI messageBox = UIManager.instance.GetUI<MessageBoxUI>();
             messageBox.ShowSystemWindow(sMessage0, MessageBoxType.BOX_OK, null, null, null, null, false,
-                                        null, true, 7, (int)Def_DepthUI.MessageBox, true);
+                                        null, true, 7, (int)Layer.MessageBox, true);
             // Setting the final-round flag keeps IsAutoplay true until AskSpinResult calls
             // AutoPlay_Stop.
             m_autoplayreadystop = true;

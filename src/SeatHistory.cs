@@ -35,6 +35,26 @@ public class SeatHistory : MonoBehaviour
 
     #region Functional Methods
     /// <summary>
+    /// Shows one seat: machine, state, the spins since the last big prize and the past counts.
+    /// </summary>
+    public void Open(ISeatInfoHistory history, bool openKeep = false)
+    {
+        seatData = (ISeatInfo)history;
+        SeatListData list = seatList.seatListData;
+        gameObject.SetActive(true);
+        machineNun.text = seatData.getMachineid().ToString();
+        stateButton.index = seatData.getStat();
+        unbonusCountString.text = StringTable_AMFConfig.instance.GetString(list.stringTable_未進全盤轉數);
+        historyCountString.text = StringTable_AMFConfig.instance.GetString(list.stringTable_歷史轉數);
+        unbonusCount.text = history.GetUnbonusCount().ToString();
+        List<int> counts = history.GetHistorysCount();
+        for (int i = 0; i < historyCounts.Length; i++)
+        {
+            historyCounts[i].text = i < counts.Count ? counts[i] + StringTable_AMFConfig.instance.GetString(list.stringTable_轉) : string.Empty;
+        }
+        if (openKeep) seatList.KeepUpdate(true);
+    }
+    /// <summary>
     /// 進入機台
     /// </summary>
     public void OnClick()

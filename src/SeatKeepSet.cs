@@ -18,6 +18,19 @@ public class SeatKeepSet : MonoBehaviour
         seatList.seatListData.DoSeat(this.data.seatid, false);
     }
 
+    /// <summary>
+    /// Shows a kept seat and counts down to its end, once a second.
+    /// </summary>
+    public void Open(SimpleKeepData data)
+    {
+        this.data = data;
+        machineNum.text = data.machineid.ToString();
+        RatioText.text = data.gainRateID.ToString();
+        gameObject.SetActive(true);
+        CancelInvoke("TimeUpdate");
+        InvokeRepeating("TimeUpdate", 0f, 1f);
+    }
+
     private void TimeUpdate()
     {
         // The stored end time is converted into local time so it can be compared with the local

@@ -41,6 +41,32 @@ public class SeatList : MonoBehaviour
     int currentPage = -1;
     #endregion
 
+    /// <summary>
+    /// Shows the list of seatListData for a hall (hall icon index, -1 for none); openKeep also opens the kept seats.
+    /// </summary>
+    public void Show(SeatListData seatListData, bool openKeep, int hall)
+    {
+        seatHistoryIndex = -1;
+        gameObject.SetActive(true);
+        seatHistory.gameObject.SetActive(false);
+        CloseSeatInfo();
+        SetHall(hall);
+        SetSeatListData(seatListData);
+        loopScroll.m_args = new object[] { this };
+        currentPage = 0;
+        seatListData.UpdateSeat(1, 2, (machine, giriData, totalNum, totalW) =>
+        {
+            gainRate.Init(giriData, totalNum, totalW);
+            loopScroll.totalCount = seatListData.totalSeat;
+            loopScroll.RefillCells();
+        });
+        SeatListData.GetMyKeepSeats((keeps) =>
+        {
+            User.instance.seatData.KeepSeatList = keeps;
+            KeepUpdate(openKeep);
+        });
+    }
+
     public void OpenSeatHistory(int index)
     {
         // Remembers the index so live updates and page reloads can reopen the same seat.

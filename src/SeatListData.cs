@@ -69,6 +69,27 @@ public class SeatListData
         MessageHandler.instance.RemoveBoradcastListener((MessageTypeID)SDM_GameName_ASYNC_HISTORYDATA);
     }
 
+    /// <summary>
+    /// Loads server pages pageFrom..pageTo of this hall into seats, then calls back with the page seats,
+    /// the gain rates, the total seat count and the list's gain rate id.
+    /// </summary>
+    public void UpdateSeat(int pageFrom, int pageTo, Action<IList, List<SGainRateData>, int, int> onRecv)
+    {
+        CLobbyHallMachinedataRequest req = new CLobbyHallMachinedataRequest();
+        req.setGamename(gameName);
+        req.setHalltype(hall);
+        req.setPageFrom(pageFrom);
+        req.setPageTo(pageTo);
+        MessageHandler.instance.send(MessageTypeID.C_LOBBY_HALL_MACHINEDATA_REQUEST, (MessageTypeID)SDM_GameName_HALL_MACHINEDATA, req, (o) =>
+        {
+            if (!MessageErrorCodeManager.instance.CheckReturnSucess(((IErrorCode)o).getErrorCode().ToString(), MessageBoxPos.Msg)) return;
+            IList list = ((IGetList)o).GetList();
+            SetSeats(list, ((ITotalSeat)o).getTotalseat(), pageFrom);
+            SSlotDMMachineListResponse rates = o as SSlotDMMachineListResponse;
+            onRecv(list, rates == null ? null : rates.getGainRateDatas(), totalSeat, rates == null ? -1 : rates.getGainRateID());
+        }, null, true);
+    }
+
     private void OnRecvSeatsUpdate(object seatUpdata)
     {
         if (seatUpdata == null) return;
@@ -171,6 +192,71 @@ public class SeatListData
     // Moves the main stage under the newly shown game UI.
     UIManager.instance.GetUIGameObjece(typeof(MainStageUI)).GetComponent<RectTransform>().SetAsFirstSibling();
 }, true, outPara, sRollBackData);
+    }
+    /// <summary>
+    /// Sits at seatId of this list (null: any free seat), by the game's own seat flow.
+    /// </summary>
+    public void DoSeat(string seatId, bool keep)
+    {
+        UniformSeatData current = User.instance.seatData.CurrentSeatData;
+        current.setSeatId(seatId);
+        current.setHalltype(hall);
+        int gainRateID = -1;
+        if (seats != null)
+        {
+            foreach (var seat in seats)
+            {
+                if (seat != null && seat.getSeatid() == seatId)
+                {
+                    current.setMachineid(seat.getMachineid());
+                    gainRateID = seat.getGainRateID();
+                }
+            }
+        }
+        if (User.instance.seatData.KeepSeatList != null)
+        {
+            foreach (var k in User.instance.seatData.KeepSeatList)
+            {
+                if (k.seatid == seatId)
+                {
+                    current.setMachineid(k.machineid);
+                    gainRateID = k.gainRateID;
+                }
+            }
+        }
+        MessageTypeID back = (MessageTypeID)SDM_GAMENAME_DOSEAT_BACK;
+        DoSeatManager dsm = InstanceMaker<DoSeatManager>.Instance;
+        switch (gameName)
+        {
+            case "SGJS": DoSeat中獎金色裝飾(current.getMachineid(), keep); break;
+            case "HALLOWEEN": Do小瑪莉(null); break;
+            case "FRUIT": Do水果拉霸(null); break;
+            case "LNSN": DoLNSN(null); break;
+            case "DOGGY": Do狗狗彩金(null); break;
+            case "MGDH": DoSeat(MGDHRollback); break;
+            case "PACHISLOT":
+                Do3DSeat((o) =>
+                {
+                    GlobalManager.m_ServerResponse = o;
+                    PreloadManager.LoadSceneToSceneGame(gameName);
+                });
+                break;
+            case "BOXING": dsm.DoSeat<BoxingUI, object>(back, gainRateID, seatId); break;
+            case "BALL": dsm.DoSeat<BallUI, object>(back, gainRateID, seatId); break;
+            case "YZWZ": dsm.DoSeat<YzwzUI, object>(back, gainRateID, seatId); break;
+            case "MAGIC": dsm.DoSeat<MagicUI, object>(back, gainRateID, seatId); break;
+            case "HUNTER": dsm.DoSeat<HunterUI, object>(back, gainRateID, seatId); break;
+            case "MINER": dsm.DoSeat<MinerUI, object>(back, gainRateID, seatId); break;
+            case "ELF": dsm.DoSeat<ElfUI, object>(back, gainRateID, seatId); break;
+            case "HOLMES": dsm.DoSeat<HolmesUI, object>(back, gainRateID, seatId); break;
+            case "MONSTER": dsm.DoSeat<MonsterUI, object>(back, gainRateID, seatId); break;
+            case "XMAS": dsm.DoSeat<XmasUI, object>(back, gainRateID, seatId); break;
+            case "WUKONG": dsm.DoSeat<WukongUI, object>(back, gainRateID, seatId); break;
+            case "FARM": dsm.DoSeat<FarmUI, object>(back, gainRateID, seatId); break;
+            case "KOWC": dsm.DoSeat<XiangUI, object>(back, gainRateID, seatId); break;
+            case "ZCJB": dsm.DoSeat<ZcjbUI, object>(back, gainRateID, seatId); break;
+            case "WARSHIP": dsm.DoSeat<WarshipUI, object>(back, gainRateID, seatId); break;
+        }
     }
     /// <summary>
     /// 流程控制：渲染類型分類(BIG GAME)

@@ -176,4 +176,19 @@ public class Slot3X3HalloweenSeatData : ISeatInfoHistory, IHalloweenLight, ISeat
     {
         return gainRateID;
     }
+
+    public bool IsPartner()
+    {
+        return false;
+    }
+
+    public string getHall()
+    {
+        return User.instance.GameType;
+    }
+
+    public bool IsVerify()
+    {
+        return false;
+    }
 }

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 /// <summary>
 /// Base seat-verify reply holding symbols, the unfull count, the item used and gain rate data.
 /// </summary>
-public class SlotGameDoSeatVerifyResponse : IGainRateDatas, IGainRateID
+public class SlotGameDoSeatVerifyResponse : IGainRateDatas, IGainRateID, ISlotGameDoSeatVerifyResponse
 {
 	private int errorCode;
 

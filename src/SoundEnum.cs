@@ -39,6 +39,7 @@ public enum BGM
     BGM_InGame_Ready_List,
     BGM_InGame_Bonus_List,
     BGM_Moon_List,
+    BGM_MGDH_bgm01,
     _____MGDHEnd_____,
     
     _____HalloweenStart_____,
@@ -92,6 +93,16 @@ public enum BGM
     BGM_Round_Table_FG,
     BGM_Round_Table_Final,
     _____YzwzEnd_____,
+
+    _____HolmesStart_____,
+    holmes_mainGame,
+    holmes_freeGame,
+    holmes_VaultGame,
+    _____HolmesEnd_____,
+
+    _____ElfStart_____,
+    p00s64_freeGameMusic,
+    _____ElfEnd_____,
 }
 
 public enum BGMType

@@ -120,6 +120,14 @@ public class UserData
         }
     }
 
+    /// <summary>
+    /// The balance at the gain rate in use; no rate other than 1:1 is kept on the client, so it is CurrentCoins.
+    /// </summary>
+    public decimal CurrentGainRateCoins
+    {
+        get { return CurrentCoins; }
+    }
+
     /// <summary> 平台幣 </summary>
     public decimal Money
     {

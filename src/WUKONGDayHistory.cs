@@ -1,3 +1,3 @@
-public class WUKONGDayHistory
+public class WUKONGDayHistory : SlotHistoryBase
 {
 }

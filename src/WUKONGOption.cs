@@ -1,3 +1,3 @@
-public class WUKONGOption
+public class WUKONGOption : SlotOptionBase
 {
 }

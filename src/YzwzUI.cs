@@ -1175,7 +1175,7 @@ public class YzwzUI : GameUI, MainStageUI.MainStageInterface, IGameController, I
     public void Record_GetAllHistoryData(bool openRecordPage = false, System.Action callBack = null)
     {
         // No request is made while the record window is open.
-        if (UIManager.instance.IsUIExistAndActive<YzwzRecord>() == false)
+        if (UIManager.instance.IsUIExistAndActive<MagicRecord>() == false)
         {
             System.Action<object, System.Action<object>> first = (obj, onEnd) =>
             {

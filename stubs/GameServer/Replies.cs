@@ -22,7 +22,7 @@ namespace GameServer
             Handlers[MessageTypeID.C_ACCOUNT_CHARACTER_CREATE_REQUEST] = CreateCharacter;
             On(MessageTypeID.C_UPDATE_LOCK_PLAYER_AND_DEVICE_TOKEN_REQUEST, LockPlayer);
             On(MessageTypeID.C_ACCOUNT_CHARACTER_LOGIN_REQUEST, CharacterLogin);
-            On(MessageTypeID.C_PLAYER_LOGIN_ZONE_REQUEST, ZoneLogin);
+            Handlers[MessageTypeID.C_PLAYER_LOGIN_ZONE_REQUEST] = ZoneLogin;
             On(MessageTypeID.C_LOBBY_HALLTYPELIST_REQUEST, (s, o) => Make<SLobbyHallListResponse>("errorCode", OK,
                 "dataList", s.Server.Settings.Games.ConvertAll(g => Make<SHallTypeData>("gameType", g, "open", true, "icon", 2))));
             On(MessageTypeID.C_ZONE_GET_ITEM_LIST_REQUEST, (s, o) => Make<SZoneGetItemListResult>("errorCode", OK, "itemList", s.Player.Items));
@@ -106,17 +106,19 @@ namespace GameServer
             return Make<SAccountCharacterLoginResponse>("verifyCode", c.VerifyCode, "sPlayer", Player(c));
         }
 
-        private static object ZoneLogin(Session s, object o)
+        private static void ZoneLogin(Session s, object o)
         {
             CPlayerLoginZoneRequest r = (CPlayerLoginZoneRequest)o;
             Character c = s.Server.State.FindCharacter(x => Same(x.Guid, r.getUserId()) && x.VerifyCode == r.getVerifyCode());
             if (c == null)
             {
-                return Make<SPlayerLoginZoneResult>("result", (int)MessageErrorCode.LOGIN_ZONE_VERIFY_INFO_ERROR);
+                s.Reply(MessageTypeID.C_PLAYER_LOGIN_ZONE_REQUEST, Make<SPlayerLoginZoneResult>("result", (int)MessageErrorCode.LOGIN_ZONE_VERIFY_INFO_ERROR));
+                return;
             }
             s.Account = c.Account;
             s.Player = c;
-            return Make<SPlayerLoginZoneResult>("result", OK, "serverTime", s.Server.State.Now(), "player", Player(c));
+            s.Reply(MessageTypeID.C_PLAYER_LOGIN_ZONE_REQUEST, Make<SPlayerLoginZoneResult>("result", OK, "serverTime", s.Server.State.Now(), "player", Player(c)));
+            s.Send(MessageTypeID.S_PERIOD_SYNC_INFO, 30000);
         }
 
         public static SSimplePlayer Player(Character c)

@@ -33,6 +33,8 @@ namespace UnityEngine.UI
         public virtual int layoutPriority => 0;
         public virtual void CalculateLayoutInputHorizontal() { }
         public virtual void SetLayoutHorizontal() { }
+        public virtual void CalculateLayoutInputVertical() { }
+        public virtual void SetLayoutVertical() { }
     }
 
     public abstract class HorizontalOrVerticalLayoutGroup : LayoutGroup

@@ -1,0 +1,6 @@
+/// <summary>
+/// Player row of the ChatItemBlackData entries.
+/// </summary>
+public class ChatItemBlack : ChatItemPlayer
+{
+}

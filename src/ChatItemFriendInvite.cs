@@ -1,0 +1,6 @@
+/// <summary>
+/// Player row of the ChatItemFriendInviteData entries.
+/// </summary>
+public class ChatItemFriendInvite : ChatItemPlayer
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Player row of the ChatItemMyFriendData entries.
+/// </summary>
+public class ChatItemMyFriend : ChatItemPlayer
+{
+}

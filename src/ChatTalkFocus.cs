@@ -1,0 +1,7 @@
+/// <summary>
+/// SQLite row of a pinned conversation.
+/// </summary>
+public class ChatTalkFocus : ISQLiteDynamicForUserID
+{
+    public string talkID;
+}

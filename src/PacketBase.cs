@@ -1,0 +1,6 @@
+/// <summary>
+/// Base of a request message sent through MessageHandler.
+/// </summary>
+public abstract class PacketBase
+{
+}

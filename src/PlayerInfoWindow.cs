@@ -1,0 +1,51 @@
+using System.Collections;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Another player's card (name, VIP, level, coins, head), with the buttons that fit the viewer's relation to them.
+/// </summary>
+public class PlayerInfoWindow : MonoBehaviour
+{
+    public enum Relations
+    {
+        None,
+        Friend,
+        Blacklist,
+        Self,
+    }
+
+    public Text nameText;
+    public Text vipText;
+    public Text levelText;
+    public Text coinText;
+    public Image head;
+    public GearsGameObject relation; // 依關係顯示的按鈕組
+
+    /// <summary>
+    /// Looks the player up by name, then shows them.
+    /// </summary>
+    public IEnumerator Show(string name)
+    {
+        var send = new MessageHandler.Send<ChatSearchResponse>(MessageTypeID.C_SEARCH_PLAYER_INFO, MessageTypeID.S_SEARCH_PLAYER_INFO, new ChatSearchRequest(name), true);
+        yield return send;
+        ChatSearchResponse r = send.result;
+        if (!MessageErrorCodeManager.instance.CheckReturnSucess(r.errorCode.ToString(), MessageBoxPos.Msg)) yield break;
+        Show(r.name, r.vip, r.level, CoinConversion.Parse(r.goldCoin), r.facePhoto,
+            ChatMain.instance.Friend.GetNameList(true).Contains(r.name) ? Relations.Friend
+            : ChatMain.instance.Friend.GetNameList(false).Contains(r.name) ? Relations.Blacklist
+            : User.instance.userData.NickName == r.name ? Relations.Self
+            : Relations.None);
+    }
+
+    public void Show(string name, int vip, int level, decimal coin, string facePhoto, Relations relations)
+    {
+        nameText.text = name;
+        vipText.text = vip.ToString();
+        levelText.text = level.ToString();
+        coinText.text = coin.ToString("N0");
+        head.sprite = User.instance.Get_Sprite_Facephoto(facePhoto);
+        relation.index = (int)relations;
+        gameObject.SetActive(true);
+    }
+}

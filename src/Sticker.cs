@@ -1,0 +1,6 @@
+/// <summary>
+/// A sticker entry of StickerManager.
+/// </summary>
+public class Sticker
+{
+}

@@ -4,6 +4,11 @@ using UnityEngine;
 
 public class AudioManager
 {
+	public const int SeatBsaseId = 240000;
+	public static class SoundEffectID
+	{
+		public const int Wild_Appear = 250006;
+	}
 	private const string PLAYERPREFS_SETTING_MUSIC = "Setting_Music";
 	private const string PLAYERPREFS_SETTING_SOUNDFX = "Setting_SoundFX";
 	private static AudioManager mInstance = null;

@@ -1221,7 +1221,7 @@ public class Ball_GameMain : MonoBehaviour
         isAutoPlay = false;
         AutoBtn.gameObject.SetActive(true);
         //取消自動遊戲
-        MessageHandler.instance.send(MessageTypeID.C_SLOT_COMMON_STOP_AUTO_SPIN_OPTION_REQUEST, null, null);
+        MessageHandler.instance.send(MessageTypeID.C_SLOT_COMMON_STOP_AUTO_SPIN_OPTION_REQUEST, null);
         UIManager.instance.ShowUI<MessageLineUI>().AutopPlayMessage(false);
     }
 

@@ -10,7 +10,7 @@ public class BigWinAnim : BigWinBase
     /// <summary>
     /// Completes only after OnEnd is called, typically from an animation event.
     /// </summary>
-    public override IEnumerator ShowWin(WinType winType, int score)
+    public override IEnumerator ShowWin(WinType winType, int score = 0)
     {
         isEnd = false;
         if (this.score != null)

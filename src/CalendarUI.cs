@@ -213,7 +213,7 @@ public class CalendarUI : MonoBehaviour
             this.m_DayScroll.firstItemIndex = this.m_SelectDateTime.Day - 1;
         };
     }
-    public void HideCalendarUI(GameObject obj)
+    public void HideCalendarUI(GameObject obj = null)
     {
         this.gameObject.SetActive(false);
         HotKeyManager.Escmanger.Remove(this.SwitchUI);

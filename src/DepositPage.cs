@@ -678,8 +678,8 @@ public class DepositPage : MonoBehaviour
 		{
             string orderExpire = StringTable_AMFConfig.instance.GetString(1301034);
             var text1 = String.Format(orderExpire, msg.getIapOrderId());
-            MessageBoxUI confirmIAP = UIManager.instance.GetUI<MessageBoxUI>(true);
-            confirmIAP.ShowLobbyWindow(text1, MessageBoxType.BOX_OK, null);
+            MessageBoxUI expireBox = UIManager.instance.GetUI<MessageBoxUI>(true);
+            expireBox.ShowLobbyWindow(text1, MessageBoxType.BOX_OK, null);
             return;
         }
 

@@ -184,7 +184,7 @@ public class DepositScrollRect
 
         IsShowDailyRewardUI = false;
         UIManager.instance.SetWaitingUIshow(true, 8000136);
-        UIManager.instance.GetUI<MainStageUI>().OpenDailyRewardUI();
+        UIManager.instance.GetUI<MainStageUI>().OpenDailyRewardUI(null);
         LoginConfig.IshasFirstRewardPlayer = true;
         UIManager.instance.GetUI<MainStageUI>().DailyRewardBtn.SetActive(true);
         UIManager.instance.SetWaitingUIshow(false);

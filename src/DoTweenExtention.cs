@@ -324,7 +324,7 @@ public static class DoTweenExtention
 	/// <param name="target"></param>
 	/// <param name="duration"></param>
 	/// <param name="finsish"></param>
-	public static void DoRotateLoop(this Transform target ,float duration,GUIRoll_Common.RollDelegate finsish)
+	public static void DoRotateLoop(this Transform target ,float duration,GUIRoll_Common.RollDelegate finsish = null)
 	{
 		// Each time 360 is reached, the rotation resets to zero and a new tween starts. finsish is
 		// never called. DOKill on the transform stops the loop.

@@ -214,7 +214,7 @@ public class GUIRoll_Item : MonoBehaviour {
 			data = go.GetComponent<GUIRoll_Data>();
 			// An item gets a new move only once its previous move has finished, so items step
 			// independently.
-			if(effect.m_effect == GUIRoll_Effect.EffectState.None){
+			if(effect.m_effect == GUIRoll_Common.Effect.none){
 				if(_mtruespeed > 0){
 					int nexindex = data.index;
 					// When the index reaches the item count the item wraps back to slot 0 and

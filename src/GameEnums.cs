@@ -44,6 +44,8 @@ public enum WinType
     MegaWin,
     SuperWin,
     ExtraBonus,
+    RAINBOW_WIN,
+    NONE,
 }
 
 public enum WindowType

@@ -24,6 +24,34 @@ public partial class HalloweenUI
         m_betTemp = -1;
     }
 
+    public void UpdateJpVampire()
+    {
+        ShowJpAmount(m_HalloweenModel.JPVampire);
+    }
+
+    public void UpdateJpWitch()
+    {
+        ShowJpAmount(m_HalloweenModel.JPWitch);
+    }
+
+    public void UpdateJpScarecrow()
+    {
+        ShowJpAmount(m_HalloweenModel.JPScarecrow);
+    }
+
+    public void UpdateJpZombie()
+    {
+        ShowJpAmount(m_HalloweenModel.JPZombie);
+    }
+
+    // The server sends jackpot amounts as plain digit strings; they are shown grouped by thousands.
+    private static void ShowJpAmount(UnityEngine.UI.Text text)
+    {
+        decimal money;
+        if (decimal.TryParse(text.text.Replace(",", ""), out money))
+            text.text = money.ToString("N0");
+    }
+
     public void LastPage()
     {
     }

@@ -11,6 +11,9 @@ using Newtonsoft.Json;
 
 public class ItemBoxController
 {
+    public const int CLASS_ID_ITEM = ItemClass.ANIMATION_CARD, CLASS_ID_BROADCAST = ItemClass.CHANNEL_BROADCAST_CARD, CLASS_ID_CHANGE_REEL = ItemClass.SILENT_CARD;
+    public const int CLASS_ID_TREASURE = ItemClass.GOLD_COIN, CLASS_ID_BOX_KEY = ItemClass.SLOT_CARD, CLASS_ID_BUFF_CARD = ItemClass.LEVEL_UP_CARD;
+    public const int CLASS_ID_TREASURE_CHEST = ItemClass.TREASURE_BOX, CLASS_ID_BOX = ItemClass.GIFT_BOX, CLASS_ID_CHANGE_NAME_CARD = ItemClass.CHANGE_NAME, CLASS_ID_NOT_ITEMS = ItemClass.None_Card;
     //*--如果有道具圖示沒有載入出來時---*//
     //*--將圖示放進圖示壓縮檔裡面下載回來---*//
     //*--若有更新，只須更改版本號並上傳---*//

@@ -90,9 +90,9 @@ public class Itembox_GetAllCoinWindow : MonoBehaviour
             ItemsDic.Add(key, temp);
         }
 
-        foreach (var item in ItemsDic)
+        foreach (var pair in ItemsDic)
         {
-            var itemID = item.Value.getItemId();
+            var itemID = pair.Value.getItemId();
             string name = string.Empty;
 
             var itemData = ItemBoxController.Instance.GetItem(itemID);
@@ -102,9 +102,9 @@ public class Itembox_GetAllCoinWindow : MonoBehaviour
             name = itemData.getItemName();
             // The item name is a format string whose {0} receives the coin value, e.g. 5000
             // becomes 5,000.
-            name = string.Format(name, Convert.ToInt32(item.Value.getDynamicValues()[0]).ToString("N0"));
+            name = string.Format(name, Convert.ToInt32(pair.Value.getDynamicValues()[0]).ToString("N0"));
             name = "<color=#FFEE59FF>" + name + "</color>";
-            string temp = string.Format("{0} X {1}", name, item.Value.getCount());
+            string temp = string.Format("{0} X {1}", name, pair.Value.getCount());
             InfoList.Add(temp);
         }
 

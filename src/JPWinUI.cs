@@ -35,11 +35,11 @@ public class JPWinUI : UIBase
         if (score >= (betMoney * 150))
             winType = WinType.RAINBOW_WIN;
         else if (score >= (betMoney * 120))
-            winType = WinType.EPIC_WIN;
+            winType = WinType.EpicWin;
         else if (score >= (betMoney * 80))
-            winType = WinType.SUPER_WIN;
+            winType = WinType.SuperWin;
         else if (score >= (betMoney * 50))
-            winType = WinType.MEGA_WIN;
+            winType = WinType.MegaWin;
         else
         {
             winType = WinType.NONE;

@@ -46,8 +46,8 @@ public class LNSNBonusState : LNSNStateBase
 			yield return new WaitForEndOfFrame();
 		}
 		dragonGod.Play("Roar");
-		AudioManager.instance.EffectSound_Play(EffectSound.Play_event_Dragon_Roar, loop: false, 0f, 0.8f);
-		AudioManager.instance.BGM_Change(BGM.BGM_Dragon_Bonus, 0.9f, autoPlay: true);
+		AudioManager.instance.EffectSound_Play(EffectSound.Play_event_Dragon_Roar, force_play: false, 0f, 0.8f);
+		AudioManager.instance.BGM_Change(BGM.BGM_Dragon_Bonus, 0.9f, isloop: true);
 		bonusGameStart_Word.Play("BonusGameStart_Word");
 		bonusGameStart.Play("BonusGameStart");
 		yield return new WaitForSeconds(3f);
@@ -118,7 +118,7 @@ public class LNSNBonusState : LNSNStateBase
 
 	private void PlayBonusShowAllSoundEffect()
 	{
-		AudioManager.instance.EffectSound_Play(EffectSound.Play_event_fire, loop: false, 0f, 0.8f);
+		AudioManager.instance.EffectSound_Play(EffectSound.Play_event_fire, force_play: false, 0f, 0.8f);
 	}
 
 	private void LNSNShowAllResultHandler()
@@ -292,7 +292,7 @@ public class LNSNBonusState : LNSNStateBase
 
 	protected override void OnStopSpinFinished()
 	{
-		AudioManager.instance.EffectSound_Play(EffectSound.Play_event_Dragon_Stop, loop: false, 0f, 0.8f);
+		AudioManager.instance.EffectSound_Play(EffectSound.Play_event_Dragon_Stop, force_play: false, 0f, 0.8f);
 		stopCount++;
 		if (stopCount == slotLen)
 		{
@@ -328,7 +328,7 @@ public class LNSNBonusState : LNSNStateBase
 	private IEnumerator ShowBonusGameEndAnimation()
 	{
 		Debuger.Log("顯示結算畫面");
-		AudioManager.instance.EffectSound_Play(EffectSound.Play_event_clearing_word, loop: false, 0f, 0.8f);
+		AudioManager.instance.EffectSound_Play(EffectSound.Play_event_clearing_word, force_play: false, 0f, 0.8f);
 		int allBonusScore = 0;
 		// The total is summed from every free game score, not taken from TempScore.
 		for (int i = 0; i < bonusCount; i++)
@@ -337,7 +337,7 @@ public class LNSNBonusState : LNSNStateBase
 		}
 		bonusGameEnd_Text.text = allBonusScore.ToString();
 		yield return new WaitForSeconds(1.2f);
-		AudioManager.instance.EffectSound_Play(EffectSound.Play_event_clearing_end, loop: false, 0f, 0.8f);
+		AudioManager.instance.EffectSound_Play(EffectSound.Play_event_clearing_end, force_play: false, 0f, 0.8f);
 		float time = 0f;
 		bonusGameEnd_Transparent.localScale = Vector3.one;
 		Vector3 initVector3 = bonusGameEnd_Word.localScale;
@@ -363,10 +363,10 @@ public class LNSNBonusState : LNSNStateBase
 		yield return new WaitForSeconds(0.5f);
 		for (int j = 0; j < slotLen; j++)
 		{
-			slotList[j].SetWildEffect(active: false);
+			slotList[j].SetWildEffect(p_isShow: false);
 		}
 		SlotBasicGameMessageRequest cMessage = new SlotBasicGameMessageRequest();
-		MessageHandler.instance.send(MessageTypeID.C_SLOT_MARQUEEPOST, cMessage, null, isWrongText: false, ModuleIDType.DYNAMIC);
+		MessageHandler.instance.send(MessageTypeID.C_SLOT_MARQUEEPOST, cMessage, null, needShowWaitUI: false, ModuleIDType.DYNAMIC);
 		_controller.SetState(new LNSNNormalState(_controller, lnsnUI), spinResponse.getScreensymbol().ToArray(), spinResponse.getDragon(), spinResponse);
 	}
 }

@@ -461,9 +461,9 @@ public class LNSNNormalState : LNSNStateBase
         // the kind stays Normal.
         if (finalScore >= m_gameData.BetCount * lnsnUI.ONE_BET_MONEY * 50)
         {
-            WinType kind = finalScore >= m_gameData.BetCount * lnsnUI.ONE_BET_MONEY * 150 ? WinType.Huge :
-                        finalScore >= m_gameData.BetCount * lnsnUI.ONE_BET_MONEY * 120 ? WinType.Massive :
-                        finalScore >= m_gameData.BetCount * lnsnUI.ONE_BET_MONEY * 80 ? WinType.Super : WinType.Normal;
+            WinType kind = finalScore >= m_gameData.BetCount * lnsnUI.ONE_BET_MONEY * 150 ? WinType.RAINBOW_WIN :
+                        finalScore >= m_gameData.BetCount * lnsnUI.ONE_BET_MONEY * 120 ? WinType.EpicWin :
+                        finalScore >= m_gameData.BetCount * lnsnUI.ONE_BET_MONEY * 80 ? WinType.SuperWin : WinType.MegaWin;
 
             dramaController.DramaScriptList.Add(new WinTypeDramaScript(dramaController, m_gameData.TempScore, kind, CheckAutoGetScore));
         }

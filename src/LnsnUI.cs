@@ -364,7 +364,7 @@ public class LnsnUI : GameUI, MainStageUI.MainStageInterface, IGameController, I
     /// 取分跳字更新
     /// </summary>
     /// <param name="onEnd"></param>
-    public void Score(Action onEnd)
+    public void Score(Action onEnd = null)
     {
         AudioManager.instance.EffectSound_Play(EffectSound.Play_event_gotscore);
         (StageManager.instance.getStageByType(StageType.STAGE_MAIN) as MainStage).UpdatePlayerAttribute(m_dataScoreMoneyUpdate);

@@ -439,6 +439,14 @@ public enum MessageErrorCode
     [StringValue("1312023")]
     SEND_GIFT_OVER_TIME,
     /// <summary>
+    /// 昵称错误
+    /// </summary>
+    SEND_GIFT_NICKNAME_ERROR,
+    /// <summary>
+    /// 禮物已被領取
+    /// </summary>
+    SEND_GIFT_TAKEN_ERROR,
+    /// <summary>
     /// 對方設定不收到禮物
     /// </summary>
     [StringValue("1312025")]

@@ -275,7 +275,7 @@ public class MinerGameMain : MonoBehaviour
                 // game.
                 if (response.getFreeStages() == null || response.getFreeStages().Length == 0)
                 {
-                        MagicRecord.SetOneData(response, ref slotMenu.mOneRecordData);
+                        MagicRecord.SetOneData<SMINERHistoryDataResponse>(response, ref slotMenu.mOneRecordData);
                 }
 
 

@@ -83,7 +83,7 @@ public class SGSelectItemGroup : MonoBehaviour
         {
             MessageBoxUI ui = UIManager.instance.GetUI<MessageBoxUI>();
             ui.ShowSystemWindow(StringTable_AMFConfig.instance.GetString(51041), MessageBoxType.BOX_OK,
-                null, null, null, null, false, null, true, 7f, MessageBoxPos.Top, true);
+                null, null, null, null, false, null, true, 7f, EnableBlackmaskAndCancelClick: true);
         }
 
         UpdateUI();

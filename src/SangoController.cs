@@ -549,7 +549,7 @@ public class SangoController
 
             // In a normal spin, cells are marked by win lines. In a bonus event, only the symbol
             // that triggers that event is marked, with kind 0.
-            if (m_gamekind == SGBonusEventType.EVENT_BONUS_GAME_NONE)
+            if (m_gamekind == SGBonusEventType.EVENT_NONE)
             {
                 byte isinline = IsInLine(column, row);
                 if (isinline > 0)
@@ -834,7 +834,7 @@ public class SangoController
             return;
         }
         if (m_sgautoplaydata.isBonousOrFreestop &&
-            m_gamekind != SGBonusEventType.EVENT_BONUS_GAME_NONE)
+            m_gamekind != SGBonusEventType.EVENT_NONE)
         {
             AutoPlay_Stop("AutoPlay_CheckBonus stop");
             UIManager.instance.GetUI<SangoUI>().mButtonSControl.OnGamePrepareFinish();
@@ -859,7 +859,7 @@ public class SangoController
         }
 
         if (m_sgautoplaydata.isBonousOrFreestop &&
-            m_gamekind != SGBonusEventType.EVENT_BONUS_GAME_NONE)
+            m_gamekind != SGBonusEventType.EVENT_NONE)
         {
             return StringTable_AMFConfig.instance.GetString(42106);
         }

@@ -155,7 +155,7 @@ public class SangoFlagGamemain : MonoBehaviour
         int m_nowscore = 0;
         int nowStage = -1;
 
-        if (backtype == SGFlagGameSymbolType.NUMBER)
+        if (backtype == SGFlagGameSymbolType.SCORE)
         {
             // A number flag pays the bet times its rate, e.g. bet 50 at rate 4 gives 200.
             m_nowscore = Betvalue * backinfo.getMultipleRate();
@@ -172,7 +172,7 @@ public class SangoFlagGamemain : MonoBehaviour
                 if (i == oldselect)
                     continue;
                 var info = SGBasicBin.Instance.flagSymbolList[result_index[i]];
-                if (info.getFlagType() == SGFlagGameSymbolType.NUMBER)
+                if (info.getFlagType() == SGFlagGameSymbolType.SCORE)
                 {
                     m_nowscore += Betvalue * info.getMultipleRate();
                 }
@@ -244,7 +244,7 @@ public class SangoFlagGamemain : MonoBehaviour
         // The mask marks only the flag that was picked.
         FlagBtns[index].Mask.SetActive(index == oldselect);
         FlagBtns[index].Btn.gameObject.SetActive(false);
-        if (_type == SGFlagGameSymbolType.NUMBER)
+        if (_type == SGFlagGameSymbolType.SCORE)
         {
             FlagBtns[index].Icon.gameObject.SetActive(false);
             FlagBtns[index].Score.text = (info.getMultipleRate() * Betvalue).ToString();

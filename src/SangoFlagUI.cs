@@ -318,7 +318,7 @@ public class SangoFlagUI : UIBase
         
         m_nowscore = 0;
 
-        if (m_flagtype == SGFlagGameSymbolType.NORMAL)
+        if (m_flagtype == SGFlagGameSymbolType.SCORE)
         {
             m_nowscore = betvalue * info.getMultipleRate();
         }
@@ -331,7 +331,7 @@ public class SangoFlagUI : UIBase
 
                 info = SGBasicBin.Instance.flagSymbolList[result_index[i]];
 
-                if (info.getFlagType() == SGFlagGameSymbolType.NORMAL)
+                if (info.getFlagType() == SGFlagGameSymbolType.SCORE)
                 {
                     m_nowscore += betvalue * info.getMultipleRate();
                 }
@@ -389,7 +389,7 @@ public class SangoFlagUI : UIBase
         {
             m_mask_gc[oldselect].gameObject.SetActive(true);
         }
-        if (type == SGFlagGameSymbolType.NORMAL)
+        if (type == SGFlagGameSymbolType.SCORE)
         {
             m_button_gc[index].Active(1);
             m_texts[index].text = (info.getMultipleRate() * betvalue).ToString();
@@ -478,7 +478,7 @@ public class SangoFlagUI : UIBase
         m_statusmask.SetActive(true);
         SetSym_black01(false);
 
-        if (m_flagtype == SGFlagGameSymbolType.NORMAL)
+        if (m_flagtype == SGFlagGameSymbolType.SCORE)
         {                                    
             m_statusboard_gc.Active(1);
             m_result_text.text = m_nowscore.ToString();

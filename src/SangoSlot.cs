@@ -571,7 +571,7 @@ public class SangoSlot : MonoBehaviour
 	private void OnCenterChange(GameObject go)
 	{
 		var item = go.transform.parent.GetComponent<GUIRoll_Item>();
-	    if(item.GetState == GUIRoll_Item.RollState.eBottom){
+	    if(item.GetState == GUIRoll_Common.RollState.Stop){
 
 	        // During a staged stop, reaching the bottom passes the turn to the next reel. After
 	        // the last reel the stage ends and the index returns to 0.
@@ -620,7 +620,7 @@ public class SangoSlot : MonoBehaviour
 	    for(int i = 0; i < scatters.Length; i++)
 	    {
 	        var item = scatters[i].GetComponent<GUIRoll_Item>();
-	        if(item != null && item.GetState != GUIRoll_Item.RollState.eBottom)
+	        if(item != null && item.GetState != GUIRoll_Common.RollState.Stop)
 	            return false;
 	    }
 	    return true;

@@ -26,6 +26,16 @@ public partial class SangoUI
         SetBetText(m_betcount);
     }
 
+    public void UpdateJpText1()
+    {
+        m_jp1_text.text = m_jp1.ToString("#0.00");
+    }
+
+    public void UpdateJpText2()
+    {
+        m_jp2_text.text = m_jp2.ToString("#0.00");
+    }
+
     public void LastPage()
     {
     }

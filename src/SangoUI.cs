@@ -1653,7 +1653,7 @@ public partial class SangoUI : UIBase, IGameController, ItemCardInterface, MainS
         }
         else
         {
-            if (SangoController.Instance.PayOutType != SlotPayoutType.NONE) {
+            if (SangoController.Instance.PayOutType != SlotPayoutType.NORMAL) {
                 Debuger.LogError("Unexcept PayOutType: " + SangoController.Instance.PayOutType);
             } else {
                 Debuger.LogWarning("Unexcept NowSlotstate: " + NowSlotstate);

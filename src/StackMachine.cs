@@ -42,7 +42,7 @@ public class ChildList<T> : IList where T : Component
 
     bool IList.IsFixedSize => false;
     bool IList.IsReadOnly => false;
-    int ICollection.Count => dic.Count;
+    public int Count => dic.Count;
     bool ICollection.IsSynchronized => false;
     object ICollection.SyncRoot => false;
 

@@ -8,4 +8,11 @@ public static class TransformUtil
         p.x = x;
         transform.localPosition = p;
     }
+
+    public static void SetLocalPositionY(this Transform transform, float y)
+    {
+        Vector3 p = transform.localPosition;
+        p.y = y;
+        transform.localPosition = p;
+    }
 }

@@ -3,4 +3,8 @@ public class YZWZOption : SlotOptionBase
     public YZWZOption()
     {
     }
+
+    public YZWZOption(AutoPlayData autoPlayData) : base(autoPlayData)
+    {
+    }
 }

@@ -64,7 +64,7 @@ public class YzwzBonusState : YzwzStateBase
         // count falls to 2.
         yzwzBonusShow.BonunsNum spinCount = (yzwzBonusShow.BonunsNum)(_defreespinCount == 5 ? 0 : _defreespinCount == 10 ? 1 : 2);
         AudioManager.instance.BGM_Change(BGM.event_empty, 0.8f, true);
-        AudioManager.instance.EffectSound_Play(EffectSound.Play_UI_Animation, isLoop: false, 0, 0.8f);
+        AudioManager.instance.EffectSound_Play(EffectSound.Play_UI_Animation, false, 0, 0.8f);
         m_controller.bonusShow.BeginShow(spinCount, true, () => { isWaiting = false; });
         while (isWaiting)
         {
@@ -399,11 +399,11 @@ public class YzwzBonusState : YzwzStateBase
 
         if (expectSoundList.Count > 0 && expectSoundList[idx] != 0)
         {
-            AudioManager.instance.EffectSound_Play((EffectSound)(70033 + expectSoundList[idx]), isLoop: false, 0, 0.8f);
+            AudioManager.instance.EffectSound_Play((EffectSound)(70033 + expectSoundList[idx]), false, 0, 0.8f);
         }
         else
         {
-            AudioManager.instance.EffectSound_Play(EffectSound.Play_UI_Stop, isLoop: false, 0, 0.8f);
+            AudioManager.instance.EffectSound_Play(EffectSound.Play_UI_Stop, false, 0, 0.8f);
         }
         //如果index達最大值時表示全部Slot都停止轉動了
         if (m_stopCount == m_slotLen)
@@ -435,7 +435,7 @@ public class YzwzBonusState : YzwzStateBase
             yield return m_controller.StartCoroutine(ShowBonusSymbolAniamtion(4.5f));
 
             bool _isWaiting = true;
-            AudioManager.instance.EffectSound_Play(sfxEnum: EffectSound.Play_UI_Retrigger, isLoop: false, 0, 0.8f);
+            AudioManager.instance.EffectSound_Play(EffectSound.Play_UI_Retrigger, false, 0, 0.8f);
             m_controller.bonusShow.BeginShow(yzwzBonusShow.BonunsNum.Add_5, false, () => { _isWaiting = false; });
             while (_isWaiting)
             {
@@ -469,7 +469,7 @@ public class YzwzBonusState : YzwzStateBase
         {
             //顯示中線數量
             m_controller.showInfoController.SetPaidOnLines($"Paid On {m_showLineController.lineCount} Lines!");
-            AudioManager.instance.EffectSound_Play(sfxEnum: EffectSound.Play_UI_Count_Loop, isLoop: false, 0, 0.8f);
+            AudioManager.instance.EffectSound_Play(EffectSound.Play_UI_Count_Loop, false, 0, 0.8f);
             yield return m_controller.StartCoroutine(DrawAllLine(m_gameData.adjustData.bonus_DrawLineRate, 0));
         }
 
@@ -602,7 +602,7 @@ public class YzwzBonusState : YzwzStateBase
 
     private IEnumerator ShowBonusGameEndAnimation()
     {
-        AudioManager.instance.EffectSound_Play(EffectSound.Play_event_clearing_word, isLoop: false, 0, 0.8f);
+        AudioManager.instance.EffectSound_Play(EffectSound.Play_event_clearing_word, false, 0, 0.8f);
         yield return new WaitForSeconds(1.2f);
 
         Debuger.Log("顯示結算畫面");

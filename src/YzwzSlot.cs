@@ -248,7 +248,7 @@ public class YzwzSlot : MonoBehaviour {
     /// <summary>
     /// 每個Slot開始闊輪
     /// </summary>
-    public void StartSpin(bool p_isBonus, Action<float> ChangeSpriteTime)
+    public void StartSpin(bool p_isBonus, Action<float> ChangeSpriteTime = null)
     {
         if (m_symbolAry == null || m_symbolAry.Length == 0)
         {

@@ -25,6 +25,8 @@ public static class StartScene
         app.AddComponent<ResourceCenter>();
         app.AddComponent<AudioController>();
         app.AddComponent<MessageHandler>();
+        app.AddComponent<DepositMissionManager>();
+        app.AddComponent<DepositEventManager>();
         var main = app.AddComponent<GameMain>();
         main.m_Canvas = scaler;
         main.m_RootTrans = root;

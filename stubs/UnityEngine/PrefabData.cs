@@ -1,6 +1,7 @@
 // Stand-in for a prefab's serialized data (prefabs are not written here): src/Resources/<path>.prefab.json holds, for a
 // prefab whose wiring lives only in its data, its objects by path with their active state, components and fields.
-// A field names an object of the prefab by path (its component of the field's type); a UnityEvent field names
+// A field names an object of the prefab by path (its component of the field's type), an array or list field a list
+// of paths; a UnityEvent field names
 // "path:Method", a persistent call as the engine's inspector sets it. Everything else stays a blank placeholder.
 using System;
 using System.Collections.Generic;
@@ -37,22 +38,38 @@ namespace UnityEngine
                 {
                     FieldInfo f = null;
                     for (var t = c.GetType(); f == null; t = t.BaseType) f = t.GetField(fieldName, Fields | BindingFlags.DeclaredOnly);
+                    if (value is JArray paths)
+                    {
+                        var element = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType.GetGenericArguments()[0];
+                        var items = paths.Select(p => Find(root, (string)p, element)).ToArray();
+                        var array = Array.CreateInstance(element, items.Length);
+                        Array.Copy(items, array, items.Length);
+                        f.SetValue(c, f.FieldType.IsArray ? array : Activator.CreateInstance(f.FieldType, array));
+                        continue;
+                    }
                     string[] target = ((string)value).Split(':');
-                    var go = target[0].Length == 0 ? root : root.transform.Find(target[0]).gameObject;
                     if (typeof(UnityEventBase).IsAssignableFrom(f.FieldType))
                     {
+                        var go = (GameObject)Find(root, target[0], typeof(GameObject));
                         var e = (UnityEventBase)(f.GetValue(c) ?? Activator.CreateInstance(f.FieldType));
                         e.AddPersistent(go.m_comps.First(x => x.GetType().GetMethod(target[1], Fields) != null), target[1]);
                         f.SetValue(c, e);
                     }
                     else
                     {
-                        f.SetValue(c, f.FieldType == typeof(GameObject) ? go : go.GetComponent(f.FieldType));
+                        f.SetValue(c, Find(root, target[0], f.FieldType));
                     }
                 }
                 EngineLoop.Fill(c);
             }
             return root;
+        }
+
+        // The object at path in the prefab, or its component of type t.
+        static object Find(GameObject root, string path, Type t)
+        {
+            var go = path.Length == 0 ? root : root.transform.Find(path).gameObject;
+            return t == typeof(GameObject) ? go : go.GetComponent(t);
         }
     }
 }

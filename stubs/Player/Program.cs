@@ -41,6 +41,8 @@ public static class Program
                 break;
             Thread.Sleep((int)(Frame * 1000));
         }
+        // The player's end ends every thread the game started (sockets, timers), as the engine's does.
+        Environment.Exit(0);
     }
 
     // Runs one command; returns how many seconds to let the game run before the next.

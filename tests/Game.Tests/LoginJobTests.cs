@@ -1,0 +1,56 @@
+using System.Linq;
+using System.Text.RegularExpressions;
+using Xunit;
+
+// The first job: start, log in with account and password, pick or create a character, reach the lobby.
+public class LoginJobTests
+{
+    static string LastScreen(string output) => output.Substring(output.LastIndexOf("Canvas\n"));
+
+    static string[] HallNames(string screen) => Regex.Matches(screen, "m_GameName \"([^\"]+)\"").Select(m => m.Groups[1].Value).ToArray();
+
+    [Fact]
+    public void PlayerStartsAtTheLoginScreen()
+    {
+        using var run = new PlayerRun();
+        var screen = run.Run("wait 3", "tree");
+        Assert.Contains("LoginUI", screen);
+        Assert.Contains("LoginBtn", screen);
+    }
+
+    [Fact]
+    public void AccountLogsInPicksItsCharacterAndReachesTheLobbyWithTheServersHalls()
+    {
+        using var run = new PlayerRun();
+        var output = run.Run(PlayerRun.LogIn("player01", "pass1234")
+            .Concat(new[] { "tree", "tap Canvas/UIRoot/Layer_Third/SelectPlayerUI/PlayerList/GridGroup/Grid0", "wait 15", "tree" }).ToArray());
+        Assert.Contains("SelectPlayerUI", output);
+        Assert.Contains("Player01", output);
+        var lobby = LastScreen(output);
+        Assert.Contains("MainStageUI", lobby);
+        Assert.Equal(run.Server.Settings.Games.Count, HallNames(lobby).Length);
+        Assert.Contains("\"100,000\"", lobby);
+    }
+
+    [Fact]
+    public void WrongPasswordShowsTheGamesMessageAndStaysOnTheLoginScreen()
+    {
+        using var run = new PlayerRun();
+        var screen = LastScreen(run.Run(PlayerRun.LogIn("player01", "wrong999").Append("tree").ToArray()));
+        Assert.Contains("Wrong account or password.", screen);
+        Assert.Contains("LoginUI", screen);
+        Assert.DoesNotContain("SelectPlayerUI", screen);
+    }
+
+    [Fact]
+    public void AccountWithoutCharacterCreatesOneAndReachesTheLobby()
+    {
+        using var run = new PlayerRun();
+        const string create = "Canvas/UIRoot/Layer_Third/CreatePlayerUI/FirstUserPage";
+        var output = run.Run(PlayerRun.LogIn("newbie01", "pass1234")
+            .Concat(new[] { "tree", $"type {create}/NameInput Newbie", $"tap {create}/ConfirmBtn", "wait 15", "tree" }).ToArray());
+        Assert.Contains("CreatePlayerUI", output);
+        Assert.Contains("MainStageUI", LastScreen(output));
+        Assert.Equal("Newbie", run.Server.State.Accounts.Single(a => a.Name == "newbie01").Characters.Single().Name);
+    }
+}

@@ -1,0 +1,52 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+
+// Runs the player (stubs/Player) as a user would, against the server stand-in started in this process:
+// typed commands on its standard input, the screen (`tree`) read from its standard output.
+public sealed class PlayerRun : IDisposable
+{
+    public const string Login = "Canvas/UIRoot/Layer_Third/LoginUI";
+    public static readonly string Repo = FindRepo();
+    public readonly GameServer.Server Server = new GameServer.Server();
+
+    public PlayerRun()
+    {
+        Server.Start(GameServer.Settings.Load(Path.Combine(Repo, "stubs/GameServer/settings.json")));
+    }
+
+    static string FindRepo()
+    {
+        var dir = AppContext.BaseDirectory;
+        while (!File.Exists(Path.Combine(dir, "src/Game.csproj"))) dir = Path.GetDirectoryName(dir);
+        return dir;
+    }
+
+    // The player's output for these commands (each `tree` prints the screen).
+    public string Run(params string[] commands)
+    {
+        var data = Directory.CreateTempSubdirectory("player").FullName;
+        var info = new ProcessStartInfo("dotnet", $"\"{Path.Combine(AppContext.BaseDirectory, "Player.dll")}\" \"{data}\"")
+        {
+            RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true, UseShellExecute = false,
+        };
+        using var p = Process.Start(info);
+        p.ErrorDataReceived += (s, e) => { };
+        p.BeginErrorReadLine();
+        var output = p.StandardOutput.ReadToEndAsync();
+        foreach (var c in commands.Append("quit")) p.StandardInput.WriteLine(c);
+        p.StandardInput.Close();
+        if (!p.WaitForExit(120000)) p.Kill(true);
+        return output.Result;
+    }
+
+    public static string[] LogIn(string account, string password) => new[]
+    {
+        "wait 3", $"tap {Login}/MainPage/LoginBtn", "wait 1",
+        $"type {Login}/AccountLoginPage/AccountInput {account}", $"type {Login}/AccountLoginPage/PasswordInput {password}",
+        $"tap {Login}/AccountLoginPage/LoginBtn", "wait 5",
+    };
+
+    public void Dispose() => Server.Stop();
+}

@@ -40,6 +40,7 @@ namespace GameServer
             On(MessageTypeID.C_BULLETIN_GET_NEW_COUNT_REQUEST, (s, o) => new SRedPointUpdateMessage { redPointData = new Dictionary<string, string>() });
             On(MessageTypeID.C_ZONE_GET_LOTTERY_PLAYER, (s, o) => new SLotteryPlayerDetailsResponse { errorCode = OK });
             On(MessageTypeID.C_GET_MONTH_DAILY_MISSION_REQUEST, (s, o) => Make<SMonthDailyMissionDataMessage>("errorCode", OK));
+            On(MessageTypeID.C_REWARD_DAILY_ROULETTE_REQUEST, (s, o) => Make<SRewardDailyRouletteResponse>("errorCode", OK));
             On(MessageTypeID.C_FORCIBLY_LIST, (s, o) => Make<ForciblyBulletinContainer>("list",
                 s.Server.Settings.Bulletins.ConvertAll(b => Make<ForciblyBulletinInfo>("content", b, "startTime", s.Server.State.Now()))));
         }

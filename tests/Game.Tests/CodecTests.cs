@@ -1,0 +1,58 @@
+using SangoGame;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Xunit;
+
+// The wire: H2oCoderManager frames the H2oEncoder body, XXTEA encrypts it under the handshake key.
+public class CodecTests
+{
+    static CodecTests()
+    {
+        H2oCoderManager.registerH2oClass();
+    }
+
+    static SHallTypeData Hall(string type, bool open, long time)
+    {
+        var hall = new SHallTypeData();
+        hall.setGameType(type);
+        hall.setOpen(open);
+        hall.setOpenTime(time);
+        return hall;
+    }
+
+    [Fact]
+    public void FramedMessageComesBackEqualThroughXxteaAndTheDecoder()
+    {
+        var message = new SLobbyHallListResponse();
+        message.setErrorCode(-7);
+        message.setDataList(new List<SHallTypeData> { Hall("BALL", true, 1L << 40), Hall("中文", false, 0) });
+        byte[] sent = H2oCoderManager.encodeByte(message, (int)MessageTypeID.S_LOBBY_HALLTYPELIST_RESPONSE, "lobby").ToArray().Concat(new byte[11]).ToArray();
+        byte[] key = Enumerable.Range(1, 16).Select(i => (byte)(i * 17)).ToArray();
+
+        byte[] encrypted = XXTEA.Encrypt(sent, key);
+        byte[] back = XXTEA.Decrypt(encrypted, key);
+
+        Assert.NotEqual(sent, encrypted.Take(sent.Length));
+        Assert.Equal(sent, back);
+        var stream = new MemoryStream(back, 0, back.Length - back[^1] - 11);
+        stream.Position = 2 + 4 + H2oEncoder.encodeToBytes("lobby").Length + 4 + 1;
+        var decoded = Assert.IsType<SLobbyHallListResponse>(H2oCoderManager.decodeByte(stream));
+        Assert.Equal(-7, decoded.getErrorCode());
+        Assert.Equal(new[] { "BALL", "中文" }, decoded.getDataList().Select(h => h.getGameType()));
+        Assert.Equal(1L << 40, decoded.getDataList()[0].getOpenTime());
+        Assert.Equal(H2oEncoder.encodeToBytes(message), H2oEncoder.encodeToBytes(decoded));
+    }
+
+    [Fact]
+    public void NullFieldStaysNullWhileWrongKeyOrUnknownCodecGivesNoMessage()
+    {
+        byte[] frame = H2oEncoder.encodeToBytes(new SLobbyHallListResponse());
+        Assert.Null(((SLobbyHallListResponse)H2oDecoder.decode(frame)).getDataList());
+        byte[] key = new byte[16];
+        byte[] other = Enumerable.Repeat((byte)1, 16).ToArray();
+        Assert.NotEqual(frame, XXTEA.Decrypt(XXTEA.Encrypt(frame, key), other) ?? new byte[0]);
+        var stream = new MemoryStream(new byte[] { 0x05 }.Concat(frame).ToArray());
+        Assert.Null(H2oCoderManager.decodeByte(stream));
+    }
+}

@@ -23,3 +23,29 @@ public class CoreRulesTests
         Assert.False(TimerManager.instance.checkEventExist(id));
     }
 }
+
+public class MessagePairingTests
+{
+    // MessageHandler waits for the reply whose id a request's StringValue names.
+    static MessageTypeID ReplyOf(MessageTypeID request) => (MessageTypeID)int.Parse(CommonFunc.GetStringValue(request));
+
+    [Fact]
+    public void RequestWaitsForTheReplyItsStringValueNames()
+    {
+        Assert.Equal(MessageTypeID.S_ACCOUNT_LOGIN_RANDOM_TOKEN, ReplyOf(MessageTypeID.C_ACCOUNT_LOGIN_REQUEST));
+        Assert.Equal(MessageTypeID.GAME_SLOT_FRUIT_DO_SEAT, ReplyOf(MessageTypeID.C_SLOT_FRUIT_DO_SEAT));
+        Assert.Equal(MessageTypeID.C_SLOT_FRUIT_DO_SEAT, ReplyOf(MessageTypeID.GAME_SLOT_FRUIT_DO_SEAT));
+        Assert.Equal("LoginStage", StageType.STAGE_LOGIN.GetStringValue());
+        Assert.Null(CommonFunc.GetStringValue(System.DayOfWeek.Monday));
+    }
+
+    [Fact]
+    public void PasswordOfWrongFormatIsRefusedBeforeAnythingIsSent()
+    {
+        Assert.True(PlayerPlatform.Instance.IsPassword("pass1234"));
+        Assert.False(PlayerPlatform.Instance.IsPassword("abcdefgh"));
+        Assert.False(PlayerPlatform.Instance.IsPassword("12345678"));
+        Assert.False(PlayerPlatform.Instance.IsPassword("ab1"));
+        Assert.False(PlayerPlatform.Instance.IsPassword(""));
+    }
+}

@@ -1,5 +1,6 @@
 // The account web service of the server stand-in: PlayerPlatform's paths (by name, extension dropped) and the
-// JSON their callers parse. SMS codes are the fixed SmsCode of the settings; payments and point cards stay unpaid.
+// JSON their callers parse. A trial account comes with its character. SMS codes are the fixed SmsCode of the
+// settings; payments and point cards stay unpaid.
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
@@ -73,6 +74,7 @@ namespace GameServer
             else if (type == "trailRegister")
             {
                 a = state.AddAccount("guest" + (state.Accounts.Count + 1), state.NewCode());
+                state.AddCharacter(a, a.Name, true, "head1");
             }
             else if (type == "third")
             {

@@ -1,6 +1,5 @@
 // Stand-in for UnityEngine.UI's graphics (the Unity engine can't be had here): Graphic, Text, Image, RawImage,
-// Mask, RectMask2D, the mesh effects (BaseMeshEffect, Shadow, Outline), VertexHelper, CanvasScaler and
-// GraphicRaycaster. Nothing is drawn: they keep the values the game sets and reads; a graphic without a material
+// Mask, the mesh effects (BaseMeshEffect, Shadow, Outline), VertexHelper and CanvasScaler. Nothing is drawn: they keep the values the game sets and reads; a graphic without a material
 // answers the shared default one, as in the engine; mesh members hold data.
 using System;
 using System.Collections.Generic;
@@ -85,8 +84,6 @@ namespace UnityEngine.UI
     }
 
     public class Mask : UIBehaviour { }
-    public class RectMask2D : UIBehaviour { }
-    public class GraphicRaycaster : UIBehaviour { }
 
     public class CanvasScaler : UIBehaviour
     {

@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.UI's selectables (the Unity engine can't be had here): Selectable, Button, Toggle,
-// ToggleGroup, InputField, Dropdown, Scrollbar, Slider and ScrollRect. They keep the values the game sets and
+// ToggleGroup, InputField, Dropdown, Scrollbar and ScrollRect. They keep the values the game sets and
 // reads, raise their events as the engine does, and react to the pointer events Finger sends. Parts a prefab
 // would wire (target graphic, text of an input field, content of a scroll view...) are found by their default
 // names when not set, so blank placeholder objects answer with blank parts.
@@ -264,19 +264,6 @@ namespace UnityEngine.UI
 
         float m_Value;
         public ScrollEvent onValueChanged { get; } = new ScrollEvent();
-        public float value
-        {
-            get => m_Value;
-            set { value = Mathf.Clamp01(value); if (value == m_Value) return; m_Value = value; onValueChanged.Invoke(value); }
-        }
-    }
-
-    public class Slider : Selectable
-    {
-        [Serializable] public class SliderEvent : UnityEvent<float> { }
-
-        float m_Value;
-        public SliderEvent onValueChanged { get; } = new SliderEvent();
         public float value
         {
             get => m_Value;

@@ -10,12 +10,16 @@ public class LoginJobTests
     static string[] HallNames(string screen) => Regex.Matches(screen, "m_GameName \"([^\"]+)\"").Select(m => m.Groups[1].Value).ToArray();
 
     [Fact]
-    public void PlayerStartsAtTheLoginScreen()
+    public void PlayerStartsAtTheLoginScreenAndATapRunsTheButtonsHandler()
     {
         using var run = new PlayerRun();
-        var screen = run.Run("wait 3", "tree");
-        Assert.Contains("LoginUI", screen);
-        Assert.Contains("LoginBtn", screen);
+        var output = run.Run("wait 3", "tree", "bogus", "tap No/Such", $"tap {PlayerRun.Login}/MainPage/LoginBtn", "wait 1", "tree");
+        var first = output.Substring(0, output.LastIndexOf("Canvas\n"));
+        Assert.Contains("LoginUI", first);
+        Assert.DoesNotContain("AccountInput", first);
+        Assert.Contains("unknown command: bogus", output);
+        Assert.Contains("no such object: No/Such", output);
+        Assert.Contains("AccountInput [input \"\"]", LastScreen(output));
     }
 
     [Fact]

@@ -45,7 +45,7 @@ public class CodecTests
     }
 
     [Fact]
-    public void NullFieldStaysNullWhileWrongKeyOrUnknownCodecGivesNoMessage()
+    public void NullFieldStaysNullWhileWrongKeyUnknownCodecOrUnknownClassGivesNoMessage()
     {
         byte[] frame = H2oEncoder.encodeToBytes(new SLobbyHallListResponse());
         Assert.Null(((SLobbyHallListResponse)H2oDecoder.decode(frame)).getDataList());
@@ -54,5 +54,12 @@ public class CodecTests
         Assert.NotEqual(frame, XXTEA.Decrypt(XXTEA.Encrypt(frame, key), other) ?? new byte[0]);
         var stream = new MemoryStream(new byte[] { 0x05 }.Concat(frame).ToArray());
         Assert.Null(H2oCoderManager.decodeByte(stream));
+        // The message's class number (205, varint CD 01) turned into one that nothing registers (9999, 8F 4E).
+        int at = Enumerable.Range(0, frame.Length - 1).First(i => frame[i] == 0xCD && frame[i + 1] == 0x01);
+        byte[] unknown = (byte[])frame.Clone();
+        unknown[at] = 0x8F;
+        unknown[at + 1] = 0x4E;
+        Assert.Null(H2oCoderManager.decodeByte(new MemoryStream(new byte[] { H2oCoderManager.CODEC_TYPE_H2O }.Concat(unknown).ToArray())));
+        Assert.IsType<SLobbyHallListResponse>(H2oCoderManager.decodeByte(new MemoryStream(new byte[] { H2oCoderManager.CODEC_TYPE_H2O }.Concat(frame).ToArray())));
     }
 }

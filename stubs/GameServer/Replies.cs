@@ -1,5 +1,6 @@
 // The server stand-in's replies, by request MessageTypeID: the login and lobby path (account login, heartbeat,
 // character list, create and login, zone login, the nine lobby-data steps, what the lobby asks on opening, the forced bulletin).
+// Each feature or game answers in a part of its own (Replies.<Part>.cs) with a static Register<Part>() that this calls.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -7,7 +8,7 @@ using SangoGame;
 
 namespace GameServer
 {
-    public static class Replies
+    public static partial class Replies
     {
         public static readonly Dictionary<MessageTypeID, Action<Session, object>> Handlers = new Dictionary<MessageTypeID, Action<Session, object>>();
         private const int OK = (int)MessageErrorCode.SUCCESS;
@@ -43,6 +44,13 @@ namespace GameServer
             On(MessageTypeID.C_REWARD_DAILY_ROULETTE_REQUEST, (s, o) => Make<SRewardDailyRouletteResponse>("errorCode", OK));
             On(MessageTypeID.C_FORCIBLY_LIST, (s, o) => Make<ForciblyBulletinContainer>("list",
                 s.Server.Settings.Bulletins.ConvertAll(b => Make<ForciblyBulletinInfo>("content", b, "startTime", s.Server.State.Now()))));
+            foreach (MethodInfo part in typeof(Replies).GetMethods(BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public))
+            {
+                if (part.Name.StartsWith("Register") && part.GetParameters().Length == 0)
+                {
+                    part.Invoke(null, null);
+                }
+            }
         }
 
         private static void On(MessageTypeID request, Func<Session, object, object> reply)

@@ -63,6 +63,15 @@ namespace GameServer
             }
         }
 
+        /// <summary>The sessions connected now, for what the server pushes to other players.</summary>
+        public List<Session> Sessions()
+        {
+            lock (m_sessions)
+            {
+                return new List<Session>(m_sessions);
+            }
+        }
+
         internal void Remove(Session session)
         {
             lock (m_sessions)

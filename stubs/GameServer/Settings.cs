@@ -5,7 +5,7 @@ using Newtonsoft.Json;
 
 namespace GameServer
 {
-    public class Settings
+    public partial class Settings
     {
         public string Host = "127.0.0.1";
         public int SocketPort = 9100;

@@ -5,7 +5,7 @@ using SangoGame;
 
 namespace GameServer
 {
-    public class Account
+    public partial class Account
     {
         public int Id;
         public string Name;
@@ -21,7 +21,7 @@ namespace GameServer
         public List<SSimpleItem> Items = new List<SSimpleItem>();
     }
 
-    public class Character
+    public partial class Character
     {
         public Account Account;
         public GUID Guid;
@@ -34,7 +34,7 @@ namespace GameServer
         public List<SimpleKeepData> Kept = new List<SimpleKeepData>();
     }
 
-    public class State
+    public partial class State
     {
         public readonly Settings Settings;
         public readonly Random Random;

@@ -5,6 +5,7 @@
 //   type <path> <text> types the text into the input field at that path
 //   key <KeyCode>      presses a key (Escape, F6, F11...)
 //   wait <seconds>     lets the game run for that long
+//   until <seconds> <text>  lets the game run until the screen (`tree`) shows the text, at most that long
 //   quit               ends the run (so does the end of the input)
 using System;
 using System.Collections.Concurrent;
@@ -20,6 +21,7 @@ public static class Program
 {
     const float Frame = 1f / 30f;
     static bool s_quit;
+    static string s_until;
 
     public static void Main(string[] args)
     {
@@ -35,6 +37,12 @@ public static class Program
             double now = clock.Elapsed.TotalSeconds;
             EngineLoop.Step((float)(now - last));
             last = now;
+            if (s_until != null && (now >= waitUntil || Tree(GameObject.Find(StartScene.UIRoot)).Contains(s_until)))
+            {
+                if (now >= waitUntil) Console.WriteLine("not shown: " + s_until);
+                s_until = null;
+                waitUntil = now;
+            }
             if (now >= waitUntil && commands.TryTake(out string line))
                 waitUntil = now + Run(line);
             else if (now >= waitUntil && commands.IsCompleted)
@@ -68,6 +76,9 @@ public static class Program
                 return 0;
             case "wait" when w.Length > 1 && float.TryParse(w[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float s):
                 return s;
+            case "until" when w.Length > 2 && float.TryParse(w[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float max):
+                s_until = w[2];
+                return max;
             case "quit":
                 s_quit = true;
                 return 0;

@@ -5,21 +5,19 @@ using Xunit;
 // The first job: start, log in with account and password, pick or create a character, reach the lobby.
 public class LoginJobTests
 {
-    static string LastScreen(string output) => output.Substring(output.LastIndexOf("Canvas\n"));
-
     static string[] HallNames(string screen) => Regex.Matches(screen, "m_GameName \"([^\"]+)\"").Select(m => m.Groups[1].Value).ToArray();
 
     [Fact]
     public void PlayerStartsAtTheLoginScreenAndATapRunsTheButtonsHandler()
     {
         using var run = new PlayerRun();
-        var output = run.Run("wait 3", "tree", "bogus", "tap No/Such", $"tap {PlayerRun.Login}/MainPage/LoginBtn", "wait 1", "tree");
+        var output = run.Run("until 10 MainPage", "tree", "bogus", "tap No/Such", $"tap {PlayerRun.Login}/MainPage/LoginBtn", "until 5 AccountInput", "tree");
         var first = output.Substring(0, output.LastIndexOf("Canvas\n"));
         Assert.Contains("LoginUI", first);
         Assert.DoesNotContain("AccountInput", first);
         Assert.Contains("unknown command: bogus", output);
         Assert.Contains("no such object: No/Such", output);
-        Assert.Contains("AccountInput [input \"\"]", LastScreen(output));
+        Assert.Contains("AccountInput [input \"\"]", PlayerRun.LastScreen(output));
     }
 
     [Fact]
@@ -27,10 +25,10 @@ public class LoginJobTests
     {
         using var run = new PlayerRun();
         var output = run.Run(PlayerRun.LogIn("player01", "pass1234")
-            .Concat(new[] { "tree", "tap Canvas/UIRoot/Layer_Third/SelectPlayerUI/PlayerList/GridGroup/Grid0", "wait 15", "tree" }).ToArray());
+            .Concat(new[] { "tree", "tap Canvas/UIRoot/Layer_Third/SelectPlayerUI/PlayerList/GridGroup/Grid0", "until 30 m_EnterBtn", "tree" }).ToArray());
         Assert.Contains("SelectPlayerUI", output);
         Assert.Contains("Player01", output);
-        var lobby = LastScreen(output);
+        var lobby = PlayerRun.LastScreen(output);
         Assert.Contains("MainStageUI", lobby);
         Assert.Equal(run.Server.Settings.Games.Count, HallNames(lobby).Length);
         Assert.Contains("\"100,000\"", lobby);
@@ -40,7 +38,7 @@ public class LoginJobTests
     public void WrongPasswordShowsTheGamesMessageAndStaysOnTheLoginScreen()
     {
         using var run = new PlayerRun();
-        var screen = LastScreen(run.Run(PlayerRun.LogIn("player01", "wrong999").Append("tree").ToArray()));
+        var screen = PlayerRun.LastScreen(run.Run(PlayerRun.LogIn("player01", "wrong999").Append("tree").ToArray()));
         Assert.Contains("Wrong account or password.", screen);
         Assert.Contains("LoginUI", screen);
         Assert.DoesNotContain("SelectPlayerUI", screen);
@@ -52,9 +50,9 @@ public class LoginJobTests
         using var run = new PlayerRun();
         const string create = "Canvas/UIRoot/Layer_Third/CreatePlayerUI/FirstUserPage";
         var output = run.Run(PlayerRun.LogIn("newbie01", "pass1234")
-            .Concat(new[] { "tree", $"type {create}/NameInput Newbie", $"tap {create}/ConfirmBtn", "wait 15", "tree" }).ToArray());
+            .Concat(new[] { "tree", $"type {create}/NameInput Newbie", $"tap {create}/ConfirmBtn", "until 30 m_EnterBtn", "tree" }).ToArray());
         Assert.Contains("CreatePlayerUI", output);
-        Assert.Contains("MainStageUI", LastScreen(output));
+        Assert.Contains("MainStageUI", PlayerRun.LastScreen(output));
         Assert.Equal("Newbie", run.Server.State.Accounts.Single(a => a.Name == "newbie01").Characters.Single().Name);
     }
 }

@@ -43,10 +43,20 @@ public sealed class PlayerRun : IDisposable
 
     public static string[] LogIn(string account, string password) => new[]
     {
-        "wait 3", $"tap {Login}/MainPage/LoginBtn", "wait 1",
+        "until 10 MainPage", $"tap {Login}/MainPage/LoginBtn", "until 5 AccountInput",
         $"type {Login}/AccountLoginPage/AccountInput {account}", $"type {Login}/AccountLoginPage/PasswordInput {password}",
-        $"tap {Login}/AccountLoginPage/LoginBtn", "wait 5",
+        $"tap {Login}/AccountLoginPage/LoginBtn", "wait 3",
     };
+
+    // Logs in and picks the account's first character, then waits for the lobby's game tiles.
+    public static string[] EnterLobby(string account = "player01", string password = "pass1234") =>
+        LogIn(account, password).SkipLast(1).Concat(new[]
+        {
+            "until 10 Grid0", "tap Canvas/UIRoot/Layer_Third/SelectPlayerUI/PlayerList/GridGroup/Grid0", "until 30 m_EnterBtn",
+        }).ToArray();
+
+    // The last screen that `tree` printed in the output.
+    public static string LastScreen(string output) => output.Substring(output.LastIndexOf("Canvas\n"));
 
     public void Dispose() => Server.Stop();
 }

@@ -202,6 +202,10 @@ public class SystemSettingUI : UIBase
 
         EventTriggerListener.Get(m_NotifySoundBtn).onClick += (go) =>
         {
+            m_SelectNotifySoundWindow.gameObject.SetActive(true);
+            Initscrolldata();
+            HotKeyManager.Escmanger.Add(MessageBoxEsc);
+            AudioManager.instance.EffectSound_Play(EffectSound.UI_Pick);
         };
 
         EventTriggerListener.Get(m_notifyConfirm).onClick += (GameObject e) =>

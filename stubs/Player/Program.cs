@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine's player (the engine can't be had here): loads the start scene, runs the frame loop
 // in real time and reads typed commands that stand for the screen and the player's fingers:
 //   tree [path]        the active objects under the UI root, with texts, toggles and inputs
-//   tap <path>         a finger tap on the object at that path (as `tree` prints it)
+//   tap <path>         a finger tap on the object at that path (as `tree` prints it; the path runs to the line's end)
 //   type <path> <text> types the text into the input field at that path
 //   key <KeyCode>      presses a key (Escape, F6, F11...)
 //   wait <seconds>     lets the game run for that long
@@ -61,11 +61,11 @@ public static class Program
         switch (w[0])
         {
             case "tree":
-                Console.Write(Tree(w.Length > 1 ? Find(w[1]) : GameObject.Find(StartScene.UIRoot)));
+                Console.Write(Tree(w.Length > 1 ? Find(Rest(w)) : GameObject.Find(StartScene.UIRoot)));
                 return 0;
             case "tap" when w.Length > 1:
-                var go = Find(w[1]);
-                if (go != null && !Finger.Tap(go)) Console.WriteLine("not tappable: " + w[1]);
+                var go = Find(Rest(w));
+                if (go != null && !Finger.Tap(go)) Console.WriteLine("not tappable: " + Rest(w));
                 return 0;
             case "type" when w.Length > 1:
                 var field = Find(w[1]);
@@ -86,6 +86,9 @@ public static class Program
         Console.WriteLine("unknown command: " + line.Trim());
         return 0;
     }
+
+    // A path to the end of the line (names may hold spaces: "Tag (1)").
+    static string Rest(string[] w) => w.Length > 2 ? w[1] + " " + w[2] : w[1];
 
     static GameObject Find(string path)
     {

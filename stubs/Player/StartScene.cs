@@ -1,5 +1,5 @@
 // Stand-in for the game's start scene (scenes are not written): a placeholder object "Application" holding GameMain
-// and the components the game finds on it, the UI canvas with its root, and the EventSystem.
+// and the components the game finds on it, the UI canvas with its root and the cheat tool's entry, and the EventSystem.
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -17,6 +17,10 @@ public static class StartScene
         var root = new GameObject("UIRoot").AddComponent<RectTransform>();
         root.SetParent(canvas.transform, false);
         new GameObject("EventSystem").AddComponent<EventSystem>();
+        // The cheat tool's entry button beside the UI root (it opens CheatToolUI while GameSetting.Debuglog is on).
+        var cheat = new GameObject("CheatToolEntry");
+        cheat.transform.SetParent(canvas.transform, false);
+        cheat.AddComponent<Button>().onClick.AddListener(cheat.AddComponent<CheatToolEntry>().SwitchCheatTool);
 
         // Inactive until its fields are set, so that Awake sees them, as a loaded scene's objects do.
         var app = EngineLoop.NewPlaceholder("Application");

@@ -28,7 +28,7 @@ namespace GameServer
             });
         }
 
-        /// <summary>gold add N, gold sub N: changes the player's coins (the coin log keeps it as a test change).</summary>
+        /// <summary>gold add N, gold sub N: changes the player's coins (the coin log keeps it as a test command).</summary>
         private static string DebugGold(Session s, string[] w)
         {
             long n;
@@ -40,7 +40,7 @@ namespace GameServer
             {
                 return "error: not enough coins: " + s.Player.Gold;
             }
-            s.Player.ChangeGold(w[1] == "add" ? n : -n, w[1] == "add" ? (int)CashChangeWayType.ADD_TEST : (int)CashChangeWayType.SUB_TEST, s.Server.State.Now());
+            s.Player.ChangeGold(w[1] == "add" ? n : -n, w[1] == "add" ? (int)DailyRevExpChangeWayType.ADD_TEST_COMMAND : (int)DailyRevExpChangeWayType.SUB_TEST_COMMAND, s.Server.State.Now());
             SendGold(s);
             return "gold: " + s.Player.Gold;
         }

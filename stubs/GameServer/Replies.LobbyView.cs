@@ -1,5 +1,6 @@
 // Replies for the player's own view: the player info, its game and item records and coin changes of a day (from the
-// character's state), the VIP card page, the private-chat push switch, and the bulletin board (new counts, titles, texts).
+// character's state), the head icon change, the VIP card page, the private-chat push switch, and the bulletin board (new
+// counts, titles, texts).
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -66,6 +67,11 @@ namespace GameServer
                     return new BulletinInfo { errorCode = (int)MessageErrorCode.INVALID_PARAM };
                 }
                 return new BulletinInfo { errorCode = OK, id = b.bulletinId, title = b.title, content = s.Server.Settings.Board[b.bulletinId - 1].Content, startTime = b.startTime, endTime = b.endTime };
+            });
+            On(MessageTypeID.C_FACE_PHOTO_CHANGE_REQUEST, (s, o) =>
+            {
+                s.Player.Facephoto = Field<string>(o, "facephoto");
+                return Make<SFacePhotoChangeResponse>("errorCode", 1, "resultFacePhoto", s.Player.Facephoto);
             });
             On(MessageTypeID.C_LOBBY_GET_TERMINATED_ACCOUNT_LIST_REQUEST, (s, o) => Make<SGetTerminatedAccountListResponse>("errorCode", OK, "totalPage", 1,
                 "terminatedAccountDatas", new List<TerminatedAccountData>()));

@@ -12,7 +12,7 @@ namespace GameServer
         public List<ItemTypeGameLogInfo> ItemGameLogs = new List<ItemTypeGameLogInfo>();
         public List<DailyExchange> CoinLog = new List<DailyExchange>();
 
-        /// <summary>Changes the coins and keeps the change in the coin log with the way it came (CashChangeWayType).</summary>
+        /// <summary>Changes the coins and keeps the change in the coin log with the way it came (DailyRevExpChangeWayType).</summary>
         public void ChangeGold(long delta, int changeWay, long now)
         {
             Gold += delta;

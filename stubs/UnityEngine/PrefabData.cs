@@ -1,7 +1,7 @@
 // Stand-in for a prefab's serialized data (prefabs are not written here): src/Resources/<path>.prefab.json holds, for a
 // prefab whose wiring lives only in its data, its objects by path with their active state, components and fields.
 // A field names an object of the prefab by path (its component of the field's type), an array or list field a list
-// of paths (a list of assets such as sprites gets one blank asset a path); a UnityEvent field names
+// of paths (a list of assets such as sprites gets one blank asset a path; a list of numbers is taken as it is); a UnityEvent field names
 // "path:Method", a persistent call as the engine's inspector sets it; a string field takes its text; a field of a
 // serializable class takes an object of its own fields. Everything else stays a blank placeholder.
 using System;
@@ -53,6 +53,11 @@ namespace UnityEngine
                     var o = f.GetValue(c) ?? Activator.CreateInstance(f.FieldType);
                     SetFields(root, o, nested);
                     f.SetValue(c, o);
+                    continue;
+                }
+                if (value is JArray values && values.Count > 0 && values[0].Type != JTokenType.String)
+                {
+                    f.SetValue(c, values.ToObject(f.FieldType));
                     continue;
                 }
                 if (value is JArray paths)

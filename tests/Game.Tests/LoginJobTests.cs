@@ -25,7 +25,7 @@ public class LoginJobTests
     {
         using var run = new PlayerRun();
         var output = run.Run(PlayerRun.LogIn("player01", "pass1234")
-            .Concat(new[] { "tree", "tap Canvas/UIRoot/Layer_Third/SelectPlayerUI/PlayerList/GridGroup/Grid0", "until 30 m_EnterBtn", "tree" }).ToArray());
+            .Concat(new[] { "tree", "tap Canvas/UIRoot/Layer_Third/SelectPlayerUI/PlayerList/GridGroup/Grid0", "until 30 m_GameName", "tree" }).ToArray());
         Assert.Contains("SelectPlayerUI", output);
         Assert.Contains("Player01", output);
         var lobby = PlayerRun.LastScreen(output);
@@ -50,7 +50,7 @@ public class LoginJobTests
         using var run = new PlayerRun();
         const string create = "Canvas/UIRoot/Layer_Third/CreatePlayerUI/FirstUserPage";
         var output = run.Run(PlayerRun.LogIn("newbie01", "pass1234")
-            .Concat(new[] { "tree", $"type {create}/NameInput Newbie", $"tap {create}/ConfirmBtn", "until 30 m_EnterBtn", "tree" }).ToArray());
+            .Concat(new[] { "tree", $"type {create}/NameInput Newbie", $"tap {create}/ConfirmBtn", "until 30 m_GameName", "tree" }).ToArray());
         Assert.Contains("CreatePlayerUI", output);
         Assert.Contains("MainStageUI", PlayerRun.LastScreen(output));
         Assert.Equal("Newbie", run.Server.State.Accounts.Single(a => a.Name == "newbie01").Characters.Single().Name);

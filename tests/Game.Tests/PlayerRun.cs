@@ -24,9 +24,11 @@ public sealed class PlayerRun : IDisposable
     }
 
     // The player's output for these commands (each `tree` prints the screen).
-    public string Run(params string[] commands)
+    public string Run(params string[] commands) => RunIn(Directory.CreateTempSubdirectory("player").FullName, commands);
+
+    // The same on a given data folder: a second run on the folder of a first is a restart of the player (PlayerPrefs kept).
+    public string RunIn(string data, params string[] commands)
     {
-        var data = Directory.CreateTempSubdirectory("player").FullName;
         var info = new ProcessStartInfo("dotnet", $"\"{Path.Combine(AppContext.BaseDirectory, "Player.dll")}\" \"{data}\"")
         {
             RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true, UseShellExecute = false,
@@ -52,7 +54,7 @@ public sealed class PlayerRun : IDisposable
     public static string[] EnterLobby(string account = "player01", string password = "pass1234") =>
         LogIn(account, password).SkipLast(1).Concat(new[]
         {
-            "until 10 Grid0", "tap Canvas/UIRoot/Layer_Third/SelectPlayerUI/PlayerList/GridGroup/Grid0", "until 30 m_EnterBtn",
+            "until 10 Grid0", "tap Canvas/UIRoot/Layer_Third/SelectPlayerUI/PlayerList/GridGroup/Grid0", "until 30 m_GameName",
         }).ToArray();
 
     // The last screen that `tree` printed in the output.

@@ -3,7 +3,8 @@ using UnityEngine;
 
 /// <summary>
 /// The build's settings asset (Resources/GameSetting): link stage, language, deposit and loading
-/// modes, version, and the hosts of the CDN, the player platform and the test servers.
+/// modes, version, and the hosts of the CDN, the player platform, the test servers and Facebook's
+/// profile pictures.
 /// </summary>
 public class GameSetting : ScriptableObject
 {
@@ -28,6 +29,7 @@ public class GameSetting : ScriptableObject
     public int LastSever;
     public string Domain_Beta;
     public string PlayerPlatform_ApiDomain_Test;
+    public string FacebookGraph_Domain;
     public Material GaryMat;
     public Material HightLightMat;
 }

@@ -426,7 +426,7 @@ public class ResourceCenter : MonoBehaviour
     if (isCustom)
       url = string.Format("https://{0}/downloadImage?imageName={1}", (object) LoginConfig.facePhotoDomain, (object) imgID.Remove(0, "custom".Length));
     else
-      url = string.Format("https://graph.facebook.com/{0}/picture?type=large", (object) imgID);
+      url = string.Format("{0}/{1}/picture?type=large", (object) UtilityConfig.GetGameSetting().FacebookGraph_Domain, (object) imgID);
     Debuger.Log((object) string.Format("開始下載圖像 {0}", (object) url));
     WWW www = new WWW(url);
     yield return (object) www;

@@ -18,7 +18,7 @@ namespace GameServer
             On(MessageTypeID.C_ACCOUNT_LOGIN_REQUEST, AccountLogin);
             On(MessageTypeID.C_PERIOD_SYNC_REQUEST, (s, o) => s.Server.State.Now());
             On(MessageTypeID.C_ACCOUNT_CHARACTER_LIST_REQUEST, (s, o) => Make<SAccountCharacterListResponse>(
-                "characters", s.Account.Characters.ConvertAll(c => new CharacterSampleInfo { guid = c.Guid, name = c.Name, level = 1, gold = c.Gold.ToString(), facephoto = c.Facephoto, guidString = c.Guid.ToString() }),
+                "characters", s.Account.Characters.ConvertAll(c => new CharacterSampleInfo { serialNum = s.Account.Characters.IndexOf(c), guid = c.Guid, name = c.Name, level = 1, gold = c.Gold.ToString(), facephoto = c.Facephoto, guidString = c.Guid.ToString() }),
                 "lastLockPlayerGUID", s.Account.LastLock, "deviceToken", ""));
             Handlers[MessageTypeID.C_ACCOUNT_CHARACTER_CREATE_REQUEST] = CreateCharacter;
             On(MessageTypeID.C_UPDATE_LOCK_PLAYER_AND_DEVICE_TOKEN_REQUEST, LockPlayer);
@@ -148,9 +148,11 @@ namespace GameServer
             p.setLevel(1);
             p.setFacephoto(c.Facephoto);
             p.setGoldCoin(c.Gold.ToString());
-            p.setTrialCoin("0");
+            p.setTrialCoin(c.Account.Trial ? c.Gold.ToString() : "0");
             p.setLuckyCoin("0");
             p.setZoneId("gamelobby");
+            p.setTrialAccount(c.Account.Trial);
+            p.isVerifiedMember = c.Account.Verified;
             p.setItemFields(new List<ItemField>());
             return p;
         }

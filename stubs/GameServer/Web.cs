@@ -74,6 +74,7 @@ namespace GameServer
             else if (type == "trailRegister")
             {
                 a = state.AddAccount("guest" + (state.Accounts.Count + 1), state.NewCode());
+                a.Trial = true;
                 state.AddCharacter(a, a.Name, true, "head1");
             }
             else if (type == "third")
@@ -125,8 +126,13 @@ namespace GameServer
             {
                 return Error("104");
             }
+            if (s.State.Accounts.Exists(x => x != a && x.Name == Get(p, "phone_number")))
+            {
+                return Error("103");
+            }
             a.Name = Get(p, "phone_number");
             a.Password = Get(p, "password");
+            a.Verified = true;
             return new { open_id = a.OpenId };
         }
 

@@ -1,6 +1,7 @@
 // Stand-in for Prime31's Facebook plug-in for Android (not to be had here). Sign-in signs in one user of its own
 // on the next frame: its id and name come from the environment settings FB_STANDIN_ID and FB_STANDIN_NAME;
-// a test's call to CancelNextLogin makes the next sign-in cancelled. Shares post nothing; app events record nothing.
+// with FB_STANDIN_CANCEL set (a test's own call) the user cancels every sign-in. Shares post nothing; app events
+// record nothing.
 using System;
 using System.Collections.Generic;
 
@@ -45,7 +46,7 @@ namespace Prime31
 
     public static class FacebookAndroid
     {
-        static bool s_session, s_cancelNext;
+        static bool s_session;
 
         public static void init(bool troubleshooting = true)
         {
@@ -59,15 +60,9 @@ namespace Prime31
         {
         }
 
-        public static void CancelNextLogin()
-        {
-            s_cancelNext = true;
-        }
-
         public static void login()
         {
-            bool cancel = s_cancelNext;
-            s_cancelNext = false;
+            bool cancel = !string.IsNullOrEmpty(Environment.GetEnvironmentVariable("FB_STANDIN_CANCEL"));
             NextFrame.Run(() =>
             {
                 if (cancel)

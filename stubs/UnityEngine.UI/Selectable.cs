@@ -159,8 +159,10 @@ namespace UnityEngine.UI
         public Text textComponent => Part(ref m_TextComponent, transform, "Text");
         public Graphic placeholder => Part(ref m_Placeholder, transform, "Placeholder");
         public int characterLimit { get; set; }
-        public SubmitEvent onEndEdit { get; } = new SubmitEvent();
-        public OnChangeEvent onValueChanged { get; } = new OnChangeEvent();
+        [SerializeField] SubmitEvent m_OnEndEdit = new SubmitEvent();
+        [SerializeField] OnChangeEvent m_OnValueChanged = new OnChangeEvent();
+        public SubmitEvent onEndEdit => m_OnEndEdit;
+        public OnChangeEvent onValueChanged => m_OnValueChanged;
         [Obsolete] public OnChangeEvent onValueChange => onValueChanged;
         public bool isFocused => m_AllowInput;
 

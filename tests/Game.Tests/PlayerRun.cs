@@ -2,6 +2,8 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Text;
+using System.Threading;
 
 // Runs the player (stubs/Player) as a user would, against the server stand-in started in this process:
 // typed commands on its standard input, the screen (`tree`) read from its standard output.
@@ -10,6 +12,8 @@ public sealed class PlayerRun : IDisposable
     public const string Login = "Canvas/UIRoot/Layer_Third/LoginUI";
     public static readonly string Repo = FindRepo();
     public readonly GameServer.Server Server = new GameServer.Server();
+    // Environment settings of the player's process (the stand-ins' own, such as FB_STANDIN_CANCEL).
+    public readonly System.Collections.Generic.Dictionary<string, string> Environment = new();
 
     public PlayerRun()
     {
@@ -24,21 +28,38 @@ public sealed class PlayerRun : IDisposable
     }
 
     // The player's output for these commands (each `tree` prints the screen).
-    public string Run(params string[] commands)
+    public string Run(params string[] commands) => Run(commands, null);
+
+    // The same, then, as a user who reads the screen, the commands that `then` gives for the output so far
+    // (null while what it waits for is not shown yet).
+    public string Run(string[] commands, Func<string, string[]> then)
     {
         var data = Directory.CreateTempSubdirectory("player").FullName;
         var info = new ProcessStartInfo("dotnet", $"\"{Path.Combine(AppContext.BaseDirectory, "Player.dll")}\" \"{data}\"")
         {
             RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true, UseShellExecute = false,
         };
+        foreach (var e in Environment) info.Environment[e.Key] = e.Value;
         using var p = Process.Start(info);
         p.ErrorDataReceived += (s, e) => { };
         p.BeginErrorReadLine();
-        var output = p.StandardOutput.ReadToEndAsync();
-        foreach (var c in commands.Append("quit")) p.StandardInput.WriteLine(c);
+        var output = new StringBuilder();
+        p.OutputDataReceived += (s, e) => { lock (output) output.Append(e.Data).Append('\n'); };
+        p.BeginOutputReadLine();
+        foreach (var c in commands) p.StandardInput.WriteLine(c);
+        for (var clock = Stopwatch.StartNew(); then != null && clock.Elapsed.TotalSeconds < 60; Thread.Sleep(100))
+        {
+            string[] more;
+            lock (output) more = then(output.ToString());
+            if (more == null) continue;
+            foreach (var c in more) p.StandardInput.WriteLine(c);
+            break;
+        }
+        p.StandardInput.WriteLine("quit");
         p.StandardInput.Close();
         if (!p.WaitForExit(120000)) p.Kill(true);
-        return output.Result;
+        p.WaitForExit();
+        lock (output) return output.ToString();
     }
 
     public static string[] LogIn(string account, string password) => new[]

@@ -1,0 +1,60 @@
+// The server stand-in's replies of the account path: the open id a certification starts from, the refresh of
+// the certified account's data, and the marquee (the entries the server holds, sent once the lobby asks for its
+// forced bulletins, that is once the lobby's listeners are up; Marquee and Broadcast push to every player in
+// the lobby, for the parts whose events the server announces).
+using System;
+using System.Collections.Generic;
+using SangoGame;
+
+namespace GameServer
+{
+    public static partial class Replies
+    {
+        static void RegisterAccount()
+        {
+            On(MessageTypeID.C_GET_OP_ID_REQUEST, (s, o) => Make<SOPIDResponse>("errorCode", OK, "opID", s.Account.OpenId));
+            On(MessageTypeID.C_REFRESH_IMMEDICATEAUTH_REQUEST, RefreshAuth);
+            Action<Session, object> forcibly = Handlers[MessageTypeID.C_FORCIBLY_LIST];
+            Handlers[MessageTypeID.C_FORCIBLY_LIST] = (s, o) =>
+            {
+                forcibly(s, o);
+                if (s.Server.Settings.Marquees.Count > 0)
+                {
+                    s.Send(MessageTypeID.S_ZONE_MARQUEE_TEXT, Make<SBroadcastMarqeeContainers>("containers", s.Server.Settings.Marquees.ConvertAll(m => Make<MarqueeTextContainer>(
+                        "name", m.Name, "gameId", m.GameId, "type", m.Type, "medalId", m.MedalId, "combo", m.Combo, "score", m.Score))));
+                }
+            };
+        }
+
+        private static object RefreshAuth(Session s, object o)
+        {
+            CRefreshImmedicateAuthDataRequest r = (CRefreshImmedicateAuthDataRequest)o;
+            Account a = s.Server.State.Accounts.Find(x => x.OpenId == r.getOpenid());
+            return Make<CRefreshImmedicateAuthDataResponse>("errorCode", a != null && a.Verified ? OK : (int)MessageErrorCode.NOT_VERIFIED_MEMBER);
+        }
+
+        /// <summary>Sends a marquee entry to every player in the lobby.</summary>
+        public static void Marquee(Server server, MarqueeTextContainer entry)
+        {
+            foreach (Session s in server.Sessions())
+            {
+                if (s.Player != null)
+                {
+                    s.Send(MessageTypeID.S_ZONE_MARQUEE_TEXT, Make<SBroadcastMarqeeContainers>("containers", new List<MarqueeTextContainer> { entry }));
+                }
+            }
+        }
+
+        /// <summary>Sends a player's broadcast message to every player in the lobby.</summary>
+        public static void Broadcast(Server server, string sender, string message)
+        {
+            foreach (Session s in server.Sessions())
+            {
+                if (s.Player != null)
+                {
+                    s.Send(MessageTypeID.S_ZONE_BROADCAST_MESSAGE, Make<SBroadcastMessage>("senderName", sender, "message", message));
+                }
+            }
+        }
+    }
+}

@@ -1,9 +1,7 @@
 // The server stand-in's replies of the account path: the open id a certification starts from, the refresh of
-// the certified account's data, and the marquee (the entries the server holds, sent once the lobby asks for its
-// forced bulletins, that is once the lobby's listeners are up; Marquee and Broadcast push to every player in
-// the lobby, for the parts whose events the server announces).
+// the certified account's data, and the marquee entries the server holds (settings.json "Marquees"), sent once
+// the lobby asks for its forced bulletins, that is once the lobby's listeners are up.
 using System;
-using System.Collections.Generic;
 using SangoGame;
 
 namespace GameServer
@@ -21,7 +19,7 @@ namespace GameServer
                 if (s.Server.Settings.Marquees.Count > 0)
                 {
                     s.Send(MessageTypeID.S_ZONE_MARQUEE_TEXT, Make<SBroadcastMarqeeContainers>("containers", s.Server.Settings.Marquees.ConvertAll(m => Make<MarqueeTextContainer>(
-                        "name", m.Name, "gameId", m.GameId, "type", m.Type, "medalId", m.MedalId, "combo", m.Combo, "score", m.Score))));
+                        "name", m.Name, "gameId", m.GameId, "type", m.Type, "medalId", m.MedalId, "combo", m.Combo))));
                 }
             };
         }
@@ -31,30 +29,6 @@ namespace GameServer
             CRefreshImmedicateAuthDataRequest r = (CRefreshImmedicateAuthDataRequest)o;
             Account a = s.Server.State.Accounts.Find(x => x.OpenId == r.getOpenid());
             return Make<CRefreshImmedicateAuthDataResponse>("errorCode", a != null && a.Verified ? OK : (int)MessageErrorCode.NOT_VERIFIED_MEMBER);
-        }
-
-        /// <summary>Sends a marquee entry to every player in the lobby.</summary>
-        public static void Marquee(Server server, MarqueeTextContainer entry)
-        {
-            foreach (Session s in server.Sessions())
-            {
-                if (s.Player != null)
-                {
-                    s.Send(MessageTypeID.S_ZONE_MARQUEE_TEXT, Make<SBroadcastMarqeeContainers>("containers", new List<MarqueeTextContainer> { entry }));
-                }
-            }
-        }
-
-        /// <summary>Sends a player's broadcast message to every player in the lobby.</summary>
-        public static void Broadcast(Server server, string sender, string message)
-        {
-            foreach (Session s in server.Sessions())
-            {
-                if (s.Player != null)
-                {
-                    s.Send(MessageTypeID.S_ZONE_BROADCAST_MESSAGE, Make<SBroadcastMessage>("senderName", sender, "message", message));
-                }
-            }
         }
     }
 }

@@ -15,7 +15,6 @@ namespace GameServer
             public int Type;
             public int MedalId;
             public int Combo;
-            public string Score = "";
         }
     }
 }

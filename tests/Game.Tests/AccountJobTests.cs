@@ -61,7 +61,9 @@ public class AccountJobTests
         run.Environment["FB_STANDIN_CANCEL"] = "1";
         var count = run.Server.State.Accounts.Count;
         var screen = PlayerRun.LastScreen(run.Run("until 10 MainPage", $"tap {L}/MainPage/FBLoginBtn", "wait 2", "tree"));
+        // The game logs the failure and signs out; its waiting circle stays until its own timeout.
         Assert.Contains("FBLoginBtn", screen);
+        Assert.Contains("WaitingUI", screen);
         Assert.DoesNotContain("CreatePlayerUI", screen);
         Assert.Equal(count, run.Server.State.Accounts.Count);
     }

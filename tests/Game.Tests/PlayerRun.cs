@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -13,7 +14,7 @@ public sealed class PlayerRun : IDisposable
     public static readonly string Repo = FindRepo();
     public readonly GameServer.Server Server = new GameServer.Server();
     // Environment settings of the player's process (the stand-ins' own, such as FB_STANDIN_CANCEL).
-    public readonly System.Collections.Generic.Dictionary<string, string> Environment = new();
+    public readonly Dictionary<string, string> Environment = new();
 
     public PlayerRun()
     {
@@ -44,7 +45,7 @@ public sealed class PlayerRun : IDisposable
         p.ErrorDataReceived += (s, e) => { };
         p.BeginErrorReadLine();
         var output = new StringBuilder();
-        p.OutputDataReceived += (s, e) => { lock (output) output.Append(e.Data).Append('\n'); };
+        p.OutputDataReceived += (s, e) => { if (e.Data != null) lock (output) output.Append(e.Data).Append('\n'); };
         p.BeginOutputReadLine();
         foreach (var c in commands) p.StandardInput.WriteLine(c);
         for (var clock = Stopwatch.StartNew(); then != null && clock.Elapsed.TotalSeconds < 60; Thread.Sleep(100))

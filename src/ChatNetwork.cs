@@ -5,7 +5,7 @@ using UnityEngine;
 
 /// <summary>
 /// The chat's server traffic: each request is a coroutine that leaves its reply in the matching field;
-/// incoming lines are stored (group and private) and passed to onMessage.
+/// incoming lines, and those kept for the player while offline, are stored (group and private) and passed to onMessage.
 /// </summary>
 public class ChatNetwork : MonoBehaviour
 {
@@ -30,11 +30,25 @@ public class ChatNetwork : MonoBehaviour
         MessageHandler.instance.AddBoradcastListener(MessageTypeID.S_CHANNEL_CHAT, r => OnMessage(r as ChatMessage, false));
         MessageHandler.instance.AddBoradcastListener(MessageTypeID.S_PRIVATE_CHAT, r => OnMessage(r as ChatMessage, true));
         MessageHandler.instance.AddBoradcastListener(MessageTypeID.S_CHAT_READ_TIME, r => OnReadTime(r as ChatReadTimeInfo));
+        MessageHandler.instance.send(MessageTypeID.C_GET_OFFLINE_MESSAGE_LIST, MessageTypeID.S_GET_OFFLINE_MESSAGE_LIST, null, r => OnOfflineMessage(r as PlayerChatOfflineListResponse));
+    }
+
+    /// <summary>
+    /// The lines sent while the player was offline go to the store; the talk list counts them as unread.
+    /// </summary>
+    private void OnOfflineMessage(PlayerChatOfflineListResponse response)
+    {
+        if (response.errorCode != (int)MessageErrorCode.SUCCESS) { return; }
+        foreach (ChatMessage message in response.offlineList)
+        {
+            chatmain.SQL.SaveMessage(new ChatMessageRecords(message, message.channel == PrivateRoomData.CHANNEL ? TalkType.Private : TalkType.Group));
+        }
+        chatmain.Talk.OnEnable();
     }
 
     private void OnMessage(ChatMessage message, bool isPrivate)
     {
-        if (message.errorCode != 0) { return; }
+        if (MessageErrorCodeManager.instance.CheckReturnSucess(message.errorCode.ToString(), MessageBoxPos.Chat) == false) { return; }
         TalkType type = isPrivate ? TalkType.Private : message.channel < 900 ? TalkType.Channel : TalkType.Group;
         ChatMessageRecords record = new ChatMessageRecords(message, type);
         if (type != TalkType.Channel)

@@ -26,8 +26,12 @@ public class ChatRoom : MonoBehaviour
         chatmain.Network.onMessage.AddListener(OnMessage);
     }
 
+    /// <summary>
+    /// No room yet (the channel pane shown before the channel is joined) loads nothing.
+    /// </summary>
     public IEnumerator LoadMessage(ChatRoomData room)
     {
+        if (room == null) { yield break; }
         roomData = room;
         List<ILoopListItemData> items;
         if (room is ChannelRoomData)

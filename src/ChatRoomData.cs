@@ -32,7 +32,7 @@ public abstract class ChatRoomData : IChatPlayerList
     {
         var send = new MessageHandler.Send<ChatPlayerListResponse>(id, request);
         yield return send;
-        if (send.result != null && send.result.errorCode == 0)
+        if (send.result != null && send.result.errorCode == (int)MessageErrorCode.SUCCESS)
         {
             playerList = send.result.playerList ?? new List<PlayerChatData>();
             lordName = send.result.ownerName;

@@ -5,7 +5,8 @@ using UnityEngine;
 
 /// <summary>
 /// The chat's list over LoopListView2: each data entry is shown by a row made from the template named by
-/// its GetItemType (a child template, else Prefabs/ChatRoom/), filled by the row's component of that name.
+/// its GetItemType (a child template, else Prefabs/ChatRoom/), filled by the row's component of that name; rows are
+/// named after the type and their place in the list.
 /// </summary>
 public class LoopListView : MonoBehaviour
 {
@@ -45,7 +46,7 @@ public class LoopListView : MonoBehaviour
                 prefab = ResourceCenter.instance.getResource(type, ".prefab", "Prefabs/ChatRoom/") as GameObject;
             }
             GameObject item = Instantiate(prefab, parent, false);
-            item.name = type;
+            item.name = type + m_rows.Count;
             item.SetActive(true);
             m_rows.Add(item);
             ((ILoopListItem)item.GetComponent(Type.GetType(type))).Set(data);

@@ -21,6 +21,40 @@ public class PlayerInfoWindow : MonoBehaviour
     public Text coinText;
     public Image head;
     public GearsGameObject relation; // 依關係顯示的按鈕組
+    [SerializeField]
+    private InputField searchInput; // 以名字搜尋玩家
+
+    private string m_name;
+    private string m_facePhoto;
+
+    /// <summary>
+    /// Looks up the player whose name is typed in the search field; an empty field asks nothing.
+    /// </summary>
+    public void OnSearch()
+    {
+        string name = searchInput.text.Trim();
+        if (string.IsNullOrEmpty(name)) return;
+        ChatMain.instance.StartCoroutine(Show(name));
+    }
+
+    /// <summary>
+    /// Opens the private talk with the shown player.
+    /// </summary>
+    public void OnTalk()
+    {
+        gameObject.SetActive(false);
+        ChatMain.instance.PrivateRoom.Open(m_name, m_facePhoto);
+    }
+
+    public void OnFriend(bool trueAddFalseDelete)
+    {
+        StartCoroutine(ChatMain.instance.Friend.SetFriendCoroutine(m_name, m_facePhoto, trueAddFalseDelete));
+    }
+
+    public void OnBlack(bool trueAddFalseDelete)
+    {
+        StartCoroutine(ChatMain.instance.Friend.SetBlackCoroutine(m_name, m_facePhoto, trueAddFalseDelete));
+    }
 
     /// <summary>
     /// Looks the player up by name, then shows them.
@@ -40,6 +74,8 @@ public class PlayerInfoWindow : MonoBehaviour
 
     public void Show(string name, int vip, int level, decimal coin, string facePhoto, Relations relations)
     {
+        m_name = name;
+        m_facePhoto = facePhoto;
         nameText.text = name;
         vipText.text = vip.ToString();
         levelText.text = level.ToString();

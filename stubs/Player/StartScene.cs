@@ -1,5 +1,5 @@
 // Stand-in for the game's start scene (scenes are not written): a placeholder object "Application" holding GameMain
-// and the components the game finds on it, the UI canvas with its root, and the EventSystem.
+// and the components the game finds on it, the UI canvas with its root, the chat, and the EventSystem.
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -30,7 +30,23 @@ public static class StartScene
         var main = app.AddComponent<GameMain>();
         main.m_Canvas = scaler;
         main.m_RootTrans = root;
+        // The chat (ChatMain and its panes; prefab data Prefabs/ChatRoom/ChatMain) sits under the canvas and starts with
+        // the lobby, whose screen its Start looks up and binds (the lobby's chat button).
+        var chat = Object.Instantiate(Resources.Load<GameObject>("Prefabs/ChatRoom/ChatMain"), canvas.transform, false);
+        chat.name = "ChatMain";
+        canvas.AddComponent<LobbyStart>().Chat = chat;
         app.SetActive(true);
         return main;
+    }
+}
+
+// The objects of the scene that start with the lobby: they wake once the lobby screen is up.
+public sealed class LobbyStart : MonoBehaviour
+{
+    public GameObject Chat;
+
+    void Update()
+    {
+        if (Chat != null && !Chat.activeSelf && UIManager.instance.IsUIExistAndActive<MainStageUI>()) Chat.SetActive(true);
     }
 }

@@ -2,7 +2,9 @@
 // prefab whose wiring lives only in its data, its objects by path with their active state, components and fields.
 // A field names an object of the prefab by path (its component of the field's type), an array or list field a list
 // of paths; a UnityEvent field names
-// "path:Method", a persistent call as the engine's inspector sets it. Everything else stays a blank placeholder.
+// "path:Method" or "path:Method:argument" (or a list of them), persistent calls as the engine's inspector sets them:
+// on the first component of that object with the method, else on the GameObject (SetActive), with the event's own
+// arguments or the fixed one. Everything else stays a blank placeholder.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -38,6 +40,18 @@ namespace UnityEngine
                 {
                     FieldInfo f = null;
                     for (var t = c.GetType(); f == null; t = t.BaseType) f = t.GetField(fieldName, Fields | BindingFlags.DeclaredOnly);
+                    if (typeof(UnityEventBase).IsAssignableFrom(f.FieldType))
+                    {
+                        var e = (UnityEventBase)(f.GetValue(c) ?? Activator.CreateInstance(f.FieldType));
+                        foreach (var call in value is JArray calls ? calls.Select(x => (string)x) : new[] { (string)value })
+                        {
+                            string[] t = call.Split(':', 3);
+                            var go = (GameObject)Find(root, t[0], typeof(GameObject));
+                            e.AddPersistent((Object)go.m_comps.FirstOrDefault(x => x.GetType().GetMethods(Fields).Any(m => m.Name == t[1])) ?? go, t[1], t.Length > 2 ? t[2] : null);
+                        }
+                        f.SetValue(c, e);
+                        continue;
+                    }
                     if (value is JArray paths)
                     {
                         var element = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType.GetGenericArguments()[0];
@@ -47,18 +61,7 @@ namespace UnityEngine
                         f.SetValue(c, f.FieldType.IsArray ? array : Activator.CreateInstance(f.FieldType, array));
                         continue;
                     }
-                    string[] target = ((string)value).Split(':');
-                    if (typeof(UnityEventBase).IsAssignableFrom(f.FieldType))
-                    {
-                        var go = (GameObject)Find(root, target[0], typeof(GameObject));
-                        var e = (UnityEventBase)(f.GetValue(c) ?? Activator.CreateInstance(f.FieldType));
-                        e.AddPersistent(go.m_comps.First(x => x.GetType().GetMethod(target[1], Fields) != null), target[1]);
-                        f.SetValue(c, e);
-                    }
-                    else
-                    {
-                        f.SetValue(c, Find(root, target[0], f.FieldType));
-                    }
+                    f.SetValue(c, Find(root, (string)value, f.FieldType));
                 }
                 EngineLoop.Fill(c);
             }

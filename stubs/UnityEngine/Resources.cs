@@ -85,7 +85,15 @@ namespace UnityEngine
             return o;
         }
 
-        public static T[] LoadAll<T>(string path) where T : Object => new[] { Load<T>(path) }.Where(o => o != null).ToArray();
+        // Every asset of a folder of src/Resources (by file name, in name order; a blank art file stands for an asset the
+        // game lists), else the one asset at path.
+        public static T[] LoadAll<T>(string path) where T : Object
+        {
+            string dir = Path.Combine(Application.dataPath, "Resources", path);
+            if (!Directory.Exists(dir)) return new[] { Load<T>(path) }.Where(o => o != null).ToArray();
+            return Directory.GetFiles(dir).Select(f => Path.GetFileName(f).Split('.')[0]).Distinct().OrderBy(n => n, StringComparer.Ordinal)
+                .Select(n => Load<T>(path + "/" + n)).Where(o => o != null).ToArray();
+        }
 
         public static ResourceRequest LoadAsync(string path)
         {

@@ -1,7 +1,7 @@
 // The chat's replies of the server stand-in: public channels (list, join, latest lines, lines to everyone in the
 // channel), private lines (to the listener, or kept until it asks for its offline lines), the player search, friends
 // and blocked players, player groups (create, invite, join, leave, kick, their lines to the members), who is in a room,
-// and the customer service's offline lines (none).
+// and the customer service (the player's lines come back to its pane; no staff answers, so nothing waits offline).
 using System.Collections.Generic;
 using System.Linq;
 using SangoGame;
@@ -50,6 +50,8 @@ namespace GameServer
             On(MessageTypeID.C_LEAVE_GROUP, LeaveGroup);
             On(MessageTypeID.C_KICK_MEMBER, KickMember);
             On(MessageTypeID.C_GET_CUSTOMER_SERVICE_OFFLINE_MESSAGE, (s, o) => new CustomerSerivceOfflineMessage());
+            Handlers[MessageTypeID.C_SERVICE_SYS_REQUEST] = (s, o) => s.Send(MessageTypeID.S_SERVICE_SYS_RESPONSE,
+                Make<ChatServiceResponse>("name", s.Player.Name, "msg", ((ChatServiceRequest)o).getMsg(), "time", s.Server.State.Now()));
         }
 
         private static int Error(MessageErrorCode code)

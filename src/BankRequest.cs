@@ -19,6 +19,10 @@ public class BankRequest
 	//每日活動次數
 	public int activityCount;
 
+    public BankRequest()
+    {
+    }
+
     /// <summary>
     /// Password fields default to an empty string rather than null, so each field is always present
     /// when serialised.

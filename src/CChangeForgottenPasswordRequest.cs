@@ -5,6 +5,10 @@ public class CChangeForgottenPasswordRequest
 {
 	private string sms;
 
+	public CChangeForgottenPasswordRequest()
+	{
+	}
+
 	public CChangeForgottenPasswordRequest(string a_sms)
 	{
 		this.setSms (a_sms);

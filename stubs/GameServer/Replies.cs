@@ -19,7 +19,7 @@ namespace GameServer
             On(MessageTypeID.C_PERIOD_SYNC_REQUEST, (s, o) => s.Server.State.Now());
             On(MessageTypeID.C_ACCOUNT_CHARACTER_LIST_REQUEST, (s, o) => Make<SAccountCharacterListResponse>(
                 "characters", s.Account.Characters.ConvertAll(c => new CharacterSampleInfo { guid = c.Guid, name = c.Name, level = 1, gold = c.Gold.ToString(), facephoto = c.Facephoto, guidString = c.Guid.ToString() }),
-                "lastLockPlayerGUID", s.Account.LastLock, "deviceToken", ""));
+                "lastLockPlayerGUID", s.Account.LastLock, "deviceToken", "", "bankPassword", s.Account.BankPassword != null));
             Handlers[MessageTypeID.C_ACCOUNT_CHARACTER_CREATE_REQUEST] = CreateCharacter;
             On(MessageTypeID.C_UPDATE_LOCK_PLAYER_AND_DEVICE_TOKEN_REQUEST, LockPlayer);
             On(MessageTypeID.C_ACCOUNT_CHARACTER_LOGIN_REQUEST, CharacterLogin);

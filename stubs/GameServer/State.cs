@@ -56,7 +56,7 @@ namespace GameServer
 
         public Account AddAccount(string name, string password)
         {
-            Account account = new Account { Id = Accounts.Count + 1, Name = name, Password = password };
+            Account account = new Account { Id = Accounts.Count + 1, Name = name, Password = password, CashPoint = Settings.CashPoint };
             Accounts.Add(account);
             return account;
         }

@@ -1,7 +1,7 @@
 // Stand-in for a prefab's serialized data (prefabs are not written here): src/Resources/<path>.prefab.json holds, for a
 // prefab whose wiring lives only in its data, its objects by path with their active state, components and fields.
-// A field names an object of the prefab by path (its component of the field's type), an array or list field a list
-// of paths; a UnityEvent field names
+// A field names an object of the prefab by path (its component of the field's type) or an asset field a blank asset
+// by name, an array or list field a list of those; a UnityEvent field names
 // "path:Method", a persistent call as the engine's inspector sets it. Everything else stays a blank placeholder.
 using System;
 using System.Collections.Generic;
@@ -65,9 +65,10 @@ namespace UnityEngine
             return root;
         }
 
-        // The object at path in the prefab, or its component of type t.
+        // The object at path in the prefab, or its component of type t; an asset (a sprite...) is a blank one of that name.
         static object Find(GameObject root, string path, Type t)
         {
+            if (t != typeof(GameObject) && !typeof(Component).IsAssignableFrom(t)) return Resources.BlankAsset(t, path);
             var go = path.Length == 0 ? root : root.transform.Find(path).gameObject;
             return t == typeof(GameObject) ? go : go.GetComponent(t);
         }

@@ -33,11 +33,8 @@ namespace GameServer
             On(MessageTypeID.C_ITEM_GET_ACCOUNT_ITEM_LIST_REQUEST, (s, o) => Make<SGetAccountItemListResponse>("errorCode", OK, "accountItemBox", s.Account.Items));
             On(MessageTypeID.C_RANK_CHECK_HAS_ACTIVITY, (s, o) => false);
             On(MessageTypeID.C_OFFLINE_SPIN_RESULT_GET_REQUEST, (s, o) => new SOfflineSpinResultGetResult());
-            On(MessageTypeID.C_PURCHASE_DATA_LIST_REQUEST, (s, o) => Make<SPurchaseDataListResult>("purchaseDataList", new List<PurchaseItemInfo>()));
-            On(MessageTypeID.C_PURCHASE_DATA_LIST_REQUEST_IOS, (s, o) => Make<SPurchaseDataListResult_IOS>("purchaseDataList", new List<PurchaseItemInfo>()));
             On(MessageTypeID.C_CHAT_PUSH_NOTIFY_STATUS_REQUEST, (s, o) => Make<SPrivateChatPushStatusResponse>("errorCode", OK));
             On(MessageTypeID.C_GET_COMMON_SETTINGS_REQUEST, (s, o) => Make<SUpdateCommonSettingsMessage>("errorCode", OK, "updateSettings", new Dictionary<int, string>()));
-            On(MessageTypeID.C_ZONE_OPEN_RECHAREGE_PAGE_REQUEST, (s, o) => new SRechargePageResponse { errorCode = OK });
             On(MessageTypeID.C_BULLETIN_GET_NEW_COUNT_REQUEST, (s, o) => new SRedPointUpdateMessage { redPointData = new Dictionary<string, string>() });
             On(MessageTypeID.C_ZONE_GET_LOTTERY_PLAYER, (s, o) => new SLotteryPlayerDetailsResponse { errorCode = OK });
             On(MessageTypeID.C_GET_MONTH_DAILY_MISSION_REQUEST, (s, o) => Make<SMonthDailyMissionDataMessage>("errorCode", OK));

@@ -1,8 +1,9 @@
 // Stand-in for UnityEngine.Events (the Unity engine can't be had here): UnityAction delegates and UnityEvent with
-// listeners added and removed at run time; Invoke calls the persistent (Inspector) calls that a prefab's data gives,
-// then the listeners present when it starts.
+// listeners added and removed at run time; Invoke calls the persistent (Inspector) calls that a prefab's data gives
+// (with the event's arguments, or the one argument the call was given), then the listeners present when it starts.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine.Events
@@ -18,6 +19,7 @@ namespace UnityEngine.Events
     {
         public Object target;
         public string method;
+        public object argument;
     }
 
     [Serializable]
@@ -26,14 +28,15 @@ namespace UnityEngine.Events
         [NonSerialized] readonly List<Delegate> m_Calls = new();
         [SerializeField] List<PersistentCall> m_PersistentCalls = new();
 
-        internal void AddPersistent(Object target, string method) => m_PersistentCalls.Add(new PersistentCall { target = target, method = method });
+        internal void AddPersistent(Object target, string method, object argument = null) => m_PersistentCalls.Add(new PersistentCall { target = target, method = method, argument = argument });
         protected void InvokePersistent(params object[] args)
         {
             foreach (var p in m_PersistentCalls.ToArray())
             {
                 if (!p.target) continue;
-                var m = p.target.GetType().GetMethod(p.method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-                m.Invoke(p.target, m.GetParameters().Length == 0 ? null : args);
+                var m = p.target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+                    .First(x => x.Name == p.method && (p.argument == null || x.GetParameters().Length == 1 && x.GetParameters()[0].ParameterType.IsInstanceOfType(p.argument)));
+                m.Invoke(p.target, m.GetParameters().Length == 0 ? null : p.argument != null ? new[] { p.argument } : args);
             }
         }
 

@@ -1,8 +1,9 @@
 // Stand-in for a prefab's serialized data (prefabs are not written here): src/Resources/<path>.prefab.json holds, for a
 // prefab whose wiring lives only in its data, its objects by path with their active state, components and fields.
 // A field names an object of the prefab by path (its component of the field's type) or an asset field a blank asset
-// by name, an array or list field a list of those; a UnityEvent field names
-// "path:Method", a persistent call as the engine's inspector sets it. Everything else stays a blank placeholder.
+// by name, an array or list field a list of those, a field of a serializable class an object of its fields; a UnityEvent
+// field names "path:Method" or "path:Method:argument" (an int, or an object of the prefab by path), or a list of those,
+// the persistent calls as the engine's inspector sets them. Everything else stays a blank placeholder.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -34,35 +35,46 @@ namespace UnityEngine
             }
             foreach (var (c, fields) in made)
             {
-                foreach (var (fieldName, value) in fields)
-                {
-                    FieldInfo f = null;
-                    for (var t = c.GetType(); f == null; t = t.BaseType) f = t.GetField(fieldName, Fields | BindingFlags.DeclaredOnly);
-                    if (value is JArray paths)
-                    {
-                        var element = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType.GetGenericArguments()[0];
-                        var items = paths.Select(p => Find(root, (string)p, element)).ToArray();
-                        var array = Array.CreateInstance(element, items.Length);
-                        Array.Copy(items, array, items.Length);
-                        f.SetValue(c, f.FieldType.IsArray ? array : Activator.CreateInstance(f.FieldType, array));
-                        continue;
-                    }
-                    string[] target = ((string)value).Split(':');
-                    if (typeof(UnityEventBase).IsAssignableFrom(f.FieldType))
-                    {
-                        var go = (GameObject)Find(root, target[0], typeof(GameObject));
-                        var e = (UnityEventBase)(f.GetValue(c) ?? Activator.CreateInstance(f.FieldType));
-                        e.AddPersistent(go.m_comps.First(x => x.GetType().GetMethod(target[1], Fields) != null), target[1]);
-                        f.SetValue(c, e);
-                    }
-                    else
-                    {
-                        f.SetValue(c, Find(root, target[0], f.FieldType));
-                    }
-                }
+                foreach (var (fieldName, value) in fields) Set(root, c, fieldName, value);
                 EngineLoop.Fill(c);
             }
             return root;
+        }
+
+        static void Set(GameObject root, object owner, string fieldName, JToken value)
+        {
+            FieldInfo f = null;
+            for (var t = owner.GetType(); f == null; t = t.BaseType) f = t.GetField(fieldName, Fields | BindingFlags.DeclaredOnly);
+            if (typeof(UnityEventBase).IsAssignableFrom(f.FieldType))
+            {
+                var e = (UnityEventBase)(f.GetValue(owner) ?? Activator.CreateInstance(f.FieldType));
+                foreach (var call in value is JArray calls ? calls.Select(x => (string)x) : new[] { (string)value })
+                {
+                    string[] target = call.Split(':');
+                    var go = (GameObject)Find(root, target[0], typeof(GameObject));
+                    object argument = target.Length < 3 ? null : int.TryParse(target[2], out int n) ? n : Find(root, target[2], typeof(GameObject));
+                    e.AddPersistent(go.m_comps.First(x => x.GetType().GetMethods(Fields).Any(m => m.Name == target[1])), target[1], argument);
+                }
+                f.SetValue(owner, e);
+            }
+            else if (value is JArray paths)
+            {
+                var element = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType.GetGenericArguments()[0];
+                var items = paths.Select(p => Find(root, (string)p, element)).ToArray();
+                var array = Array.CreateInstance(element, items.Length);
+                Array.Copy(items, array, items.Length);
+                f.SetValue(owner, f.FieldType.IsArray ? array : Activator.CreateInstance(f.FieldType, array));
+            }
+            else if (value is JObject members)
+            {
+                var o = f.GetValue(owner) ?? Activator.CreateInstance(f.FieldType, true);
+                foreach (var (name, v) in members) Set(root, o, name, v);
+                f.SetValue(owner, o);
+            }
+            else
+            {
+                f.SetValue(owner, Find(root, (string)value, f.FieldType));
+            }
         }
 
         // The object at path in the prefab, or its component of type t; an asset (a sprite...) is a blank one of that name.

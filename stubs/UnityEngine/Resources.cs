@@ -1,5 +1,6 @@
 // Stand-in for UnityEngine.Resources, AssetBundle and their requests (the Unity engine can't be had here).
-// A ScriptableObject loads from src/Resources/<path>.json (its public and [SerializeField] fields), a TextAsset
+// A ScriptableObject loads from src/Resources/<path>.json (its public and [SerializeField] fields), then from the
+// same path under GAME_RESOURCES if set (the fields a build of its own sets otherwise, e.g. src/Resources.GoogleStore), a TextAsset
 // from src/Resources/<path>.txt/.json/.bytes/.xml, a prefab with data from <path>.prefab.json (PrefabData);
 // anything else is a blank placeholder (a GameObject placeholder
 // is a prefab that makes the children and components asked of it).
@@ -59,6 +60,8 @@ namespace UnityEngine
             {
                 var so = ScriptableObject.CreateInstance(t);
                 if (File.Exists(file + ".json")) JsonConvert.PopulateObject(File.ReadAllText(file + ".json"), so, Json);
+                string build = Environment.GetEnvironmentVariable("GAME_RESOURCES");
+                if (!string.IsNullOrEmpty(build) && File.Exists(Path.Combine(build, path + ".json"))) JsonConvert.PopulateObject(File.ReadAllText(Path.Combine(build, path + ".json")), so, Json);
                 so.name = name;
                 return so;
             }

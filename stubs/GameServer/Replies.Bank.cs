@@ -30,7 +30,7 @@ namespace GameServer
             On(MessageTypeID.C_GET_WEEKLY_DAILY_AWARD_REBATE_REQUEST, (s, o) => RebateReply(s, ClaimCardRebate(s, false)));
             On(MessageTypeID.C_GET_COMMISON_REBATE_REQUEST, (s, o) => RebateReply(s, ClaimRebates(s, x => x.type == (int)RebateType.COMMISSION && x.belongsDate == (long)o)));
             On(MessageTypeID.C_GET_UPLINE_INVITE_REWARD_REQUEST, (s, o) => RebateReply(s, ClaimRebates(s, x => x.type == (int)RebateType.UPLINE_INVITE_AWARD && x.downloadId == (string)o)));
-            On(MessageTypeID.C_GET_ALL_REBATE_REQUEST, (s, o) =>
+            OnConfirmed(MessageTypeID.C_GET_ALL_REBATE_REQUEST, (s, o) =>
             {
                 bool month = ClaimCardRebate(s, true), week = ClaimCardRebate(s, false), rest = ClaimRebates(s, x => true);
                 return RebateReply(s, month || week || rest);

@@ -20,14 +20,14 @@ namespace GameServer
             // No deposit mission runs on this server (210005: not available).
             On(MessageTypeID.C_GET_DEPOSIT_EXCHANGE_BONUS_REQUEST, (s, o) => Make<SDepositExchangeBonusResponse>("errorCode", 210005));
             On(MessageTypeID.C_GET_OP_ID_REQUEST, (s, o) => Make<SOPIDResponse>("errorCode", OK, "opID", s.Account.OpenId));
-            On(MessageTypeID.C_BANK_CHANGE_POINT_TO_GOLD_REQUEST, (s, o) => PointToGold(s, (BankRequest)o));
-            On(MessageTypeID.C_BANK_MONTHLY_FEE_REQUEST, (s, o) =>
+            OnConfirmed(MessageTypeID.C_BANK_CHANGE_POINT_TO_GOLD_REQUEST, (s, o) => PointToGold(s, (BankRequest)o));
+            OnConfirmed(MessageTypeID.C_BANK_MONTHLY_FEE_REQUEST, (s, o) =>
             {
                 BankResponse r = BankReply(s, BuyCard(s, PurchaseType.MONTH, true));
                 r.monthlyFeeEndTime = s.Player.MonthlyFeeEnd;
                 return r;
             });
-            On(MessageTypeID.C_BANK_BUY_FEE_REQUEST, (s, o) =>
+            OnConfirmed(MessageTypeID.C_BANK_BUY_FEE_REQUEST, (s, o) =>
             {
                 bool month = ((BankBuyFeeRequest)o).type == (int)ECardType.MONTHLY_CARD;
                 int error = BuyCard(s, month ? PurchaseType.MONTH : PurchaseType.WEEK, true);
@@ -79,6 +79,18 @@ namespace GameServer
                 }
                 return Make<SIapAskCashResponse>("errorCode", OK, "iapOrderId", r.getIapOrderId(), "purchaseType", p.Type, "feeEndTime", end);
             });
+        }
+
+        // A request the client sends from a confirm box's button is answered after 100 ms, as over a network. Sooner, the
+        // answer would reach the client before MessageBoxUI let go of the closed box (a frame later), and its message,
+        // one box at a time, would be dropped.
+        private static void OnConfirmed(MessageTypeID request, Func<Session, object, object> reply)
+        {
+            Handlers[request] = (s, o) =>
+            {
+                object body = reply(s, o);
+                System.Threading.Tasks.Task.Delay(100).ContinueWith(t => s.Reply(request, body));
+            };
         }
 
         private static PurchaseItemInfo Product(Settings.ProductSetting p)

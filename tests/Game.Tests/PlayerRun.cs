@@ -10,6 +10,8 @@ public sealed class PlayerRun : IDisposable
     public const string Login = "Canvas/UIRoot/Layer_Third/LoginUI";
     public static readonly string Repo = FindRepo();
     public readonly GameServer.Server Server = new GameServer.Server();
+    // The player's environment (GAME_PLATFORM, GAME_RESOURCES, GAME_TEST_BILLING_PAYS...).
+    public readonly System.Collections.Generic.Dictionary<string, string> Env = new();
 
     public PlayerRun()
     {
@@ -31,6 +33,7 @@ public sealed class PlayerRun : IDisposable
         {
             RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true, UseShellExecute = false,
         };
+        foreach (var e in Env) info.Environment[e.Key] = e.Value;
         using var p = Process.Start(info);
         p.ErrorDataReceived += (s, e) => { };
         p.BeginErrorReadLine();

@@ -1,6 +1,6 @@
-// State of the money part (bank, bank password, points and purchases): an account's bank password and points (cash)
-// and its store orders, a character's bank balance with its bankbook, its points-and-coins log, its rebates and its monthly and weekly cards.
-// The coins in hand are Character.Gold, which other parts change too.
+// State of the money part (bank, bank password, points and purchases): an account's bank password, its points (cash)
+// and its store orders; a character's bank balance with its bankbook, its points-and-coins log, its rebates and its
+// monthly and weekly cards. The coins in hand are Character.Gold, which other parts change too.
 using System.Collections.Generic;
 
 namespace GameServer

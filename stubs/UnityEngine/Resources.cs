@@ -1,8 +1,8 @@
 // Stand-in for UnityEngine.Resources, AssetBundle and their requests (the Unity engine can't be had here).
 // A ScriptableObject loads from src/Resources/<path>.json (its public and [SerializeField] fields), then from the
 // same path under GAME_RESOURCES if set (the fields a build of its own sets otherwise, as src/Resources.GoogleStore
-// does for the Google store build), a TextAsset from src/Resources/<path>.txt/.json/.bytes/.xml, a prefab with data from <path>.prefab.json (PrefabData);
-// anything else is a blank placeholder (a GameObject placeholder
+// does for the Google store build), a TextAsset from src/Resources/<path>.txt/.json/.bytes/.xml, a prefab with data
+// from <path>.prefab.json (PrefabData); anything else is a blank placeholder (a GameObject placeholder
 // is a prefab that makes the children and components asked of it).
 using System;
 using System.Collections.Generic;

@@ -1,9 +1,10 @@
 // Stand-in for a prefab's serialized data (prefabs are not written here): src/Resources/<path>.prefab.json holds, for a
 // prefab whose wiring lives only in its data, its objects by path with their active state, components and fields.
-// A field names an object of the prefab by path (its component of the field's type) or an asset field a blank asset
-// by name, an array or list field a list of those, a field of a serializable class an object of its fields; a UnityEvent
-// field names "path:Method" or "path:Method:argument" (an int, or an object of the prefab by path), or a list of those,
-// the persistent calls as the engine's inspector sets them. Everything else stays a blank placeholder.
+// A field names an object of the prefab by path (its component of the field's type), an array or list field a list
+// of paths (a list of assets such as sprites gets one blank asset a path; a list of numbers is taken as it is); a UnityEvent field names
+// "path:Method" or "path:Method:argument" (an int, or an object of the prefab by path), or a list of those, the
+// persistent calls as the engine's inspector sets them; a string field takes its text; a field of a serializable class
+// takes an object of its own fields. Everything else stays a blank placeholder.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -35,45 +36,54 @@ namespace UnityEngine
             }
             foreach (var (c, fields) in made)
             {
-                foreach (var (fieldName, value) in fields) Set(root, c, fieldName, value);
+                SetFields(root, c, fields);
                 EngineLoop.Fill(c);
             }
             return root;
         }
 
-        static void Set(GameObject root, object owner, string fieldName, JToken value)
+        static void SetFields(GameObject root, object c, JObject fields)
         {
-            FieldInfo f = null;
-            for (var t = owner.GetType(); f == null; t = t.BaseType) f = t.GetField(fieldName, Fields | BindingFlags.DeclaredOnly);
-            if (typeof(UnityEventBase).IsAssignableFrom(f.FieldType))
+            foreach (var (fieldName, value) in fields)
             {
-                var e = (UnityEventBase)(f.GetValue(owner) ?? Activator.CreateInstance(f.FieldType));
-                foreach (var call in value is JArray calls ? calls.Select(x => (string)x) : new[] { (string)value })
+                FieldInfo f = null;
+                for (var t = c.GetType(); f == null; t = t.BaseType) f = t.GetField(fieldName, Fields | BindingFlags.DeclaredOnly);
+                if (f.FieldType == typeof(string)) { f.SetValue(c, (string)value); continue; }
+                if (typeof(UnityEventBase).IsAssignableFrom(f.FieldType))
                 {
-                    string[] target = call.Split(':');
-                    var go = (GameObject)Find(root, target[0], typeof(GameObject));
-                    object argument = target.Length < 3 ? null : int.TryParse(target[2], out int n) ? n : Find(root, target[2], typeof(GameObject));
-                    e.AddPersistent(go.m_comps.First(x => x.GetType().GetMethods(Fields).Any(m => m.Name == target[1])), target[1], argument);
+                    var e = (UnityEventBase)(f.GetValue(c) ?? Activator.CreateInstance(f.FieldType));
+                    foreach (var call in value is JArray calls ? calls.Select(x => (string)x) : new[] { (string)value })
+                    {
+                        string[] target = call.Split(':');
+                        var go = (GameObject)Find(root, target[0], typeof(GameObject));
+                        object argument = target.Length < 3 ? null : int.TryParse(target[2], out int n) ? n : Find(root, target[2], typeof(GameObject));
+                        e.AddPersistent(go.m_comps.First(x => x.GetType().GetMethods(Fields).Any(m => m.Name == target[1])), target[1], argument);
+                    }
+                    f.SetValue(c, e);
+                    continue;
                 }
-                f.SetValue(owner, e);
-            }
-            else if (value is JArray paths)
-            {
-                var element = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType.GetGenericArguments()[0];
-                var items = paths.Select(p => Find(root, (string)p, element)).ToArray();
-                var array = Array.CreateInstance(element, items.Length);
-                Array.Copy(items, array, items.Length);
-                f.SetValue(owner, f.FieldType.IsArray ? array : Activator.CreateInstance(f.FieldType, array));
-            }
-            else if (value is JObject members)
-            {
-                var o = f.GetValue(owner) ?? Activator.CreateInstance(f.FieldType, true);
-                foreach (var (name, v) in members) Set(root, o, name, v);
-                f.SetValue(owner, o);
-            }
-            else
-            {
-                f.SetValue(owner, Find(root, (string)value, f.FieldType));
+                if (value is JObject nested)
+                {
+                    var o = f.GetValue(c) ?? Activator.CreateInstance(f.FieldType);
+                    SetFields(root, o, nested);
+                    f.SetValue(c, o);
+                    continue;
+                }
+                if (value is JArray values && values.Count > 0 && values[0].Type != JTokenType.String)
+                {
+                    f.SetValue(c, values.ToObject(f.FieldType));
+                    continue;
+                }
+                if (value is JArray paths)
+                {
+                    var element = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType.GetGenericArguments()[0];
+                    var items = paths.Select(p => Find(root, (string)p, element)).ToArray();
+                    var array = Array.CreateInstance(element, items.Length);
+                    Array.Copy(items, array, items.Length);
+                    f.SetValue(c, f.FieldType.IsArray ? array : Activator.CreateInstance(f.FieldType, array));
+                    continue;
+                }
+                f.SetValue(c, Find(root, (string)value, f.FieldType));
             }
         }
 

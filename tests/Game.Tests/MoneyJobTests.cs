@@ -77,7 +77,7 @@ public class MoneyJobTests
             "until 10 Grid0", $"tap {Remind}/Button_YES", "until 5 CreateBankPasswordUI",
             $"type {Create}/Input_Password abc123", $"type {Create}/Input_rePassword abc123", $"tap {Create}/ConfirmBtn", "until 5 at least 8 characters", $"tap {Msg}/Button_OK", "wait 0.2",
             $"type {Create}/Input_Password abc12345", $"type {Create}/Input_rePassword abc12345", $"tap {Create}/ConfirmBtn", "until 5 password was saved",
-            $"tap {Msg}/Button_OK", "wait 0.2", "tap Canvas/UIRoot/Layer_Third/SelectPlayerUI/PlayerList/GridGroup/Grid0", "until 30 m_EnterBtn", "wait 1",
+            $"tap {Msg}/Button_OK", "wait 0.2", "tap Canvas/UIRoot/Layer_Third/SelectPlayerUI/PlayerList/GridGroup/Grid0", "until 30 m_GameName", "wait 1",
             $"tap {Lobby}/Bank", "until 5 BankPasswordBtn", $"tap {Bank}/BankPasswordBtn", "until 5 ChangeBankPasswordUI",
             $"type {Change}/Input_prePassword zzz12345", $"type {Change}/Input_Password new12345", $"type {Change}/Input_rePassword new12345",
             $"tap {Change}/ConfirmBtn", "until 5 The bank password is not correct.", $"tap {Msg}/Button_OK", $"tap {Msg}/Button_OK", "wait 0.2",

@@ -19,7 +19,7 @@ namespace UnityEngine.Events
     {
         public Object target;
         public string method;
-        public string argument;
+        public object argument;
     }
 
     [Serializable]
@@ -28,18 +28,20 @@ namespace UnityEngine.Events
         [NonSerialized] readonly List<Delegate> m_Calls = new();
         [SerializeField] List<PersistentCall> m_PersistentCalls = new();
 
-        internal void AddPersistent(Object target, string method, string argument = null) => m_PersistentCalls.Add(new PersistentCall { target = target, method = method, argument = argument });
+        internal void AddPersistent(Object target, string method, object argument = null) => m_PersistentCalls.Add(new PersistentCall { target = target, method = method, argument = argument });
         protected void InvokePersistent(params object[] args)
         {
             foreach (var p in m_PersistentCalls.ToArray())
             {
                 if (!p.target) continue;
-                // The method of that name taking the fixed argument, or the event's arguments, or none.
+                // The method of that name taking the fixed argument (text converted to its parameter's type), or the
+                // event's arguments, or none.
                 int n = p.argument != null ? 1 : args.Length;
                 var m = p.target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
                     .Where(x => x.Name == p.method && x.GetParameters().Length <= n).OrderByDescending(x => x.GetParameters().Length).First();
                 var ps = m.GetParameters();
-                m.Invoke(p.target, ps.Length == 0 ? null : p.argument == null ? args : new[] { Convert.ChangeType(p.argument, ps[0].ParameterType, System.Globalization.CultureInfo.InvariantCulture) });
+                object argument = p.argument is string text ? Convert.ChangeType(text, ps[0].ParameterType, System.Globalization.CultureInfo.InvariantCulture) : p.argument;
+                m.Invoke(p.target, ps.Length == 0 ? null : p.argument == null ? args : new[] { argument });
             }
         }
 

@@ -2,10 +2,11 @@
 // prefab whose wiring lives only in its data, its objects by path with their active state, components and fields.
 // A field names an object of the prefab by path (its component of the field's type), an array or list field a list
 // of paths (a list of assets such as sprites gets one blank asset a path; a list of numbers is taken as it is); a
-// UnityEvent field names "path:Method" or "path:Method:argument" (or a list of them), persistent calls as the engine's
-// inspector sets them: on the first component of that object with the method, else on the GameObject (SetActive), with
-// the event's own arguments or the fixed one; a string field takes its text; a field of a serializable class takes an
-// object of its own fields. Everything else stays a blank placeholder.
+// UnityEvent field names "path:Method" or "path:Method:argument" (a number, true/false, or an object of the prefab by
+// path), or a list of those, persistent calls as the engine's inspector sets them: on the first component of that
+// object with the method, else on the GameObject (SetActive), with the event's own arguments or the fixed one; a string
+// field takes its text; a field of a serializable class takes an object of its own fields. Everything else stays a
+// blank placeholder.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -56,7 +57,8 @@ namespace UnityEngine
                     {
                         string[] t = call.Split(':', 3);
                         var go = (GameObject)Find(root, t[0], typeof(GameObject));
-                        e.AddPersistent((Object)go.m_comps.FirstOrDefault(x => x.GetType().GetMethods(Fields).Any(m => m.Name == t[1])) ?? go, t[1], t.Length > 2 ? t[2] : null);
+                        object argument = t.Length < 3 ? null : int.TryParse(t[2], out _) || bool.TryParse(t[2], out _) ? t[2] : Find(root, t[2], typeof(GameObject));
+                        e.AddPersistent((Object)go.m_comps.FirstOrDefault(x => x.GetType().GetMethods(Fields).Any(m => m.Name == t[1])) ?? go, t[1], argument);
                     }
                     f.SetValue(c, e);
                     continue;
@@ -87,7 +89,7 @@ namespace UnityEngine
             }
         }
 
-        // The object at path in the prefab, or its component of type t.
+        // The object at path in the prefab, or its component of type t; an asset (a sprite...) is a blank one of that name.
         static object Find(GameObject root, string path, Type t)
         {
             if (t != typeof(GameObject) && !typeof(Component).IsAssignableFrom(t)) return Resources.BlankAsset(t, path);

@@ -33,7 +33,7 @@ public class AccountJobTests
     public void TrialLoginGetsANewTrialAccountWithItsCharacterAndOpensTheLobby()
     {
         using var run = new PlayerRun();
-        var output = run.Run("until 10 MainPage", $"tap {L}/MainPage/TrialAccountLoginBtn", "until 30 m_EnterBtn", "tree");
+        var output = run.Run("until 10 MainPage", $"tap {L}/MainPage/TrialAccountLoginBtn", "until 30 m_GameName", "tree");
         var trial = run.Server.State.Accounts.Single(a => a.Trial);
         Assert.Single(trial.Characters);
         var lobby = PlayerRun.LastScreen(output);
@@ -49,7 +49,7 @@ public class AccountJobTests
         run.Environment["FB_STANDIN_ID"] = "424242";
         const string create = "Canvas/UIRoot/Layer_Third/CreatePlayerUI/FirstUserPage";
         var output = run.Run("until 10 MainPage", $"tap {L}/MainPage/FBLoginBtn", "until 10 FirstUserPage",
-            $"type {create}/NameInput Fay", $"tap {create}/ConfirmBtn", "until 30 m_EnterBtn", "tree");
+            $"type {create}/NameInput Fay", $"tap {create}/ConfirmBtn", "until 30 m_GameName", "tree");
         Assert.Contains("MainStageUI", PlayerRun.LastScreen(output));
         Assert.Equal("Fay", run.Server.State.Accounts.Single(a => a.Name == "fb:424242").Characters.Single().Name);
     }
@@ -75,7 +75,7 @@ public class AccountJobTests
         const string create = "Canvas/UIRoot/Layer_Third/CreatePlayerUI/FirstUserPage";
         var output = run.Run(RegisterPhone("0912345678", "abc12345", run.Server.Settings.SmsCode).Concat(new[]
         {
-            "until 10 FirstUserPage", $"type {create}/NameInput Newcomer", $"tap {create}/ConfirmBtn", "until 30 m_EnterBtn", "tree",
+            "until 10 FirstUserPage", $"type {create}/NameInput Newcomer", $"tap {create}/ConfirmBtn", "until 30 m_GameName", "tree",
         }).ToArray());
         Assert.Contains("MainStageUI", PlayerRun.LastScreen(output));
         var account = run.Server.State.Accounts.Single(a => a.Name == "0912345678");
@@ -155,9 +155,9 @@ public class AccountJobTests
         var output = run.Run(PlayerRun.LogIn("player01", "pass1234").SkipLast(1).Concat(new[]
         {
             "until 10 Grid0", $"tap {Select}/CreatePlayerBtn", "until 5 FromeSelectPage", $"type {create}/NameInput Second",
-            $"tap {create}/ConfirmBtn", "until 30 m_EnterBtn",
+            $"tap {create}/ConfirmBtn", "until 30 m_GameName",
             "tap Canvas/UIRoot/Layer_Fifth/MainStageUI/GameInfoUI/SystemSetting", "until 5 CharacterBtn", $"tap {Settings}/CharacterBtn",
-            "until 5 Button_YES", $"tap {Box}/ButtonS/Button_YES", "until 10 Grid1", "tree", $"tap {Select}/Grid0", "until 30 m_EnterBtn",
+            "until 5 Button_YES", $"tap {Box}/ButtonS/Button_YES", "until 10 Grid1", "tree", $"tap {Select}/Grid0", "until 30 m_GameName",
         }).Concat(LogOut()).Append("tree").ToArray());
         var account = run.Server.State.Accounts.Single(a => a.Name == "player01");
         Assert.Equal(new[] { "Player01", "Second" }, account.Characters.Select(c => c.Name));

@@ -204,17 +204,19 @@ public class UIManager
 
     T Load<T>(UnityEngine.Object prefab) where T : UIBase, new()
     {
+        // The screen is known before its prefab is made, since the prefab's scripts may ask for it when they wake.
+        T ui = new T();
+        m_UIs[typeof(T)] = ui;
         GameObject go = UnityEngine.Object.Instantiate(prefab) as GameObject;
         if (go == null)
         {
+            m_UIs.Remove(typeof(T));
             Debuger.LogError("UIManager: no prefab for " + typeof(T).Name);
             return null;
         }
         go.name = typeof(T).Name;
         go.transform.SetParent(SceneObjRoot.transform, false);
-        T ui = new T();
         ui.UIGameObject = go;
-        m_UIs[typeof(T)] = ui;
         InstanceMaker<DepthManager>.Instance.Add(ui);
         ui.init();
         go.SetActive(false);

@@ -140,7 +140,9 @@ namespace UnityEngine
                     r = na; return true;
             }
             var t = v.GetType();
-            if (t.IsValueType) return true;
+            // A serializable struct of the game's is copied member by member, so that its references are remapped too.
+            if (t.IsValueType && (t.IsPrimitive || t.IsEnum || !t.IsDefined(typeof(SerializableAttribute), false)
+                || t.Namespace?.StartsWith("System") == true || t.Namespace?.StartsWith("UnityEngine") == true)) return true;
             if (depth > 8) return false;
             if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))
             {
@@ -148,7 +150,7 @@ namespace UnityEngine
                 foreach (var e in (IList)v) if (CloneValue(e, map, depth, out var x)) nl.Add(x);
                 r = nl; return true;
             }
-            if (!t.IsDefined(typeof(SerializableAttribute), false) || t.Namespace?.StartsWith("System") == true || t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes) == null) return false;
+            if (!t.IsDefined(typeof(SerializableAttribute), false) || t.Namespace?.StartsWith("System") == true || !t.IsValueType && t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes) == null) return false;
             r = Activator.CreateInstance(t, true);
             CopyFields(v, r, map, depth + 1);
             return true;

@@ -1,7 +1,7 @@
 // Stand-in for a prefab's serialized data (prefabs are not written here): src/Resources/<path>.prefab.json holds, for a
 // prefab whose wiring lives only in its data, its objects by path with their active state, components and fields.
 // A field names an object of the prefab by path (its component of the field's type), an array or list field a list
-// of paths; a UnityEvent field names
+// of paths (a member of a serialized struct field is named "field.member"); a UnityEvent field names
 // "path:Method", a persistent call as the engine's inspector sets it. Everything else stays a blank placeholder.
 using System;
 using System.Collections.Generic;
@@ -37,7 +37,17 @@ namespace UnityEngine
                 foreach (var (fieldName, value) in fields)
                 {
                     FieldInfo f = null;
-                    for (var t = c.GetType(); f == null; t = t.BaseType) f = t.GetField(fieldName, Fields | BindingFlags.DeclaredOnly);
+                    string[] names = fieldName.Split('.');
+                    for (var t = c.GetType(); f == null; t = t.BaseType) f = t.GetField(names[0], Fields | BindingFlags.DeclaredOnly);
+                    if (names.Length == 2)
+                    {
+                        // "field.member": a member of a serialized struct or class field.
+                        object owner = f.GetValue(c) ?? Activator.CreateInstance(f.FieldType);
+                        FieldInfo m = owner.GetType().GetField(names[1], Fields);
+                        m.SetValue(owner, Find(root, (string)value, m.FieldType));
+                        f.SetValue(c, owner);
+                        continue;
+                    }
                     if (value is JArray paths)
                     {
                         var element = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType.GetGenericArguments()[0];

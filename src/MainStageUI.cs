@@ -484,6 +484,7 @@ public partial class MainStageUI : UIBase
         };
 
         ReqGET_LOTTERY_PLAYER();
+        ShowDailyReward();
     }
     /// <summary>
     /// 浏览器平台的判断区分://不推荐，已弃用

@@ -19,7 +19,7 @@ namespace GameServer
             On(MessageTypeID.C_PERIOD_SYNC_REQUEST, (s, o) => s.Server.State.Now());
             On(MessageTypeID.C_ACCOUNT_CHARACTER_LIST_REQUEST, (s, o) => Make<SAccountCharacterListResponse>(
                 "characters", s.Account.Characters.ConvertAll(c => new CharacterSampleInfo { guid = c.Guid, name = c.Name, level = 1, gold = c.Gold.ToString(), facephoto = c.Facephoto, guidString = c.Guid.ToString() }),
-                "lastLockPlayerGUID", s.Account.LastLock, "deviceToken", ""));
+                "lastLockPlayerGUID", s.Account.LastLock, "deviceToken", "", "hasFirstRewardPlayer", Rewards.Deposited(s)));
             Handlers[MessageTypeID.C_ACCOUNT_CHARACTER_CREATE_REQUEST] = CreateCharacter;
             On(MessageTypeID.C_UPDATE_LOCK_PLAYER_AND_DEVICE_TOKEN_REQUEST, LockPlayer);
             On(MessageTypeID.C_ACCOUNT_CHARACTER_LOGIN_REQUEST, CharacterLogin);
@@ -31,7 +31,6 @@ namespace GameServer
             On(MessageTypeID.C_GIFT_GET_ALL_NOTIFY_REQUEST, (s, o) => new SendGiftAllNotifyResponse { errorCode = OK });
             On(MessageTypeID.C_PLAYER_CHECK_OFFLINEKEEPDATA_REQUEST, (s, o) => Make<SPlayerCheckOfflineKeepDataResponse>("errorCode", OK, "data", s.Player.Kept));
             On(MessageTypeID.C_ITEM_GET_ACCOUNT_ITEM_LIST_REQUEST, (s, o) => Make<SGetAccountItemListResponse>("errorCode", OK, "accountItemBox", s.Account.Items));
-            On(MessageTypeID.C_RANK_CHECK_HAS_ACTIVITY, (s, o) => false);
             On(MessageTypeID.C_OFFLINE_SPIN_RESULT_GET_REQUEST, (s, o) => new SOfflineSpinResultGetResult());
             On(MessageTypeID.C_PURCHASE_DATA_LIST_REQUEST, (s, o) => Make<SPurchaseDataListResult>("purchaseDataList", new List<PurchaseItemInfo>()));
             On(MessageTypeID.C_PURCHASE_DATA_LIST_REQUEST_IOS, (s, o) => Make<SPurchaseDataListResult_IOS>("purchaseDataList", new List<PurchaseItemInfo>()));
@@ -40,8 +39,6 @@ namespace GameServer
             On(MessageTypeID.C_ZONE_OPEN_RECHAREGE_PAGE_REQUEST, (s, o) => new SRechargePageResponse { errorCode = OK });
             On(MessageTypeID.C_BULLETIN_GET_NEW_COUNT_REQUEST, (s, o) => new SRedPointUpdateMessage { redPointData = new Dictionary<string, string>() });
             On(MessageTypeID.C_ZONE_GET_LOTTERY_PLAYER, (s, o) => new SLotteryPlayerDetailsResponse { errorCode = OK });
-            On(MessageTypeID.C_GET_MONTH_DAILY_MISSION_REQUEST, (s, o) => Make<SMonthDailyMissionDataMessage>("errorCode", OK));
-            On(MessageTypeID.C_REWARD_DAILY_ROULETTE_REQUEST, (s, o) => Make<SRewardDailyRouletteResponse>("errorCode", OK));
             On(MessageTypeID.C_FORCIBLY_LIST, (s, o) => Make<ForciblyBulletinContainer>("list",
                 s.Server.Settings.Bulletins.ConvertAll(b => Make<ForciblyBulletinInfo>("content", b, "startTime", s.Server.State.Now()))));
             foreach (MethodInfo part in typeof(Replies).GetMethods(BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public))
@@ -152,6 +149,7 @@ namespace GameServer
             p.setLuckyCoin("0");
             p.setZoneId("gamelobby");
             p.setItemFields(new List<ItemField>());
+            Rewards.FillPlayer(c, p);
             return p;
         }
     }

@@ -661,7 +661,7 @@ namespace GameServer
             int every = server.Settings.RedEnvelope.Every;
             lock (s_timers)
             {
-                if (every <= 0 || s_timers.ContainsKey(server))
+                if (every <= 0 || server.Settings.RedEnvelope.Types.Count == 0 || s_timers.ContainsKey(server))
                 {
                     return;
                 }
@@ -682,7 +682,8 @@ namespace GameServer
             }
             lock (server.State)
             {
-                SendRedEnvelope(server, server.Settings.RedEnvelope.Type);
+                List<string> types = server.Settings.RedEnvelope.Types;
+                SendRedEnvelope(server, types[server.State.RedEnvelopes.Count % types.Count]);
             }
         }
 

@@ -43,11 +43,11 @@ namespace GameServer
             public int ParValue;
         }
 
-        /// <summary>Every Every seconds (0: never) an envelope of Type (RUSH or DRAW) with Money split in Count shares.</summary>
+        /// <summary>Every Every seconds (0: never) an envelope with Money split in Count shares, of the Types (RUSH, DRAW) in turn.</summary>
         public class RedEnvelopeSetting
         {
             public int Every;
-            public string Type = "RUSH";
+            public List<string> Types = new List<string>();
             public long Money;
             public int Count;
             public int Seconds = 5;

@@ -90,7 +90,7 @@ public class RewardsJobTests
     {
         using var run = new PlayerRun();
         var output = run.Run(Lobbied("until 5 Slot6", $"tree {Wheel}", $"tap {Wheel}/TurnController/Btn", "wait 0.5", $"tap {Wheel}/Btn_Skip",
-            "until 3 Btn_SkipClose", $"tree {Wheel}", "wait 1", $"tap {Wheel}/Btn_SkipClose", "wait 0.5", "tree Canvas/UIRoot/Layer_Chat", $"tree {Money}"));
+            "until 3 Btn_SkipClose", $"tree {Wheel}", "wait 1", $"tap {Wheel}/Btn_SkipClose", "wait 1", "tree Canvas/UIRoot/Layer_Chat", $"tree {Money}"));
         Character c = Named(run, "Player01");
         Settings.RouletteSlot prize = run.Server.Settings.Roulette[c.RouletteSlot];
         var slots = Regex.Matches(Trees(output, "DailyWheelingRewardsUI")[0], "Slot\\d \"([^\"]+)\"").Select(m => m.Groups[1].Value).ToList();
@@ -150,16 +150,20 @@ public class RewardsJobTests
     }
 
     [Fact]
-    public void RedEnvelopeFromTheServersTimerIsGrabbedOnceForItsShare()
+    public void RedEnvelopesFromTheServersTimerAreGrabbedOnceEachForTheirShare()
     {
         using var run = new PlayerRun();
         run.Server.Settings.RedEnvelope.Every = 2;
-        var output = run.Run(Lobbied("until 5 OfficialRedMoney", "tap Canvas/UIRoot/Layer_RedMoney/OfficialRedMoney", "wait 0.5", $"tree {Money}"));
+        const string envelopes = "Canvas/UIRoot/Layer_RedMoney";
+        var output = run.Run(Lobbied("until 5 OfficialRedMoney", $"tap {envelopes}/OfficialRedMoney", "until 5 RotteryRedMoney", $"tap {envelopes}/RotteryRedMoney", "until 2 Joined the draw", $"tree {envelopes}", "wait 6", $"tree {Money}"));
         Character c = Named(run, "Player01");
-        RedEnvelope grabbed = run.Server.State.RedEnvelopes.Values.Single(e => e.Grabbed.Contains(c));
-        long share = c.Gold - 100000;
-        Assert.InRange(share, 1, 2 * run.Server.Settings.RedEnvelope.Money / run.Server.Settings.RedEnvelope.Count);
-        Assert.Equal(run.Server.Settings.RedEnvelope.Money - share, grabbed.Money);
+        var grabbed = run.Server.State.RedEnvelopes.Values.Where(e => e.Grabbed.Contains(c)).ToList();
+        Assert.Equal(new[] { "RUSH", "DRAW" }, grabbed.Select(e => e.Type));
+        long rush = run.Server.Settings.RedEnvelope.Money - grabbed[0].Money, draw = run.Server.Settings.RedEnvelope.Money - grabbed[1].Money;
+        Assert.InRange(rush, 1, 2 * run.Server.Settings.RedEnvelope.Money / run.Server.Settings.RedEnvelope.Count);
+        Assert.InRange(draw, 1, 2 * run.Server.Settings.RedEnvelope.Money / run.Server.Settings.RedEnvelope.Count);
+        Assert.Equal(100000 + rush + draw, c.Gold);
+        Assert.Contains("Joined the draw!", Last(output, "Layer_RedMoney"));
         Assert.Equal(c.Gold.ToString("N0"), Shown(Last(output, "Money"), "txt"));
     }
 }

@@ -150,7 +150,7 @@ namespace GameServer
             State state = s.Server.State;
             Settings.ProductSetting card = s.Server.Settings.Products.Find(p => p.Type == (int)(month ? PurchaseType.MONTH : PurchaseType.WEEK));
             long end = month ? c.MonthlyFeeEnd : c.WeeklyFeeEnd;
-            if (card == null || end <= state.Now() || (month ? c.MonthlyFeeClaimed : c.WeeklyFeeClaimed) == state.Today())
+            if (card == null || end <= state.Now() || (month ? c.MonthlyFeeClaimed : c.WeeklyFeeClaimed) == state.DayNumber())
             {
                 return null;
             }
@@ -167,11 +167,11 @@ namespace GameServer
             }
             if (month)
             {
-                s.Player.MonthlyFeeClaimed = s.Server.State.Today();
+                s.Player.MonthlyFeeClaimed = s.Server.State.DayNumber();
             }
             else
             {
-                s.Player.WeeklyFeeClaimed = s.Server.State.Today();
+                s.Player.WeeklyFeeClaimed = s.Server.State.DayNumber();
             }
             s.Player.BankChange(s.Server.State, month ? BankMoneyChangeWayType.ADD_MONTHLY_FEE_DAILY_PAY : BankMoneyChangeWayType.ADD_WEEKLY_FEE_DAILY_PAY,
                 long.Parse(rebate.rebateCoins), "", rebate.belongsDate);

@@ -44,7 +44,7 @@ namespace GameServer
                 goldAfterChange = c.Gold.ToString(), goldChangeValue = gold.ToString(), changeWay = (int)way, remark = remark });
         }
 
-        public long Today()
+        public long DayNumber()
         {
             return Now() / 86400000L;
         }

@@ -99,8 +99,10 @@ public class AccountJobTests
     public void CertifiedAccountLogsInWithItsPhoneNumberAndNewPassword()
     {
         using var run = new PlayerRun();
-        var output = run.Run(PlayerRun.EnterLobby().Concat(new[]
+        const string create = "Canvas/UIRoot/Layer_Third/CreatePlayerUI/FirstUserPage";
+        var output = run.Run(PlayerRun.LogIn("newbie01", "pass1234").Concat(new[]
         {
+            "until 10 FirstUserPage", $"type {create}/NameInput Nova", $"tap {create}/ConfirmBtn", "until 30 m_GameName",
             "tap Canvas/UIRoot/Layer_Fifth/MainStageUI/GameInfoUI/Certification", "until 5 Certification_Number_Input",
             $"type {Certify}/Certification_Number_Input 0922333444", $"type {Certify}/Password_Confirm_Input newpass99",
             $"tap {Certify}/SMSBtn", "until 5 Code sent", $"type {Certify}/VerifyCode_Input {run.Server.Settings.SmsCode}",
@@ -109,7 +111,7 @@ public class AccountJobTests
         var account = run.Server.State.Accounts.Single(a => a.Name == "0922333444");
         Assert.True(account.Verified);
         Assert.Equal("newpass99", account.Password);
-        Assert.Contains("Player01", PlayerRun.LastScreen(output));
+        Assert.Contains("Nova", PlayerRun.LastScreen(output));
     }
 
     [Fact]

@@ -150,6 +150,7 @@ namespace GameServer
             p.setGoldCoin(c.Gold.ToString());
             p.setTrialCoin("0");
             p.setLuckyCoin("0");
+            p.setCrystal(c.Crystal);
             p.setZoneId("gamelobby");
             p.setItemFields(new List<ItemField>());
             return p;

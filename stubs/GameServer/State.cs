@@ -1,6 +1,7 @@
 // The server stand-in's state, in memory only: accounts, their characters, coins, bank balance, items, kept seats.
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 using SangoGame;
 
 namespace GameServer
@@ -50,6 +51,14 @@ namespace GameServer
                 foreach (string name in a.Characters)
                 {
                     AddCharacter(account, name, true, "head1");
+                }
+            }
+            // Each part gives out what its settings hold (a method of State named Seed...).
+            foreach (MethodInfo part in typeof(State).GetMethods(BindingFlags.Instance | BindingFlags.NonPublic))
+            {
+                if (part.Name.StartsWith("Seed") && part.GetParameters().Length == 0)
+                {
+                    part.Invoke(this, null);
                 }
             }
         }

@@ -64,7 +64,8 @@ public static class Program
                 Console.Write(Tree(w.Length > 1 ? Find(w[1]) : GameObject.Find(StartScene.UIRoot)));
                 return 0;
             case "tap" when w.Length > 1:
-                var go = Find(w[1]);
+                // A path may hold spaces (a list cell named "Item 3"): it is the rest of the line.
+                var go = Find(w.Length > 2 ? w[1] + " " + w[2] : w[1]);
                 if (go != null && !Finger.Tap(go)) Console.WriteLine("not tappable: " + w[1]);
                 return 0;
             case "type" when w.Length > 1:

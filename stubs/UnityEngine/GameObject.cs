@@ -98,10 +98,11 @@ namespace UnityEngine
             return Make(type);
         }
 
+        // As in the engine, an inactive object gets no message.
         public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
         {
             bool any = false;
-            foreach (var c in m_comps.OfType<MonoBehaviour>().ToList()) any |= EngineLoop.Call(c, methodName, value);
+            if (activeInHierarchy) foreach (var c in m_comps.OfType<MonoBehaviour>().ToList()) any |= EngineLoop.Call(c, methodName, value);
             if (!any && options == SendMessageOptions.RequireReceiver)
                 Console.Error.WriteLine("SendMessage " + methodName + " has no receiver!");
         }

@@ -1,7 +1,7 @@
 // Stand-in for a prefab's serialized data (prefabs are not written here): src/Resources/<path>.prefab.json holds, for a
 // prefab whose wiring lives only in its data, its objects by path with their active state, components and fields.
-// A field names an object of the prefab by path (its component of the field's type), an array or list field a list
-// of paths; a UnityEvent field names
+// A field names an object of the prefab by path (its component of the field's type; an asset field, such as a
+// Sprite, a blank asset of that name), an array or list field a list of paths; a UnityEvent field names
 // "path:Method", a persistent call as the engine's inspector sets it. Everything else stays a blank placeholder.
 using System;
 using System.Collections.Generic;
@@ -65,9 +65,10 @@ namespace UnityEngine
             return root;
         }
 
-        // The object at path in the prefab, or its component of type t.
+        // The object at path in the prefab, or its component of type t; for an asset type (a Sprite) a blank asset of that name.
         static object Find(GameObject root, string path, Type t)
         {
+            if (t != typeof(GameObject) && !typeof(Component).IsAssignableFrom(t)) return Resources.BlankAsset(t, path);
             var go = path.Length == 0 ? root : root.transform.Find(path).gameObject;
             return t == typeof(GameObject) ? go : go.GetComponent(t);
         }

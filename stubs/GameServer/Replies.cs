@@ -19,7 +19,7 @@ namespace GameServer
             On(MessageTypeID.C_PERIOD_SYNC_REQUEST, (s, o) => s.Server.State.Now());
             On(MessageTypeID.C_ACCOUNT_CHARACTER_LIST_REQUEST, (s, o) => Make<SAccountCharacterListResponse>(
                 "characters", s.Account.Characters.ConvertAll(c => new CharacterSampleInfo { guid = c.Guid, name = c.Name, level = 1, gold = c.Gold.ToString(), facephoto = c.Facephoto, guidString = c.Guid.ToString() }),
-                "lastLockPlayerGUID", s.Account.LastLock, "deviceToken", ""));
+                "lastLockPlayerGUID", s.Account.LastLock, "deviceToken", "", "bankPassword", s.Account.BankPassword != null));
             Handlers[MessageTypeID.C_ACCOUNT_CHARACTER_CREATE_REQUEST] = CreateCharacter;
             On(MessageTypeID.C_UPDATE_LOCK_PLAYER_AND_DEVICE_TOKEN_REQUEST, LockPlayer);
             On(MessageTypeID.C_ACCOUNT_CHARACTER_LOGIN_REQUEST, CharacterLogin);
@@ -27,8 +27,6 @@ namespace GameServer
             On(MessageTypeID.C_LOBBY_HALLTYPELIST_REQUEST, (s, o) => Make<SLobbyHallListResponse>("errorCode", OK,
                 "dataList", s.Server.Settings.Games.ConvertAll(g => Make<SHallTypeData>("gameType", g, "open", true, "icon", 2))));
             On(MessageTypeID.C_ZONE_GET_ITEM_LIST_REQUEST, (s, o) => Make<SZoneGetItemListResult>("errorCode", OK, "itemList", s.Player.Items));
-            On(MessageTypeID.C_GIFT_CHECK_TIME_OUT_REQUEST, (s, o) => new SendGiftResponse { errorCode = OK, nowGoldCoin = "-1" });
-            On(MessageTypeID.C_GIFT_GET_ALL_NOTIFY_REQUEST, (s, o) => new SendGiftAllNotifyResponse { errorCode = OK });
             On(MessageTypeID.C_PLAYER_CHECK_OFFLINEKEEPDATA_REQUEST, (s, o) => Make<SPlayerCheckOfflineKeepDataResponse>("errorCode", OK, "data", s.Player.Kept));
             On(MessageTypeID.C_ITEM_GET_ACCOUNT_ITEM_LIST_REQUEST, (s, o) => Make<SGetAccountItemListResponse>("errorCode", OK, "accountItemBox", s.Account.Items));
             On(MessageTypeID.C_RANK_CHECK_HAS_ACTIVITY, (s, o) => false);
@@ -36,7 +34,6 @@ namespace GameServer
             On(MessageTypeID.C_PURCHASE_DATA_LIST_REQUEST, (s, o) => Make<SPurchaseDataListResult>("purchaseDataList", new List<PurchaseItemInfo>()));
             On(MessageTypeID.C_PURCHASE_DATA_LIST_REQUEST_IOS, (s, o) => Make<SPurchaseDataListResult_IOS>("purchaseDataList", new List<PurchaseItemInfo>()));
             On(MessageTypeID.C_CHAT_PUSH_NOTIFY_STATUS_REQUEST, (s, o) => Make<SPrivateChatPushStatusResponse>("errorCode", OK));
-            On(MessageTypeID.C_GET_COMMON_SETTINGS_REQUEST, (s, o) => Make<SUpdateCommonSettingsMessage>("errorCode", OK, "updateSettings", new Dictionary<int, string>()));
             On(MessageTypeID.C_ZONE_OPEN_RECHAREGE_PAGE_REQUEST, (s, o) => new SRechargePageResponse { errorCode = OK });
             On(MessageTypeID.C_BULLETIN_GET_NEW_COUNT_REQUEST, (s, o) => new SRedPointUpdateMessage { redPointData = new Dictionary<string, string>() });
             On(MessageTypeID.C_ZONE_GET_LOTTERY_PLAYER, (s, o) => new SLotteryPlayerDetailsResponse { errorCode = OK });

@@ -1,0 +1,62 @@
+// State of gifts: the gift orders between characters (the coins, fee and items a sender puts in, the stage each
+// has reached with the times of each step) and the bank password the sender's final give is checked against
+// (set from settings.json BankPasswords; the bank part sets and changes it).
+using System.Collections.Generic;
+
+namespace GameServer
+{
+    public partial class Account
+    {
+        public string BankPassword;
+    }
+
+    public class GiftOrder
+    {
+        public long Id;
+        public Character Sender;
+        public Character Target;
+        public long Gold;
+        public long Charge;
+        public Dictionary<string, SSimpleItem> Items = new Dictionary<string, SSimpleItem>();
+        public int Stage;
+        public List<int> Stages = new List<int>();
+        public bool Success;
+        public long CreateTime;
+        public long AnswerTime;
+        public long CompleteTime;
+        public long SendBackTime;
+        /// <summary>0 while the order waits on someone; then it belongs to the records.</summary>
+        public long FinishTime;
+
+        public void Move(int stage)
+        {
+            Stage = stage;
+            Stages.Add(stage);
+        }
+
+        /// <summary>The order as the given character sees it.</summary>
+        public NotifyData View(Character viewer)
+        {
+            return new NotifyData
+            {
+                orderID = Id, orderNumber = Id.ToString("D8"), stage = Stage, stageList = new List<int>(Stages), isSender = viewer == Sender,
+                isSuccess = Success, senderName = Sender.Name, targerName = Target.Name, facePhoto = (viewer == Sender ? Target : Sender).Facephoto,
+                goldCoin = Gold, charge = Charge, items = Items, createTime = CreateTime, answerTime = AnswerTime, completeTime = CompleteTime,
+                sendBackTime = SendBackTime, orderFinishTime = FinishTime,
+            };
+        }
+    }
+
+    public partial class State
+    {
+        public readonly List<GiftOrder> GiftOrders = new List<GiftOrder>();
+
+        private void SeedGifts()
+        {
+            foreach (KeyValuePair<string, string> password in Settings.BankPasswords)
+            {
+                Accounts.Find(a => a.Name == password.Key).BankPassword = password.Value;
+            }
+        }
+    }
+}

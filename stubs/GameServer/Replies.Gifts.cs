@@ -1,9 +1,10 @@
-// The server stand-in's replies of gifts between characters: the sender sends coins and items to a character by
-// name (they leave the sender with the fee at once), the receiver accepts or refuses, the sender gives with the bank
-// password, the receiver takes; the sender may cancel before an answer and takes back what was refused, timed out
-// (GiftTimeoutMinutes without an answer) or returned. The other side hears of each step as the game server pushes
-// it; the notices list the orders that wait on someone, the records the finished ones. The gift rules (level,
-// coins kept, fee) are the common settings the lobby asks for.
+// The server stand-in's replies of gifts between characters: the sender sends coins and items by name to a friend
+// (one who has the sender as a friend too, in the chat's friend lists); they leave the sender with the fee at once.
+// The receiver accepts or refuses, the sender gives with the bank password, the receiver takes; the sender may
+// cancel before an answer and takes back what was refused, timed out (GiftTimeoutMinutes without an answer) or
+// returned. The other side hears of each step as the game server pushes it; the notices list the orders that wait
+// on someone, the records the finished ones. The gift rules (level, coins kept, fee) are the common settings the
+// lobby asks for.
 using System;
 using System.Collections.Generic;
 using SangoGame;
@@ -117,6 +118,10 @@ namespace GameServer
             else if (target == null || target == c)
             {
                 error = (int)MessageErrorCode.SEND_GIFT_NICKNAME_ERROR;
+            }
+            else if (!c.Friends.Contains(target.Name) || !target.Friends.Contains(c.Name))
+            {
+                error = (int)MessageErrorCode.SEND_GIFT_NOT_TRUE_FRIEND;
             }
             else if (r.sendMoney < 0 || r.sendMoney + charge > c.Gold - settings.GiftKeepMoney)
             {

@@ -18,7 +18,7 @@ namespace GameServer
             On(MessageTypeID.C_ACCOUNT_LOGIN_REQUEST, AccountLogin);
             On(MessageTypeID.C_PERIOD_SYNC_REQUEST, (s, o) => s.Server.State.Now());
             On(MessageTypeID.C_ACCOUNT_CHARACTER_LIST_REQUEST, (s, o) => Make<SAccountCharacterListResponse>(
-                "characters", s.Account.Characters.ConvertAll(c => new CharacterSampleInfo { guid = c.Guid, name = c.Name, level = 1, gold = c.Gold.ToString(), facephoto = c.Facephoto, guidString = c.Guid.ToString() }),
+                "characters", s.Account.Characters.ConvertAll(c => new CharacterSampleInfo { serialNum = s.Account.Characters.IndexOf(c), guid = c.Guid, name = c.Name, level = 1, gold = c.Gold.ToString(), facephoto = c.Facephoto, guidString = c.Guid.ToString() }),
                 "lastLockPlayerGUID", s.Account.LastLock, "deviceToken", "", "bankPassword", s.Account.BankPassword != null));
             Handlers[MessageTypeID.C_ACCOUNT_CHARACTER_CREATE_REQUEST] = CreateCharacter;
             On(MessageTypeID.C_UPDATE_LOCK_PLAYER_AND_DEVICE_TOKEN_REQUEST, LockPlayer);
@@ -31,10 +31,7 @@ namespace GameServer
             On(MessageTypeID.C_ITEM_GET_ACCOUNT_ITEM_LIST_REQUEST, (s, o) => Make<SGetAccountItemListResponse>("errorCode", OK, "accountItemBox", s.Account.Items));
             On(MessageTypeID.C_RANK_CHECK_HAS_ACTIVITY, (s, o) => false);
             On(MessageTypeID.C_OFFLINE_SPIN_RESULT_GET_REQUEST, (s, o) => new SOfflineSpinResultGetResult());
-            On(MessageTypeID.C_PURCHASE_DATA_LIST_REQUEST, (s, o) => Make<SPurchaseDataListResult>("purchaseDataList", new List<PurchaseItemInfo>()));
-            On(MessageTypeID.C_PURCHASE_DATA_LIST_REQUEST_IOS, (s, o) => Make<SPurchaseDataListResult_IOS>("purchaseDataList", new List<PurchaseItemInfo>()));
             On(MessageTypeID.C_CHAT_PUSH_NOTIFY_STATUS_REQUEST, (s, o) => Make<SPrivateChatPushStatusResponse>("errorCode", OK, "isPushNotify", s.Player.PushNotify));
-            On(MessageTypeID.C_ZONE_OPEN_RECHAREGE_PAGE_REQUEST, (s, o) => new SRechargePageResponse { errorCode = OK });
             On(MessageTypeID.C_ZONE_GET_LOTTERY_PLAYER, (s, o) => new SLotteryPlayerDetailsResponse { errorCode = OK });
             On(MessageTypeID.C_GET_MONTH_DAILY_MISSION_REQUEST, (s, o) => Make<SMonthDailyMissionDataMessage>("errorCode", OK));
             On(MessageTypeID.C_REWARD_DAILY_ROULETTE_REQUEST, (s, o) => Make<SRewardDailyRouletteResponse>("errorCode", OK));
@@ -144,10 +141,12 @@ namespace GameServer
             p.setLevel(1);
             p.setFacephoto(c.Facephoto);
             p.setGoldCoin(c.Gold.ToString());
-            p.setTrialCoin("0");
+            p.setTrialCoin(c.Account.Trial ? c.Gold.ToString() : "0");
             p.setLuckyCoin("0");
             p.setCrystal(c.Crystal);
             p.setZoneId("gamelobby");
+            p.setTrialAccount(c.Account.Trial);
+            p.isVerifiedMember = c.Account.Verified;
             p.setItemFields(new List<ItemField>());
             return p;
         }

@@ -1,6 +1,6 @@
 // Settings of the item box and gifts: each character's starting items, account items and crystals, what a bonus
 // pack holds (its fixed items and the list one random item is drawn from), the gift rules the lobby shows and
-// checks (common settings), how long a gift order waits, and the bank passwords set before the run.
+// checks (common settings) and how long a gift order waits.
 using System.Collections.Generic;
 
 namespace GameServer
@@ -13,7 +13,6 @@ namespace GameServer
         public long GiftKeepMoney = 0;
         public int GiftFeePercent = 0;
         public int GiftTimeoutMinutes = 1440;
-        public Dictionary<string, string> BankPasswords = new Dictionary<string, string>();
 
         public class ItemBoxSetting
         {

@@ -1,15 +1,9 @@
 // State of gifts: the gift orders between characters (the coins, fee and items a sender puts in, the stage each
-// has reached with the times of each step) and the bank password the sender's final give is checked against
-// (set from settings.json BankPasswords; the bank part sets and changes it).
+// has reached with the times of each step). The sender's final give checks the bank part's Account.BankPassword.
 using System.Collections.Generic;
 
 namespace GameServer
 {
-    public partial class Account
-    {
-        public string BankPassword;
-    }
-
     public class GiftOrder
     {
         public long Id;
@@ -50,13 +44,5 @@ namespace GameServer
     public partial class State
     {
         public readonly List<GiftOrder> GiftOrders = new List<GiftOrder>();
-
-        private void SeedGifts()
-        {
-            foreach (KeyValuePair<string, string> password in Settings.BankPasswords)
-            {
-                Accounts.Find(a => a.Name == password.Key).BankPassword = password.Value;
-            }
-        }
     }
 }

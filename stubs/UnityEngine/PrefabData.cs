@@ -1,9 +1,12 @@
 // Stand-in for a prefab's serialized data (prefabs are not written here): src/Resources/<path>.prefab.json holds, for a
 // prefab whose wiring lives only in its data, its objects by path with their active state, components and fields.
 // A field names an object of the prefab by path (its component of the field's type), an array or list field a list
-// of paths (a list of assets such as sprites gets one blank asset a path; a list of numbers is taken as it is); a UnityEvent field names
-// "path:Method", a persistent call as the engine's inspector sets it; a string field takes its text; a field of a
-// serializable class takes an object of its own fields. Everything else stays a blank placeholder.
+// of paths (a list of assets such as sprites gets one blank asset a path; a list of numbers is taken as it is); a
+// UnityEvent field names "path:Method" or "path:Method:argument" (a number, true/false, or an object of the prefab by
+// path), or a list of those, persistent calls as the engine's inspector sets them: on the first component of that
+// object with the method, else on the GameObject (SetActive), with the event's own arguments or the fixed one; a string
+// field takes its text; a field of a serializable class takes an object of its own fields. Everything else stays a
+// blank placeholder.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -47,6 +50,19 @@ namespace UnityEngine
             {
                 FieldInfo f = null;
                 for (var t = c.GetType(); f == null; t = t.BaseType) f = t.GetField(fieldName, Fields | BindingFlags.DeclaredOnly);
+                if (typeof(UnityEventBase).IsAssignableFrom(f.FieldType))
+                {
+                    var e = (UnityEventBase)(f.GetValue(c) ?? Activator.CreateInstance(f.FieldType));
+                    foreach (var call in value is JArray calls ? calls.Select(x => (string)x) : new[] { (string)value })
+                    {
+                        string[] t = call.Split(':', 3);
+                        var go = (GameObject)Find(root, t[0], typeof(GameObject));
+                        object argument = t.Length < 3 ? null : int.TryParse(t[2], out _) || bool.TryParse(t[2], out _) ? t[2] : Find(root, t[2], typeof(GameObject));
+                        e.AddPersistent((Object)go.m_comps.FirstOrDefault(x => x.GetType().GetMethods(Fields).Any(m => m.Name == t[1])) ?? go, t[1], argument);
+                    }
+                    f.SetValue(c, e);
+                    continue;
+                }
                 if (f.FieldType == typeof(string)) { f.SetValue(c, (string)value); continue; }
                 if (value is JObject nested)
                 {
@@ -69,22 +85,11 @@ namespace UnityEngine
                     f.SetValue(c, f.FieldType.IsArray ? array : Activator.CreateInstance(f.FieldType, array));
                     continue;
                 }
-                string[] target = ((string)value).Split(':');
-                if (typeof(UnityEventBase).IsAssignableFrom(f.FieldType))
-                {
-                    var go = (GameObject)Find(root, target[0], typeof(GameObject));
-                    var e = (UnityEventBase)(f.GetValue(c) ?? Activator.CreateInstance(f.FieldType));
-                    e.AddPersistent(go.m_comps.First(x => x.GetType().GetMethod(target[1], Fields) != null), target[1]);
-                    f.SetValue(c, e);
-                }
-                else
-                {
-                    f.SetValue(c, Find(root, target[0], f.FieldType));
-                }
+                f.SetValue(c, Find(root, (string)value, f.FieldType));
             }
         }
 
-        // The object at path in the prefab, or its component of type t.
+        // The object at path in the prefab, or its component of type t; an asset (a sprite...) is a blank one of that name.
         static object Find(GameObject root, string path, Type t)
         {
             if (t != typeof(GameObject) && !typeof(Component).IsAssignableFrom(t)) return Resources.BlankAsset(t, path);

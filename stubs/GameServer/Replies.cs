@@ -27,13 +27,10 @@ namespace GameServer
             On(MessageTypeID.C_LOBBY_HALLTYPELIST_REQUEST, (s, o) => Make<SLobbyHallListResponse>("errorCode", OK,
                 "dataList", s.Server.Settings.Games.ConvertAll(g => Make<SHallTypeData>("gameType", g, "open", true, "icon", 2))));
             On(MessageTypeID.C_ZONE_GET_ITEM_LIST_REQUEST, (s, o) => Make<SZoneGetItemListResult>("errorCode", OK, "itemList", s.Player.Items));
-            On(MessageTypeID.C_GIFT_CHECK_TIME_OUT_REQUEST, (s, o) => new SendGiftResponse { errorCode = OK, nowGoldCoin = "-1" });
-            On(MessageTypeID.C_GIFT_GET_ALL_NOTIFY_REQUEST, (s, o) => new SendGiftAllNotifyResponse { errorCode = OK });
             On(MessageTypeID.C_PLAYER_CHECK_OFFLINEKEEPDATA_REQUEST, (s, o) => Make<SPlayerCheckOfflineKeepDataResponse>("errorCode", OK, "data", s.Player.Kept));
             On(MessageTypeID.C_ITEM_GET_ACCOUNT_ITEM_LIST_REQUEST, (s, o) => Make<SGetAccountItemListResponse>("errorCode", OK, "accountItemBox", s.Account.Items));
             On(MessageTypeID.C_OFFLINE_SPIN_RESULT_GET_REQUEST, (s, o) => new SOfflineSpinResultGetResult());
             On(MessageTypeID.C_CHAT_PUSH_NOTIFY_STATUS_REQUEST, (s, o) => Make<SPrivateChatPushStatusResponse>("errorCode", OK, "isPushNotify", s.Player.PushNotify));
-            On(MessageTypeID.C_GET_COMMON_SETTINGS_REQUEST, (s, o) => Make<SUpdateCommonSettingsMessage>("errorCode", OK, "updateSettings", new Dictionary<int, string>()));
             On(MessageTypeID.C_ZONE_GET_LOTTERY_PLAYER, (s, o) => new SLotteryPlayerDetailsResponse { errorCode = OK });
             On(MessageTypeID.C_FORCIBLY_LIST, (s, o) => Make<ForciblyBulletinContainer>("list",
                 s.Server.Settings.Bulletins.ConvertAll(b => Make<ForciblyBulletinInfo>("content", b, "startTime", s.Server.State.Now()))));
@@ -143,6 +140,7 @@ namespace GameServer
             p.setGoldCoin(c.Gold.ToString());
             p.setTrialCoin(c.Account.Trial ? c.Gold.ToString() : "0");
             p.setLuckyCoin("0");
+            p.setCrystal(c.Crystal);
             p.setZoneId("gamelobby");
             p.setTrialAccount(c.Account.Trial);
             p.isVerifiedMember = c.Account.Verified;

@@ -82,12 +82,12 @@ public class Bacr_RoadMapUI : MonoBehaviour {
             BeadPlate_Data.Insert(i, InstanceMaker<Bacr_DataBase>.Instance.BacrGameResult[i]);   //通过绑定一格数据，应该可以让Icon直接添加上去
             TieCount.Add((byte)InstanceMaker<Bacr_DataBase>.Instance.GetWinner(InstanceMaker<Bacr_DataBase>.Instance.BacrGameResult[i].Winner));
 
-            // Raw winner codes: 0 tie, 3 banker, 4 player. These feed title slots 0 to 2.
+            // Raw winner codes as GetWinner reads them: 0 player, 3 banker, 4 tie. Title slots: 0 banker, 1 player, 2 tie.
             switch (InstanceMaker<Bacr_DataBase>.Instance.BacrGameResult[i].Winner)
             {
-                case 0: count[2]++; break; //和
+                case 4: count[2]++; break; //和
                 case 3: count[0]++; break; //庄
-                case 4: count[1]++; break; //闲
+                case 0: count[1]++; break; //闲
             }
 
             if (InstanceMaker<Bacr_DataBase>.Instance.BacrGameResult[i].BankerPair)

@@ -145,7 +145,8 @@ namespace GameServer
             p.setAccountId(new GUID { firstId = c.Account.Id });
             p.setName(c.Name);
             p.setGender(c.Gender);
-            p.setLevel(1);
+            p.setLevel(c.Level);
+            p.isVerifiedMember = c.Account.Verified;
             p.setFacephoto(c.Facephoto);
             p.setGoldCoin(c.Gold.ToString());
             p.setTrialCoin("0");

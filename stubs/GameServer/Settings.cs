@@ -23,6 +23,8 @@ namespace GameServer
             public string Account;
             public string Password;
             public List<string> Characters = new List<string>();
+            public int Level = 1;
+            public bool Verified;
         }
 
         public static Settings Load(string path)

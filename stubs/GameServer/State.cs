@@ -12,6 +12,7 @@ namespace GameServer
         public string Password;
         public string Code;
         public string Token;
+        public bool Verified;
         public GUID LastLock;
         public string OpenId
         {
@@ -30,6 +31,7 @@ namespace GameServer
         public string Facephoto;
         public string VerifyCode;
         public long Gold;
+        public int Level = 1;
         public List<SSimpleItem> Items = new List<SSimpleItem>();
         public List<SimpleKeepData> Kept = new List<SimpleKeepData>();
     }
@@ -47,9 +49,10 @@ namespace GameServer
             foreach (Settings.AccountSetting a in settings.Accounts)
             {
                 Account account = AddAccount(a.Account, a.Password);
+                account.Verified = a.Verified;
                 foreach (string name in a.Characters)
                 {
-                    AddCharacter(account, name, true, "head1");
+                    AddCharacter(account, name, true, "head1").Level = a.Level;
                 }
             }
         }

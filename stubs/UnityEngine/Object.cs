@@ -140,7 +140,14 @@ namespace UnityEngine
                     r = na; return true;
             }
             var t = v.GetType();
-            if (t.IsValueType) return true;
+            if (t.IsValueType)
+            {
+                // A serializable struct of the game's (its references point into the copy too).
+                if (t.IsPrimitive || t.IsEnum || !t.IsDefined(typeof(SerializableAttribute), false) || t.Assembly == s_engine) return true;
+                r = Activator.CreateInstance(t);
+                CopyFields(v, r, map, depth + 1);
+                return true;
+            }
             if (depth > 8) return false;
             if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))
             {

@@ -1,0 +1,69 @@
+using System.Linq;
+using System.Text.RegularExpressions;
+using Xunit;
+
+// The table games: baccarat (BACR), mahjong (MGDH) and the card draw (QUANOTRA), each from its lobby tile.
+public class TableGamesJobTests
+{
+    const string Bacr = "Canvas/UIRoot/Layer_Last/BacrUI";
+    const string LeaveButton = "Canvas/UIRoot/Layer_MessageBox/MessageBoxUI/TransformPanel/SystemWindow/MessageWindow/ButtonS/Button_Left";
+
+    // The level-50 certified player sits at the first baccarat table and waits for the bet time.
+    static string[] SitAtBaccarat() => PlayerRun.EnterLobby("player02").Concat(new[]
+    {
+        "tap Canvas/UIRoot/Layer_Fifth/MainStageUI/Grid/BACR/m_EnterBtn", "until 5 BACR_01",
+        "tap Canvas/UIRoot/Layer_Last/HallChoiceUI/GridPlane/BACR_01", "until 20 BetTime",
+    }).ToArray();
+
+    static string Text(string screen, string name) => Regex.Match(screen, "\n *" + name + " \"([^\"]*)\"").Groups[1].Value;
+
+    [Fact]
+    public void PlayBaccaratBetsOnBankerAndPlayerSeesTheCardsAndTheCoinsSettle()
+    {
+        using var run = new PlayerRun();
+        var output = run.Run(SitAtBaccarat().Concat(new[]
+        {
+            $"tap {Bacr}/Chips/2", $"tap {Bacr}/Table/Banker/Bet", $"tap {Bacr}/Table/Banker/Bet",
+            $"tap {Bacr}/Chips/1", $"tap {Bacr}/Table/Player/Bet", $"tap {Bacr}/Buttons/BetConfirm",
+            "until 40 PlayerPoint", "wait 3", "tree",
+            "tap Canvas/UIRoot/Layer_Fifth/MainStageUI/GameInfoUI/LobbyReturn", "until 3 Leave", $"tap {LeaveButton}", "until 5 HallChoiceUI", "wait 1", "tree",
+        }).ToArray());
+        var table = run.Server.State.BacrTables[0];
+        var result = table.Records.Last();
+        var player = run.Server.State.Accounts.Single(a => a.Name == "player02").Characters[0];
+        long paid = result.Winner == 3 ? 10000 + 9500 : result.Winner == 0 ? 1000 + 1000 : 0;
+        Assert.Equal(100000 - 11000 + paid, player.Gold);
+        var screens = Regex.Split(output, "(?m)^Canvas$");
+        var settled = screens[^2];
+        Assert.Contains("BankerPoint", settled);
+        Assert.Equal($"{player.Gold:N0}", Text(settled, "txt"));
+        Assert.Equal(GameServer.Replies.BacrPoint(table.PlayerCards).ToString(), Text(settled, "PlayerPoint"));
+        Assert.Equal(GameServer.Replies.BacrPoint(table.BankerCards).ToString(), Text(settled, "BankerPoint"));
+        Assert.Equal(result.Winner == 3 ? "1" : "0", Text(settled.Substring(settled.IndexOf("Count")), "Banker"));
+        var hall = PlayerRun.LastScreen(output);
+        Assert.DoesNotContain("BacrUI", hall);
+        Assert.Contains("BACR_01", hall);
+        Assert.Null(player.BacrTable);
+    }
+
+    [Fact]
+    public void BaccaratBetOverTheCoinsIsRefusedAndChipsNotConfirmedClearWhenTheBetTimeEnds()
+    {
+        using var run = new PlayerRun();
+        var output = run.Run(SitAtBaccarat().Concat(new[]
+        {
+            $"tap {Bacr}/Table/Banker/Bet", $"tree {Bacr}/MessageBox",
+            $"tap {Bacr}/Chips/4", $"tap {Bacr}/Table/Banker/Bet", $"tap {Bacr}/Table/Banker/Bet", $"tap {Bacr}/Table/Banker/Bet",
+            $"tree {Bacr}", "wait 9", $"tap {Bacr}/Table/Banker/Bet", $"tree {Bacr}",
+        }).ToArray());
+        Assert.Contains("Text \"Choose a chip first.\"", output);
+        var refused = output.Substring(output.IndexOf("BacrUI\n"));
+        Assert.Contains("Text \"Not enough coins.\"", refused);
+        Assert.Equal("100,000", Text(refused.Substring(refused.IndexOf("Banker\n")), "Text"));
+        var after = output.Substring(output.LastIndexOf("BacrUI\n"));
+        Assert.DoesNotContain("BetNum", after);
+        Assert.Contains("BetConfirm [disabled]", after);
+        Assert.Empty(run.Server.State.BacrTables[0].Bets);
+        Assert.Equal(100000, run.Server.State.Accounts.Single(a => a.Name == "player02").Characters[0].Gold);
+    }
+}

@@ -1,10 +1,10 @@
 // Stand-in for a prefab's serialized data (prefabs are not written here): src/Resources/<path>.prefab.json holds, for a
 // prefab whose wiring lives only in its data, its objects by path with their active state, components and fields.
 // A field names an object of the prefab by path (its component of the field's type), an array or list field a list
-// of paths; a UnityEvent field names
-// "path:Method" (or "path:Method:argumentPath"), a persistent call as the engine's inspector sets it; a struct field
-// an object of its fields named the same way; an asset field (a sprite, a texture) the name of a blank asset.
-// Everything else stays a blank placeholder.
+// of paths (a list of assets such as sprites gets one blank asset a path; a list of numbers is taken as it is); a UnityEvent field names
+// "path:Method" (or "path:Method:argumentPath", a call with an object argument), a persistent call as the engine's
+// inspector sets it; a string field takes its text; a field of a
+// serializable class takes an object of its own fields. Everything else stays a blank placeholder.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -48,11 +48,17 @@ namespace UnityEngine
             {
                 FieldInfo f = null;
                 for (var t = c.GetType(); f == null; t = t.BaseType) f = t.GetField(fieldName, Fields | BindingFlags.DeclaredOnly);
-                if (value is JObject members)
+                if (f.FieldType == typeof(string)) { f.SetValue(c, (string)value); continue; }
+                if (value is JObject nested)
                 {
-                    var boxed = f.GetValue(c);
-                    SetFields(root, boxed, members);
-                    f.SetValue(c, boxed);
+                    var o = f.GetValue(c) ?? Activator.CreateInstance(f.FieldType);
+                    SetFields(root, o, nested);
+                    f.SetValue(c, o);
+                    continue;
+                }
+                if (value is JArray values && values.Count > 0 && values[0].Type != JTokenType.String)
+                {
+                    f.SetValue(c, values.ToObject(f.FieldType));
                     continue;
                 }
                 if (value is JArray paths)

@@ -11,7 +11,7 @@ public class TableGamesJobTests
     // The level-50 certified player sits at the first baccarat table and waits for the bet time.
     static string[] SitAtBaccarat() => PlayerRun.EnterLobby("player02").Concat(new[]
     {
-        "tap Canvas/UIRoot/Layer_Fifth/MainStageUI/Grid/BACR/m_EnterBtn", "until 5 BACR_01",
+        "tap Canvas/UIRoot/Layer_Fifth/MainStageUI/Grid/BACR/Game", "until 5 BACR_01",
         "tap Canvas/UIRoot/Layer_Last/HallChoiceUI/GridPlane/BACR_01", "until 20 BetTime",
     }).ToArray();
 

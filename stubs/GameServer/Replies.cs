@@ -145,7 +145,6 @@ namespace GameServer
             p.setName(c.Name);
             p.setGender(c.Gender);
             p.setLevel(c.Level);
-            p.isVerifiedMember = c.Account.Verified;
             p.setFacephoto(c.Facephoto);
             p.setGoldCoin(c.Gold.ToString());
             p.setTrialCoin(c.Account.Trial ? c.Gold.ToString() : "0");

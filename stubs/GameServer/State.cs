@@ -12,7 +12,6 @@ namespace GameServer
         public string Password;
         public string Code;
         public string Token;
-        public bool Verified;
         public GUID LastLock;
         public string OpenId
         {

@@ -43,7 +43,8 @@ namespace GameServer
             On(MessageTypeID.C_REWARD_DAILY_ROULETTE_REQUEST, (s, o) => Make<SRewardDailyRouletteResponse>("errorCode", OK));
             On(MessageTypeID.C_FORCIBLY_LIST, (s, o) => Make<ForciblyBulletinContainer>("list",
                 s.Server.Settings.Bulletins.ConvertAll(b => Make<ForciblyBulletinInfo>("content", b, "startTime", s.Server.State.Now()))));
-            foreach (MethodInfo part in typeof(Replies).GetMethods(BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public))
+            // The shared seat part first, so that a game's part can hand the requests it shares on to it.
+            foreach (MethodInfo part in System.Linq.Enumerable.OrderBy(typeof(Replies).GetMethods(BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public), m => m.Name != "RegisterSeats"))
             {
                 if (part.Name.StartsWith("Register") && part.GetParameters().Length == 0)
                 {

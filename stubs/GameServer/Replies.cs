@@ -34,7 +34,8 @@ namespace GameServer
             On(MessageTypeID.C_ZONE_GET_LOTTERY_PLAYER, (s, o) => new SLotteryPlayerDetailsResponse { errorCode = OK });
             On(MessageTypeID.C_FORCIBLY_LIST, (s, o) => Make<ForciblyBulletinContainer>("list",
                 s.Server.Settings.Bulletins.ConvertAll(b => Make<ForciblyBulletinInfo>("content", b, "startTime", s.Server.State.Now()))));
-            foreach (MethodInfo part in typeof(Replies).GetMethods(BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public))
+            // The shared seat part first, so that a game's part can hand the requests it shares on to it.
+            foreach (MethodInfo part in System.Linq.Enumerable.OrderBy(typeof(Replies).GetMethods(BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public), m => m.Name != "RegisterSeats"))
             {
                 if (part.Name.StartsWith("Register") && part.GetParameters().Length == 0)
                 {
@@ -135,7 +136,7 @@ namespace GameServer
             p.setAccountId(new GUID { firstId = c.Account.Id });
             p.setName(c.Name);
             p.setGender(c.Gender);
-            p.setLevel(1);
+            p.setLevel(c.Level);
             p.setFacephoto(c.Facephoto);
             p.setGoldCoin(c.Gold.ToString());
             p.setTrialCoin(c.Account.Trial ? c.Gold.ToString() : "0");

@@ -16,9 +16,22 @@ public sealed class PlayerRun : IDisposable
     // Environment settings of the player's process (the stand-ins' own, such as FB_STANDIN_CANCEL).
     public readonly Dictionary<string, string> Environment = new();
 
-    public PlayerRun()
+    // dailies: the day's rewards are due as on a new day (login reward, roulette, tasks, red envelopes); else the players
+    // have had them today, so that none pops up over another job.
+    public PlayerRun(bool dailies = false)
     {
-        Server.Start(GameServer.Settings.Load(Path.Combine(Repo, "stubs/GameServer/settings.json")));
+        var settings = GameServer.Settings.Load(Path.Combine(Repo, "stubs/GameServer/settings.json"));
+        if (!dailies)
+        {
+            settings.Roulette.Clear();
+            settings.Missions.Clear();
+            settings.RedEnvelope.Every = 0;
+        }
+        Server.Start(settings);
+        if (!dailies)
+        {
+            foreach (var a in Server.State.Accounts) foreach (var c in a.Characters) c.LoginDay = DateTime.Now.Date;
+        }
     }
 
     static string FindRepo()

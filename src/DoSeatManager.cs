@@ -325,6 +325,7 @@ public class DoSeatManager : InstanceMaker<DoSeatManager> {
         LoadingCanvasControler.Instance.HideLoading();
 
         if (!MessageErrorCodeManager.instance.CheckReturnSucess(SlotGame_DoSeatResult.getErrorCode().ToString(), MessageBoxPos.Msg)) yield break;
+        UIManager.instance.HideUI<SeatListUI>();
 
         // The callback gets the verify response, which the game screens read.
         if (callback != null)

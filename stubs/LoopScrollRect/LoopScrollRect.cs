@@ -65,4 +65,5 @@ namespace UnityEngine.UI
     }
 
     public class LoopVerticalScrollRect : LoopScrollRect {}
+    public class LoopHorizontalScrollRect : LoopScrollRect {}
 }

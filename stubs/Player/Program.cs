@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine's player (the engine can't be had here): loads the start scene, runs the frame loop
 // in real time and reads typed commands that stand for the screen and the player's fingers:
 //   tree [path]        the active objects under the UI root, with texts, toggles and inputs
-//   tap <path>         a finger tap on the object at that path (as `tree` prints it)
+//   tap <path>         a finger tap on the object at that path (as `tree` prints it; Name#n is the n-th of that name)
 //   type <path> <text> types the text into the input field at that path
 //   key <KeyCode>      presses a key (Escape, F6, F11...)
 //   wait <seconds>     lets the game run for that long
@@ -89,8 +89,24 @@ public static class Program
 
     static GameObject Find(string path)
     {
-        var go = GameObject.Find(path);
+        var go = path.Contains('#') ? FindNth(path.Split('/')) : GameObject.Find(path);
         if (go == null) Console.WriteLine("no such object: " + path);
+        return go;
+    }
+
+    // A path whose names may end in "#n": the n-th (from 1) of the active siblings of that name, as `tree` lists them.
+    static GameObject FindNth(string[] names)
+    {
+        var go = GameObject.Find(names[0]);
+        for (int i = 1; go != null && i < names.Length; i++)
+        {
+            string[] w = names[i].Split('#');
+            int n = w.Length > 1 && int.TryParse(w[1], out int k) ? k : 1;
+            Transform t = go.transform;
+            go = null;
+            for (int c = 0; c < t.childCount && go == null; c++)
+                if (t.GetChild(c).name == w[0] && t.GetChild(c).gameObject.activeInHierarchy && --n == 0) go = t.GetChild(c).gameObject;
+        }
         return go;
     }
 

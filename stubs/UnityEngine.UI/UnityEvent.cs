@@ -18,6 +18,7 @@ namespace UnityEngine.Events
     {
         public Object target;
         public string method;
+        public Object argument;
     }
 
     [Serializable]
@@ -26,14 +27,14 @@ namespace UnityEngine.Events
         [NonSerialized] readonly List<Delegate> m_Calls = new();
         [SerializeField] List<PersistentCall> m_PersistentCalls = new();
 
-        internal void AddPersistent(Object target, string method) => m_PersistentCalls.Add(new PersistentCall { target = target, method = method });
+        internal void AddPersistent(Object target, string method, Object argument = null) => m_PersistentCalls.Add(new PersistentCall { target = target, method = method, argument = argument });
         protected void InvokePersistent(params object[] args)
         {
             foreach (var p in m_PersistentCalls.ToArray())
             {
                 if (!p.target) continue;
                 var m = p.target.GetType().GetMethod(p.method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-                m.Invoke(p.target, m.GetParameters().Length == 0 ? null : args);
+                m.Invoke(p.target, m.GetParameters().Length == 0 ? null : p.argument ? new object[] { p.argument } : args);
             }
         }
 

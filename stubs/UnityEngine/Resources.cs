@@ -1,7 +1,8 @@
 // Stand-in for UnityEngine.Resources, AssetBundle and their requests (the Unity engine can't be had here).
-// A ScriptableObject loads from src/Resources/<path>.json (its public and [SerializeField] fields), a TextAsset
-// from src/Resources/<path>.txt/.json/.bytes/.xml, a prefab with data from <path>.prefab.json (PrefabData);
-// anything else is a blank placeholder (a GameObject placeholder
+// A ScriptableObject loads from src/Resources/<path>.json (its public and [SerializeField] fields; a .json that
+// names its class in "m_Script", as the engine's .asset file names its script, is that ScriptableObject whatever
+// type it is loaded as), a TextAsset from src/Resources/<path>.txt/.json/.bytes/.xml, a prefab with data from
+// <path>.prefab.json (PrefabData); anything else is a blank placeholder (a GameObject placeholder
 // is a prefab that makes the children and components asked of it).
 using System;
 using System.Collections.Generic;
@@ -11,6 +12,7 @@ using System.Reflection;
 using System.Security.Cryptography;
 using System.Text;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 using Newtonsoft.Json.Serialization;
 
 namespace UnityEngine
@@ -55,6 +57,8 @@ namespace UnityEngine
         {
             string file = Path.Combine(Application.dataPath, "Resources", path);
             string name = Path.GetFileName(path);
+            Type script = ScriptOf(file + ".json");
+            if (script != null && t.IsAssignableFrom(script)) t = script;
             if (typeof(ScriptableObject).IsAssignableFrom(t))
             {
                 var so = ScriptableObject.CreateInstance(t);
@@ -70,6 +74,13 @@ namespace UnityEngine
             }
             if ((t == typeof(GameObject) || t == typeof(Object)) && File.Exists(file + ".prefab.json")) return PrefabData.Build(name, File.ReadAllText(file + ".prefab.json"));
             return BlankAsset(t == typeof(Object) ? typeof(GameObject) : t, name);
+        }
+
+        // The ScriptableObject class that the asset's data names in "m_Script", if any.
+        static Type ScriptOf(string file)
+        {
+            string name = File.Exists(file) ? (JToken.Parse(File.ReadAllText(file)) as JObject)?.Value<string>("m_Script") : null;
+            return name == null ? null : AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => a.GetTypes()).First(x => x.Name == name && typeof(ScriptableObject).IsAssignableFrom(x));
         }
 
         // A blank asset of type t: a placeholder prefab for a GameObject or a component, else a new blank object.

@@ -29,14 +29,21 @@ namespace GameServer
             get { return Player == null ? 0 : Kept ? 2 : 1; }
         }
 
-        /// <summary>Counts a round into today's totals and the spins since the last bonus (a bonus starts a new count).</summary>
-        public Day Record(long bet, long payout, bool bonus)
+        /// <summary>Today's totals (nothing played yet: all 0).</summary>
+        public Day Today()
         {
             string today = DateTime.Now.ToString("yyyy/MM/dd");
             if (Days.Count == 0 || Days[0].Date != today)
             {
                 Days.Insert(0, new Day { Date = today });
             }
+            return Days[0];
+        }
+
+        /// <summary>Counts a round into today's totals and the spins since the last bonus (a bonus starts a new count).</summary>
+        public Day Record(long bet, long payout, bool bonus)
+        {
+            Today();
             Days[0].Bet += bet;
             Days[0].Payout += payout;
             Days[0].Spins++;

@@ -1,0 +1,117 @@
+using System.Linq;
+using Xunit;
+
+// Playing BALL through the seat-list route every seat-list game takes: the lobby tile, the seat list (a seat another
+// player holds shows as taken), sitting down, spins, auto-play, the machine's history, leaving or keeping the seat.
+public class BallJobTests
+{
+    const string Seats = "Canvas/UIRoot/Layer_Last/SeatListUI";
+    const string Ball = "Canvas/UIRoot/Layer_Last/BallUI";
+    const string Money = "Canvas/UIRoot/Layer_Fifth/MainStageUI/GameInfoUI/Money";
+    const string Box = "Canvas/UIRoot/Layer_MessageBox/MessageBoxUI/TransformPanel/SystemWindow/MessageWindow";
+
+    const string Tile = "tap Canvas/UIRoot/Layer_Fifth/MainStageUI/Grid/BALL/m_EnterBtn";
+
+    // From the seat list into BALL at its n-th machine.
+    static string[] Sit(int n) => new[]
+    {
+        $"tap {Seats}/Seats/Content/SeatListEntry(Clone)#{n}", $"tap {Seats}/SeatHistory/State/EnterBtn", "until 10 BallUI", "wait 1",
+    };
+
+    // The in-game back button, then the keep (Button_Left) or leave (Button_Right) choice; the seat list comes back,
+    // then its new data (what the screen shows once it has come).
+    static string[] Leave(string choice, string shown) => new[]
+    {
+        "tap Canvas/UIRoot/Layer_Fifth/MainStageUI/GameInfoUI/LobbyReturn", "until 5 Keep seat", $"tap {Box}#2/ButtonS/{choice}", "until 10 SeatListEntry", $"until 5 {shown}",
+    };
+
+    // The last print of `tree <path>` whose last name is name (up to the next line that is not indented).
+    static string Screen(string output, string name)
+    {
+        var tree = ("\n" + output).Substring(("\n" + output).LastIndexOf("\n" + name + "\n") + 1);
+        var end = System.Text.RegularExpressions.Regex.Match(tree, "\n[^ ]");
+        return end.Success ? tree.Substring(0, end.Index) : tree;
+    }
+
+    [Fact]
+    public void PlayBall()
+    {
+        using var run = new PlayerRun();
+        GameServer.State state = run.Server.State;
+        GameServer.Machine first = state.Machines("BALL", "")[0];
+        first.Player = state.AddCharacter(state.Accounts.Single(a => a.Name == "newbie01"), "Rival", false, "head2");
+        GameServer.Character player = state.FindCharacter(c => c.Name == "Player01");
+
+        var output = run.Run(PlayerRun.EnterLobby().Concat(new[]
+        {
+            Tile, "until 5 SeatListEntry", $"tap {Seats}/Seats/Content/SeatListEntry(Clone)#1", $"tree {Seats}", $"tap {Seats}/SeatHistory/CloseBtn",
+        }).Concat(Sit(3)).Concat(new[]
+        {
+            $"tap {Ball}/Buttons/Bet", $"tap {Ball}/Buttons/Spin", "until 30 BonusCount \"1\"", $"tap {Ball}/Buttons/GetScore", "wait 2",
+            $"tap {Ball}/Buttons/Spin", "until 30 BonusCount \"2\"", $"tap {Ball}/Buttons/GetScore", "wait 2", $"tree {Money}",
+            $"tap {Ball}/Buttons/AutoPlay", "type Canvas/UIRoot/Layer_Second/AutoPlayUI/AutoRound/InputField 5",
+            "tap Canvas/UIRoot/Layer_Second/AutoPlayUI/StartBtn", "until 30 BonusCount \"3\"", $"tap {Ball}/Buttons/StopAutoPlay", "wait 4",
+            $"tap {Ball}/Buttons/History", "until 5 MagicRecord", "tree Canvas/UIRoot/Layer_Second/MagicRecord",
+            "tap Canvas/UIRoot/Layer_Second/MagicRecord/CloseBtn", $"tree {Money}",
+        }).Concat(Leave("Button_Right", "Rival")).Append("tree").ToArray());
+
+        // The rival's machine shows as taken, and its detail offers no way in.
+        var list = Screen(output, "SeatListUI");
+        Assert.Contains("nickname \"Rival\"", list);
+        Assert.DoesNotContain("EnterBtn", list.Substring(list.IndexOf("SeatHistory")));
+        // Three spins of one bet each (two by hand, one in auto-play before it was stopped): the coins shown and the
+        // machine's history of today follow the server's coins, bets and wins.
+        GameServer.Day today = state.Machines("BALL", "")[2].Days[0];
+        Assert.Equal(3, today.Spins);
+        Assert.Equal(3 * run.Server.Settings.BallOneBet, today.Bet);
+        Assert.Equal(run.Server.Settings.Gold - today.Bet + today.Payout, player.Gold);
+        Assert.Contains($"txt \"{player.Gold:N0}\"", Screen(output, "Money"));
+        var history = Screen(output, "MagicRecord");
+        Assert.Contains("TotalRotation \"3\"", history);
+        Assert.Contains($"TotalBetQuota \"{today.Bet:N0}\"", history);
+        Assert.Contains($"TotalScore \"{today.Payout:N0}\"", history);
+        Assert.Null(player.AutoSpin);
+        // Leaving freed the seat and went back to the seat list.
+        Assert.Null(state.Machines("BALL", "")[2].Player);
+        var screen = PlayerRun.LastScreen(output);
+        Assert.Contains("SeatListUI", screen);
+        Assert.DoesNotContain("BallUI", screen);
+    }
+
+    [Fact]
+    public void SpinWithTooFewCoinsShowsTheGamesMessageAndSpendsNothing()
+    {
+        using var run = new PlayerRun();
+        GameServer.Character player = run.Server.State.FindCharacter(c => c.Name == "Player01");
+        player.Gold = 50;
+        var screen = PlayerRun.LastScreen(run.Run(PlayerRun.EnterLobby().Append(Tile).Append("until 5 SeatListEntry").Concat(Sit(1)).Concat(new[]
+        {
+            $"tap {Ball}/Buttons/Bet", $"tap {Ball}/Buttons/Spin", "until 5 Buy coins", "wait 1", "tree",
+        }).ToArray()));
+        Assert.Contains("You do not have enough coins for this bet. Buy coins?", screen);
+        Assert.Contains("txt \"50\"", screen);
+        Assert.Equal(50, player.Gold);
+        Assert.Equal(0, run.Server.State.Machines("BALL", "")[0].Days.Sum(d => d.Spins));
+    }
+
+    [Fact]
+    public void KeptSeatIsReportedAtTheNextLoginAndThePlayerSitsStraightBack()
+    {
+        using var run = new PlayerRun();
+        GameServer.Machine machine = run.Server.State.Machines("BALL", "")[1];
+        var kept = PlayerRun.LastScreen(run.Run(PlayerRun.EnterLobby().Append(Tile).Append("until 5 SeatListEntry").Concat(Sit(2)).Concat(Leave("Button_Left", "Kept")).Append("tree").ToArray()));
+        Assert.Contains("Kept", kept);
+        Assert.Contains("nickname \"Player01\"", kept);
+        Assert.True(machine.Kept);
+
+        var screen = PlayerRun.LastScreen(run.Run(PlayerRun.LogIn("player01", "pass1234").SkipLast(1).Concat(new[]
+        {
+            "until 10 Grid0", "tap Canvas/UIRoot/Layer_Third/SelectPlayerUI/PlayerList/GridGroup/Grid0", "until 30 BallUI", "wait 1", "tree",
+        }).ToArray()));
+        Assert.Contains("SeatNo \"2\"", screen);
+        Assert.DoesNotContain("SeatListUI", screen);
+        Assert.False(machine.Kept);
+        Assert.Equal("Player01", machine.Player.Name);
+        Assert.Empty(machine.Player.Kept);
+    }
+}

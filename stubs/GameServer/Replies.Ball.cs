@@ -24,7 +24,7 @@ namespace GameServer
             On(MessageTypeID.C_BALL_HISTORY_DATA, (s, o) =>
             {
                 SlotBasicGameMessageRequest r = (SlotBasicGameMessageRequest)o;
-                Machine m = s.Server.State.Machines("BALL", r.getHalltype() ?? "").Find(x => x.SeatId == r.getSeatid());
+                Machine m = s.Server.State.Machines("BALL", r.getHalltype()).Find(x => x.SeatId == r.getSeatid());
                 if (m == null)
                 {
                     return Make<SBALLHistoryDataResponse>("errorCode", (int)MessageErrorCode.SEAT_NOT_EXIST);

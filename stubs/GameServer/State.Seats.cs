@@ -82,10 +82,10 @@ namespace GameServer
     {
         private readonly Dictionary<string, List<Machine>> m_halls = new Dictionary<string, List<Machine>>();
 
-        /// <summary>The machines of a game's hall, made on first use.</summary>
+        /// <summary>The machines of a game's hall (null: the game's one hall), made on first use.</summary>
         public List<Machine> Machines(string game, string hall)
         {
-            string key = game + "/" + hall;
+            string key = game + "/" + (hall ?? "");
             List<Machine> list;
             if (!m_halls.TryGetValue(key, out list))
             {

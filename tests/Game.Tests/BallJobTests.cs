@@ -38,7 +38,7 @@ public class BallJobTests
     {
         using var run = new PlayerRun();
         GameServer.State state = run.Server.State;
-        GameServer.Machine first = state.Machines("BALL", "")[0];
+        GameServer.Machine first = state.Machines("BALL", null)[0];
         first.Player = state.AddCharacter(state.Accounts.Single(a => a.Name == "newbie01"), "Rival", false, "head2");
         GameServer.Character player = state.FindCharacter(c => c.Name == "Player01");
 
@@ -61,7 +61,7 @@ public class BallJobTests
         Assert.DoesNotContain("EnterBtn", list.Substring(list.IndexOf("SeatHistory")));
         // Three spins of one bet each (two by hand, one in auto-play before it was stopped): the coins shown and the
         // machine's history of today follow the server's coins, bets and wins.
-        GameServer.Day today = state.Machines("BALL", "")[2].Days[0];
+        GameServer.Day today = state.Machines("BALL", null)[2].Days[0];
         Assert.Equal(3, today.Spins);
         Assert.Equal(3 * run.Server.Settings.BallOneBet, today.Bet);
         Assert.Equal(run.Server.Settings.Gold - today.Bet + today.Payout, player.Gold);
@@ -72,7 +72,7 @@ public class BallJobTests
         Assert.Contains($"TotalScore \"{today.Payout:N0}\"", history);
         Assert.Null(player.AutoSpin);
         // Leaving freed the seat and went back to the seat list.
-        Assert.Null(state.Machines("BALL", "")[2].Player);
+        Assert.Null(state.Machines("BALL", null)[2].Player);
         var screen = PlayerRun.LastScreen(output);
         Assert.Contains("SeatListUI", screen);
         Assert.DoesNotContain("BallUI", screen);
@@ -91,14 +91,14 @@ public class BallJobTests
         Assert.Contains("You do not have enough coins for this bet. Buy coins?", screen);
         Assert.Contains("txt \"50\"", screen);
         Assert.Equal(50, player.Gold);
-        Assert.Equal(0, run.Server.State.Machines("BALL", "")[0].Days.Sum(d => d.Spins));
+        Assert.Equal(0, run.Server.State.Machines("BALL", null)[0].Days.Sum(d => d.Spins));
     }
 
     [Fact]
     public void KeptSeatIsReportedAtTheNextLoginAndThePlayerSitsStraightBack()
     {
         using var run = new PlayerRun();
-        GameServer.Machine machine = run.Server.State.Machines("BALL", "")[1];
+        GameServer.Machine machine = run.Server.State.Machines("BALL", null)[1];
         var kept = PlayerRun.LastScreen(run.Run(PlayerRun.EnterLobby().Append(Tile).Append("until 5 SeatListEntry").Concat(Sit(2)).Concat(Leave("Button_Left", "Kept")).Append("tree").ToArray()));
         Assert.Contains("Kept", kept);
         Assert.Contains("nickname \"Player01\"", kept);

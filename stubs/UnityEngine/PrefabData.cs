@@ -1,9 +1,12 @@
 // Stand-in for a prefab's serialized data (prefabs are not written here): src/Resources/<path>.prefab.json holds, for a
 // prefab whose wiring lives only in its data, its objects by path with their active state, components and fields.
-// A field names an object of the prefab by path (its component of the field's type), an asset (a sprite...) by its
-// name, an array or list field a list of those; a UnityEvent field names "path:Method" (or "path:Method:argPath"), a
-// persistent call as the engine's inspector sets it; a serializable class field gives its fields, and a field of
-// another type (a string, a number) takes its value as written. Everything else stays a blank placeholder.
+// A field names an object of the prefab by path (its component of the field's type), an array or list field a list
+// of paths (a list of assets such as sprites gets one blank asset a path; a list of numbers is taken as it is); a
+// UnityEvent field names "path:Method" or "path:Method:argument" (a number, true/false, or an object of the prefab by
+// path), or a list of those, persistent calls as the engine's inspector sets them: on the first component of that
+// object with the method, else on the GameObject (SetActive), with the event's own arguments or the fixed one; a string
+// field takes its text, a number or true/false field its value; a field of a serializable class takes an object of
+// its own fields, a list of such classes a list of such objects. Everything else stays a blank placeholder.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -35,65 +38,76 @@ namespace UnityEngine
             }
             foreach (var (c, fields) in made)
             {
-                foreach (var (fieldName, value) in fields)
-                {
-                    FieldInfo f = Field(c.GetType(), fieldName);
-                    f.SetValue(c, Value(root, f.FieldType, value, f.GetValue(c)));
-                }
+                SetFields(root, c, fields);
                 EngineLoop.Fill(c);
             }
             return root;
         }
 
-        static FieldInfo Field(Type t, string name)
+        static void SetFields(GameObject root, object c, JObject fields)
         {
-            FieldInfo f = null;
-            for (; f == null && t != null; t = t.BaseType) f = t.GetField(name, Fields | BindingFlags.DeclaredOnly);
-            return f;
-        }
-
-        // What a field of type t holds by its data v: a persistent call "path:Method" (or "path:Method:argPath", the
-        // call's object argument), a list, an object of the prefab by path (its component of type t), an asset by
-        // name, a serializable class by its fields (or properties), or a plain value.
-        static object Value(GameObject root, Type t, JToken v, object current)
-        {
-            if (typeof(UnityEventBase).IsAssignableFrom(t))
+            foreach (var (fieldName, value) in fields)
             {
-                var e = (UnityEventBase)(current ?? Activator.CreateInstance(t));
-                if (v.Type != JTokenType.String) return e;
-                string[] target = ((string)v).Split(':');
-                var go = (GameObject)Find(root, target[0], typeof(GameObject));
-                var c = go.m_comps.First(x => x.GetType().GetMethod(target[1], Fields) != null);
-                var arg = target.Length > 2 ? Find(root, target[2], c.GetType().GetMethod(target[1], Fields).GetParameters()[0].ParameterType) : null;
-                e.AddPersistent(c, target[1], (Object)arg);
-                return e;
-            }
-            if (v is JArray items)
-            {
-                var element = t.IsArray ? t.GetElementType() : t.GetGenericArguments()[0];
-                var array = Array.CreateInstance(element, items.Count);
-                for (int i = 0; i < items.Count; i++) array.SetValue(Value(root, element, items[i], null), i);
-                return t.IsArray ? array : Activator.CreateInstance(t, array);
-            }
-            if (typeof(Object).IsAssignableFrom(t))
-                return t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t) ? Find(root, (string)v, t) : Resources.BlankAsset(t, (string)v);
-            if (v is JObject members)
-            {
-                var o = current ?? Activator.CreateInstance(t, true);
-                foreach (var (name, m) in members)
+                FieldInfo f = null;
+                for (var t = c.GetType(); f == null; t = t.BaseType) f = t.GetField(fieldName, Fields | BindingFlags.DeclaredOnly);
+                if (typeof(UnityEventBase).IsAssignableFrom(f.FieldType))
                 {
-                    var f = Field(t, name);
-                    if (f != null) f.SetValue(o, Value(root, f.FieldType, m, f.GetValue(o)));
-                    else t.GetProperty(name).SetValue(o, m.ToObject(t.GetProperty(name).PropertyType));
+                    var e = (UnityEventBase)(f.GetValue(c) ?? Activator.CreateInstance(f.FieldType));
+                    foreach (var call in value is JArray calls ? calls.Select(x => (string)x) : new[] { (string)value })
+                    {
+                        string[] t = call.Split(':', 3);
+                        var go = (GameObject)Find(root, t[0], typeof(GameObject));
+                        object argument = t.Length < 3 ? null : int.TryParse(t[2], out _) || bool.TryParse(t[2], out _) ? t[2] : Find(root, t[2], typeof(GameObject));
+                        e.AddPersistent((Object)go.m_comps.FirstOrDefault(x => x.GetType().GetMethods(Fields).Any(m => m.Name == t[1])) ?? go, t[1], argument);
+                    }
+                    f.SetValue(c, e);
+                    continue;
                 }
-                return o;
+                if (f.FieldType == typeof(string)) { f.SetValue(c, (string)value); continue; }
+                if (value is JObject nested)
+                {
+                    var o = f.GetValue(c) ?? Activator.CreateInstance(f.FieldType);
+                    SetFields(root, o, nested);
+                    f.SetValue(c, o);
+                    continue;
+                }
+                if (value is JArray objects && objects.Count > 0 && objects[0] is JObject && !Element(f.FieldType).IsValueType)
+                {
+                    var array = Array.CreateInstance(Element(f.FieldType), objects.Count);
+                    for (int i = 0; i < objects.Count; i++)
+                    {
+                        var o = Activator.CreateInstance(Element(f.FieldType));
+                        SetFields(root, o, (JObject)objects[i]);
+                        array.SetValue(o, i);
+                    }
+                    f.SetValue(c, f.FieldType.IsArray ? array : Activator.CreateInstance(f.FieldType, array));
+                    continue;
+                }
+                if (value is JArray values && values.Count > 0 && values[0].Type != JTokenType.String)
+                {
+                    f.SetValue(c, values.ToObject(f.FieldType));
+                    continue;
+                }
+                if (value is JArray paths)
+                {
+                    var element = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType.GetGenericArguments()[0];
+                    var items = paths.Select(p => Find(root, (string)p, element)).ToArray();
+                    var array = Array.CreateInstance(element, items.Length);
+                    Array.Copy(items, array, items.Length);
+                    f.SetValue(c, f.FieldType.IsArray ? array : Activator.CreateInstance(f.FieldType, array));
+                    continue;
+                }
+                if (value.Type != JTokenType.String) { f.SetValue(c, value.ToObject(f.FieldType)); continue; }
+                f.SetValue(c, Find(root, (string)value, f.FieldType));
             }
-            return v.ToObject(t);
         }
 
-        // The object at path in the prefab, or its component of type t.
+        static Type Element(Type list) => list.IsArray ? list.GetElementType() : list.GetGenericArguments()[0];
+
+        // The object at path in the prefab, or its component of type t; an asset (a sprite...) is a blank one of that name.
         static object Find(GameObject root, string path, Type t)
         {
+            if (t != typeof(GameObject) && !typeof(Component).IsAssignableFrom(t)) return Resources.BlankAsset(t, path);
             var go = path.Length == 0 ? root : root.transform.Find(path).gameObject;
             return t == typeof(GameObject) ? go : go.GetComponent(t);
         }

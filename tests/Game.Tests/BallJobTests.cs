@@ -10,7 +10,7 @@ public class BallJobTests
     const string Money = "Canvas/UIRoot/Layer_Fifth/MainStageUI/GameInfoUI/Money";
     const string Box = "Canvas/UIRoot/Layer_MessageBox/MessageBoxUI/TransformPanel/SystemWindow/MessageWindow";
 
-    const string Tile = "tap Canvas/UIRoot/Layer_Fifth/MainStageUI/Grid/BALL/m_EnterBtn";
+    const string Tile = "tap Canvas/UIRoot/Layer_Fifth/MainStageUI/Grid/BALL/Game";
 
     // From the seat list into BALL at its n-th machine.
     static string[] Sit(int n) => new[]
@@ -22,7 +22,7 @@ public class BallJobTests
     // then its new data (what the screen shows once it has come).
     static string[] Leave(string choice, string shown) => new[]
     {
-        "tap Canvas/UIRoot/Layer_Fifth/MainStageUI/GameInfoUI/LobbyReturn", "until 5 Keep seat", $"tap {Box}#2/ButtonS/{choice}", "until 10 SeatListEntry", $"until 5 {shown}",
+        "tap Canvas/UIRoot/Layer_Fifth/MainStageUI/GameInfoUI/LobbyReturn", "until 5 Keep seat", $"tap {Box}/ButtonS/{choice}", "until 10 SeatListEntry", $"until 5 {shown}",
     };
 
     // The last print of `tree <path>` whose last name is name (up to the next line that is not indented).
@@ -42,18 +42,29 @@ public class BallJobTests
         first.Player = state.AddCharacter(state.Accounts.Single(a => a.Name == "newbie01"), "Rival", false, "head2");
         GameServer.Character player = state.FindCharacter(c => c.Name == "Player01");
 
+        GameServer.Machine machine = state.Machines("BALL", null)[2];
         var output = run.Run(PlayerRun.EnterLobby().Concat(new[]
         {
             Tile, "until 5 SeatListEntry", $"tap {Seats}/Seats/Content/SeatListEntry(Clone)#1", $"tree {Seats}", $"tap {Seats}/SeatHistory/CloseBtn",
         }).Concat(Sit(3)).Concat(new[]
         {
             $"tap {Ball}/Buttons/Bet", $"tap {Ball}/Buttons/Spin", "until 30 BonusCount \"1\"", $"tap {Ball}/Buttons/GetScore", "wait 2",
-            $"tap {Ball}/Buttons/Spin", "until 30 BonusCount \"2\"", $"tap {Ball}/Buttons/GetScore", "wait 2", $"tree {Money}",
+            $"tap {Ball}/Buttons/Spin", "until 30 BonusCount \"2\"", $"tap {Ball}/Buttons/GetScore", "wait 2",
             $"tap {Ball}/Buttons/AutoPlay", "type Canvas/UIRoot/Layer_Second/AutoPlayUI/AutoRound/InputField 5",
-            "tap Canvas/UIRoot/Layer_Second/AutoPlayUI/StartBtn", "until 30 BonusCount \"3\"", $"tap {Ball}/Buttons/StopAutoPlay", "wait 4",
-            $"tap {Ball}/Buttons/History", "until 5 MagicRecord", "tree Canvas/UIRoot/Layer_Second/MagicRecord",
-            "tap Canvas/UIRoot/Layer_Second/MagicRecord/CloseBtn", $"tree {Money}",
-        }).Concat(Leave("Button_Right", "Rival")).Append("tree").ToArray());
+            "tap Canvas/UIRoot/Layer_Second/AutoPlayUI/StartBtn", "until 30 BonusCount \"3\"", $"tap {Ball}/Buttons/StopAutoPlay",
+        }).ToArray(), _ =>
+        {
+            // Once the server has the stop of auto-play, the screen is to show its coins.
+            lock (state)
+            {
+                if (machine.Days.Count == 0 || machine.Days[0].Spins < 3 || player.AutoSpin != null) return null;
+                return new[]
+                {
+                    $"until 20 txt \"{player.Gold:N0}\"", "wait 1", $"tree {Money}", $"tap {Ball}/Buttons/History", "until 5 MagicRecord",
+                    "tree Canvas/UIRoot/Layer_Second/MagicRecord", "tap Canvas/UIRoot/Layer_Second/MagicRecord/CloseBtn",
+                }.Concat(Leave("Button_Right", "Rival")).Append("tree").ToArray();
+            }
+        });
 
         // The rival's machine shows as taken, and its detail offers no way in.
         var list = Screen(output, "SeatListUI");
@@ -61,7 +72,7 @@ public class BallJobTests
         Assert.DoesNotContain("EnterBtn", list.Substring(list.IndexOf("SeatHistory")));
         // Three spins of one bet each (two by hand, one in auto-play before it was stopped): the coins shown and the
         // machine's history of today follow the server's coins, bets and wins.
-        GameServer.Day today = state.Machines("BALL", null)[2].Days[0];
+        GameServer.Day today = machine.Days[0];
         Assert.Equal(3, today.Spins);
         Assert.Equal(3 * run.Server.Settings.BallOneBet, today.Bet);
         Assert.Equal(run.Server.Settings.Gold - today.Bet + today.Payout, player.Gold);
@@ -72,7 +83,7 @@ public class BallJobTests
         Assert.Contains($"TotalScore \"{today.Payout:N0}\"", history);
         Assert.Null(player.AutoSpin);
         // Leaving freed the seat and went back to the seat list.
-        Assert.Null(state.Machines("BALL", null)[2].Player);
+        Assert.Null(machine.Player);
         var screen = PlayerRun.LastScreen(output);
         Assert.Contains("SeatListUI", screen);
         Assert.DoesNotContain("BallUI", screen);

@@ -41,6 +41,8 @@ namespace UnityEngine.Events
                     .Where(x => x.Name == p.method && x.GetParameters().Length <= n).OrderByDescending(x => x.GetParameters().Length).First();
                 var ps = m.GetParameters();
                 object argument = p.argument is string text ? Convert.ChangeType(text, ps[0].ParameterType, System.Globalization.CultureInfo.InvariantCulture) : p.argument;
+                // An object argument is that GameObject's component of the parameter's type where the method takes one.
+                if (argument is GameObject g && typeof(Component).IsAssignableFrom(ps[0].ParameterType)) argument = g.GetComponent(ps[0].ParameterType);
                 m.Invoke(p.target, ps.Length == 0 ? null : p.argument == null ? args : new[] { argument });
             }
         }

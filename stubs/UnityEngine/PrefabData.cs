@@ -5,8 +5,8 @@
 // UnityEvent field names "path:Method" or "path:Method:argument" (a number, true/false, or an object of the prefab by
 // path), or a list of those, persistent calls as the engine's inspector sets them: on the first component of that
 // object with the method, else on the GameObject (SetActive), with the event's own arguments or the fixed one; a string
-// field takes its text; a field of a serializable class takes an object of its own fields. Everything else stays a
-// blank placeholder.
+// field takes its text, a number or true/false field its value; a field of a serializable class takes an object of
+// its own fields, a list of such classes a list of such objects. Everything else stays a blank placeholder.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -71,6 +71,18 @@ namespace UnityEngine
                     f.SetValue(c, o);
                     continue;
                 }
+                if (value is JArray objects && objects.Count > 0 && objects[0] is JObject && !Element(f.FieldType).IsValueType)
+                {
+                    var array = Array.CreateInstance(Element(f.FieldType), objects.Count);
+                    for (int i = 0; i < objects.Count; i++)
+                    {
+                        var o = Activator.CreateInstance(Element(f.FieldType));
+                        SetFields(root, o, (JObject)objects[i]);
+                        array.SetValue(o, i);
+                    }
+                    f.SetValue(c, f.FieldType.IsArray ? array : Activator.CreateInstance(f.FieldType, array));
+                    continue;
+                }
                 if (value is JArray values && values.Count > 0 && values[0].Type != JTokenType.String)
                 {
                     f.SetValue(c, values.ToObject(f.FieldType));
@@ -85,9 +97,12 @@ namespace UnityEngine
                     f.SetValue(c, f.FieldType.IsArray ? array : Activator.CreateInstance(f.FieldType, array));
                     continue;
                 }
+                if (value.Type != JTokenType.String) { f.SetValue(c, value.ToObject(f.FieldType)); continue; }
                 f.SetValue(c, Find(root, (string)value, f.FieldType));
             }
         }
+
+        static Type Element(Type list) => list.IsArray ? list.GetElementType() : list.GetGenericArguments()[0];
 
         // The object at path in the prefab, or its component of type t; an asset (a sprite...) is a blank one of that name.
         static object Find(GameObject root, string path, Type t)

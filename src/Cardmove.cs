@@ -53,13 +53,15 @@ public class Cardmove : MonoBehaviour, IPointerClickHandler
         transform.DOLocalRotate(new Vector3(0, 0, 180), TurnTime).SetDelay(delay).OnComplete(() => IsPlaying = false);
     }
 
-    // The picked card's outro with its prize: it turns face down again, then done runs.
+    // The picked card's outro with its prize: it turns face down again and leaves the table (the next
+    // deal and the count of cards taken go by the cards still active), then done runs.
     public void CardOut(System.Action done, SSimpleItem item)
     {
         IsPlaying = true;
         transform.DOLocalRotate(Vector3.zero, TurnTime).SetDelay(ShowTime).OnComplete(() =>
         {
             IsPlaying = false;
+            gameObject.SetActive(false);
             done();
         });
     }
@@ -69,12 +71,12 @@ public class Cardmove : MonoBehaviour, IPointerClickHandler
         Click(true);
     }
 
-    // A player's pick needs the picking turn and enough vouchers. The drawn item is shown on this
-    // card under the mask, then the other cards are turned over.
+    // A player's pick needs the picking turn, once the paid draw has dealt the cards face down. The
+    // drawn item is shown on this card under the mask, then the other cards are turned over.
     public void Click(bool check)
     {
         QuanotraController controller = Controller;
-        if (check && (IsPlaying || !controller.IsCardCanClick || !controller.IsChoseCard || !controller.IsVoucherEnough()))
+        if (check && (IsPlaying || !controller.IsChoseCard))
             return;
         controller.IsCardCanClick = false;
         controller.CardCilck(this, () =>

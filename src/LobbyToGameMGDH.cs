@@ -15,6 +15,15 @@ public class LobbyToGameMGDH : LobbyToGameNormal
         UIManager.instance.ShowUI<GameLvUI>((Action<string>)SelectHall);
     }
 
+    /// <summary>
+    /// A kept seat: its hall is the one the kept seat data names (ReturnGame sets it as the game type).
+    /// </summary>
+    public override void In(string seatId, int hall)
+    {
+        GetSeatListData().hall = User.instance.GameType;
+        base.In(seatId, hall);
+    }
+
     void SelectHall(string hall)
     {
         GetSeatListData().hall = hall;

@@ -233,7 +233,12 @@ public class SeatListData
             case "FRUIT": Do水果拉霸(null); break;
             case "LNSN": DoLNSN(null); break;
             case "DOGGY": Do狗狗彩金(null); break;
-            case "MGDH": DoSeat(MGDHRollback); break;
+            case "MGDH":
+                // The rollback request names the seat; its reply is what MGDHRollback resumes (nothing, between hands).
+                CMGDHGameRollbackRequest rollback = new CMGDHGameRollbackRequest();
+                rollback.setSeatId(seatId);
+                MessageHandler.instance.send(MessageTypeID.C_MGDH_GAME_ROLL_BACK, MessageTypeID.S_MGDH_GAME_ROLL_BACK, rollback, MGDHRollback, null, true);
+                break;
             case "PACHISLOT":
                 Do3DSeat((o) =>
                 {

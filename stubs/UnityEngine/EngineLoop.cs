@@ -113,12 +113,22 @@ namespace UnityEngine
             finally { s_fill--; }
         }
 
+        // A game script of this type that the object or one above it holds (a part's "main" controller is its owner's,
+        // not a new one), looked up without adding anything to a placeholder.
+        static Component Above(Type t, GameObject owner)
+        {
+            if (t.Assembly == typeof(Object).Assembly) return null;
+            for (var tr = owner.transform; tr != null; tr = tr.parent)
+                foreach (var c in tr.gameObject.m_comps) if (t.IsInstanceOfType(c)) return c;
+            return null;
+        }
+
         static object BlankFor(Type t, string name, GameObject owner)
         {
             if (t.IsArray) return typeof(Object).IsAssignableFrom(t.GetElementType()) ? Array.CreateInstance(t.GetElementType(), 0) : null;
             if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return typeof(Object).IsAssignableFrom(t.GetGenericArguments()[0]) ? Activator.CreateInstance(t) : null;
             if (t == typeof(GameObject)) return Blank(name, owner.transform);
-            if (typeof(Component).IsAssignableFrom(t)) return t.IsAbstract ? null : Blank(name, owner.transform).GetComponent(t);
+            if (typeof(Component).IsAssignableFrom(t)) return Above(t, owner) ?? (t.IsAbstract ? null : Blank(name, owner.transform).GetComponent(t));
             if (!typeof(Object).IsAssignableFrom(t) || t.IsAbstract || t == typeof(Object)) return null;
             return typeof(ScriptableObject).IsAssignableFrom(t) ? Resources.Load(t.Name, t) : Resources.BlankAsset(t, name);
         }

@@ -563,7 +563,7 @@ namespace GameServer
                 tile = h.LastDrop;
                 hand = With(h.Hands[winner], tile);
             }
-            else if (h != null && h.Step == MgdhStep.Haidi && h.Haidi != null && h.Haidi.Contains(Field<int>(o, "paiId")))
+            else if (h != null && h.Step == MgdhStep.Haidi && h.Haidi != null && h.Haidi.IndexOf(Field<int>(o, "paiId")) is int pick && pick >= 0 && pick < 3)
             {
                 winner = 0;
                 tile = Field<int>(o, "paiId");
@@ -595,8 +595,9 @@ namespace GameServer
             return Make<SMGDHGameDrawResponse>("errorCode", OK, "aihandPai", new List<int>(h.Hands[1]), "isAITing", h.Ready[1], "isPlayerTine", h.Ready[0]);
         }
 
-        /// <summary>The ready player's last chance after a draw game: three picks from the wall's next tiles; the first
-        /// that completes the hand wins (hupai type 1 at its pick), else none does (type 0).</summary>
+        /// <summary>The ready player's last chance after a draw game: the chance board's ten tiles are the wall's next ten,
+        /// the player's three picks its first three; the first of those that completes the hand wins (hupai type 1 at
+        /// its pick), else none does (type 0).</summary>
         private static object MgdhHaidi(Session s, object o)
         {
             MgdhHand h = MgdhHandOf(s, MgdhStep.Haidi);
@@ -604,8 +605,8 @@ namespace GameServer
             {
                 return Make<SMGDHGameHaiDiLaoYueResponse>("errorCode", (int)MessageErrorCode.GAME_STAT_ERROR);
             }
-            h.Haidi = h.Wall.Take(3).ToList();
-            int index = h.Haidi.FindIndex(t => MGDH_Utility.IsHuPai(With(h.Hands[0], t)));
+            h.Haidi = h.Wall.Take(10).ToList();
+            int index = h.Haidi.FindIndex(0, 3, t => MGDH_Utility.IsHuPai(With(h.Hands[0], t)));
             if (index < 0)
             {
                 h.Step = MgdhStep.Over;

@@ -1,0 +1,190 @@
+using System.Linq;
+using System.Text.RegularExpressions;
+using Xunit;
+
+// The table games with routes of their own, from their lobby tiles: mahjong (MGDH) against the server's seat, and the
+// card draw (QUANOTRA) with its vouchers.
+public class TableGames2JobTests
+{
+    const string Last = "Canvas/UIRoot/Layer_Last";
+    const string Mgdh = Last + "/MGDH_UI";
+    const string Panel = Mgdh + "/GameRoot/MGDH_Panel(Clone)";
+    const string Quanotra = Last + "/QuanotraUI";
+    const string Box = "Canvas/UIRoot/Layer_MessageBox/MessageBoxUI/TransformPanel/SystemWindow/MessageWindow";
+    const string LobbyReturn = "tap Canvas/UIRoot/Layer_Fifth/MainStageUI/GameInfoUI/LobbyReturn";
+
+    static string Text(string screen, string name) => Regex.Match(screen, "\n *" + Regex.Escape(name) + " \"([^\"]*)\"").Groups[1].Value;
+
+    // The last print of `tree <path>` whose last name is name (up to the next line that is not indented).
+    static string Screen(string output, string name)
+    {
+        var tree = ("\n" + output).Substring(("\n" + output).LastIndexOf("\n" + name + "\n") + 1);
+        var end = Regex.Match(tree, "\n[^ ]");
+        return end.Success ? tree.Substring(0, end.Index) : tree;
+    }
+
+    // From the lobby to the mahjong table of the standard hall's second seat.
+    static readonly string[] SitAtMahjong =
+    {
+        "tap Canvas/UIRoot/Layer_Fifth/MainStageUI/Grid/MGDH/Game", "until 5 NORMAL", $"tap {Last}/GameLvUI/NORMAL", "until 5 SeatListEntry",
+        $"tap {Last}/SeatListUI/Seats/Content/SeatListEntry(Clone)#2", $"tap {Last}/SeatListUI/SeatHistory/State/EnterBtn", "until 10 MGDH_UI", "wait 1",
+    };
+
+    [Fact]
+    public void PlayMahjong()
+    {
+        using var run = new PlayerRun();
+        GameServer.State state = run.Server.State;
+        GameServer.Machine machine = state.Machines("MGDH", "NORMAL")[1];
+        GameServer.Character player = state.FindCharacter(c => c.Name == "Player01");
+        int winning = -1;
+        var output = run.Run(PlayerRun.EnterLobby().Concat(new[]
+        {
+            // The high roller hall wants more coins than the player has.
+            "tap Canvas/UIRoot/Layer_Fifth/MainStageUI/Grid/MGDH/Game", "until 5 RICH", $"tap {Last}/GameLvUI/RICH", "until 5 Buy coins",
+            $"tree {Box}", $"tap {Box}/ButtonS/Button_Right",
+        }).Concat(SitAtMahjong.Skip(2)).Concat(new[] { $"tap {Mgdh}/BetMenu/BetBtn", $"tap {Mgdh}/BetMenu/StartBtn", "until 15 EnterTile" }).ToArray(), _ =>
+        {
+            lock (state)
+            {
+                var hand = state.MgdhTable(machine).Hand;
+                if (hand == null || hand.Step != GameServer.MgdhStep.Change) return null;
+                // The deal as the hand needs it: the server's seat holds four triplets and a single tile, whose mate is the
+                // wall's third tile (after the player's swap and draw), the server's first draw.
+                var pool = hand.Hands[1].Concat(hand.Wall.Skip(2)).ToList();
+                var kinds = pool.GroupBy(t => t).Where(g => g.Count() >= 3).Select(g => g.Key).Take(5).ToList();
+                winning = kinds[4];
+                var held = kinds.Take(4).SelectMany(k => Enumerable.Repeat(k, 3)).Append(winning).ToList();
+                held.Append(winning).ToList().ForEach(t => pool.Remove(t));
+                hand.Hands[1] = held.OrderBy(t => t).ToList();
+                hand.Wall = hand.Wall.Take(2).Append(winning).Concat(pool).ToList();
+                // The player swaps its first tile, then discards another by hand.
+                int swapped = hand.Hands[0][0];
+                int discarded = hand.Hands[0].First(t => t != swapped && t != winning);
+                return new[]
+                {
+                    $"tap {Panel}/PlayerSide/Mahjong_Player(Clone)_{swapped}/buttonObj", $"tap {Panel}/PlayerSide_front/EnterTile",
+                    "wait 3", $"tap {Panel}/PlayerSide/Mahjong_Player(Clone)_{discarded}/buttonObj", "until 20 Count \"", "wait 1",
+                    $"tree {Panel}", "until 20 LobbyReturn", "wait 1",
+                    // Auto-play on, and off again before its next hand.
+                    $"tap {Mgdh}/BetMenu/AutoPlayBtn/AutoPlay", "until 5 ManualPlay", $"tap {Mgdh}/BetMenu/AutoPlayBtn/ManualPlay", "wait 1",
+                    $"tree {Mgdh}/BetMenu", $"tap {Mgdh}/BetMenu/RecordBtn", "until 5 MgdhRecordUI", "tree Canvas/UIRoot/Layer_Second/MgdhRecordUI",
+                    "tap Canvas/UIRoot/Layer_Second/MgdhRecordUI/CloseBtn", LobbyReturn, "until 5 Leave", $"tap {Box}/ButtonS/Button_Right",
+                    "until 10 GameLvUI", "wait 1", "tree",
+                };
+            }
+        });
+
+        Assert.Contains("You do not have enough coins for this bet. Buy coins?", Screen(output, "MessageWindow"));
+        // A hand at three times the standard hall's 100: the player's swap and its discard, then the server's seat won
+        // with the tile it drew; the result board, the coins and the table's record follow what the server settled.
+        var panel = Screen(output, "MGDH_Panel(Clone)");
+        var board = panel.Substring(panel.IndexOf("ResultBoard"));
+        Assert.Contains("NPCWinFlag", board);
+        Assert.DoesNotContain("PlayerWinFlag", board);
+        Assert.Equal("0", Text(board, "Count"));
+        Assert.Contains("NPCHu\n", panel);
+        var shown = Regex.Matches(panel.Substring(panel.IndexOf("  NPCSide\n")), "(?m)^    Mahjong_Player\\(Clone\\)_(\\d+)$").Select(m => int.Parse(m.Groups[1].Value));
+        Assert.Equal(13, shown.Count());
+        Assert.Equal(1, shown.Count(t => t == winning));
+        GameServer.Day today = machine.Days[0];
+        Assert.Equal(1, today.Spins);
+        Assert.Equal(300, today.Bet);
+        Assert.Equal(0, today.Payout);
+        Assert.Equal(run.Server.Settings.Gold - 300, player.Gold);
+        Assert.Equal($"{player.Gold:N0}", Text(PlayerRun.LastScreen(output), "txt"));
+        Assert.Contains("AutoPlay\n", Screen(output, "BetMenu"));
+        Assert.False(state.MgdhTable(machine).AutoPlay);
+        var record = Screen(output, "MgdhRecordUI");
+        var row = record.Substring(record.IndexOf("RightItem (0)"));
+        Assert.Equal("1", Text(row, "Text (1)"));
+        Assert.Equal("300", Text(row, "Text (2)"));
+        Assert.Equal("0", Text(row, "Text (3)"));
+        // Leaving freed the seat and went back to the halls.
+        Assert.Null(machine.Player);
+        var halls = PlayerRun.LastScreen(output);
+        Assert.Contains("GameLvUI", halls);
+        Assert.DoesNotContain("MGDH_UI", halls);
+    }
+
+    [Fact]
+    public void KeptMahjongSeatIsOfferedAtTheNextLoginAndResumesThroughTheRollback()
+    {
+        using var run = new PlayerRun();
+        GameServer.Machine machine = run.Server.State.Machines("MGDH", "NORMAL")[1];
+        run.Run(PlayerRun.EnterLobby().Concat(SitAtMahjong).Concat(new[]
+        {
+            LobbyReturn, "until 5 Keep the seat", $"tap {Box}/ButtonS/Button_Left", "until 10 GameLvUI", "wait 1",
+        }).ToArray());
+        Assert.True(machine.Kept);
+
+        var output = run.Run(PlayerRun.LogIn("player01", "pass1234").SkipLast(1).Concat(new[]
+        {
+            "until 10 Grid0", "tap Canvas/UIRoot/Layer_Third/SelectPlayerUI/PlayerList/GridGroup/Grid0", "until 30 Go back", $"tree {Box}",
+            $"tap {Box}/ButtonS/Button_Left", "until 20 MGDH_UI", "wait 1", "tree",
+        }).ToArray());
+        Assert.Equal("You kept a seat in Mahjong (Standard hall, table 2). Go back to it?", Text(Screen(output, "MessageWindow"), "Message"));
+        var table = PlayerRun.LastScreen(output);
+        Assert.Equal("2", Text(table, "RoomID"));
+        Assert.Equal("Standard hall", Text(table, "RoomType"));
+        Assert.Equal("200", Text(table, "BetMoney"));
+        Assert.False(machine.Kept);
+        Assert.Equal("Player01", machine.Player.Name);
+        Assert.Empty(machine.Player.Kept);
+    }
+
+    [Fact]
+    public void PlayQuanotra()
+    {
+        using var run = new PlayerRun();
+        GameServer.State state = run.Server.State;
+        GameServer.Character player = state.FindCharacter(c => c.Name == "Player01");
+        string hall = Last + "/QuanotraHallUI/Halls";
+        int Prizes() => player.Items.Where(i => !i.itemId.StartsWith("QUANOTRA")).Sum(i => i.count);
+        int before = Prizes();
+        var output = run.Run(PlayerRun.EnterLobby().Concat(new[]
+        {
+            "tap Canvas/UIRoot/Layer_Fifth/MainStageUI/Grid/QUANOTRA/Game", "until 5 HALL_100", "wait 1", $"tree {hall}", $"tap {hall}/HALL_1000",
+            $"tap {hall}/HALL_100", "until 10 QuanotraUI", "wait 2",
+            // No vouchers yet: the draw offers the shop, which buys five.
+            $"tap {Quanotra}/Buttons/Exchange", "until 5 Buy vouchers", $"tap {Box}/ButtonS/Button_Left", "wait 1",
+            $"type {Quanotra}/Shop/Count 5", $"tap {Quanotra}/Shop/Buy", "until 3 Button_YES", $"tap {Box}/ButtonS/Button_YES", "until 5 Voucher \"5\"",
+            // A draw of a new round for one voucher, the pick turned over; again in this round for two.
+            $"tap {Quanotra}/Buttons/Exchange", "until 10 PickMessage", $"tap {Quanotra}/Cards/Card3", "until 10 PayNum \"2\"", "wait 1",
+            $"tap {Quanotra}/Record/PersonalTab", $"tap {Quanotra}/Buttons/Restart", "until 3 RestartMessage", $"tap {Quanotra}/RestartMessage/Yes",
+            "until 15 PickMessage", $"tap {Quanotra}/Cards/Card5", "until 10 PayNum \"4\"", "wait 1", $"tree {Quanotra}",
+            // A new round lays out twelve cards again; the hall's record shows what was won in it.
+            $"tap {Quanotra}/Buttons/NextExchange", "until 10 PayNum \"1\"", "wait 4", $"tap {Quanotra}/Record/HallTab", $"tree {Quanotra}",
+            LobbyReturn, "until 5 Leave", $"tap {Box}/ButtonS/Button_Right", "until 10 QuanotraHallUI", "wait 1", "tree",
+        }).ToArray());
+
+        // The player's level (50) does not open the 1000 hall.
+        var halls = Screen(output, "Halls");
+        Assert.Contains("HALL_1000 [disabled]", halls);
+        Assert.Equal("Needs level 60", Text(halls.Substring(halls.IndexOf("HALL_1000")), "Text"));
+        Assert.DoesNotContain("HALL_500 [disabled]", halls);
+        Assert.Equal("Top prize: 5,000 coins", Text(halls.Substring(halls.IndexOf("HALL_100")), "Info"));
+        // Five vouchers for 500 coins; the draws took one, then two; the prizes went to the item box.
+        Assert.Equal(run.Server.Settings.Gold - 500, player.Gold);
+        Assert.Equal(2, player.Items.Single(i => i.itemId == "QUANOTRA_VOUCHER_100").count);
+        var drawn = Screen(output.Substring(0, output.LastIndexOf("\nQuanotraUI\n")), "QuanotraUI");
+        Assert.Equal("2", Text(drawn, "Voucher"));
+        // The personal record lists the two draws; each prize is in the item box and in the hall's record.
+        var lines = Text(drawn.Substring(drawn.IndexOf("Personal\n")), "Text").Split("\\n");
+        Assert.Equal(2, lines.Length);
+        Assert.All(lines, l => Assert.StartsWith("You drew ", l));
+        int won = lines.Count(l => !l.Contains("No prize"));
+        Assert.Equal(won, Prizes() - before);
+        Assert.Equal(won, state.QuanotraRecords.TryGetValue("HALL_100", out var records) ? records.Count : 0);
+        var machine = state.Machines("QUANOTRA", "HALL_100")[0];
+        // After the new round: twelve cards, one voucher a draw; leaving goes back to the halls and frees the table.
+        var round = Screen(output, "QuanotraUI");
+        Assert.Equal(12, Regex.Matches(round, "(?m)^    Card\\d+$").Count);
+        Assert.Equal("1", Text(round, "PayNum"));
+        Assert.Contains("Exchange\n", round);
+        Assert.Equal(won, Regex.Matches(Text(round.Substring(round.IndexOf("    Hall\n")), "Text"), "Player01 drew ").Count);
+        Assert.Equal(12, state.QuanotraTable(machine).Cards.Count);
+        Assert.Null(machine.Player);
+        Assert.Contains("QuanotraHallUI", PlayerRun.LastScreen(output));
+    }
+}

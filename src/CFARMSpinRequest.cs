@@ -4,6 +4,11 @@ public class CFARMSpinRequest : SlotBasicGameMessageRequest
     private string itemSn;
     private FARMOption option;
 
+    public int getBetcount()
+    {
+        return betcount;
+    }
+
     public void setBetcount(int betcount)
     {
         this.betcount = betcount;
@@ -12,6 +17,11 @@ public class CFARMSpinRequest : SlotBasicGameMessageRequest
     public void setItemSn(string itemSn)
     {
         this.itemSn = itemSn;
+    }
+
+    public FARMOption getOption()
+    {
+        return option;
     }
 
     public void setOption(FARMOption option)

@@ -4,6 +4,11 @@ public class CWUKONGSpinRequest : SlotBasicGameMessageRequest
     private string itemSn;
     private WUKONGOption option;
 
+    public int getBetcount()
+    {
+        return betcount;
+    }
+
     public void setBetcount(int betcount)
     {
         this.betcount = betcount;
@@ -12,6 +17,11 @@ public class CWUKONGSpinRequest : SlotBasicGameMessageRequest
     public void setItemSn(string itemSn)
     {
         this.itemSn = itemSn;
+    }
+
+    public WUKONGOption getOption()
+    {
+        return option;
     }
 
     public void setOption(WUKONGOption option)

@@ -1,5 +1,9 @@
 public class FARMOption : SlotOptionBase
 {
+    public FARMOption()
+    {
+    }
+
     public FARMOption(AutoPlayData autoPlayData) : base(autoPlayData)
     {
     }

@@ -1,3 +1,6 @@
-public class SFARMDoSeatVerifyResponse
+/// <summary>
+/// FARM's seat verify reply: the base reply's screen, unfull count and item.
+/// </summary>
+public class SFARMDoSeatVerifyResponse : SlotGameDoSeatVerifyResponse
 {
 }

@@ -1,9 +1,11 @@
 using System.Collections;
 using System.Collections.Generic;
 
+/// <summary>
+/// A spin's result as WukongGameMain reads it: the screen, its lines, the scatter and the bonus they start, the win.
+/// </summary>
 public class SWUKONGSpinResponse : ISpinResponseHistory
 {
-    private int errorCode;
     private List<int> screensymbol;
     private WUKONGLineResult lineResult;
     private WUKONGScatter scatter;
@@ -11,11 +13,6 @@ public class SWUKONGSpinResponse : ISpinResponseHistory
     private string score;
     private int unfullCount;
     private WUKONGDayHistory history;
-
-    public int getErrorCode()
-    {
-        return errorCode;
-    }
 
     public List<int> getScreensymbol()
     {

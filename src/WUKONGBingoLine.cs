@@ -1,24 +1,12 @@
 using System.Collections.Generic;
 
-public class WUKONGBingoLine : ISlot.ILine
+/// <summary>
+/// A winning line: its id (1-based), how many cells from the left it takes, its pay and those cells.
+/// </summary>
+public class WUKONGBingoLine
 {
     public int lineID;
     public int count;
     public int score;
     public List<int> screenidx;
-
-    public int getCount()
-    {
-        return count;
-    }
-
-    public int getScore()
-    {
-        return score;
-    }
-
-    public List<int> GetScreenIdx()
-    {
-        return screenidx;
-    }
 }

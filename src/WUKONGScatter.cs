@@ -1,7 +1,6 @@
-using System.Collections.Generic;
-
+/// <summary>
+/// Sent when the scatters landed; the game plays their animation (it reads only that it is there).
+/// </summary>
 public class WUKONGScatter
 {
-    public int score;
-    public List<int> screenIDXs;
 }

@@ -31,6 +31,7 @@ public class WukongGameMain : MonoBehaviour
     public SlotMachineController slotMachine;
     public WukongSlotMachine m_slotMachine;
     public SetResult setResult;
+    public UnityEvent onAllStop;
     public WukongLine LineController;
     public WukongSymbolPool symbolPool;
     public WuKong_FiveDoorManager FiveDoor;
@@ -52,6 +53,11 @@ public class WukongGameMain : MonoBehaviour
         unbonusCount.text = seat.getUnfull().ToString();
         Temp_Screen = seat.getSymbol();
         slotMachine.SetScreen(Temp_Screen);
+    }
+
+    private void Start()
+    {
+        slotMenu.onAllstop = onAllStop.Invoke;
     }
 
     private void OnEnable()

@@ -134,6 +134,7 @@ namespace UnityEngine
                 case Object o: r = map.TryGetValue(o, out var m) ? m : o; return true;
                 case string: return true;
                 case Delegate: return false;
+                case Array a when a.Rank > 1: r = a.Clone(); return true;
                 case Array a:
                     var na = Array.CreateInstance(a.GetType().GetElementType(), a.Length);
                     for (int i = 0; i < a.Length; i++) if (CloneValue(a.GetValue(i), map, depth, out var e)) na.SetValue(e, i);
@@ -149,6 +150,13 @@ namespace UnityEngine
                 var nl = (IList)Activator.CreateInstance(t);
                 foreach (var e in (IList)v) if (CloneValue(e, map, depth, out var x)) nl.Add(x);
                 r = nl; return true;
+            }
+            // A dictionary (as Odin serializes one) is copied entry by entry.
+            if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(Dictionary<,>))
+            {
+                var nd = (IDictionary)Activator.CreateInstance(t);
+                foreach (DictionaryEntry e in (IDictionary)v) if (CloneValue(e.Value, map, depth, out var x)) nd[e.Key] = x;
+                r = nd; return true;
             }
             if (!t.IsDefined(typeof(SerializableAttribute), false) || t.Namespace?.StartsWith("System") == true || !t.IsValueType && t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes) == null) return false;
             r = Activator.CreateInstance(t, true);

@@ -7,6 +7,8 @@
 // object with the method, else on the GameObject (SetActive), with the event's own arguments or the fixed one; a string
 // field takes its text, a number or true/false field its value; a field of a serializable class takes an object of
 // its own fields, a list of such classes a list of such objects. Everything else stays a blank placeholder.
+// A field may also name another prefab by "@" and its resource path (an asset it refers to, as a ResourcePrefab's),
+// and a dictionary field (as Odin serializes one) takes an object of its keys with their values (paths or values).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -64,6 +66,14 @@ namespace UnityEngine
                     continue;
                 }
                 if (f.FieldType == typeof(string)) { f.SetValue(c, (string)value); continue; }
+                if (value is JObject entries && f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(Dictionary<,>))
+                {
+                    var d = (System.Collections.IDictionary)Activator.CreateInstance(f.FieldType);
+                    var kv = f.FieldType.GetGenericArguments();
+                    foreach (var (key, v) in entries) d[Convert.ChangeType(key, kv[0])] = v.Type == JTokenType.String ? Find(root, (string)v, kv[1]) : v.ToObject(kv[1]);
+                    f.SetValue(c, d);
+                    continue;
+                }
                 if (value is JObject nested)
                 {
                     var o = f.GetValue(c) ?? Activator.CreateInstance(f.FieldType);
@@ -108,7 +118,9 @@ namespace UnityEngine
         static object Find(GameObject root, string path, Type t)
         {
             if (t != typeof(GameObject) && !typeof(Component).IsAssignableFrom(t)) return Resources.BlankAsset(t, path);
-            var go = path.Length == 0 ? root : root.transform.Find(path).gameObject;
+            // "@<resource path>": another prefab (an asset the field refers to, as a ResourcePrefab's).
+            var go = path.StartsWith("@") ? (GameObject)Resources.Load(path.Substring(1), typeof(GameObject))
+                : path.Length == 0 ? root : root.transform.Find(path).gameObject;
             return t == typeof(GameObject) ? go : go.GetComponent(t);
         }
     }

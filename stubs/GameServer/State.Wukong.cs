@@ -1,0 +1,16 @@
+// The server stand-in's WUKONG state and settings (its replies: Replies.Wukong.cs).
+using System.Collections.Generic;
+
+namespace GameServer
+{
+    public partial class Character
+    {
+        public List<int> WukongBonus;   // the debug command's bonus for the next WUKONG spin: its door types (none: drawn)
+    }
+
+    public partial class Settings
+    {
+        public int WukongOneBet = 100;     // coins of one WUKONG bet (the client's WukongUI prefab data says the same)
+        public int WukongFreeSpins = 3;    // free spins of each door's free game
+    }
+}

@@ -28,10 +28,10 @@ public class Games6JobTests
         $"tap {Seats}/SeatHistory/State/EnterBtn", $"until 10 {ui.Substring(ui.LastIndexOf('/') + 1)}", "wait 1", $"tap {ui}/Buttons/Bet",
     };
 
-    // Two rounds of auto-play.
+    // Three rounds of auto-play.
     static string[] AutoPlay(string ui) => new[]
     {
-        $"tap {ui}/Buttons/AutoPlay", "type Canvas/UIRoot/Layer_Second/AutoPlayUI/AutoRound/InputField 2", "tap Canvas/UIRoot/Layer_Second/AutoPlayUI/StartBtn",
+        $"tap {ui}/Buttons/AutoPlay", "type Canvas/UIRoot/Layer_Second/AutoPlayUI/AutoRound/InputField 3", "tap Canvas/UIRoot/Layer_Second/AutoPlayUI/StartBtn",
     };
 
     // The machine's history, the coins (the game bar opened), then the way out: keep (Button_Left) or leave (Button_Right).
@@ -68,17 +68,14 @@ public class Games6JobTests
         GameServer.State state = run.Server.State;
         GameServer.Character player = state.FindCharacter(c => c.Name == "Player01");
         GameServer.Machine machine = state.Machines("WUKONG", null)[1];
-        var output = run.Run(PlayerRun.EnterLobby().Concat(Sit("WUKONG", Wukong, 2)).Concat(new[]
-        {
-            $"tap {Wukong}/Buttons/Spin", "until 20 Count \"1\"", "until 4 GetScore", $"tap {Wukong}/Buttons/GetScore", "wait 2",
-        }).Concat(AutoPlay(Wukong)).ToArray(), _ =>
+        var output = run.Run(PlayerRun.EnterLobby().Concat(Sit("WUKONG", Wukong, 2)).Concat(AutoPlay(Wukong)).ToArray(), _ =>
         {
             // Once the server has had the three spins and the end of auto-play, the last win waits to be taken.
             lock (state)
             {
                 if (machine.Days.Count == 0 || machine.Days[0].Spins < 3 || player.AutoSpin != null) return null;
             }
-            return new[] { "until 4 GetScore", $"tap {Wukong}/Buttons/GetScore", "wait 2" }.Concat(HistoryAndOut(Wukong, "Button_Right")).ToArray();
+            return new[] { "wait 1", $"tap {Wukong}/Buttons/GetScore", "wait 2" }.Concat(HistoryAndOut(Wukong, "Button_Right")).ToArray();
         });
 
         GameServer.Day today = machine.Days[0];
@@ -123,6 +120,64 @@ public class Games6JobTests
         Assert.Contains("Cards\n    TANGSANZANG", second);
         // The bonus starts a new count of spins without one, and the spin's whole win waits to be taken.
         var game = Screen(output, "WukongUI");
+        Assert.Contains("Unbonus\n      Count \"0\"", game);
+        Assert.Contains($"Score \"{today.Payout}\"", game);
+        Assert.Contains($"txt \"{player.Gold:N0}\"", Screen(output, "Money"));
+    }
+
+    [Fact]
+    public void PlayFarm()
+    {
+        using var run = new PlayerRun();
+        GameServer.State state = run.Server.State;
+        GameServer.Character player = state.FindCharacter(c => c.Name == "Player01");
+        GameServer.Machine machine = state.Machines("FARM", null)[2];
+        var output = run.Run(PlayerRun.EnterLobby().Concat(Sit("FARM", Farm, 3)).Concat(AutoPlay(Farm)).ToArray(), _ =>
+        {
+            lock (state)
+            {
+                if (machine.Days.Count == 0 || machine.Days[0].Spins < 3 || player.AutoSpin != null) return null;
+            }
+            return new[] { "wait 1", $"tap {Farm}/Buttons/GetScore", "wait 2" }.Concat(HistoryAndOut(Farm, "Button_Left")).ToArray();
+        });
+
+        GameServer.Day today = machine.Days[0];
+        Assert.Equal(3, today.Spins);
+        Assert.Equal(3 * run.Server.Settings.FarmOneBet, today.Bet);
+        Assert.Equal(run.Server.Settings.Gold - today.Bet + today.Payout, player.Gold);
+        AssertHistoryAndCoins(output, today, player);
+        // The kept seat shows as the player's in the seat list.
+        Assert.True(machine.Kept);
+        Assert.Equal(player, machine.Player);
+        var screen = PlayerRun.LastScreen(output);
+        Assert.Contains("nickname \"Player01\"", screen);
+        Assert.DoesNotContain("FarmUI", screen);
+    }
+
+    // Six stages with ways in a row (the debug command's) fill the energy and start the apple-tree free game: without a
+    // shake the tree gives the fewest free stages, which play; the spin's whole win goes to the coins.
+    [Fact]
+    public void FarmFullEnergyStartsTheAppleTreeFreeGame()
+    {
+        using var run = new PlayerRun();
+        GameServer.State state = run.Server.State;
+        GameServer.Character player = state.FindCharacter(c => c.Name == "Player01");
+        GameServer.Machine machine = state.Machines("FARM", null)[0];
+        var output = run.Run(PlayerRun.EnterLobby().Concat(Debug("farm free")).Concat(Sit("FARM", Farm, 1)).Concat(new[]
+        {
+            $"tap {Farm}/Buttons/Spin", "until 60 Introduction", $"tree {FarmGame}/Tree", $"tap {FarmGame}/Tree/Introduction/Start",
+            "until 40 FreeGameEnd", $"tree {FarmGame}", "until 20 GetScore", $"tree {Farm}", $"tap {Farm}/Buttons/GetScore", "wait 2",
+            "tap Canvas/UIRoot/Layer_Fifth/MarqueeUI/HideTopGroup/Hide&Open", "wait 1", $"tree {Lobby}/GameInfoUI/Money",
+        }).ToArray());
+
+        GameServer.Day today = machine.Days[0];
+        Assert.Equal(1, today.Spins);
+        Assert.Equal(1, today.Bonus);
+        Assert.Null(player.FarmFree);
+        Assert.Equal(run.Server.Settings.Gold - today.Bet + today.Payout, player.Gold);
+        Assert.Contains("The shaking starts in", Screen(output, "Tree"));
+        Assert.Contains("FreeGameEnd\n    Score", Screen(output, "FarmNormalGame(Clone)"));
+        var game = Screen(output, "FarmUI");
         Assert.Contains("Unbonus\n      Count \"0\"", game);
         Assert.Contains($"Score \"{today.Payout}\"", game);
         Assert.Contains($"txt \"{player.Gold:N0}\"", Screen(output, "Money"));

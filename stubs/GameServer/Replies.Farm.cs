@@ -8,7 +8,8 @@
 // spins; six stages with ways fill it and start the apple-tree free game. Its FarmFreeStages[1] free stages (stage 6
 // on) come with the spin; the red apples the player shakes down, sent back with the reply's order id, choose how many
 // of them play, at least FarmFreeStages[0] (3 and 20, as in FarmGameMain's own test reply). The stages' ways go to the
-// coins with the spin, the free stages' with the tree's reply.
+// coins with the spin, the free stages' with the tree's reply. "farm free" makes the next spin's stages draw screens
+// until they have ways, so that it reaches the free game.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -2,12 +2,14 @@
 // machine's history (C_WUKONG_HISTORY_DATA) and the debug command "wukong bonus [TYPE ...]".
 // A spin takes the bet (bet count times WukongOneBet) and draws a 5x3 screen (column by column, top cell first) of the
 // gods 1-6, the symbols 7-12, the wild 20 and the scatter 21. Its lines are MONSTER's 25 lines of the same 5x3 screen
-// (WUKONG's own line table lived only in its art): a line pays when its first symbol, with wilds standing in, runs
+// (WUKONG's own line table lived only in its prefab): a line pays when its first symbol, with wilds standing in, runs
 // three or more cells from the left, the bet times (cells - 2). Three or more scatters start the bonus: doors are
 // picked, each revealing a free game type (WukongGameMain.FreeGameType) until TANGSANZANG ends it; every other type
-// plays WukongFreeSpins free spins without scatters. FAIRY's lines are multiplied by 2-5 and BODHI's by 1-5 (the
-// multiplier art WUKONG has); ERLAN drops 1-5 wilds on random cells before each spin, BODHI makes the middle reel
-// wild. The free spins' lines make the bonus's score; the spin's win (its lines and the bonus) goes to the coins.
+// plays WukongFreeSpins free spins without scatters. FAIRY's lines are multiplied by 2-5 and BODHI's by 1-5
+// (Wukong_Multi's numbers start at 2 and at 1); ERLAN drops 1-5 wilds (Wukong_ERLAN's) on random cells before each
+// spin, BODHI makes the middle reel wild (its one wild frame). The free spins' lines make the bonus's score; the
+// spin's win (its lines and the bonus) goes to the coins. "wukong bonus" makes the next spin land three scatters, its
+// doors revealing the types named (else drawn).
 using System;
 using System.Collections.Generic;
 using System.Linq;

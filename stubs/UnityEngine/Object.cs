@@ -122,7 +122,9 @@ namespace UnityEngine
         static void CopyFields(object from, object to, Dictionary<Object, Object> map, int depth = 0)
         {
             foreach (var f in SerializedFields(from.GetType()))
-                if (CloneValue(f.GetValue(from), map, depth, out var v)) f.SetValue(to, v);
+                // Only Odin's serialized components keep dictionaries.
+                if ((from is Sirenix.OdinInspector.SerializedMonoBehaviour || !typeof(IDictionary).IsAssignableFrom(f.FieldType))
+                    && CloneValue(f.GetValue(from), map, depth, out var v)) f.SetValue(to, v);
         }
 
         static bool CloneValue(object v, Dictionary<Object, Object> map, int depth, out object r)
@@ -134,6 +136,7 @@ namespace UnityEngine
                 case Object o: r = map.TryGetValue(o, out var m) ? m : o; return true;
                 case string: return true;
                 case Delegate: return false;
+                // An array of more dimensions (as Odin serializes one) is copied whole.
                 case Array a when a.Rank > 1: r = a.Clone(); return true;
                 case Array a:
                     var na = Array.CreateInstance(a.GetType().GetElementType(), a.Length);
@@ -151,7 +154,7 @@ namespace UnityEngine
                 foreach (var e in (IList)v) if (CloneValue(e, map, depth, out var x)) nl.Add(x);
                 r = nl; return true;
             }
-            // A dictionary (as Odin serializes one) is copied entry by entry.
+            // A dictionary (of an Odin component) is copied entry by entry.
             if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(Dictionary<,>))
             {
                 var nd = (IDictionary)Activator.CreateInstance(t);

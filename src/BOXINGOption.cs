@@ -3,6 +3,10 @@
 /// </summary>
 public class BOXINGOption : SlotOptionBase
 {
+	public BOXINGOption()
+	{
+	}
+
 	public BOXINGOption(AutoPlayData autoplayData):base(autoplayData)
 	{
 	}

@@ -3,6 +3,10 @@
 /// </summary>
 public class MINEROption : SlotOptionBase
 {
+    public MINEROption()
+    {
+    }
+
     public MINEROption(AutoPlayData autoplayData) : base(autoplayData)
     {
     }

@@ -1,6 +1,7 @@
 // The server stand-in's state, in memory only: accounts, their characters, coins, bank balance, items, kept seats.
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 using SangoGame;
 
 namespace GameServer
@@ -52,11 +53,19 @@ namespace GameServer
                     AddCharacter(account, name, true, "head1");
                 }
             }
+            // Each part gives out what its settings hold (a method of State named Seed...).
+            foreach (MethodInfo part in typeof(State).GetMethods(BindingFlags.Instance | BindingFlags.NonPublic))
+            {
+                if (part.Name.StartsWith("Seed") && part.GetParameters().Length == 0)
+                {
+                    part.Invoke(this, null);
+                }
+            }
         }
 
         public Account AddAccount(string name, string password)
         {
-            Account account = new Account { Id = Accounts.Count + 1, Name = name, Password = password };
+            Account account = new Account { Id = Accounts.Count + 1, Name = name, Password = password, CashPoint = Settings.CashPoint };
             Accounts.Add(account);
             return account;
         }

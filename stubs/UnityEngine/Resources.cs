@@ -1,7 +1,8 @@
 // Stand-in for UnityEngine.Resources, AssetBundle and their requests (the Unity engine can't be had here).
-// A ScriptableObject loads from src/Resources/<path>.json (its public and [SerializeField] fields), a TextAsset
-// from src/Resources/<path>.txt/.json/.bytes/.xml, a prefab with data from <path>.prefab.json (PrefabData);
-// anything else is a blank placeholder (a GameObject placeholder
+// A ScriptableObject loads from src/Resources/<path>.json (its public and [SerializeField] fields), then from the
+// same path under GAME_RESOURCES if set (the fields a build of its own sets otherwise, as src/Resources.GoogleStore
+// does for the Google store build), a TextAsset from src/Resources/<path>.txt/.json/.bytes/.xml, a prefab with data
+// from <path>.prefab.json (PrefabData); anything else is a blank placeholder (a GameObject placeholder
 // is a prefab that makes the children and components asked of it).
 using System;
 using System.Collections.Generic;
@@ -59,6 +60,8 @@ namespace UnityEngine
             {
                 var so = ScriptableObject.CreateInstance(t);
                 if (File.Exists(file + ".json")) JsonConvert.PopulateObject(File.ReadAllText(file + ".json"), so, Json);
+                string build = Environment.GetEnvironmentVariable("GAME_RESOURCES");
+                if (!string.IsNullOrEmpty(build) && File.Exists(Path.Combine(build, path + ".json"))) JsonConvert.PopulateObject(File.ReadAllText(Path.Combine(build, path + ".json")), so, Json);
                 so.name = name;
                 return so;
             }
@@ -85,7 +88,15 @@ namespace UnityEngine
             return o;
         }
 
-        public static T[] LoadAll<T>(string path) where T : Object => new[] { Load<T>(path) }.Where(o => o != null).ToArray();
+        // Every asset of a folder of src/Resources (by file name, in name order; a blank art file stands for an asset the
+        // game lists), else the one asset at path.
+        public static T[] LoadAll<T>(string path) where T : Object
+        {
+            string dir = Path.Combine(Application.dataPath, "Resources", path);
+            if (!Directory.Exists(dir)) return new[] { Load<T>(path) }.Where(o => o != null).ToArray();
+            return Directory.GetFiles(dir).Select(f => Path.GetFileName(f).Split('.')[0]).Distinct().OrderBy(n => n, StringComparer.Ordinal)
+                .Select(n => Load<T>(path + "/" + n)).Where(o => o != null).ToArray();
+        }
 
         public static ResourceRequest LoadAsync(string path)
         {

@@ -836,8 +836,8 @@ public partial class DoggyGameMain : MonoBehaviour
     }
 
     /// <summary>
-    /// Loops forever over the ways. It ends only when Score stops the coroutine. The cleanup action
-    /// is handed out before the loop so that Score always has it.
+    /// Loops over the ways until Score stops the coroutine (it ends at once when there are none). The
+    /// cleanup action is handed out before the loop so that Score always has it.
     /// </summary>
     IEnumerator LoopWay(ISlot.IWayResult wayResult, Action<Action> stop)
     {
@@ -865,6 +865,9 @@ public partial class DoggyGameMain : MonoBehaviour
             }
         };
         stop(full);
+        // Without ways the loop below would never yield.
+        if (wayResult.getWays().Count == 0)
+            yield break;
         while (true)
         {
             foreach (var way in wayResult.getWays())

@@ -232,7 +232,7 @@ public class SeatListData
             case "HALLOWEEN": Do小瑪莉(null); break;
             case "FRUIT": Do水果拉霸(null); break;
             case "LNSN": DoLNSN(null); break;
-            case "DOGGY": Do狗狗彩金(null); break;
+            case "DOGGY": dsm.StartDoSeat(back, typeof(SDMDoSeatRequest), gainRateID, seatId, Do狗狗彩金, typeof(SlotGameDoSeatVerifyRequest)); break;
             case "MGDH": DoSeat(MGDHRollback); break;
             case "PACHISLOT":
                 Do3DSeat((o) =>
@@ -418,9 +418,12 @@ public class SeatListData
             }, null, true);
     }
 
-    private void Do狗狗彩金(Action<object> onRecv)
+    /// <summary>
+    /// Opens DOGGY's scene with the seat verify reply, which DoggyUI reads.
+    /// </summary>
+    private void Do狗狗彩金(object verify)
     {
-        PreloadManager.LoadSceneToPrefabGame("DoggyUI", null);
+        PreloadManager.LoadSceneToPrefabGame("DoggyUI", verify);
     }
     #endregion
 }

@@ -26,9 +26,13 @@ public abstract class UIBase : IEventListener
 
     public abstract bool HandleEvent(GameEventArgs evt);
 
+    /// <summary>
+    /// A screen built on an object of a scene (GameSceneManager) becomes the one UIManager hands out.
+    /// </summary>
     public void initUIGObj(GameObject go)
     {
         UIGameObject = go;
+        UIManager.instance.Register(this);
         init();
     }
 

@@ -67,6 +67,11 @@ public class UIManager
         return create ? Load<T>(ResourceCenter.instance.getResource(typeof(T).Name)) : null;
     }
 
+    public void Register(UIBase ui)
+    {
+        m_UIs[ui.GetType()] = ui;
+    }
+
     public T InitUIUnit<T>() where T : UIBase, new()
     {
         return GetUI<T>();

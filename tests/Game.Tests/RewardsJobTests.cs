@@ -32,7 +32,7 @@ public class RewardsJobTests
     [Fact]
     public void RankListsListThePlayersByCoinsAndByWinsInEachTab()
     {
-        using var run = new PlayerRun();
+        using var run = new PlayerRun(dailies: true);
         Named(run, "Player02").Gold = 150000;
         Named(run, "Player02").Wins = 2000;
         Named(run, "Player01").Wins = 9000;
@@ -56,7 +56,7 @@ public class RewardsJobTests
     [Fact]
     public void DailyLoginRewardIsClaimedOnceADayAndASecondClaimIsRefused()
     {
-        using var run = new PlayerRun();
+        using var run = new PlayerRun(dailies: true);
         var output = run.Run(Lobbied("until 5 Slot6", $"tree {Reward}", $"tap {Reward}/Rewards/Day1", "wait 0.5",
             $"tap {Reward}/Rewards/Day2", "until 5 claimed", "until 5 102,000", $"tree {Money}"));
         var shown = Last(output, "DailyRewardUI");
@@ -71,7 +71,7 @@ public class RewardsJobTests
     [Fact]
     public void NextDayContinuesTheLoginRunAndANonDepositorIsOfferedTheDepositInstead()
     {
-        using var run = new PlayerRun();
+        using var run = new PlayerRun(dailies: true);
         Character c = Named(run, "Player01");
         c.LoginDay = c.LoginClaimDay = DateTime.Now.Date.AddDays(-1);
         c.LoginDays = c.LoginClaimed = 1;
@@ -88,7 +88,7 @@ public class RewardsJobTests
     [Fact]
     public void DailyRouletteStopsOnTheServersPrizeAndPaysItOnce()
     {
-        using var run = new PlayerRun();
+        using var run = new PlayerRun(dailies: true);
         var output = run.Run(Lobbied("until 5 Slot6", $"tree {Wheel}", $"tap {Wheel}/TurnController/Btn", "wait 0.5", $"tap {Wheel}/Btn_Skip",
             "until 3 Btn_SkipClose", $"tree {Wheel}", "wait 1", $"tap {Wheel}/Btn_SkipClose", "wait 1", "tree Canvas/UIRoot/Layer_Chat", $"tree {Money}"));
         Character c = Named(run, "Player01");
@@ -105,7 +105,7 @@ public class RewardsJobTests
     [Fact]
     public void DailyTasksAreGivenResetCountedFromPlayAndAFinishedOnePaysTheDaysCheckIn()
     {
-        using var run = new PlayerRun();
+        using var run = new PlayerRun(dailies: true);
         var output = run.Run(Lobbied($"tap {Lobby}/DailyTask", "until 5 TasksGridGroup", $"tap {Tasks}/DailyTasksMonthPage(Clone)/TasksGridGroup/1/EntryBtn",
             "until 5 ResetTasksTimes", $"tree {DailyPage}", $"tap {DailyPage}/ResetTasksBtn", $"tap {Box}/ButtonS/Button_YES", "until 5 2/3",
             $"tap {Wheel}/TurnController/Btn", "until 10 Progress 1/1", $"tree {DailyPage}",
@@ -127,7 +127,7 @@ public class RewardsJobTests
     [Fact]
     public void InviteCodeBringsANewPlayerIntoTheDistributorsDownlineWhoseSettingsItSets()
     {
-        using var run = new PlayerRun();
+        using var run = new PlayerRun(dailies: true);
         const string setting = Invite + "/Page/FriendInvite/Setting";
         var output = run.Run(Lobbied($"tap {Lobby}/InviteFriend", "until 5 Invite2", $"tree {Invite}/Page", $"tap {Invite}/Tab/Tab2", "until 5 InviteNum", $"tree {Invite}/Page",
             $"tap {Invite}/Tab/Tab3", "until 5 Player02", $"tap {Invite}/Page/FriendInvite/ScrollGrid/Viewport/Content/InvitorFriendEntry(Clone)/SettingBtn",
@@ -152,7 +152,7 @@ public class RewardsJobTests
     [Fact]
     public void RedEnvelopesFromTheServersTimerAreGrabbedOnceEachForTheirShare()
     {
-        using var run = new PlayerRun();
+        using var run = new PlayerRun(dailies: true);
         run.Server.Settings.RedEnvelope.Every = 2;
         const string envelopes = "Canvas/UIRoot/Layer_RedMoney";
         var output = run.Run(Lobbied("until 5 OfficialRedMoney", $"tap {envelopes}/OfficialRedMoney", "until 5 RotteryRedMoney", $"tap {envelopes}/RotteryRedMoney", "until 2 Joined the draw", $"tree {envelopes}", "wait 6", $"tree {Money}"));

@@ -1,7 +1,8 @@
 // Stand-in for a prefab's serialized data (prefabs are not written here): src/Resources/<path>.prefab.json holds, for a
 // prefab whose wiring lives only in its data, its objects by path with their active state, components and fields.
 // A field names an object of the prefab by path (its component of the field's type), an array or list field a list
-// of paths (a list of assets such as sprites gets one blank asset a path; a list of numbers is taken as it is); a
+// of paths (a list of assets such as sprites gets one blank asset a name, the same wherever the prefab names it, and
+// none for null; a list of numbers is taken as it is); a
 // UnityEvent field names "path:Method" or "path:Method:argument" (a number, true/false, or an object of the prefab by
 // path), or a list of those, persistent calls as the engine's inspector sets them: on the first component of that
 // object with the method, else on the GameObject (SetActive), with the event's own arguments or the fixed one; a string
@@ -23,6 +24,7 @@ namespace UnityEngine
         internal static GameObject Build(string name, string json)
         {
             var root = new GameObject(name, true, false) { m_placeholder = true };
+            s_assets.Clear();
             var made = new List<(Component, JObject)>();
             foreach (var (path, entry) in JObject.Parse(json))
             {
@@ -104,10 +106,19 @@ namespace UnityEngine
 
         static Type Element(Type list) => list.IsArray ? list.GetElementType() : list.GetGenericArguments()[0];
 
-        // The object at path in the prefab, or its component of type t; an asset (a sprite...) is a blank one of that name.
+        // The prefab's assets by name: one blank asset of a name wherever the prefab names it (a sprite of a list and of an image).
+        static readonly Dictionary<(Type, string), Object> s_assets = new();
+
+        // The object at path in the prefab, or its component of type t; an asset (a sprite...) is a blank one of that name;
+        // null (a list's empty entry) is none.
         static object Find(GameObject root, string path, Type t)
         {
-            if (t != typeof(GameObject) && !typeof(Component).IsAssignableFrom(t)) return Resources.BlankAsset(t, path);
+            if (path == null) return null;
+            if (t != typeof(GameObject) && !typeof(Component).IsAssignableFrom(t))
+            {
+                if (!s_assets.TryGetValue((t, path), out var asset)) s_assets[(t, path)] = asset = Resources.BlankAsset(t, path);
+                return asset;
+            }
             var go = path.Length == 0 ? root : root.transform.Find(path).gameObject;
             return t == typeof(GameObject) ? go : go.GetComponent(t);
         }

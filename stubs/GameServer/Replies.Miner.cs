@@ -109,7 +109,7 @@ namespace GameServer
             while (DrawAgain(s, stages.Count > MinerFreeStage ? "free" : null, ref draws));
             bool free = stages.Count > MinerFreeStage;
             long win = stages.Sum(x => x.totalscore);
-            m.Screen = stages.Last().screensymbol;
+            m.Screen = ((IMinerStage)stages.Last()).getScreenList();   // in the order the seat verify shows it (MinerGameMain.SetSeatData)
             MINERDayHistory day = SlotDay<MINERDayHistory>(m.Record(bet, win, free));
             MinerOrder order = null;
             if (free)

@@ -1,6 +1,8 @@
 // Stand-in for the game's Preload and Game scenes (scenes are not written): loading "Preload" puts in the scene the
 // PreloadManager (with its progress bar and text) that loads the next scene, loading "Game" the GameSceneManager that
-// loads the game's prefab (PreloadManager.LoadSceneToPrefabGame). The start scene's canvas stays across them.
+// loads the game's prefab (PreloadManager.LoadSceneToPrefabGame) under the UI root. The start scene's canvas stays
+// across them.
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -14,7 +16,8 @@ public static class GameScenes
         }
         else if (scene.name == "Game")
         {
-            EngineLoop.NewPlaceholder("Game").AddComponent<GameSceneManager>();
+            var game = EngineLoop.NewPlaceholder("Game").AddComponent<GameSceneManager>();
+            typeof(GameSceneManager).GetField("m_Parent", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(game, GameMain.instance.m_RootTrans);
         }
     }
 }

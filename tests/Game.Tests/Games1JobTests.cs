@@ -27,7 +27,7 @@ public class Games1JobTests
     // The in-game back button, then keep (Button_Left) or leave (Button_Right); the seat list comes back.
     static string[] Leave(string choice) => new[]
     {
-        $"tap {Lobby}/GameInfoUI/LobbyReturn", "until 5 Keep seat", $"tap {Box}/ButtonS/{choice}", "until 10 SeatListEntry", "wait 1",
+        $"tap {Lobby}/GameInfoUI/LobbyReturn", "until 5 Button_Left", $"tap {Box}/ButtonS/{choice}", "until 10 SeatListEntry", "wait 1",
     };
 
     // The last print of `tree <path>` whose last name is name (up to the next line that is not indented).
@@ -125,6 +125,7 @@ public class Games1JobTests
     {
         const string Miner = "Canvas/UIRoot/Layer_Last/MinerUI/FarmNormalGame";
         using var run = new PlayerRun();
+        run.Server.Settings.MinerFreeMax = run.Server.Settings.MinerFreeMin;   // the shortest free game: two bombs, three free spins
         GameServer.State state = run.Server.State;
         GameServer.Character player = state.FindCharacter(c => c.Name == "Player01");
         var output = run.Run(PlayerRun.EnterLobby().Concat(Command("bonus:", "bonus")).Concat(Sit("MINER", 3, "MinerUI")).Concat(new[]

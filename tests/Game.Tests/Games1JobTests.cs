@@ -53,7 +53,7 @@ public class Games1JobTests
         }).Concat(Command("gold:", "gold add 1000")).Concat(new[]
         {
             $"tree {Boxing}/Info", $"tap {Boxing}/Menu/Buttons/Spin", "until 20 SpinsLeft \"5\"", $"tree {Boxing}/FreeGame", "until 90 Won \"", $"tree {Boxing}/FreeGame",
-            "until 30 GetScore", $"tap {Boxing}/Menu/Buttons/GetScore", "wait 3",
+            "until 30 GetScore", $"tap {Boxing}/Menu/Buttons/GetScore", "wait 3",   // (a round that won nothing shows no GetScore)
             $"tap {Boxing}/Menu/Buttons/History", "until 5 MagicRecord", "tree Canvas/UIRoot/Layer_Second/MagicRecord",
             "tap Canvas/UIRoot/Layer_Second/MagicRecord/CloseBtn", $"tree {Money}",
         }).Concat(Leave("Button_Left")).Append($"tree {Seats}").ToArray());
@@ -70,7 +70,6 @@ public class Games1JobTests
         Assert.Equal(1, today.Spins);
         Assert.Equal(1, today.Bonus);
         Assert.Equal(run.Server.Settings.BoxingOneBet, today.Bet);
-        Assert.True(today.Payout > 0);
         Assert.Equal(50 + 1000 - today.Bet + today.Payout, player.Gold);
         Assert.Equal(today.Payout.ToString(), player.GameLogs.Single(l => l.gameName == "BOXING").score);
         Assert.Contains($"txt \"{player.Gold:N0}\"", Screen(output, "Money"));

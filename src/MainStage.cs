@@ -1395,6 +1395,10 @@ public class MainStage : BasicStage {
         } else if (MainStageUI.GameInterface != null && MainStageUI.GameInterface.isPlaying()) {
             lockAttrList = list;
             lockScore = true;
+        } else if (GlobalManager.itemCard is PachinSlotGameController pachinSlot && pachinSlot != null && pachinSlot.IsGameSpin()) {
+            // PACHISLOT's win comes while its reels stand for the screen verify; its win step applies it.
+            lockAttrList = list;
+            lockScore = true;
         } else {
             UpdatePlayerAttribute(list);
         }

@@ -778,6 +778,8 @@ public partial class PreloadManager :MonoBehaviour{
 	/// </summary>
 	public static void LoadSceneToSceneGame(string name){		
 		GlobalManager.m_NextScene     = name;
+		// The game scene's GameSceneManager loads and names the game by m_GameName.
+		GlobalManager.m_GameName      = name;
 		GlobalManager.m_PreloadState  = PREFAB_TYPE.GAME;
 		m_LoadDone                    = false; 
 	    SceneManager.LoadSceneAsync("Preload");

@@ -234,12 +234,14 @@ public class SeatListData
             case "LNSN": DoLNSN(null); break;
             case "DOGGY": Do狗狗彩金(null); break;
             case "MGDH": DoSeat(MGDHRollback); break;
+            // The 3D game sits down by the DM seat flow of its own ids (SDM_PACHISLOT_DOSEAT_BACK answers
+            // C_SLOT_DM_DOSEAT); its scene reads the seat verify reply.
             case "PACHISLOT":
-                Do3DSeat((o) =>
+                dsm.StartDoSeat(back, typeof(SDMDoSeatRequest), gainRateID, seatId, (o) =>
                 {
                     GlobalManager.m_ServerResponse = o;
                     PreloadManager.LoadSceneToSceneGame(gameName);
-                });
+                }, typeof(SlotGameDoSeatVerifyRequest));
                 break;
             case "BOXING": dsm.DoSeat<BoxingUI, object>(back, gainRateID, seatId); break;
             case "BALL": dsm.DoSeat<BallUI, object>(back, gainRateID, seatId); break;

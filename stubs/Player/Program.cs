@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine's player (the engine can't be had here): loads the start scene, runs the frame loop
 // in real time and reads typed commands that stand for the screen and the player's fingers:
-//   tree [path]        the active objects under the UI root, with texts, toggles and inputs
+//   tree [path]        the active objects under the UI root (and a loaded scene's own canvases), with texts, toggles and inputs
 //   tap <path>         a finger tap on the object at that path (as `tree` prints it; the path runs to the line's end;
 //                      Name#n is the n-th of that name)
 //   type <path> <text> types the text into the input field at that path
@@ -38,7 +38,7 @@ public static class Program
             double now = clock.Elapsed.TotalSeconds;
             EngineLoop.Step((float)(now - last));
             last = now;
-            if (s_until != null && (now >= waitUntil || Tree(GameObject.Find(StartScene.UIRoot)).Contains(s_until)))
+            if (s_until != null && (now >= waitUntil || Screen().Contains(s_until)))
             {
                 if (now >= waitUntil) Console.WriteLine("not shown: " + s_until);
                 s_until = null;
@@ -62,7 +62,7 @@ public static class Program
         switch (w[0])
         {
             case "tree":
-                Console.Write(Tree(w.Length > 1 ? Find(Rest(w)) : GameObject.Find(StartScene.UIRoot)));
+                Console.Write(w.Length > 1 ? Tree(Find(Rest(w))) : Screen());
                 return 0;
             case "tap" when w.Length > 1:
                 var go = Find(Rest(w));
@@ -112,6 +112,15 @@ public static class Program
                 if (t.GetChild(c).name == w[0] && t.GetChild(c).gameObject.activeInHierarchy && --n == 0) go = t.GetChild(c).gameObject;
         }
         return go;
+    }
+
+    // The screen: the UI root, then the canvases a loaded scene holds of its own.
+    static string Screen()
+    {
+        var sb = new StringBuilder(Tree(GameObject.Find(StartScene.UIRoot)));
+        foreach (var go in UnityEngine.SceneManagement.SceneManager.GetActiveScene().GetRootGameObjects())
+            if (go.name != StartScene.UIRoot && go.GetComponents<Canvas>().Length > 0) sb.Append(Tree(go));
+        return sb.ToString();
     }
 
     public static string Tree(GameObject go)

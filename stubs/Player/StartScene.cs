@@ -1,6 +1,6 @@
 // Stand-in for the game's start scene (scenes are not written): a placeholder object "Application" holding GameMain
 // and the components the game finds on it, the UI canvas with its root, the cheat tool's entry and the chat, and the
-// EventSystem.
+// EventSystem; the canvas, its camera and the EventSystem stay when the game loads another scene.
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -17,7 +17,13 @@ public static class StartScene
         var scaler = canvas.AddComponent<CanvasScaler>();
         var root = new GameObject("UIRoot").AddComponent<RectTransform>();
         root.SetParent(canvas.transform, false);
-        new GameObject("EventSystem").AddComponent<EventSystem>();
+        var events = new GameObject("EventSystem");
+        events.AddComponent<EventSystem>();
+        // The canvas (and what it needs) stays when the game loads its other scenes (GameScenes).
+        Object.DontDestroyOnLoad(canvas);
+        Object.DontDestroyOnLoad(canvas.GetComponent<Canvas>().worldCamera.gameObject);
+        Object.DontDestroyOnLoad(events);
+        UnityEngine.SceneManagement.SceneManager.sceneLoaded += GameScenes.Fill;
         // The cheat tool's entry button beside the UI root (it opens CheatToolUI while GameSetting.Debuglog is on).
         var cheat = new GameObject("CheatToolEntry");
         cheat.transform.SetParent(canvas.transform, false);

@@ -1,0 +1,21 @@
+// Stand-in for the game's Preload and PACHISLOT scenes (scenes are not written): loading "Preload" puts in the scene
+// the PreloadManager (with its progress bar and text) that loads the next scene, loading "PACHISLOT" that game's
+// machine and screen (PachislotScene). The lobby's scene ("Lobby") holds nothing its code looks for; the start
+// scene's canvas stays across them all.
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public static class GameScenes
+{
+    public static void Fill(Scene scene, LoadSceneMode mode)
+    {
+        if (scene.name == "Preload")
+        {
+            EngineLoop.NewPlaceholder("Preload").AddComponent<PreloadManager>();
+        }
+        else if (scene.name == "PACHISLOT")
+        {
+            PachislotScene.Load();
+        }
+    }
+}

@@ -1,20 +1,21 @@
 // The server stand-in's PACHISLOT replies: the seat verify (the machine's screen, scene, bonus and bonus history),
 // the spin (C_PACHISLOT_SLOT_SPIN), the screen verify once the reels stand (C_PACHISLOT_SCREEN_VERIFY) and the bingo
 // keys of a bet-way bonus game (C_PACHISLOT_BONUS_BINGO_KEY_REQUEST), and the debug command "pachislot rb|bb".
-// A spin draws its result from the seeded random source as the client's own local model (PachinSlotRules.TestSpin)
-// does: 7 in 10 no win ("0x0"), else one of its keys, paying its coins (for the bet of 3): 1x3 to 5x3 10, 6x3 5,
-// 7x3 3, 5x1 2, 5x2 4, 5x3 6. The client's reels then stop on what the key says (a line of 3 of a symbol, or 1 or 2
-// cherries 5). Rules the client implies, kept plain: 7x3 is the replay (it pays nothing and the next spin is free,
-// as IsReplay skips the coin check and the bet); in the normal scene a line of the bonus symbols (1x3 or 2x3 for a big
+// A spin takes its bet and draws its result from the seeded random source as the client's own local model
+// (PachinSlotRules.TestSpin) does: 7 in 10 no win ("0x0"), else one of its keys, paying its coins (for the bet of 3):
+// 1x3 to 5x3 10, 6x3 5, 7x3 3, 5x1 2, 5x2 4, 5x3 6; the client's reels then stop on what the key says. The win is paid
+// when the screen the reels stand on is verified (before that reply, as the client counts the win in and then applies
+// the coins). Rules the client implies, kept plain: 7x3 is the replay (it pays nothing and the next spin is free, as
+// IsReplay skips the coin check and the bet); in the normal scene a line of the bonus symbols (1x3 or 2x3 for a big
 // bonus BB, 3x3 for a regular bonus RB) is the bonus's flag instead of a win, and the machine goes to the lock scene,
-// where each spin lines the flagged bonus up by the same 3 in 10 chance (paying its coins); a regular bonus then
-// plays PachislotRbGames games in the bonus-man scene, a big bonus goes to the pick scene, whose spin carries the
-// chosen big bonus (0 to 2), and plays PachislotBbGames games in that scene, each a bet-way game whose stop order (1
-// left first, 2 right first) the client must keep: it asks the bingo keys first, and the spin reports whether the
-// order was kept (success: a drawn winning key; else the fail key "0x0"). Every game of a bonus is bet and drawn as a
-// spin; its wins add up in the bonus's total; the last game is the final round, after which the machine is back in
-// the normal scene. Shows (the performances of a scene) are always 0: the client's performances run on an animator
-// state graph its scene data held.
+// where each spin lines the flagged bonus up by the same 3 in 10 chance (paying its coins). A regular bonus then plays
+// PachislotRbGames games in the bonus-man scene; a big bonus goes to the pick scene, whose spin carries the chosen big
+// bonus (0 to 2), and plays PachislotBbGames games in its scene, each a bet-way game whose stop order (1 left first, 2
+// right first) the player must keep: the game takes its bet as it asks its bingo keys, and its spin reports whether
+// the order was kept (success: a drawn winning key; else the fail key "0x0"). The games of a bonus are drawn as
+// spins; their wins add up in the bonus's total; the last one is the final round, after which the machine is back in
+// the normal scene. Shows (a scene's performances) are always 0: the client plays them on an animator state graph
+// that only its scene's data held.
 using System;
 using System.Collections.Generic;
 using System.Linq;

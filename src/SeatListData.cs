@@ -232,7 +232,7 @@ public class SeatListData
             case "HALLOWEEN": Do小瑪莉(null); break;
             case "FRUIT": Do水果拉霸(null); break;
             case "LNSN": DoLNSN(null); break;
-            case "DOGGY": Do狗狗彩金(null); break;
+            case "DOGGY": dsm.StartDoSeat(back, typeof(SDMDoSeatRequest), gainRateID, seatId, Do狗狗彩金, typeof(SlotGameDoSeatVerifyRequest)); break;
             case "MGDH": DoSeat(MGDHRollback); break;
             // The 3D game sits down by the DM seat flow of its own ids (SDM_PACHISLOT_DOSEAT_BACK answers
             // C_SLOT_DM_DOSEAT); its scene reads the seat verify reply.
@@ -420,9 +420,12 @@ public class SeatListData
             }, null, true);
     }
 
-    private void Do狗狗彩金(Action<object> onRecv)
+    /// <summary>
+    /// Opens DOGGY's scene with the seat verify reply, which DoggyUI reads.
+    /// </summary>
+    private void Do狗狗彩金(object verify)
     {
-        PreloadManager.LoadSceneToPrefabGame("DoggyUI", null);
+        PreloadManager.LoadSceneToPrefabGame("DoggyUI", verify);
     }
     #endregion
 }

@@ -232,14 +232,16 @@ public class SeatListData
             case "HALLOWEEN": Do小瑪莉(null); break;
             case "FRUIT": Do水果拉霸(null); break;
             case "LNSN": DoLNSN(null); break;
-            case "DOGGY": Do狗狗彩金(null); break;
+            case "DOGGY": dsm.StartDoSeat(back, typeof(SDMDoSeatRequest), gainRateID, seatId, Do狗狗彩金, typeof(SlotGameDoSeatVerifyRequest)); break;
             case "MGDH": DoSeat(MGDHRollback); break;
+            // The 3D game sits down by the DM seat flow of its own ids (SDM_PACHISLOT_DOSEAT_BACK answers
+            // C_SLOT_DM_DOSEAT); its scene reads the seat verify reply.
             case "PACHISLOT":
-                Do3DSeat((o) =>
+                dsm.StartDoSeat(back, typeof(SDMDoSeatRequest), gainRateID, seatId, (o) =>
                 {
                     GlobalManager.m_ServerResponse = o;
                     PreloadManager.LoadSceneToSceneGame(gameName);
-                });
+                }, typeof(SlotGameDoSeatVerifyRequest));
                 break;
             case "BOXING": dsm.DoSeat<BoxingUI, object>(back, gainRateID, seatId); break;
             case "BALL": dsm.DoSeat<BallUI, object>(back, gainRateID, seatId); break;
@@ -418,9 +420,12 @@ public class SeatListData
             }, null, true);
     }
 
-    private void Do狗狗彩金(Action<object> onRecv)
+    /// <summary>
+    /// Opens DOGGY's scene with the seat verify reply, which DoggyUI reads.
+    /// </summary>
+    private void Do狗狗彩金(object verify)
     {
-        PreloadManager.LoadSceneToPrefabGame("DoggyUI", null);
+        PreloadManager.LoadSceneToPrefabGame("DoggyUI", verify);
     }
     #endregion
 }

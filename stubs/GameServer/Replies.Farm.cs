@@ -1,6 +1,5 @@
 // The server stand-in's FARM replies: the seat verify (SFARMDoSeatVerifyResponse), the spin (C_FARM_SLOT_SPIN), the
-// apple-tree free game (C_FARM_FREE_SPIN_REQUEST), the machine's history (C_FARM_HISTORY_DATA) and the debug command
-// "farm free".
+// apple-tree free game (C_FARM_FREE_SPIN_REQUEST) and the machine's history (C_FARM_HISTORY_DATA).
 // A spin takes the bet (bet count times FarmOneBet) and plays stages. A stage draws a 5x5 screen (reel by reel, top
 // cell first) of the symbols 1-10; its ways are the symbols of the first reel carried on by the same symbol through
 // three or more reels from the left, one FARMBingoWay a symbol (count: its paths, screenidx: their cells), each path
@@ -8,8 +7,8 @@
 // spins; six stages with ways fill it and start the apple-tree free game. Its FarmFreeStages[1] free stages (stage 6
 // on) come with the spin; the red apples the player shakes down, sent back with the reply's order id, choose how many
 // of them play, at least FarmFreeStages[0] (3 and 20, as in FarmGameMain's own test reply). The stages' ways go to the
-// coins with the spin, the free stages' with the tree's reply. "farm free" makes the next spin's stages draw screens
-// until they have ways, so that it reaches the free game.
+// coins with the spin, the free stages' with the tree's reply. The shared "bonus" debug command (Replies.SlotGames.cs)
+// makes the next spin draw its stages again until they reach the free game.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -37,15 +36,6 @@ namespace GameServer
                 m.Today();
                 return Make<SFARMHistoryDataResponse>("errorCode", OK, "unopen", new List<int>(m.Unopen), "history", m.Days.ConvertAll(SlotDay<FARMDayHistory>));
             });
-            DebugCommands["farm"] = (s, w) =>
-            {
-                if (w.Length != 2 || w[1] != "free")
-                {
-                    return "error: usage: farm free";
-                }
-                s.Player.FarmForceFree = true;
-                return "farm: the next spin reaches the free game";
-            };
         }
 
         private static List<int> FarmDraw(State state)
@@ -79,17 +69,11 @@ namespace GameServer
             return ways;
         }
 
-        /// <summary>A stage: a new screen and its ways (while forced, screens are drawn until one has ways).</summary>
-        private static FARMBingoScoreInfo FarmStage(State state, int index, int bet, bool withWays)
+        /// <summary>A stage: a new screen and its ways.</summary>
+        private static FARMBingoScoreInfo FarmStage(State state, int index, int bet)
         {
-            FARMBingoScoreInfo stage = new FARMBingoScoreInfo { stage = index };
-            do
-            {
-                stage.screensymbol = FarmDraw(state);
-                stage.ways = FarmWays(stage.screensymbol, bet);
-            }
-            while (withWays && stage.ways.Count == 0);
-            return stage;
+            List<int> screen = FarmDraw(state);
+            return new FARMBingoScoreInfo { stage = index, screensymbol = screen, ways = FarmWays(screen, bet) };
         }
 
         private static void FarmSpin(Session s, object o)
@@ -108,30 +92,36 @@ namespace GameServer
                 s.Reply(MessageTypeID.C_FARM_SLOT_SPIN, Make<SFARMSpinResponse>("errorCode", (int)MessageErrorCode.FARM_MONEY_NOENOUGH));
                 return;
             }
-            s.Player.Gold -= bet;
+            s.Player.ChangeGold(-bet, (int)DailyRevExpChangeWayType.SUB_BET, state.Now());
             s.Player.AutoSpin = r.getOption();
             PushGold(s);
 
-            bool force = s.Player.FarmForceFree;
-            s.Player.FarmForceFree = false;
-            List<FARMBingoScoreInfo> stages = new List<FARMBingoScoreInfo>();
+            List<FARMBingoScoreInfo> stages;
+            int draws = 0;
             do
             {
-                stages.Add(FarmStage(state, stages.Count, (int)bet, force));
+                stages = new List<FARMBingoScoreInfo> { FarmStage(state, 0, (int)bet) };
+                while (stages[stages.Count - 1].ways.Count > 0 && stages.Count < FarmEnergy)
+                {
+                    stages.Add(FarmStage(state, stages.Count, (int)bet));
+                }
             }
-            while (stages[stages.Count - 1].ways.Count > 0 && stages.Count < FarmEnergy);
+            while (DrawAgain(s, stages[stages.Count - 1].ways.Count > 0 ? "free" : null, ref draws));
             long win = stages.Sum(x => x.ways.Sum(w => (long)w.score));
             List<FARMBingoScoreInfo> free = null;
             string order = null;
             if (stages[stages.Count - 1].ways.Count > 0)
             {
-                free = Enumerable.Range(FarmEnergy, state.Settings.FarmFreeStages[1]).Select(i => FarmStage(state, i, (int)bet, false)).ToList();
+                free = Enumerable.Range(FarmEnergy, state.Settings.FarmFreeStages[1]).Select(i => FarmStage(state, i, (int)bet)).ToList();
                 order = state.NewCode();
                 s.Player.FarmFree = new FarmFreeGame { OrderId = order, Machine = m, Bet = bet, Won = win, Stages = free };
             }
             m.Screen = stages[stages.Count - 1].screensymbol;
             Day today = m.Record(bet, win, free != null);
-            s.Player.Gold += win;
+            if (win > 0)
+            {
+                s.Player.ChangeGold(win, (int)DailyRevExpChangeWayType.ADD_SCORE, state.Now());
+            }
             if (free == null)
             {
                 Rewards.Play(s, "FARM", win);
@@ -162,7 +152,10 @@ namespace GameServer
             int played = Math.Clamp(r.stages, state.Settings.FarmFreeStages[0], state.Settings.FarmFreeStages[1]);
             long score = free.Stages.Take(played).Sum(x => x.ways.Sum(w => (long)w.score));
             free.Machine.Today().Payout += score;
-            s.Player.Gold += score;
+            if (score > 0)
+            {
+                s.Player.ChangeGold(score, (int)DailyRevExpChangeWayType.ADD_SCORE, state.Now());
+            }
             Rewards.Play(s, "FARM", free.Won + score);
             s.Player.LogGame("FARM", free.Machine.Id, free.Bet, free.Won + score, state.Now());
             s.Reply(MessageTypeID.C_FARM_FREE_SPIN_REQUEST, Make<SFARMFreeSpinResponse>("processStages", played, "freeSpinScore", score, "fullScore", free.Won + score));

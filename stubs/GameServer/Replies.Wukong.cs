@@ -1,5 +1,5 @@
 // The server stand-in's WUKONG replies: the seat verify (SWUKONGDoSeatVerifyResponse), the spin (C_WUKONG_SLOT_SPIN), the
-// machine's history (C_WUKONG_HISTORY_DATA) and the debug command "wukong bonus [TYPE ...]".
+// machine's history (C_WUKONG_HISTORY_DATA) and the debug command "wukong doors TYPE ...".
 // A spin takes the bet (bet count times WukongOneBet) and draws a 5x3 screen (column by column, top cell first) of the
 // gods 1-6, the symbols 7-12, the wild 20 and the scatter 21. Its lines are MONSTER's 25 lines of the same 5x3 screen
 // (WUKONG's own line table lived only in its prefab): a line pays when its first symbol, with wilds standing in, runs
@@ -8,8 +8,8 @@
 // plays WukongFreeSpins free spins without scatters. FAIRY's lines are multiplied by 2-5 and BODHI's by 1-5
 // (Wukong_Multi's numbers start at 2 and at 1); ERLAN drops 1-5 wilds (Wukong_ERLAN's) on random cells before each
 // spin, BODHI makes the middle reel wild (its one wild frame). The free spins' lines make the bonus's score; the
-// spin's win (its lines and the bonus) goes to the coins. "wukong bonus" makes the next spin land three scatters, its
-// doors revealing the types named (else drawn).
+// spin's win (its lines and the bonus) goes to the coins. The shared "bonus" debug command (Replies.SlotGames.cs) makes
+// the next spin land three scatters; "wukong doors" makes the next bonus's doors reveal the types named (else drawn).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -55,29 +55,17 @@ namespace GameServer
                 {
                     if (!Enum.TryParse(name, true, out type) || (int)type == WukongEnd)
                     {
-                        return "error: usage: wukong bonus [KINGOFTOTA|FAIRY|ERLAN|BODHI ...]";
+                        return "error: usage: wukong doors KINGOFTOTA|FAIRY|ERLAN|BODHI ...";
                     }
                     types.Add((int)type);
                 }
-                if (w.Length < 2 || w[1] != "bonus")
+                if (w.Length < 3 || w[1] != "doors")
                 {
-                    return "error: usage: wukong bonus [KINGOFTOTA|FAIRY|ERLAN|BODHI ...]";
+                    return "error: usage: wukong doors KINGOFTOTA|FAIRY|ERLAN|BODHI ...";
                 }
-                s.Player.WukongBonus = types;
-                return "wukong: the next spin starts the bonus";
+                s.Player.WukongDoors = types;
+                return "wukong: the next bonus's doors reveal " + string.Join(", ", w.Skip(2));
             };
-        }
-
-        /// <summary>A day's totals in a game's history class.</summary>
-        private static T SlotDay<T>(Day d) where T : SlotHistoryBase, new()
-        {
-            T h = new T();
-            h.setDate(d.Date);
-            h.setTotalbet(d.Bet);
-            h.setPayout(d.Payout);
-            h.setBounscount(d.Bonus);
-            h.setSpin(d.Spins);
-            return h;
         }
 
         /// <summary>A 5x3 screen; the free spins' screens have no scatters.</summary>
@@ -167,19 +155,17 @@ namespace GameServer
                 Console.WriteLine("GameServer: WUKONG spin refused (seat {0}, bet {1}, coins {2})", r.getSeatid(), bet, s.Player.Gold);
                 return;
             }
-            s.Player.Gold -= bet;
+            s.Player.ChangeGold(-bet, (int)DailyRevExpChangeWayType.SUB_BET, state.Now());
             s.Player.AutoSpin = r.getOption();
             PushGold(s);
 
-            // The debug command's bonus: screens are drawn until one has three scatters.
-            List<int> forced = s.Player.WukongBonus;
-            s.Player.WukongBonus = null;
             List<int> screen;
+            int draws = 0;
             do
             {
                 screen = WukongDraw(state, true);
             }
-            while (forced != null && screen.Count(x => x == WukongScatter) < 3);
+            while (DrawAgain(s, screen.Count(x => x == WukongScatter) >= 3 ? "free" : null, ref draws));
             WUKONGLineResult lines = WukongLineWins(screen, null, (int)bet, 1);
             long win = lines.lines.Sum(l => l.score);
             WUKONGScatter scatter = null;
@@ -187,12 +173,16 @@ namespace GameServer
             if (screen.Count(x => x == WukongScatter) >= 3)
             {
                 scatter = new WUKONGScatter();
-                bonus = WukongBonus(state, (int)bet, forced);
+                bonus = WukongBonus(state, (int)bet, s.Player.WukongDoors);
+                s.Player.WukongDoors = null;
                 win += bonus.totalscore;
             }
             m.Screen = screen;
             Day today = m.Record(bet, win, bonus != null);
-            s.Player.Gold += win;
+            if (win > 0)
+            {
+                s.Player.ChangeGold(win, (int)DailyRevExpChangeWayType.ADD_SCORE, state.Now());
+            }
             Rewards.Play(s, "WUKONG", win);
             s.Player.LogGame("WUKONG", m.Id, bet, win, state.Now());
             s.Reply(MessageTypeID.C_WUKONG_SLOT_SPIN, Make<SWUKONGSpinResponse>("screensymbol", screen, "lineResult", lines, "scatter", scatter, "bonus", bonus,

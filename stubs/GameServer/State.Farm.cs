@@ -16,7 +16,6 @@ namespace GameServer
     public partial class Character
     {
         public FarmFreeGame FarmFree;   // the free game of the last FARM spin, not played yet
-        public bool FarmForceFree;      // the debug command's: the next FARM spin reaches the free game
     }
 
     public partial class Settings

@@ -5,7 +5,7 @@ namespace GameServer
 {
     public partial class Character
     {
-        public List<int> WukongBonus;   // the debug command's bonus for the next WUKONG spin: its door types (none: drawn)
+        public List<int> WukongDoors;   // "wukong doors": the door types of the next WUKONG bonus (none: drawn)
     }
 
     public partial class Settings

@@ -3,23 +3,22 @@ using Xunit;
 
 // Playing WUKONG and FARM through the seat-list route: spins with the bet, auto-play, the machine's history, leaving or
 // keeping the seat, and the rounds a result starts (WUKONG's door-picked free games, FARM's apple-tree free game),
-// reached through the debug command that makes the next spin start them.
+// reached through the "bonus" debug command that makes the next spin's seeded draw one that starts them.
 public class Games6JobTests
 {
     const string Seats = "Canvas/UIRoot/Layer_Last/SeatListUI";
     const string Lobby = "Canvas/UIRoot/Layer_Fifth/MainStageUI";
     const string Box = "Canvas/UIRoot/Layer_MessageBox/MessageBoxUI/TransformPanel/SystemWindow/MessageWindow";
     const string Record = "Canvas/UIRoot/Layer_Second/MagicRecord";
+    const string Command = "Canvas/UIRoot/Layer_Third/DebugCommandUI";
     const string Wukong = "Canvas/UIRoot/Layer_Last/WukongUI";
     const string Farm = "Canvas/UIRoot/Layer_Last/FarmUI";
     const string FarmGame = Farm + "/FarmNormalGame(Clone)";
 
-    // A debug command typed in the lobby.
-    static string[] Debug(string line) => new[]
-    {
-        $"tap {Lobby}/DebugUI", "until 5 CommandInput", $"type Canvas/UIRoot/Layer_Third/DebugCommandUI/CommandInput {line}",
-        "tap Canvas/UIRoot/Layer_Third/DebugCommandUI/Enter", "until 5 next spin",
-    };
+    // Debug commands typed in the lobby's debug window, which closes again once the answer shown comes.
+    static string[] Debug(string shown, params string[] lines) => new[] { $"tap {Lobby}/DebugUI", "until 5 CommandInput" }
+        .Concat(lines.SelectMany(l => new[] { $"type {Command}/CommandInput {l}", $"tap {Command}/Enter", "wait 0.5" }))
+        .Concat(new[] { $"until 5 {shown}", $"tap {Lobby}/DebugUI" }).ToArray();
 
     // From the lobby tile into the game at its n-th machine, with one bet.
     static string[] Sit(string game, string ui, int n) => new[]
@@ -39,7 +38,7 @@ public class Games6JobTests
     {
         $"tap {ui}/Buttons/History", "until 5 MagicRecord", $"tree {Record}", $"tap {Record}/CloseBtn",
         "tap Canvas/UIRoot/Layer_Fifth/MarqueeUI/HideTopGroup/Hide&Open", "wait 1", $"tree {Lobby}/GameInfoUI/Money",
-        $"tap {Lobby}/GameInfoUI/LobbyReturn", "until 5 Keep the seat", $"tap {Box}/ButtonS/{choice}", "until 10 SeatListEntry", "wait 1", "tree",
+        $"tap {Lobby}/GameInfoUI/LobbyReturn", "until 5 Button_Left", $"tap {Box}/ButtonS/{choice}", "until 10 SeatListEntry", "wait 1", "tree",
     };
 
     // The last (or first) print of `tree <path>` whose last name is name (up to the next line that is not indented).
@@ -91,16 +90,17 @@ public class Games6JobTests
         Assert.DoesNotContain("WukongUI", screen);
     }
 
-    // Three scatters (the debug command's) open the doors: the first reveals FAIRY, whose free spins play; the next
+    // Three scatters open the doors: the first reveals FAIRY (as "wukong doors" asked), whose free spin plays; the next
     // reveals TANGSANZANG, which ends the bonus; the spin's win, free spins included, goes to the coins.
     [Fact]
     public void WukongScattersOpenTheDoorsAndTheirFreeGames()
     {
         using var run = new PlayerRun();
+        run.Server.Settings.WukongFreeSpins = 1;   // the shortest free game
         GameServer.State state = run.Server.State;
         GameServer.Character player = state.FindCharacter(c => c.Name == "Player01");
         GameServer.Machine machine = state.Machines("WUKONG", null)[0];
-        var output = run.Run(PlayerRun.EnterLobby().Concat(Debug("wukong bonus FAIRY")).Concat(Sit("WUKONG", Wukong, 1)).Concat(new[]
+        var output = run.Run(PlayerRun.EnterLobby().Concat(Debug("wukong:", "bonus", "wukong doors FAIRY")).Concat(Sit("WUKONG", Wukong, 1)).Concat(new[]
         {
             $"tap {Wukong}/Buttons/Spin", "until 20 Round 1", "wait 2.5", $"tap {Wukong}/FiveDoor/Doors/2/Door", "until 5 Skip", $"tree {Wukong}/FiveDoor",
             $"tap {Wukong}/FiveDoor/Skip", "until 40 Round 2", "wait 2.5", $"tap {Wukong}/FiveDoor/Doors/4/Door", "until 5 TANGSANZANG", $"tree {Wukong}/FiveDoor",
@@ -154,7 +154,7 @@ public class Games6JobTests
         Assert.DoesNotContain("FarmUI", screen);
     }
 
-    // Six stages with ways in a row (the debug command's) fill the energy and start the apple-tree free game: without a
+    // Six stages with ways in a row fill the energy and start the apple-tree free game: without a
     // shake the tree gives the fewest free stages, which play; the spin's whole win goes to the coins.
     [Fact]
     public void FarmFullEnergyStartsTheAppleTreeFreeGame()
@@ -163,7 +163,7 @@ public class Games6JobTests
         GameServer.State state = run.Server.State;
         GameServer.Character player = state.FindCharacter(c => c.Name == "Player01");
         GameServer.Machine machine = state.Machines("FARM", null)[0];
-        var output = run.Run(PlayerRun.EnterLobby().Concat(Debug("farm free")).Concat(Sit("FARM", Farm, 1)).Concat(new[]
+        var output = run.Run(PlayerRun.EnterLobby().Concat(Debug("bonus:", "bonus free")).Concat(Sit("FARM", Farm, 1)).Concat(new[]
         {
             $"tap {Farm}/Buttons/Spin", "until 60 Introduction", $"tree {FarmGame}/Tree", $"tap {FarmGame}/Tree/Introduction/Start",
             "until 40 FreeGameEnd", $"tree {FarmGame}", "until 20 GetScore", $"tree {Farm}", $"tap {Farm}/Buttons/GetScore", "wait 2",

@@ -8,6 +8,8 @@
 // object with the method, else on the GameObject (SetActive), with the event's own arguments or the fixed one; a string
 // field takes its text, a number or true/false field its value; a field of a serializable class takes an object of
 // its own fields, a list of such classes a list of such objects. Everything else stays a blank placeholder.
+// A field may also name another prefab by "@" and its resource path (an asset it refers to, as a ResourcePrefab's),
+// and a dictionary field (as Odin serializes one) takes an object of its keys with their values (paths or values).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -66,6 +68,14 @@ namespace UnityEngine
                     continue;
                 }
                 if (f.FieldType == typeof(string)) { f.SetValue(c, (string)value); continue; }
+                if (value is JObject entries && f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(Dictionary<,>))
+                {
+                    var d = (System.Collections.IDictionary)Activator.CreateInstance(f.FieldType);
+                    var kv = f.FieldType.GetGenericArguments();
+                    foreach (var (key, v) in entries) d[Convert.ChangeType(key, kv[0])] = v.Type == JTokenType.String ? Find(root, (string)v, kv[1]) : v.ToObject(kv[1]);
+                    f.SetValue(c, d);
+                    continue;
+                }
                 if (value is JObject nested)
                 {
                     var o = f.GetValue(c) ?? Activator.CreateInstance(f.FieldType);
@@ -119,7 +129,9 @@ namespace UnityEngine
                 if (!s_assets.TryGetValue((t, path), out var asset)) s_assets[(t, path)] = asset = Resources.BlankAsset(t, path);
                 return asset;
             }
-            var go = path.Length == 0 ? root : root.transform.Find(path).gameObject;
+            // "@<resource path>": another prefab (an asset the field refers to, as a ResourcePrefab's).
+            var go = path.StartsWith("@") ? (GameObject)Resources.Load(path.Substring(1), typeof(GameObject))
+                : path.Length == 0 ? root : root.transform.Find(path).gameObject;
             return t == typeof(GameObject) ? go : go.GetComponent(t);
         }
     }

@@ -282,12 +282,15 @@ public class SeatListData
     }
     public void DoSeat中獎金色裝飾(int seatid, bool begin)
     {
-        MessageHandler.instance.send(MessageTypeID.C_SLOT_COMMON_GAMELOBBY_DO_SEAT, MessageTypeID.GAME_GAMELOBBY_SEAT_DO_SEAT, null, (o) =>
+        CSgjsGameSeatVerifyRequest data = SeatRequest<CSgjsGameSeatVerifyRequest>();
+        data.setSeatid(seatid.ToString());
+        MessageHandler.instance.send(MessageTypeID.C_SLOT_COMMON_GAMELOBBY_DO_SEAT, MessageTypeID.GAME_GAMELOBBY_SEAT_DO_SEAT, data, (o) =>
         {
             SSgjsGameSeatVerifyResult res = o as SSgjsGameSeatVerifyResult;
 
             if (MessageErrorCodeManager.instance.CheckReturnSucess(res.getErrorCode().ToString(), MessageBoxPos.Msg))
             {
+                UIManager.instance.HideUI<SeatListUI>();
                 GameManager.instance.SetSpinRollItemListener(true);
 
                 // Repeats the same success check already made just above.
@@ -340,12 +343,13 @@ public class SeatListData
         //進入遊戲 封包 
         MessageHandler.instance.send(MessageTypeID.C_SLOT_SYM3X3HALLOWEEN_DO_SEAT,
             MessageTypeID.GAME_SLOT_SYM3X3HALLOWEEN_DO_SEAT,
-            null,
+            SeatRequest<CSlot3X3HalloweenSeatVerifyRequest>(),
             (o) =>
         {
             SSlot3X3HalloweenSeatVerifyResponse res = o as SSlot3X3HalloweenSeatVerifyResponse;
             if (MessageErrorCodeManager.instance.CheckReturnSucess(res.getErrorCode().ToString(), MessageBoxPos.Msg))
             {
+                UIManager.instance.HideUI<SeatListUI>();
                 GameManager.instance.SetSpinRollItemListener(true);
                 MainStageUI msUI = UIManager.instance.GetUI<MainStageUI>();
 
@@ -397,12 +401,13 @@ public class SeatListData
         //進入遊戲 封包 
         MessageHandler.instance.send(MessageTypeID.C_SLOT_LNSN_DO_SEAT,
             MessageTypeID.GAME_SLOT_LNSN_DO_SEAT,
-            null,
+            SeatRequest<SlotGameDoSeatVerifyRequest>(),
             (o) =>
             {
                 SLNSNDoSeatVerifyResponse res = o as SLNSNDoSeatVerifyResponse;
                 if (MessageErrorCodeManager.instance.CheckReturnSucess(res.getErrorCode().ToString(), MessageBoxPos.Msg))
                 {
+                    UIManager.instance.HideUI<SeatListUI>();
                     UIManager.instance.SetWaitingUIshow(false);
 
                     LnsnUI.ShowGame(
@@ -416,6 +421,17 @@ public class SeatListData
                     });
                 }
             }, null, true);
+    }
+
+    /// <summary>
+    /// The seat the player chose (hall and seat), for a game's own message that enters it.
+    /// </summary>
+    private static T SeatRequest<T>() where T : SlotBasicGameMessageRequest, new()
+    {
+        T request = new T();
+        request.setHalltype(User.instance.GameType);
+        request.setSeatid(User.instance.seatData.CurrentSeatData.getSeatId());
+        return request;
     }
 
     private void Do狗狗彩金(Action<object> onRecv)

@@ -1,0 +1,17 @@
+// The server stand-in's HALLOWEEN state and settings: each machine's double lights by bet level, and the next screen a
+// debug command chose.
+using System.Collections.Generic;
+
+namespace GameServer
+{
+    public partial class Settings
+    {
+        public int HalloweenOneBet = 80;   // coins of one HALLOWEEN bet, 10 on each of the 8 lines (the client's newHalloweenUI prefab data says the same)
+    }
+
+    public partial class State
+    {
+        public readonly Dictionary<Machine, List<List<Slot3X3HalloweenLightStat>>> HalloweenLights = new Dictionary<Machine, List<List<Slot3X3HalloweenLightStat>>>();
+        public List<int> HalloweenNext;   // the next HALLOWEEN screen a debug command chose
+    }
+}

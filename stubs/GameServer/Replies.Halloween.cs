@@ -75,9 +75,7 @@ namespace GameServer
 
         private static List<int> HalloweenDraw(State state)
         {
-            List<int> next = state.HalloweenNext;
-            state.HalloweenNext = null;
-            return next ?? Enumerable.Range(0, 9).Select(i => state.Random.Next(1, HalloweenCandy + 1)).ToList();
+            return Enumerable.Range(0, 9).Select(i => state.Random.Next(1, HalloweenCandy + 1)).ToList();
         }
 
         /// <summary>The machine's double lights, a list a bet level (bet 1 first), each light of a group in order.</summary>
@@ -135,7 +133,8 @@ namespace GameServer
             s.Player.AutoSpin = r.getOption();
             PushGold(s);
 
-            List<int> screen = HalloweenDraw(state);
+            List<int> screen = state.HalloweenNext ?? HalloweenDraw(state);
+            state.HalloweenNext = null;
             List<Slot3X3HalloweenLightStat> lights = HalloweenLightsOf(state, m)[betCount - 1].Select(l => new Slot3X3HalloweenLightStat { lightType = l.lightType, stat = l.stat }).ToList();
             foreach (int candy in screen.Where(x => x == HalloweenCandy))
             {

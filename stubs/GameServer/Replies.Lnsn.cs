@@ -1,0 +1,168 @@
+// The server stand-in's LNSN replies: sitting down by the game's own message (C_SLOT_LNSN_DO_SEAT, answered with the
+// seat verify), the spin (C_LNSN_SLOT_SPIN) and the machine's history (C_LNSN_HISTORY_DATA); leaving is the shared
+// C_SLOT_GAMELEAVE of the seat part.
+// A spin takes the bet (bet count times LnsnOneBet) and draws a screen of five reels of five cells (reel by reel, as
+// the client reads it) from the seeded random source, symbols 1-11: 1 the wild, 11 the jasper. Of each reel the client
+// shows 3, 4, 5, 4 and 3 rows. Every way (a symbol of the first reel carried on by the same symbol or a wild through three
+// or more reels from the left) pays the bet count times 10 for each reel past the second. Jaspers on three or more
+// reels start the bonus, the machine's bonus round: five free games on a smaller screen (3-3-3-3-3 rows for three
+// reels, 3-4-3-4-3 for four, 3-4-5-4-3 for five), each paying its ways as above. The dragon feature is not drawn.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace GameServer
+{
+    public static partial class Replies
+    {
+        private const int LnsnWild = 1;
+        private const int LnsnJasper = 11;
+        private const int LnsnFreeGames = 5;
+        private static readonly int[] LnsnRows = { 3, 4, 5, 4, 3 };
+
+        static void RegisterLnsn()
+        {
+            SeatGames["LNSN"].Screen = state => LnsnDraw(state);
+            On(MessageTypeID.C_SLOT_LNSN_DO_SEAT, (s, o) =>
+            {
+                SlotGameDoSeatVerifyRequest r = (SlotGameDoSeatVerifyRequest)o;
+                Machine m;
+                int error = TakeSeat(s, "LNSN", r.getHalltype(), r.getSeatid(), out m);
+                if (error != OK)
+                {
+                    return New(typeof(SLNSNDoSeatVerifyResponse), "errorCode", error);
+                }
+                m.Screen ??= LnsnDraw(s.Server.State);
+                return New(typeof(SLNSNDoSeatVerifyResponse), "errorCode", OK, "symbol", m.Screen, "unfull", m.Unopen[0], "useItemId", "", "dragon", LnsnDragons());
+            });
+            Handlers[MessageTypeID.C_LNSN_SLOT_SPIN] = LnsnSpin;
+            On(MessageTypeID.C_LNSN_HISTORY_DATA, (s, o) =>
+            {
+                SlotBasicGameMessageRequest r = (SlotBasicGameMessageRequest)o;
+                Machine m = s.Server.State.Machines("LNSN", r.getHalltype()).Find(x => x.SeatId == r.getSeatid());
+                if (m == null)
+                {
+                    return Make<SLNSNHistoryDataResponse>("errorCode", (int)MessageErrorCode.SEAT_NOT_EXIST);
+                }
+                m.Today();
+                return Make<SLNSNHistoryDataResponse>("errorCode", OK, "unopen", new List<int>(m.Unopen), "history", m.Days.ConvertAll(LnsnDay));
+            });
+            DebugCommands["lnsn"] = DebugLnsn;
+        }
+
+        /// <summary>Five reels of five cells, reel by reel.</summary>
+        private static List<int> LnsnDraw(State state)
+        {
+            return Enumerable.Range(0, 25).Select(i => state.Random.Next(1, LnsnJasper + 1)).ToList();
+        }
+
+        /// <summary>No dragon: each reel as it is.</summary>
+        private static List<LNSNDragonInfo> LnsnDragons()
+        {
+            return Enumerable.Range(0, 5).Select(i => new LNSNDragonInfo { wheelidx = i }).ToList();
+        }
+
+        private static LNSNDayHistory LnsnDay(Day d)
+        {
+            LNSNDayHistory h = new LNSNDayHistory();
+            h.setDate(d.Date);
+            h.setTotalbet(d.Bet);
+            h.setPayout(d.Payout);
+            h.setBounscount(d.Bonus);
+            h.setSpin(d.Spins);
+            return h;
+        }
+
+        /// <summary>The ways of a screen whose reels show rows[r] rows.</summary>
+        private static List<LNSNBingoWay> LnsnWays(List<int> screen, int[] rows, int betCount)
+        {
+            List<LNSNBingoWay> ways = new List<LNSNBingoWay>();
+            foreach (int symbol in Enumerable.Range(0, rows[0]).Select(i => screen[i]).Where(x => x != LnsnWild && x != LnsnJasper).Distinct())
+            {
+                List<List<int>> paths = Enumerable.Range(0, rows[0]).Where(i => screen[i] == symbol).Select(i => new List<int> { i }).ToList();
+                for (int reel = 1; reel < 5; reel++)
+                {
+                    List<int> cells = Enumerable.Range(reel * 5, rows[reel]).Where(i => screen[i] == symbol || screen[i] == LnsnWild).ToList();
+                    if (cells.Count == 0)
+                    {
+                        break;
+                    }
+                    paths = paths.SelectMany(p => cells.Select(i => p.Append(i).ToList())).ToList();
+                }
+                if (paths[0].Count >= 3)
+                {
+                    ways.AddRange(paths.Select(p => new LNSNBingoWay { bingoKey = symbol + "_" + p.Count, symbolid = symbol, score = betCount * 10 * (p.Count - 2), screenidx = p }));
+                }
+            }
+            return ways;
+        }
+
+        private static void LnsnSpin(Session s, object o)
+        {
+            CLNSNSpinRequest r = (CLNSNSpinRequest)o;
+            State state = s.Server.State;
+            Machine m = s.Player.Seat;
+            if (m == null || m.Game != "LNSN" || m.SeatId != r.getSeatid())
+            {
+                s.Reply(MessageTypeID.C_LNSN_SLOT_SPIN, Make<SLNSNSpinResponse>("errorCode", (int)MessageErrorCode.SEAT_NOT_EXIST));
+                return;
+            }
+            int betCount = r.getBetcount();
+            long bet = (long)betCount * state.Settings.LnsnOneBet;
+            if (betCount <= 0 || bet > s.Player.Gold)
+            {
+                s.Reply(MessageTypeID.C_LNSN_SLOT_SPIN, Make<SLNSNSpinResponse>("errorCode", (int)MessageErrorCode.MONEY_NOT_ENOUGH));
+                return;
+            }
+            s.Player.Gold -= bet;
+            s.Player.AutoSpin = r.getOption();
+            PushGold(s);
+
+            List<int> screen = state.LnsnNext ?? LnsnDraw(state);
+            state.LnsnNext = null;
+            List<LNSNBingoWay> ways = LnsnWays(screen, LnsnRows, betCount);
+            LNSNWayResult way = new LNSNWayResult { way = ways, totalscore = ways.Sum(w => w.score) };
+            List<int> jaspers = Enumerable.Range(0, 25).Where(i => screen[i] == LnsnJasper && i % 5 < LnsnRows[i / 5]).ToList();
+            int reels = jaspers.Select(i => i / 5).Distinct().Count();
+            LNSNBounsResult bonus = null;
+            if (reels >= 3)
+            {
+                int[] rows = reels == 3 ? new[] { 3, 3, 3, 3, 3 } : reels == 4 ? new[] { 3, 4, 3, 4, 3 } : LnsnRows;
+                bonus = new LNSNBounsResult { symbolid = LnsnJasper, screenidx = jaspers, bounstype = reels == 3 ? "BOUNS_333" : reels == 4 ? "BOUNS_343" : "BOUNS_345", freegame = new List<LNSNBounsData>() };
+                for (int i = 0; i < LnsnFreeGames; i++)
+                {
+                    List<int> free = Enumerable.Range(0, 25).Select(c => state.Random.Next(1, LnsnJasper)).ToList();
+                    List<LNSNBingoWay> freeWays = LnsnWays(free, rows, betCount);
+                    bonus.freegame.Add(new LNSNBounsData { screen = free, way = freeWays, dragon = LnsnDragons(), score = freeWays.Sum(w => w.score) });
+                }
+                bonus.totalscore = bonus.freegame.Sum(f => f.score);
+            }
+            long win = way.totalscore + (bonus == null ? 0 : bonus.totalscore);
+            m.Screen = screen;
+            LNSNDayHistory today = LnsnDay(m.Record(bet, win, bonus != null));
+            s.Player.Gold += win;
+            s.Reply(MessageTypeID.C_LNSN_SLOT_SPIN, Make<SLNSNSpinResponse>("errorCode", OK, "screensymbol", screen, "way", way, "bouns", bonus, "jackpot", null,
+                "dragon", LnsnDragons(), "score", win.ToString(), "unfullCount", m.Unopen[0], "history", today));
+            if (win > 0)
+            {
+                PushGold(s);
+            }
+        }
+
+        /// <summary>lnsn bonus: the next LNSN screen holds jaspers on the first three reels (the bonus starts).</summary>
+        private static string DebugLnsn(Session s, string[] w)
+        {
+            if (w.Length < 2 || w[1] != "bonus")
+            {
+                return "error: usage: lnsn bonus";
+            }
+            List<int> screen = LnsnDraw(s.Server.State);
+            for (int reel = 0; reel < 3; reel++)
+            {
+                screen[reel * 5] = LnsnJasper;
+            }
+            s.Server.State.LnsnNext = screen;
+            return "lnsn: the next spin starts the bonus";
+        }
+    }
+}

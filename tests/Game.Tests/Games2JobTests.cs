@@ -1,0 +1,119 @@
+using System.Linq;
+using Xunit;
+
+// Playing HALLOWEEN, LNSN and SGJS: each from its lobby tile through the seat list, sitting down by the game's own
+// message, rounds with the bet (a debug command typed in the lobby picks the next result that starts the game's bonus),
+// auto-play, the machine's history, leaving or keeping the seat.
+public class Games2JobTests
+{
+    const string Lobby = "Canvas/UIRoot/Layer_Fifth/MainStageUI";
+    const string Seats = "Canvas/UIRoot/Layer_Last/SeatListUI";
+    const string Debug = "Canvas/UIRoot/Layer_Third/DebugCommandUI";
+    const string Box = "Canvas/UIRoot/Layer_MessageBox/MessageBoxUI/TransformPanel/SystemWindow/MessageWindow";
+    const string Auto = "Canvas/UIRoot/Layer_Second/AutoPlayUI";
+    const string Record = "Canvas/UIRoot/Layer_Second/MagicRecord";
+
+    // A debug command typed in the lobby, then the game's tile and its n-th machine.
+    static string[] Enter(string command, string game, int n, string ui) => new[]
+    {
+        $"tap {Lobby}/DebugUI", "until 5 CommandInput", $"type {Debug}/CommandInput {command}", $"tap {Debug}/Enter", "wait 0.5",
+        $"tap {Lobby}/Grid/{game}/Game", "until 5 SeatListEntry", $"tap {Seats}/Seats/Content/SeatListEntry(Clone)#{n}",
+        $"tap {Seats}/SeatHistory/State/EnterBtn", $"until 10 {ui}", "wait 1",
+    };
+
+    // Auto-play of some rounds.
+    static string[] AutoPlay(string button, int rounds) => new[]
+    {
+        $"tap {button}", $"type {Auto}/AutoRound/InputField {rounds}", $"tap {Auto}/StartBtn",
+    };
+
+    // The history window, then the in-game back button and the keep (Button_Left) or leave (Button_Right) choice.
+    static string[] HistoryAndLeave(string button, string choice) => new[]
+    {
+        $"tap {button}", "until 5 MagicRecord", $"tree {Record}", $"tap {Record}/CloseBtn",
+        $"tap {Lobby}/GameInfoUI/LobbyReturn", "until 5 Leave the seat", $"tap {Box}/ButtonS/{choice}", "until 10 SeatListEntry", "wait 1", "tree",
+    };
+
+    // The last print of `tree <path>` whose last name is name (up to the next line that is not indented).
+    static string Screen(string output, string name)
+    {
+        var tree = ("\n" + output).Substring(("\n" + output).LastIndexOf("\n" + name + "\n") + 1);
+        var end = System.Text.RegularExpressions.Regex.Match(tree, "\n[^ ]");
+        return end.Success ? tree.Substring(0, end.Index) : tree;
+    }
+
+    [Fact]
+    public void PlayHalloween()
+    {
+        using var run = new PlayerRun();
+        GameServer.State state = run.Server.State;
+        GameServer.Character player = state.FindCharacter(c => c.Name == "Player01");
+        GameServer.Machine machine = state.Machines("HALLOWEEN", null)[1];
+        const string H = "Canvas/UIRoot/Layer_Last/newHalloweenUI/Menu";
+        var output = run.Run(PlayerRun.EnterLobby().Concat(Enter("halloween overall", "HALLOWEEN", 2, "newHalloweenUI")).Concat(new[]
+        {
+            // Nine of one symbol: the overall win, collected; then a round by hand and three in auto-play.
+            $"tap {H}/Spin", "until 40 GetScore", "wait 1", $"tap {H}/GetScore", "wait 3", $"tree {Lobby}/GameInfoUI/Money",
+            $"tap {H}/Spin", "until 20 UnbonusCount \"1\"", "wait 1",
+        }).Concat(AutoPlay($"{H}/AutoPlay", 3)).Concat(new[] { "until 60 UnbonusCount \"4\"", "wait 3" })
+          .Concat(HistoryAndLeave($"{H}/History", "Button_Left")).ToArray());
+
+        // The overall win paid the bet (bet count 20 of HalloweenOneBet) times 100 and started a new count of spins.
+        long bet = 20 * run.Server.Settings.HalloweenOneBet;
+        Assert.Contains($"txt \"{100000 - bet + 100 * bet:N0}\"", Screen(output, "Money"));
+        GameServer.Day today = machine.Days[0];
+        Assert.Equal(5, today.Spins);
+        Assert.Equal(1, today.Bonus);
+        Assert.Equal(5 * bet, today.Bet);
+        Assert.Equal(run.Server.Settings.Gold - today.Bet + today.Payout, player.Gold);
+        var history = Screen(output, "MagicRecord");
+        Assert.Contains("Overall \"1\"", history);
+        Assert.Contains("TotalRotation \"5\"", history);
+        Assert.Contains($"TotalBetQuota \"{today.Bet:N0}\"", history);
+        Assert.Contains($"TotalScore \"{today.Payout:N0}\"", history);
+        // Kept: the seat list shows the machine kept by the player.
+        Assert.True(machine.Kept);
+        var screen = PlayerRun.LastScreen(output);
+        Assert.DoesNotContain("newHalloweenUI", screen);
+        Assert.Contains("nickname \"Player01\"", screen);
+    }
+
+    [Fact]
+    public void PlayLnsn()
+    {
+        using var run = new PlayerRun();
+        GameServer.State state = run.Server.State;
+        GameServer.Character player = state.FindCharacter(c => c.Name == "Player01");
+        GameServer.Machine machine = state.Machines("LNSN", null)[2];
+        const string L = "Canvas/UIRoot/Layer_Last/LnsnUI";
+        var output = run.Run(PlayerRun.EnterLobby().Concat(Enter("lnsn bonus", "LNSN", 3, "LnsnUI")).Concat(new[]
+        {
+            // Jaspers on three reels: the bonus's free games, then the score collected; a round by hand, three in auto-play.
+            $"tap {L}/BtnBet", $"tap {L}/StateBtnSpin/BtnStart", "until 90 BtnScore", "wait 1", $"tree {L}/TextScore",
+            $"tap {L}/StateBtnSpin/BtnScore", "wait 3", $"tree {Lobby}/GameInfoUI/Money",
+            $"tap {L}/StateBtnSpin/BtnStart", "until 20 UnbonusCount \"1\"", "wait 6", $"tap {L}/StateBtnSpin/BtnScore", "wait 2",
+        }).Concat(AutoPlay($"{L}/StateBtnAutoPlay/BtnAutoPlay", 3)).Concat(new[]
+        {
+            "until 60 UnbonusCount \"4\"", "wait 8", $"tap {L}/StateBtnSpin/BtnScore", "wait 3",
+        }).Concat(HistoryAndLeave($"{L}/BtnRecord", "Button_Right")).ToArray());
+
+        // The bonus round paid its free games: the score shown went to the coins once collected.
+        long bonus = long.Parse(System.Text.RegularExpressions.Regex.Match(output, "(^|\n)TextScore \"([0-9]+)\"").Groups[2].Value);
+        Assert.True(bonus > 0);
+        Assert.Contains($"txt \"{run.Server.Settings.Gold - run.Server.Settings.LnsnOneBet + bonus:N0}\"", Screen(output, "Money"));
+        GameServer.Day today = machine.Days[0];
+        Assert.Equal(5, today.Spins);
+        Assert.Equal(1, today.Bonus);
+        Assert.Equal(5 * run.Server.Settings.LnsnOneBet, today.Bet);
+        Assert.Equal(run.Server.Settings.Gold - today.Bet + today.Payout, player.Gold);
+        var history = Screen(output, "MagicRecord");
+        Assert.Contains("Overall \"1\"", history);
+        Assert.Contains("TotalRotation \"5\"", history);
+        Assert.Contains($"TotalScore \"{today.Payout:N0}\"", history);
+        // Left: the seat is free and the seat list is back.
+        Assert.Null(machine.Player);
+        var screen = PlayerRun.LastScreen(output);
+        Assert.Contains("SeatListUI", screen);
+        Assert.DoesNotContain("LnsnUI", screen);
+    }
+}

@@ -481,6 +481,22 @@ public class SlotMenu : MonoBehaviour
 
     public void ShowHistory()
     {
+        // Without the machine's history yet, it is asked for first by the game's history message ids.
+        if (mRecordAllData == null && C_Game_HISTORY_DATA != 0)
+        {
+            SlotBasicGameMessageRequest request = new SlotBasicGameMessageRequest();
+            request.setHalltype(User.instance.GameType);
+            request.setSeatid(User.instance.seatData.CurrentSeatData.getSeatId());
+            MessageHandler.instance.send((MessageTypeID)C_Game_HISTORY_DATA, (MessageTypeID)S_Game_HISTORY_DATA, request, (o) =>
+            {
+                if (MessageErrorCodeManager.instance.CheckReturnSucess(((IErrorCode)o).getErrorCode().ToString(), MessageBoxPos.Msg))
+                {
+                    mRecordAllData = (IHistoryDataResponse)o;
+                    ShowHistory();
+                }
+            }, null, true);
+            return;
+        }
         UIManager.instance.GetUI<MagicRecord>().UpdateDataAndShow(mRecordAllData, tableKind);
     }
 

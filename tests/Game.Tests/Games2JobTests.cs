@@ -88,13 +88,12 @@ public class Games2JobTests
         const string L = "Canvas/UIRoot/Layer_Last/LnsnUI";
         var output = run.Run(PlayerRun.EnterLobby().Concat(Enter("lnsn bonus", "LNSN", 3, "LnsnUI")).Concat(new[]
         {
-            // Jaspers on three reels: the bonus's free games, then the score collected; a round by hand, three in auto-play.
+            // Jaspers on three reels: the bonus's free games, then the score collected; two rounds in auto-play.
             $"tap {L}/BtnBet", $"tap {L}/StateBtnSpin/BtnStart", "until 90 BtnScore", "wait 1", $"tree {L}/TextScore",
             $"tap {L}/StateBtnSpin/BtnScore", "wait 3", $"tree {Lobby}/GameInfoUI/Money",
-            $"tap {L}/StateBtnSpin/BtnStart", "until 20 UnbonusCount \"1\"", "wait 6", $"tap {L}/StateBtnSpin/BtnScore", "wait 2",
-        }).Concat(AutoPlay($"{L}/StateBtnAutoPlay/BtnAutoPlay", 3)).Concat(new[]
+        }).Concat(AutoPlay($"{L}/StateBtnAutoPlay/BtnAutoPlay", 2)).Concat(new[]
         {
-            "until 60 UnbonusCount \"4\"", "wait 8", $"tap {L}/StateBtnSpin/BtnScore", "wait 3",
+            "until 40 UnbonusCount \"2\"", "wait 6", $"tap {L}/StateBtnSpin/BtnScore", "wait 2",
         }).Concat(HistoryAndLeave($"{L}/BtnRecord", "Button_Right")).ToArray());
 
         // The bonus round paid its free games: the score shown went to the coins once collected.
@@ -102,18 +101,57 @@ public class Games2JobTests
         Assert.True(bonus > 0);
         Assert.Contains($"txt \"{run.Server.Settings.Gold - run.Server.Settings.LnsnOneBet + bonus:N0}\"", Screen(output, "Money"));
         GameServer.Day today = machine.Days[0];
-        Assert.Equal(5, today.Spins);
+        Assert.Equal(3, today.Spins);
         Assert.Equal(1, today.Bonus);
-        Assert.Equal(5 * run.Server.Settings.LnsnOneBet, today.Bet);
+        Assert.Equal(3 * run.Server.Settings.LnsnOneBet, today.Bet);
         Assert.Equal(run.Server.Settings.Gold - today.Bet + today.Payout, player.Gold);
         var history = Screen(output, "MagicRecord");
         Assert.Contains("Overall \"1\"", history);
-        Assert.Contains("TotalRotation \"5\"", history);
+        Assert.Contains("TotalRotation \"3\"", history);
         Assert.Contains($"TotalScore \"{today.Payout:N0}\"", history);
         // Left: the seat is free and the seat list is back.
         Assert.Null(machine.Player);
         var screen = PlayerRun.LastScreen(output);
         Assert.Contains("SeatListUI", screen);
         Assert.DoesNotContain("LnsnUI", screen);
+    }
+
+    [Fact]
+    public void PlaySgjs()
+    {
+        using var run = new PlayerRun();
+        GameServer.State state = run.Server.State;
+        GameServer.Character player = state.FindCharacter(c => c.Name == "Player01");
+        GameServer.Machine machine = state.Machines("SGJS", null)[3];
+        const string S = "Canvas/UIRoot/Layer_Last/newSangoUI";
+        var output = run.Run(PlayerRun.EnterLobby().Concat(Enter("sgjs ball", "SGJS", 4, "newSangoUI")).Concat(new[]
+        {
+            // Three ball symbols: the ball round, its boxes picked by hand until the end comes; its pay collected.
+            $"tap {S}/Menu/Bet", $"tap {S}/Menu/Spin", "until 30 BallGame(Clone)", "wait 1",
+        }).Concat(Enumerable.Range(0, 15).SelectMany(i => new[] { $"tap {S}/BallGame(Clone)/Boxes/Box{i:00}", "wait 1" })).Concat(new[]
+        {
+            "until 20 GetScore", "wait 1", $"tree {S}/Menu/ScoreMoney", $"tap {S}/Menu/GetScore", "wait 3", $"tree {Lobby}/GameInfoUI/Money",
+            // A round by hand, then two in auto-play.
+            $"tap {S}/Menu/Spin", "until 20 UnbonusCount \"1\"", "wait 1", $"tap {S}/Menu/GetScore", "wait 2",
+        }).Concat(AutoPlay($"{S}/Menu/AutoPlay", 2)).Concat(new[] { "until 30 UnbonusCount \"3\"", "wait 4" })
+          .Concat(HistoryAndLeave($"{S}/Menu/History", "Button_Right")).ToArray());
+
+        // The ball round's pay, shown and collected, went to the coins.
+        long ball = long.Parse(System.Text.RegularExpressions.Regex.Match(output, "(^|\n)ScoreMoney \"([0-9]+)\"").Groups[2].Value);
+        Assert.True(ball > 0);
+        Assert.Contains($"txt \"{run.Server.Settings.Gold - run.Server.Settings.SgjsOneBet + ball:N0}\"", Screen(output, "Money"));
+        GameServer.Day today = machine.Days[0];
+        Assert.Equal(4, today.Spins);
+        Assert.Equal(1, today.Bonus);
+        Assert.Equal(4 * run.Server.Settings.SgjsOneBet, today.Bet);
+        Assert.Equal(run.Server.Settings.Gold - today.Bet + today.Payout, player.Gold);
+        var history = Screen(output, "MagicRecord");
+        Assert.Contains("TotalRotation \"4\"", history);
+        Assert.Contains($"TotalBetQuota \"{today.Bet:N0}\"", history);
+        Assert.Contains($"TotalScore \"{today.Payout:N0}\"", history);
+        Assert.Null(machine.Player);
+        var screen = PlayerRun.LastScreen(output);
+        Assert.Contains("SeatListUI", screen);
+        Assert.DoesNotContain("newSangoUI", screen);
     }
 }

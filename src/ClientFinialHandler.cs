@@ -6,7 +6,7 @@ public class ClientFinialHandler : BaseCipherHandler
 {
   public const byte START_FLAG1 = 127;
   public const byte START_FLAG2 = 255;
-  private FactoryTest.Factory factory = new FactoryTest.Factory(2);
+  private FactoryTest.Factory factory = new FactoryTest.Factory(1);
 
   public override void receiveHandle(MemoryStream stream)
   {

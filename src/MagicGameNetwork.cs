@@ -3,7 +3,8 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Sends the MAGIC spin and hands the reply back as a Response; offline it answers with a random losing screen.
+/// Sends the MAGIC spin and hands the reply back as a Response (its day's record to the game's history, as the
+/// other slot games do); offline it answers with a random losing screen.
 /// </summary>
 public class MagicGameNetwork : MonoBehaviour
 {
@@ -33,6 +34,10 @@ public class MagicGameNetwork : MonoBehaviour
         {
             request.setItemSn(ItemBoxController.Instance.GetGameCardSn);
         }
-        MessageHandler.instance.send(MessageTypeID.C_MAGIC_SLOT_SPIN, MessageTypeID.S_MAGIC_SLOT_SPIN, request, r => setResponse(new Response((SMAGICSpinResponse)r)));
+        MessageHandler.instance.send(MessageTypeID.C_MAGIC_SLOT_SPIN, MessageTypeID.S_MAGIC_SLOT_SPIN, request, r =>
+        {
+            MagicRecord.SetOneData((SMAGICSpinResponse)r, ref UIManager.instance.GetUI<MagicUI>().mMagicGameManager.mOneRecordData);
+            setResponse(new Response((SMAGICSpinResponse)r));
+        });
     }
 }

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// The MAGIC witch: her animations, the wand and the bonus summon; her attack clips call Shake at the hit.
+/// The MAGIC witch: her animations, the wand and the bonus summon; her attack clips' event (DoAction) at the hit shakes.
 /// </summary>
 public class Witch_Controller : MonoBehaviour
 {
@@ -30,6 +30,16 @@ public class Witch_Controller : MonoBehaviour
     public void Shake()
     {
         shake?.Invoke();
+    }
+
+    /// <summary>The event of a clip at its hit; only the attacks (attack01 to attack03) hit.</summary>
+    public void DoAction()
+    {
+        AnimatorStateInfo state = anim.GetCurrentAnimatorStateInfo(0);
+        if (state.IsName("attack01") || state.IsName("attack02") || state.IsName("attack03"))
+        {
+            Shake();
+        }
     }
 
     public void SummonWand()

@@ -15,7 +15,11 @@ namespace UnityEngine
         public AnimationClip[] animationClips => m_clips;
     }
 
-    public struct AnimatorStateInfo { }
+    public struct AnimatorStateInfo
+    {
+        internal string m_name;
+        public bool IsName(string name) => m_name == name;
+    }
 
     public abstract class StateMachineBehaviour : ScriptableObject
     {
@@ -47,6 +51,7 @@ namespace UnityEngine
         // Other parameters only steer the missing state graph.
         public void SetInteger(string name, int value) { }
         public void SetBool(string name, bool value) { }
+        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => new AnimatorStateInfo { m_name = m_run.playing ? m_run.clip?.name : null };
 
         void Enter(string state, float normalizedTime)
         {

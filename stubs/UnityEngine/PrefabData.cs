@@ -6,7 +6,8 @@
 // path), or a list of those, persistent calls as the engine's inspector sets them: on the first component of that
 // object with the method, else on the GameObject (SetActive), with the event's own arguments or the fixed one; a string
 // field takes its text, a number or true/false field its value; a field of a serializable class takes an object of
-// its own fields, a list of such classes a list of such objects. Everything else stays a blank placeholder.
+// its own fields, a list of such classes a list of such objects. A path "@<path>" names another prefab (its Resources
+// path), as a field that holds a prefab asset does. Everything else stays a blank placeholder.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -107,6 +108,11 @@ namespace UnityEngine
         // The object at path in the prefab, or its component of type t; an asset (a sprite...) is a blank one of that name.
         static object Find(GameObject root, string path, Type t)
         {
+            if (path.StartsWith("@"))
+            {
+                var asset = (GameObject)Resources.Load(path.Substring(1), typeof(GameObject));
+                return t == typeof(GameObject) ? asset : asset.GetComponent(t);
+            }
             if (t != typeof(GameObject) && !typeof(Component).IsAssignableFrom(t)) return Resources.BlankAsset(t, path);
             var go = path.Length == 0 ? root : root.transform.Find(path).gameObject;
             return t == typeof(GameObject) ? go : go.GetComponent(t);

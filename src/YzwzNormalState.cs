@@ -57,6 +57,8 @@ public class YzwzNormalState : YzwzStateBase
         base.StartSpin(p_betCount);
         AudioManager.instance.EffectSound_Play(EffectSound.Play_UI_Spin, false, 0f, 0.8f);
         SendRequest(p_betCount);
+        // The bet's debit, the first coin update after the spin, shows at once; the win waits for the score.
+        m_UI.waitDebit = true;
         m_controller.StartCoroutine(AfterStartSpin());
     }
 

@@ -1,6 +1,6 @@
 // Stand-in for the game's start scene (scenes are not written): a placeholder object "Application" holding GameMain
-// and the components the game finds on it, the UI canvas with its root, the cheat tool's entry and the chat, and the
-// EventSystem.
+// and the components the game finds on it, the UI canvas with its root, the cheat tool's entry, the fade mask and the
+// chat, and the EventSystem.
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -22,6 +22,13 @@ public static class StartScene
         var cheat = new GameObject("CheatToolEntry");
         cheat.transform.SetParent(canvas.transform, false);
         cheat.AddComponent<Button>().onClick.AddListener(cheat.AddComponent<CheatToolEntry>().SwitchCheatTool);
+        // The full-screen fade mask (AlphaMaskUI.Instance) that the games' bonus rounds fade through.
+        var mask = new GameObject("AlphaMask");
+        mask.transform.SetParent(canvas.transform, false);
+        var alpha = mask.AddComponent<AlphaMaskUI>();
+        alpha.img = mask.AddComponent<Image>();
+        alpha.CircleObj = new GameObject("Circle");
+        alpha.CircleObj.transform.SetParent(mask.transform, false);
 
         // Inactive until its fields are set, so that Awake sees them, as a loaded scene's objects do.
         var app = EngineLoop.NewPlaceholder("Application");

@@ -7,7 +7,8 @@
 // object with the method, else on the GameObject (SetActive), with the event's own arguments or the fixed one; a string
 // field takes its text, a number or true/false field its value; a field of a serializable class takes an object of
 // its own fields, a list of such classes a list of such objects. A path "@<path>" names another prefab (its Resources
-// path), as a field that holds a prefab asset does. Everything else stays a blank placeholder.
+// path), as a field that holds a prefab asset does. A stand-in component's property (a transform's localPosition or
+// localScale, a RectTransform's sizeDelta) takes its value. Everything else stays a blank placeholder.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -50,6 +51,12 @@ namespace UnityEngine
             foreach (var (fieldName, value) in fields)
             {
                 FieldInfo f = null;
+                // A stand-in's own property (a transform's localPosition, a RectTransform's sizeDelta) takes its value.
+                if (c.GetType().Assembly == typeof(PrefabData).Assembly && c.GetType().GetProperty(fieldName) is PropertyInfo p && p.CanWrite)
+                {
+                    p.SetValue(c, value.ToObject(p.PropertyType));
+                    continue;
+                }
                 for (var t = c.GetType(); f == null; t = t.BaseType) f = t.GetField(fieldName, Fields | BindingFlags.DeclaredOnly);
                 if (typeof(UnityEventBase).IsAssignableFrom(f.FieldType))
                 {

@@ -40,7 +40,7 @@ public class Games3JobTests
     static string[] HistoryAndLeave(string history, string choice, string shown) => new[]
     {
         $"tap {history}", "until 5 MagicRecord", $"tree {Record}", $"tap {Record}/CloseBtn",
-        $"tap {Lobby}/GameInfoUI/LobbyReturn", "until 5 Keep seat", $"tap {Box}/ButtonS/{choice}", "until 10 SeatListEntry", $"until 5 {shown}", "tree",
+        $"tap {Lobby}/GameInfoUI/LobbyReturn", "until 5 Keep the seat", $"tap {Box}/ButtonS/{choice}", "until 10 SeatListEntry", $"until 5 {shown}", "tree",
     };
 
     // The last print of `tree <path>` whose last name is name (up to the next line that is not indented).

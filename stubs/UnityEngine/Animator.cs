@@ -1,7 +1,8 @@
 // Stand-in for UnityEngine's Animator, RuntimeAnimatorController, StateMachineBehaviour and AnimatorStateInfo (the
 // Unity engine can't be had here). Controllers hold no state graph: a state is played by name (Play, or a trigger,
 // which enters the state of its name; enabling or a new controller restarts the default state ""), runs the
-// controller's clip of that name or a blank one at Time.deltaTime * speed, and fires its events (see AnimationClip).
+// controller's clip of that name or a blank one at Time.deltaTime * speed, and fires its events (see AnimationClip);
+// GetCurrentAnimatorStateInfo(...).IsName tells the playing state.
 using System;
 using System.Collections.Generic;
 using System.Linq;

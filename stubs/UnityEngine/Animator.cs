@@ -1,7 +1,8 @@
 // Stand-in for UnityEngine's Animator, RuntimeAnimatorController, StateMachineBehaviour and AnimatorStateInfo (the
 // Unity engine can't be had here). Controllers hold no state graph: a state is played by name (Play, or a trigger,
 // which enters the state of its name; enabling or a new controller restarts the default state ""), runs the
-// controller's clip of that name or a blank one at Time.deltaTime * speed, and fires its events (see AnimationClip).
+// controller's clip of that name or a blank one at Time.deltaTime * speed, and fires its events (see AnimationClip);
+// GetCurrentAnimatorStateInfo(...).IsName tells the playing state.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -15,7 +16,11 @@ namespace UnityEngine
         public AnimationClip[] animationClips => m_clips;
     }
 
-    public struct AnimatorStateInfo { }
+    public struct AnimatorStateInfo
+    {
+        internal string m_name;
+        public bool IsName(string name) => m_name == name;
+    }
 
     public abstract class StateMachineBehaviour : ScriptableObject
     {
@@ -47,6 +52,7 @@ namespace UnityEngine
         // Other parameters only steer the missing state graph.
         public void SetInteger(string name, int value) { }
         public void SetBool(string name, bool value) { }
+        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => new AnimatorStateInfo { m_name = m_run.playing ? m_run.clip?.name : null };
 
         void Enter(string state, float normalizedTime)
         {

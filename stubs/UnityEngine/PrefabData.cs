@@ -7,9 +7,10 @@
 // path), or a list of those, persistent calls as the engine's inspector sets them: on the first component of that
 // object with the method, else on the GameObject (SetActive), with the event's own arguments or the fixed one; a string
 // field takes its text, a number or true/false field its value; a field of a serializable class takes an object of
-// its own fields, a list of such classes a list of such objects. Everything else stays a blank placeholder.
-// A field may also name another prefab by "@" and its resource path (an asset it refers to, as a ResourcePrefab's),
-// and a dictionary field (as Odin serializes one) takes an object of its keys with their values (paths or values).
+// its own fields, a list of such classes a list of such objects. A path "@<path>" names another prefab (its Resources
+// path), as a field that holds a prefab asset does (as a ResourcePrefab's); a dictionary field (as Odin serializes one)
+// takes an object of its keys with their values (paths or values). A stand-in component's property (a transform's
+// localPosition or localScale, a RectTransform's sizeDelta) takes its value. Everything else stays a blank placeholder.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -53,6 +54,12 @@ namespace UnityEngine
             foreach (var (fieldName, value) in fields)
             {
                 FieldInfo f = null;
+                // A stand-in's own property (a transform's localPosition, a RectTransform's sizeDelta) takes its value.
+                if (c.GetType().Assembly == typeof(PrefabData).Assembly && c.GetType().GetProperty(fieldName) is PropertyInfo p && p.CanWrite)
+                {
+                    p.SetValue(c, value.ToObject(p.PropertyType));
+                    continue;
+                }
                 for (var t = c.GetType(); f == null; t = t.BaseType) f = t.GetField(fieldName, Fields | BindingFlags.DeclaredOnly);
                 if (typeof(UnityEventBase).IsAssignableFrom(f.FieldType))
                 {
@@ -124,14 +131,18 @@ namespace UnityEngine
         static object Find(GameObject root, string path, Type t)
         {
             if (path == null) return null;
+            // "@<resource path>": another prefab (an asset the field refers to, as a ResourcePrefab's).
+            if (path.StartsWith("@"))
+            {
+                var prefab = (GameObject)Resources.Load(path.Substring(1), typeof(GameObject));
+                return t == typeof(GameObject) ? prefab : prefab.GetComponent(t);
+            }
             if (t != typeof(GameObject) && !typeof(Component).IsAssignableFrom(t))
             {
                 if (!s_assets.TryGetValue((t, path), out var asset)) s_assets[(t, path)] = asset = Resources.BlankAsset(t, path);
                 return asset;
             }
-            // "@<resource path>": another prefab (an asset the field refers to, as a ResourcePrefab's).
-            var go = path.StartsWith("@") ? (GameObject)Resources.Load(path.Substring(1), typeof(GameObject))
-                : path.Length == 0 ? root : root.transform.Find(path).gameObject;
+            var go = path.Length == 0 ? root : root.transform.Find(path).gameObject;
             return t == typeof(GameObject) ? go : go.GetComponent(t);
         }
     }

@@ -1,6 +1,6 @@
 // Stand-in for UnityEngine's AnimationClip and the playing of clips (the Unity engine can't be had here). A clip
 // has a nominal length of 1 s; its art and events are missing, so every clip fires the relay events the game's
-// scripts receive (Trigger at 1/3 and 2/3, DoAction at 1/2, OnComplete at the end), as animation events do:
+// scripts receive (Trigger and OnEnd at 1/3 and 2/3, DoAction at 1/2, OnComplete and OnEnd at the end), as animation events do:
 // by name to the scripts of the playing object (of its parent when a placeholder object has no receiver).
 using System;
 
@@ -10,7 +10,7 @@ namespace UnityEngine
     {
         public float length { get; internal set; } = 1f;
         public bool legacy { get; set; }
-        internal static readonly (string fn, float at)[] s_events = { ("Trigger", 1 / 3f), ("DoAction", .5f), ("Trigger", 2 / 3f) };
+        internal static readonly (string fn, float at)[] s_events = { ("Trigger", 1 / 3f), ("OnEnd", 1 / 3f), ("DoAction", .5f), ("Trigger", 2 / 3f), ("OnEnd", 2 / 3f) };
     }
 
     // One clip being played: time advances while playing; crossed events fire (unless held); at the end it stops, rewinds and fires OnComplete.
@@ -41,6 +41,7 @@ namespace UnityEngine
             if (m_time < len) return;
             Stop();
             if (fire) Send(owner, "OnComplete");
+            if (fire) Send(owner, "OnEnd");
         }
 
         static void Send(Component owner, string fn)

@@ -150,6 +150,13 @@ namespace UnityEngine
                 foreach (var e in (IList)v) if (CloneValue(e, map, depth, out var x)) nl.Add(x);
                 r = nl; return true;
             }
+            // A dictionary (as Odin serializes them on a SerializedMonoBehaviour) is copied entry by entry.
+            if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(Dictionary<,>))
+            {
+                var nd = (IDictionary)Activator.CreateInstance(t);
+                foreach (DictionaryEntry e in (IDictionary)v) if (CloneValue(e.Value, map, depth, out var x)) nd[e.Key] = x;
+                r = nd; return true;
+            }
             if (!t.IsDefined(typeof(SerializableAttribute), false) || t.Namespace?.StartsWith("System") == true || !t.IsValueType && t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes) == null) return false;
             r = Activator.CreateInstance(t, true);
             CopyFields(v, r, map, depth + 1);

@@ -6,7 +6,10 @@
 // path), or a list of those, persistent calls as the engine's inspector sets them: on the first component of that
 // object with the method, else on the GameObject (SetActive), with the event's own arguments or the fixed one; a string
 // field takes its text, a number or true/false field its value; a field of a serializable class takes an object of
-// its own fields, a list of such classes a list of such objects. Everything else stays a blank placeholder.
+// its own fields, a list of such classes a list of such objects, a dictionary an object of its keys (a value as a
+// field's). One name stands for one asset throughout a prefab. An object given "blank": false holds only the
+// components and children its data gives (no blank ones made on asking), as a prefab's object does. Everything else
+// stays a blank placeholder.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -19,17 +22,21 @@ namespace UnityEngine
     static class PrefabData
     {
         const BindingFlags Fields = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+        static readonly Dictionary<(Type, string), object> s_assets = new();
 
         internal static GameObject Build(string name, string json)
         {
             var root = new GameObject(name, true, false) { m_placeholder = true };
+            s_assets.Clear();
             var made = new List<(Component, JObject)>();
+            var whole = new List<GameObject>();
             foreach (var (path, entry) in JObject.Parse(json))
             {
                 var go = path.Length == 0 ? root : root.transform.Find(path).gameObject;
                 foreach (var (key, value) in (JObject)entry)
                 {
                     if (key == "active") { go.m_self = (bool)value; continue; }
+                    if (key == "blank") { if (!(bool)value) whole.Add(go); continue; }
                     var type = AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => a.GetTypes()).First(t => t.Name == key && typeof(Component).IsAssignableFrom(t));
                     go.m_placeholder = false;
                     made.Add((go.AddComponent(type), (JObject)value));
@@ -41,6 +48,7 @@ namespace UnityEngine
                 SetFields(root, c, fields);
                 EngineLoop.Fill(c);
             }
+            foreach (var go in whole) go.m_placeholder = false;
             return root;
         }
 
@@ -64,6 +72,15 @@ namespace UnityEngine
                     continue;
                 }
                 if (f.FieldType == typeof(string)) { f.SetValue(c, (string)value); continue; }
+                if (value is JObject map && typeof(System.Collections.IDictionary).IsAssignableFrom(f.FieldType))
+                {
+                    var d = (System.Collections.IDictionary)(f.GetValue(c) ?? Activator.CreateInstance(f.FieldType));
+                    Type[] kv = f.FieldType.GetGenericArguments();
+                    foreach (var (key, item) in map)
+                        d[Convert.ChangeType(key, kv[0], System.Globalization.CultureInfo.InvariantCulture)] = item.Type == JTokenType.String ? Find(root, (string)item, kv[1]) : item.ToObject(kv[1]);
+                    f.SetValue(c, d);
+                    continue;
+                }
                 if (value is JObject nested)
                 {
                     var o = f.GetValue(c) ?? Activator.CreateInstance(f.FieldType);
@@ -107,7 +124,8 @@ namespace UnityEngine
         // The object at path in the prefab, or its component of type t; an asset (a sprite...) is a blank one of that name.
         static object Find(GameObject root, string path, Type t)
         {
-            if (t != typeof(GameObject) && !typeof(Component).IsAssignableFrom(t)) return Resources.BlankAsset(t, path);
+            if (t != typeof(GameObject) && !typeof(Component).IsAssignableFrom(t))
+                return s_assets.TryGetValue((t, path), out var asset) ? asset : s_assets[(t, path)] = Resources.BlankAsset(t, path);
             var go = path.Length == 0 ? root : root.transform.Find(path).gameObject;
             return t == typeof(GameObject) ? go : go.GetComponent(t);
         }

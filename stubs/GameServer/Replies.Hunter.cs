@@ -8,6 +8,7 @@
 // games, whose wins count three times (the client shows them as "n X3"); 3 or more scatters in a free game add
 // HunterFreeGames more (up to HunterMaxFreeGames in all). After a spin without free games each wheel may be spun again
 // for the bet. The debug command "hunter bonus" puts three scatters on the player's next HUNTER screen.
+// After a spin the other players in the lobby hear of the machine's spins since its last bonus (SDM_HUNTER_ASYNC_HISTORYDATA).
 using System.Collections.Generic;
 using System.Linq;
 
@@ -25,6 +26,13 @@ namespace GameServer
             SeatGames["HUNTER"].Verify = (s, m) =>
             {
                 HunterSeat h = s.Server.State.Hunter(m);
+                // Another player's bet and respins are not handed on with the machine.
+                if (h.Player != s.Player)
+                {
+                    h.Player = s.Player;
+                    h.BetCount = 0;
+                    h.Offer = null;
+                }
                 return New(typeof(SHUNTERDoSeatVerifyResponse), "errorCode", OK, "symbol", m.Screen, "unfull", m.Unopen[0], "useItemId", "",
                     "betCount", h.BetCount, "wheelBetMoney", h.Offer == null ? null : new List<int>(h.Offer));
             };
@@ -83,8 +91,8 @@ namespace GameServer
                 return;
             }
             HunterSeat h = state.Hunter(m);
-            int betcount = HunterField<int>(r, "betcount");
-            int wheel = HunterField<int>(r, "spinWheelType");
+            int betcount = RequestField<int>(r, "betcount");
+            int wheel = RequestField<int>(r, "spinWheelType");
             int unit = betcount * state.Settings.HunterOneBet;
             // A wheel's respin is had only as offered after the last spin, at that spin's bet.
             if (wheel >= 0 && (h.Offer == null || wheel >= HunterWheels || betcount != h.BetCount || m.Screen == null))
@@ -99,7 +107,7 @@ namespace GameServer
                 return;
             }
             s.Player.Gold -= bet;
-            s.Player.AutoSpin = HunterField<object>(r, "option");
+            s.Player.AutoSpin = RequestField<object>(r, "option");
             PushGold(s);
 
             List<int> screen;
@@ -152,6 +160,7 @@ namespace GameServer
             s.Player.Gold += win;
             s.Player.LogGame("HUNTER", m.Id, bet, win, state.Now());
             Rewards.Play(s, "HUNTER", win);
+            PushUnopen(s, m, typeof(SHUNTERAsyncSimpeHistoryResponse), MessageTypeID.SDM_HUNTER_ASYNC_HISTORYDATA);
             s.Reply(MessageTypeID.C_HUNTER_SLOT_SPIN, reply);
             if (win > 0)
             {
@@ -215,9 +224,26 @@ namespace GameServer
             return result;
         }
 
-        private static T HunterField<T>(object o, string name)
+        /// <summary>A field of a request (the spin requests have no getters).</summary>
+        private static T RequestField<T>(object o, string name)
         {
             return (T)o.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).GetValue(o);
+        }
+
+        /// <summary>
+        /// Tells the other players in the lobby a machine's spins since its last bonus after a spin (the seat list's
+        /// async history, S<G>AsyncSimpeHistoryResponse with the machine's seat info).
+        /// </summary>
+        private static void PushUnopen(Session from, Machine m, System.Type reply, MessageTypeID id)
+        {
+            object msg = New(reply, "errorCode", OK, "seatList", SeatInfos(SeatGames[m.Game], new[] { m }));
+            foreach (Session other in from.Server.Sessions())
+            {
+                if (other != from && other.Player != null)
+                {
+                    other.Send(id, msg);
+                }
+            }
         }
     }
 

@@ -9,6 +9,7 @@
 // MonsterFreeGames plus their rounds, at multiplier 1 plus theirs. The free games' wins (lines and scatters) are
 // multiplied by it into the bonus total; 3 or more scatters in a free game add MonsterFreeGames more (up to
 // MonsterMaxFreeGames in all). The debug command "monster bonus" puts three scatters on the player's next MONSTER screen.
+// After a spin the other players in the lobby hear of the machine's spins since its last bonus (SDM_MONSTER_ASYNC_HISTORYDATA).
 using System.Collections.Generic;
 using System.Linq;
 
@@ -78,7 +79,7 @@ namespace GameServer
                 s.Reply(MessageTypeID.C_MONSTER_SLOT_SPIN, Make<SMONSTERSpinResponse>("errorCode", (int)MessageErrorCode.SEAT_NOT_EXIST));
                 return;
             }
-            int betcount = HunterField<int>(r, "betcount");
+            int betcount = RequestField<int>(r, "betcount");
             int bet = betcount * state.Settings.MonsterOneBet;
             if (betcount <= 0 || bet > s.Player.Gold)
             {
@@ -86,7 +87,7 @@ namespace GameServer
                 return;
             }
             s.Player.Gold -= bet;
-            s.Player.AutoSpin = HunterField<object>(r, "option");
+            s.Player.AutoSpin = RequestField<object>(r, "option");
             PushGold(s);
 
             List<int> screen = MonsterDraw(state);
@@ -111,6 +112,7 @@ namespace GameServer
             s.Player.Gold += win;
             s.Player.LogGame("MONSTER", m.Id, bet, win, state.Now());
             Rewards.Play(s, "MONSTER", win);
+            PushUnopen(s, m, typeof(SMONSTERAsyncSimpeHistoryResponse), MessageTypeID.SDM_MONSTER_ASYNC_HISTORYDATA);
             s.Reply(MessageTypeID.C_MONSTER_SLOT_SPIN, reply);
             if (win > 0)
             {

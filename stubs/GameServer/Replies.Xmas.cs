@@ -10,6 +10,7 @@
 // scatter in a free game adds energy; at 3, 8 and 13 the elf, deer and snowman become wild for the rest of them and add
 // the free games of freeSpinCount (2, 3 or 5 each). The bonus total is the free games' wins. The debug command
 // "xmas bonus" puts three scatters on the player's next XMAS screen.
+// After a spin the other players in the lobby hear of the machine's spins since its last bonus (SDM_XMAS_ASYNC_HISTORYDATA).
 using System.Collections.Generic;
 using System.Linq;
 
@@ -100,7 +101,7 @@ namespace GameServer
                 s.Reply(MessageTypeID.C_XMAS_SLOT_SPIN, Make<SXMASSpinResponse>("errorCode", (int)MessageErrorCode.SEAT_NOT_EXIST));
                 return;
             }
-            int betcount = HunterField<int>(r, "betcount");
+            int betcount = RequestField<int>(r, "betcount");
             int bet = betcount * state.Settings.XmasOneBet;
             if (betcount <= 0 || bet > s.Player.Gold)
             {
@@ -108,7 +109,7 @@ namespace GameServer
                 return;
             }
             s.Player.Gold -= bet;
-            s.Player.AutoSpin = HunterField<object>(r, "option");
+            s.Player.AutoSpin = RequestField<object>(r, "option");
             PushGold(s);
 
             bool forced = s.Player.XmasBonus;
@@ -146,6 +147,7 @@ namespace GameServer
             s.Player.Gold += win;
             s.Player.LogGame("XMAS", m.Id, bet, win, state.Now());
             Rewards.Play(s, "XMAS", win);
+            PushUnopen(s, m, typeof(SXMASAsyncSimpeHistoryResponse), MessageTypeID.SDM_XMAS_ASYNC_HISTORYDATA);
             s.Reply(MessageTypeID.C_XMAS_SLOT_SPIN, reply);
             if (win > 0)
             {

@@ -1,12 +1,13 @@
-// The server stand-in's HUNTER state: per machine the last bet count and the wheels' respin prices on offer; per
+// The server stand-in's HUNTER state: per machine its player's last bet count and the wheels' respin prices on offer; per
 // character the debug command's wish for free games on the next spin.
 using System.Collections.Generic;
 
 namespace GameServer
 {
-    /// <summary>What a HUNTER machine keeps between spins: the last bet count and the wheels' respin prices on offer.</summary>
+    /// <summary>What a HUNTER machine keeps between spins of its player: the last bet count and the wheels' respin prices on offer.</summary>
     public class HunterSeat
     {
+        public Character Player;
         public int BetCount;
         public List<int> Offer;
     }

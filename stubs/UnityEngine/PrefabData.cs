@@ -1,15 +1,15 @@
 // Stand-in for a prefab's serialized data (prefabs are not written here): src/Resources/<path>.prefab.json holds, for a
 // prefab whose wiring lives only in its data, its objects by path with their active state, components and fields.
 // A field names an object of the prefab by path (its component of the field's type), an array or list field a list
-// of paths (a list of assets such as sprites gets one blank asset a path; a list of numbers is taken as it is); a
+// of paths (a list of assets such as sprites gets one blank asset a name, the same wherever the prefab names it, and
+// none for null; a list of numbers is taken as it is); a
 // UnityEvent field names "path:Method" or "path:Method:argument" (a number, true/false, or an object of the prefab by
 // path), or a list of those, persistent calls as the engine's inspector sets them: on the first component of that
 // object with the method, else on the GameObject (SetActive), with the event's own arguments or the fixed one; a string
 // field takes its text, a number or true/false field its value; a field of a serializable class takes an object of
 // its own fields, a list of such classes a list of such objects, a dictionary an object of its keys (a value as a
-// field's). One name stands for one asset throughout a prefab. An object given "blank": false holds only the
-// components and children its data gives (no blank ones made on asking), as a prefab's object does. Everything else
-// stays a blank placeholder.
+// field's). An object given "blank": false holds only the components and children its data gives (no blank ones made
+// on asking), as a prefab's object does. Everything else stays a blank placeholder.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -22,7 +22,6 @@ namespace UnityEngine
     static class PrefabData
     {
         const BindingFlags Fields = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
-        static readonly Dictionary<(Type, string), object> s_assets = new();
 
         internal static GameObject Build(string name, string json)
         {
@@ -121,11 +120,19 @@ namespace UnityEngine
 
         static Type Element(Type list) => list.IsArray ? list.GetElementType() : list.GetGenericArguments()[0];
 
-        // The object at path in the prefab, or its component of type t; an asset (a sprite...) is a blank one of that name.
+        // The prefab's assets by name: one blank asset of a name wherever the prefab names it (a sprite of a list and of an image).
+        static readonly Dictionary<(Type, string), Object> s_assets = new();
+
+        // The object at path in the prefab, or its component of type t; an asset (a sprite...) is a blank one of that name;
+        // null (a list's empty entry) is none.
         static object Find(GameObject root, string path, Type t)
         {
+            if (path == null) return null;
             if (t != typeof(GameObject) && !typeof(Component).IsAssignableFrom(t))
-                return s_assets.TryGetValue((t, path), out var asset) ? asset : s_assets[(t, path)] = Resources.BlankAsset(t, path);
+            {
+                if (!s_assets.TryGetValue((t, path), out var asset)) s_assets[(t, path)] = asset = Resources.BlankAsset(t, path);
+                return asset;
+            }
             var go = path.Length == 0 ? root : root.transform.Find(path).gameObject;
             return t == typeof(GameObject) ? go : go.GetComponent(t);
         }

@@ -37,7 +37,7 @@ public class Games5JobTests
     static string[] HistoryAndLeave(string ui, string choice, string shown) => new[]
     {
         $"tap {ui}/Buttons/History", "until 5 MagicRecord", $"tree {Record}", $"tap {Record}/CloseBtn",
-        $"tap {Lobby}/GameInfoUI/LobbyReturn", "until 5 Leave the seat", $"tap {Box}/ButtonS/{choice}", "until 10 SeatListEntry", $"until 5 {shown}", "tree",
+        $"tap {Lobby}/GameInfoUI/LobbyReturn", "until 5 Button_Left", $"tap {Box}/ButtonS/{choice}", "until 10 SeatListEntry", $"until 5 {shown}", "tree",
     };
 
     // The last print of `tree <path>` whose last name is name (up to the next line that is not indented).

@@ -7,10 +7,12 @@
 // path), or a list of those, persistent calls as the engine's inspector sets them: on the first component of that
 // object with the method, else on the GameObject (SetActive), with the event's own arguments or the fixed one; a string
 // field takes its text, a number or true/false field its value; a field of a serializable class takes an object of
-// its own fields, a list of such classes a list of such objects. A path "@<path>" names another prefab (its Resources
-// path), as a field that holds a prefab asset does (as a ResourcePrefab's); a dictionary field (as Odin serializes one)
-// takes an object of its keys with their values (paths or values). A stand-in component's property (a transform's
-// localPosition or localScale, a RectTransform's sizeDelta) takes its value. Everything else stays a blank placeholder.
+// its own fields, a list of such classes a list of such objects, a dictionary (as Odin serializes one) an object of its
+// keys (a value as a field's). A path "@<path>" names another prefab (its Resources path), as a field that holds a
+// prefab asset does (as a ResourcePrefab's). A stand-in component's property (a transform's localPosition or
+// localScale, a RectTransform's sizeDelta) takes its value. An object given "blank": false holds only the components
+// and children its data gives (no blank ones made on asking), as a prefab's object does. Everything else stays a blank
+// placeholder.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -29,12 +31,14 @@ namespace UnityEngine
             var root = new GameObject(name, true, false) { m_placeholder = true };
             s_assets.Clear();
             var made = new List<(Component, JObject)>();
+            var whole = new List<GameObject>();
             foreach (var (path, entry) in JObject.Parse(json))
             {
                 var go = path.Length == 0 ? root : root.transform.Find(path).gameObject;
                 foreach (var (key, value) in (JObject)entry)
                 {
                     if (key == "active") { go.m_self = (bool)value; continue; }
+                    if (key == "blank") { if (!(bool)value) whole.Add(go); continue; }
                     var type = AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => a.GetTypes()).First(t => t.Name == key && typeof(Component).IsAssignableFrom(t));
                     go.m_placeholder = false;
                     made.Add((go.AddComponent(type), (JObject)value));
@@ -46,6 +50,7 @@ namespace UnityEngine
                 SetFields(root, c, fields);
                 EngineLoop.Fill(c);
             }
+            foreach (var go in whole) go.m_placeholder = false;
             return root;
         }
 
@@ -75,11 +80,12 @@ namespace UnityEngine
                     continue;
                 }
                 if (f.FieldType == typeof(string)) { f.SetValue(c, (string)value); continue; }
-                if (value is JObject entries && f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(Dictionary<,>))
+                if (value is JObject map && typeof(System.Collections.IDictionary).IsAssignableFrom(f.FieldType))
                 {
-                    var d = (System.Collections.IDictionary)Activator.CreateInstance(f.FieldType);
-                    var kv = f.FieldType.GetGenericArguments();
-                    foreach (var (key, v) in entries) d[Convert.ChangeType(key, kv[0])] = v.Type == JTokenType.String ? Find(root, (string)v, kv[1]) : v.ToObject(kv[1]);
+                    var d = (System.Collections.IDictionary)(f.GetValue(c) ?? Activator.CreateInstance(f.FieldType));
+                    Type[] kv = f.FieldType.GetGenericArguments();
+                    foreach (var (key, item) in map)
+                        d[Convert.ChangeType(key, kv[0], System.Globalization.CultureInfo.InvariantCulture)] = item.Type == JTokenType.String ? Find(root, (string)item, kv[1]) : item.ToObject(kv[1]);
                     f.SetValue(c, d);
                     continue;
                 }

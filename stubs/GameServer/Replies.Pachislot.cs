@@ -14,8 +14,8 @@
 // right first) the player must keep: the game takes its bet as it asks its bingo keys, and its spin reports whether
 // the order was kept (success: a drawn winning key; else the fail key "0x0"). The games of a bonus are drawn as
 // spins; their wins add up in the bonus's total; the last one is the final round, after which the machine is back in
-// the normal scene. Shows (a scene's performances) are always 0: the client plays them on an animator state graph
-// that only its scene's data held.
+// the normal scene. Shows (the performances the normal scenes pick by number) are always 0; the client plays the
+// bonuses' own on its show animator's graph (src/Resources/Pachislot/PachinSlotShow.controller.json).
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -3,9 +3,9 @@
 // names its class in "m_Script", as the engine's .asset file names its script, is that ScriptableObject whatever
 // type it is loaded as), then from the same path under GAME_RESOURCES if set (the fields a build of its own sets
 // otherwise, as src/Resources.GoogleStore does for the Google store build), a TextAsset from
-// src/Resources/<path>.txt/.json/.bytes/.xml, a prefab with data from <path>.prefab.json (PrefabData); anything
-// else is a blank placeholder (a GameObject placeholder
-// is a prefab that makes the children and components asked of it).
+// src/Resources/<path>.txt/.json/.bytes/.xml, a prefab with data from <path>.prefab.json (PrefabData), an animator
+// controller with its state graph from <path>.controller.json (see Animator); anything else is a blank placeholder
+// (a GameObject placeholder is a prefab that makes the children and components asked of it).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -77,6 +77,7 @@ namespace UnityEngine
                 if (t == typeof(TextAsset)) return null;
             }
             if ((t == typeof(GameObject) || t == typeof(Object)) && File.Exists(file + ".prefab.json")) return PrefabData.Build(name, File.ReadAllText(file + ".prefab.json"));
+            if (t == typeof(RuntimeAnimatorController) && File.Exists(file + ".controller.json")) return RuntimeAnimatorController.Load(name, File.ReadAllText(file + ".controller.json"));
             return BlankAsset(t == typeof(Object) ? typeof(GameObject) : t, name);
         }
 

@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using Xunit;
 
@@ -18,10 +19,11 @@ public class PachislotJobTests
         $"tap {Seats}/SeatHistory/State/EnterBtn", "until 15 SpinBtn", "wait 0.5",
     };
 
-    // A spin whose reels the player stops left to right, until the screen shows what ends the round.
-    static string[] Spin(string shown) => new[]
+    // A spin whose reels the player stops left to right, until the screen shows what ends the round. The reels start
+    // once the last round's performance has ended (its last state played: longer after a bonus game).
+    static string[] Spin(string shown, double start = 0.6) => new[]
     {
-        $"tap {Game}/SpinBtn", "wait 0.6", $"tap {Game}/StopBtn1", "wait 0.2", $"tap {Game}/StopBtn2", "wait 0.2", $"tap {Game}/StopBtn3",
+        $"tap {Game}/SpinBtn", FormattableString.Invariant($"wait {start}"), $"tap {Game}/StopBtn1", "wait 0.2", $"tap {Game}/StopBtn2", "wait 0.2", $"tap {Game}/StopBtn3",
         $"until 10 {shown}", "wait 0.3",
     };
 
@@ -39,6 +41,7 @@ public class PachislotJobTests
     public void PlayPachislot()
     {
         using var run = new PlayerRun();
+        run.Server.Settings.PachislotRbGames = 2;
         GameServer.State state = run.Server.State;
         GameServer.Character player = state.FindCharacter(c => c.Name == "Player01");
         GameServer.Machine machine = state.Machines("PACHISLOT", null)[1];
@@ -47,7 +50,8 @@ public class PachislotJobTests
         {
             $"tap {Lobby}/DebugUI", "until 5 CommandInput", $"type {Debug}/CommandInput pachislot rb", $"tap {Debug}/Enter", "until 5 next bonus RB",
             $"tap {Lobby}/DebugUI",
-        }).Concat(Sit(2)).Concat(Spin("Total \"1\"")).Concat(Spin("BonusTimes \"0  8\"")).Concat(Spin("BonusTimes \"1  7\"")).Concat(new[]
+        }).Concat(Sit(2)).Concat(Spin("Total \"1\"")).Concat(Spin("BonusTimes \"0  2\"")).Concat(Spin("BonusTimes \"1  1\""))
+            .Concat(Spin("BonusTimes \"2  0\"")).Concat(Spin("Total \"3\"", 3)).Concat(new[]
         {
             $"tree {Game}",
         }).Concat(Leave).Concat(new[]
@@ -55,26 +59,27 @@ public class PachislotJobTests
             $"tap {Seats}/Seats/Content/SeatListEntry(Clone)#2", $"tree {Seats}", $"tap {Seats}/SeatHistory/CloseBtn", $"tap {Lobby}/GameInfoUI/LobbyReturn", "until 5 m_GameName", $"tap {Lobby}/Grid/BALL/Game", "until 5 Rival", "tree",
         }).ToArray());
 
-        // Three spins of the bet of 3: the first flagged the regular bonus (the lock scene), the second lined it up
-        // (paying 10), the third was the bonus's first game; the coins shown follow the server's.
+        // Five spins of the bet of 3: the first flagged the regular bonus (the lock scene), the second lined it up
+        // (paying 10), the next two were the bonus's games, the last of them ending it with its performance, after
+        // which the machine played normally again; the coins shown follow the server's.
         GameServer.Day today = machine.Days[0];
-        Assert.Equal(3, today.Spins);
-        Assert.Equal(9, today.Bet);
+        Assert.Equal(5, today.Spins);
         Assert.Equal(1, today.Bonus);
-        Assert.Equal(run.Server.Settings.Gold - 9 + today.Payout, player.Gold);
+        Assert.Equal(run.Server.Settings.Gold - today.Bet + today.Payout, player.Gold);
         var game = output.Substring(output.LastIndexOf(Game + "\n"));
         Assert.Contains($"Coins \"{player.Gold}\"", game);
         Assert.Contains("MachineNumber \"Machine No. 0002\"", game);
+        Assert.Contains("\n  BonusTimes\n", game);
         // The bonus history: one regular bonus today, after the two spins before it.
         Assert.Contains("RB1 \"1\"", game);
         Assert.Contains("Title \"RB\"", game);
         GameServer.PachislotMachine pachislot = state.Pachislot(machine);
-        Assert.Equal(PACHISLOTDisplayData.SCENE_BONUS_MAN, pachislot.Scene);
-        Assert.Equal(7, pachislot.Bonus.Left);
+        Assert.Equal(PACHISLOTDisplayData.SCENE_NORMAL, pachislot.Scene);
+        Assert.Null(pachislot.Bonus);
         Assert.Equal("", pachislot.Order);
         // The seat list tells the machine's spins since its last bonus and before it.
         var seats = output.Substring(output.LastIndexOf("\nSeatListUI\n"));
-        Assert.Contains("unbonusCount \"1\"", seats);
+        Assert.Contains("unbonusCount \"3\"", seats);
         Assert.Contains("History1 \"2 spins\"", seats);
         // Leaving freed the seat; the lobby's scene came back and its tiles lead into games again.
         Assert.Null(machine.Player);
@@ -98,6 +103,40 @@ public class PachislotJobTests
         Assert.Contains("Coins \"2\"", screen);
         Assert.Equal(2, player.Gold);
         Assert.Empty(run.Server.State.Machines("PACHISLOT", null)[0].Days);
+    }
+
+    [Fact]
+    public void BigBonusFlaggedInPlayIsPickedAndRunsItsGamesToNormalPlay()
+    {
+        using var run = new PlayerRun();
+        run.Server.Settings.PachislotBbGames = 1;
+        GameServer.State state = run.Server.State;
+        GameServer.Character player = state.FindCharacter(c => c.Name == "Player01");
+        GameServer.Machine machine = state.Machines("PACHISLOT", null)[1];
+        // The flag, its line-up (the pick's performance follows), the pick (its spin starts the chosen bonus's first
+        // game), the bonus's one bet-way game, then a normal spin whose win (if any) is counted in before leaving.
+        var output = run.Run(PlayerRun.EnterLobby().Concat(new[]
+        {
+            $"tap {Lobby}/DebugUI", "until 5 CommandInput", $"type {Debug}/CommandInput pachislot bb", $"tap {Debug}/Enter", "until 5 next bonus BB",
+            $"tap {Lobby}/DebugUI",
+        }).Concat(Sit(2)).Concat(Spin("Total \"1\"")).Concat(Spin("BonusTimes \"0  1\"")).Append("wait 1.5")
+            .Concat(Spin("Total \"1\"", 3)).Concat(Spin("BonusTimes \"1  0\"", 1.5)).Concat(Spin("Total \"3\"", 1.5)).Append("wait 2").Append($"tree {Game}")
+            .Concat(Leave).Concat(new[] { $"tap {Lobby}/GameInfoUI/LobbyReturn", "until 5 m_GameName", "tree" }).ToArray());
+
+        GameServer.Day today = machine.Days[0];
+        Assert.Equal(5, today.Spins);
+        Assert.Equal(1, today.Bonus);
+        Assert.Equal(run.Server.Settings.Gold - today.Bet + today.Payout, player.Gold);
+        GameServer.PachislotMachine pachislot = state.Pachislot(machine);
+        Assert.Equal(PACHISLOTDisplayData.SCENE_NORMAL, pachislot.Scene);
+        Assert.Null(pachislot.Bonus);
+        Assert.Equal(PACHISLOTRBHistory.TYPE_BIG_BONUS, pachislot.Latest[0].getType());
+        var game = output.Substring(output.LastIndexOf(Game + "\n"));
+        Assert.Contains($"Coins \"{player.Gold}\"", game);
+        Assert.Contains("\n  BonusTimes\n", game);
+        Assert.Contains("BB1 \"1\"", game);
+        Assert.Null(machine.Player);
+        Assert.Contains("m_GameName", PlayerRun.LastScreen(output));
     }
 
     [Fact]

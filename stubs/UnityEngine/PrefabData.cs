@@ -1,12 +1,15 @@
 // Stand-in for a prefab's serialized data (prefabs are not written here): src/Resources/<path>.prefab.json holds, for a
 // prefab whose wiring lives only in its data, its objects by path with their active state, components and fields.
 // A field names an object of the prefab by path (its component of the field's type), an array or list field a list
-// of paths (a list of assets such as sprites gets one blank asset a path; a list of numbers is taken as it is); a
+// of paths (a list of assets such as sprites gets one blank asset a name, the same wherever the prefab names it, and
+// none for null; a list of numbers is taken as it is); a
 // UnityEvent field names "path:Method" or "path:Method:argument" (a number, true/false, or an object of the prefab by
 // path), or a list of those, persistent calls as the engine's inspector sets them: on the first component of that
 // object with the method, else on the GameObject (SetActive), with the event's own arguments or the fixed one; a string
 // field takes its text, a number or true/false field its value; a field of a serializable class takes an object of
 // its own fields, a list of such classes a list of such objects. Everything else stays a blank placeholder.
+// A field may also name another prefab by "@" and its resource path (an asset it refers to, as a ResourcePrefab's),
+// and a dictionary field (as Odin serializes one) takes an object of its keys with their values (paths or values).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -23,6 +26,7 @@ namespace UnityEngine
         internal static GameObject Build(string name, string json)
         {
             var root = new GameObject(name, true, false) { m_placeholder = true };
+            s_assets.Clear();
             var made = new List<(Component, JObject)>();
             foreach (var (path, entry) in JObject.Parse(json))
             {
@@ -64,6 +68,14 @@ namespace UnityEngine
                     continue;
                 }
                 if (f.FieldType == typeof(string)) { f.SetValue(c, (string)value); continue; }
+                if (value is JObject entries && f.FieldType.IsGenericType && f.FieldType.GetGenericTypeDefinition() == typeof(Dictionary<,>))
+                {
+                    var d = (System.Collections.IDictionary)Activator.CreateInstance(f.FieldType);
+                    var kv = f.FieldType.GetGenericArguments();
+                    foreach (var (key, v) in entries) d[Convert.ChangeType(key, kv[0])] = v.Type == JTokenType.String ? Find(root, (string)v, kv[1]) : v.ToObject(kv[1]);
+                    f.SetValue(c, d);
+                    continue;
+                }
                 if (value is JObject nested)
                 {
                     var o = f.GetValue(c) ?? Activator.CreateInstance(f.FieldType);
@@ -104,11 +116,22 @@ namespace UnityEngine
 
         static Type Element(Type list) => list.IsArray ? list.GetElementType() : list.GetGenericArguments()[0];
 
-        // The object at path in the prefab, or its component of type t; an asset (a sprite...) is a blank one of that name.
+        // The prefab's assets by name: one blank asset of a name wherever the prefab names it (a sprite of a list and of an image).
+        static readonly Dictionary<(Type, string), Object> s_assets = new();
+
+        // The object at path in the prefab, or its component of type t; an asset (a sprite...) is a blank one of that name;
+        // null (a list's empty entry) is none.
         static object Find(GameObject root, string path, Type t)
         {
-            if (t != typeof(GameObject) && !typeof(Component).IsAssignableFrom(t)) return Resources.BlankAsset(t, path);
-            var go = path.Length == 0 ? root : root.transform.Find(path).gameObject;
+            if (path == null) return null;
+            if (t != typeof(GameObject) && !typeof(Component).IsAssignableFrom(t))
+            {
+                if (!s_assets.TryGetValue((t, path), out var asset)) s_assets[(t, path)] = asset = Resources.BlankAsset(t, path);
+                return asset;
+            }
+            // "@<resource path>": another prefab (an asset the field refers to, as a ResourcePrefab's).
+            var go = path.StartsWith("@") ? (GameObject)Resources.Load(path.Substring(1), typeof(GameObject))
+                : path.Length == 0 ? root : root.transform.Find(path).gameObject;
             return t == typeof(GameObject) ? go : go.GetComponent(t);
         }
     }

@@ -232,19 +232,21 @@ public class SeatListData
             case "HALLOWEEN": Do小瑪莉(null); break;
             case "FRUIT": Do水果拉霸(null); break;
             case "LNSN": DoLNSN(null); break;
-            case "DOGGY": Do狗狗彩金(null); break;
+            case "DOGGY": dsm.StartDoSeat(back, typeof(SDMDoSeatRequest), gainRateID, seatId, Do狗狗彩金, typeof(SlotGameDoSeatVerifyRequest)); break;
             case "MGDH":
                 // The rollback request names the seat; its reply is what MGDHRollback resumes (nothing, between hands).
                 CMGDHGameRollbackRequest rollback = new CMGDHGameRollbackRequest();
                 rollback.setSeatId(seatId);
                 MessageHandler.instance.send(MessageTypeID.C_MGDH_GAME_ROLL_BACK, MessageTypeID.S_MGDH_GAME_ROLL_BACK, rollback, MGDHRollback, null, true);
                 break;
+            // The 3D game sits down by the DM seat flow of its own ids (SDM_PACHISLOT_DOSEAT_BACK answers
+            // C_SLOT_DM_DOSEAT); its scene reads the seat verify reply.
             case "PACHISLOT":
-                Do3DSeat((o) =>
+                dsm.StartDoSeat(back, typeof(SDMDoSeatRequest), gainRateID, seatId, (o) =>
                 {
                     GlobalManager.m_ServerResponse = o;
                     PreloadManager.LoadSceneToSceneGame(gameName);
-                });
+                }, typeof(SlotGameDoSeatVerifyRequest));
                 break;
             case "BOXING": dsm.DoSeat<BoxingUI, object>(back, gainRateID, seatId); break;
             case "BALL": dsm.DoSeat<BallUI, object>(back, gainRateID, seatId); break;
@@ -287,12 +289,15 @@ public class SeatListData
     }
     public void DoSeat中獎金色裝飾(int seatid, bool begin)
     {
-        MessageHandler.instance.send(MessageTypeID.C_SLOT_COMMON_GAMELOBBY_DO_SEAT, MessageTypeID.GAME_GAMELOBBY_SEAT_DO_SEAT, null, (o) =>
+        CSgjsGameSeatVerifyRequest data = SeatRequest<CSgjsGameSeatVerifyRequest>();
+        data.setSeatid(seatid.ToString());
+        MessageHandler.instance.send(MessageTypeID.C_SLOT_COMMON_GAMELOBBY_DO_SEAT, MessageTypeID.GAME_GAMELOBBY_SEAT_DO_SEAT, data, (o) =>
         {
             SSgjsGameSeatVerifyResult res = o as SSgjsGameSeatVerifyResult;
 
             if (MessageErrorCodeManager.instance.CheckReturnSucess(res.getErrorCode().ToString(), MessageBoxPos.Msg))
             {
+                UIManager.instance.HideUI<SeatListUI>();
                 GameManager.instance.SetSpinRollItemListener(true);
 
                 // Repeats the same success check already made just above.
@@ -345,12 +350,13 @@ public class SeatListData
         //進入遊戲 封包 
         MessageHandler.instance.send(MessageTypeID.C_SLOT_SYM3X3HALLOWEEN_DO_SEAT,
             MessageTypeID.GAME_SLOT_SYM3X3HALLOWEEN_DO_SEAT,
-            null,
+            SeatRequest<CSlot3X3HalloweenSeatVerifyRequest>(),
             (o) =>
         {
             SSlot3X3HalloweenSeatVerifyResponse res = o as SSlot3X3HalloweenSeatVerifyResponse;
             if (MessageErrorCodeManager.instance.CheckReturnSucess(res.getErrorCode().ToString(), MessageBoxPos.Msg))
             {
+                UIManager.instance.HideUI<SeatListUI>();
                 GameManager.instance.SetSpinRollItemListener(true);
                 MainStageUI msUI = UIManager.instance.GetUI<MainStageUI>();
 
@@ -402,12 +408,13 @@ public class SeatListData
         //進入遊戲 封包 
         MessageHandler.instance.send(MessageTypeID.C_SLOT_LNSN_DO_SEAT,
             MessageTypeID.GAME_SLOT_LNSN_DO_SEAT,
-            null,
+            SeatRequest<SlotGameDoSeatVerifyRequest>(),
             (o) =>
             {
                 SLNSNDoSeatVerifyResponse res = o as SLNSNDoSeatVerifyResponse;
                 if (MessageErrorCodeManager.instance.CheckReturnSucess(res.getErrorCode().ToString(), MessageBoxPos.Msg))
                 {
+                    UIManager.instance.HideUI<SeatListUI>();
                     UIManager.instance.SetWaitingUIshow(false);
 
                     LnsnUI.ShowGame(
@@ -423,9 +430,23 @@ public class SeatListData
             }, null, true);
     }
 
-    private void Do狗狗彩金(Action<object> onRecv)
+    /// <summary>
+    /// The seat the player chose (hall and seat), for a game's own message that enters it.
+    /// </summary>
+    private static T SeatRequest<T>() where T : SlotBasicGameMessageRequest, new()
     {
-        PreloadManager.LoadSceneToPrefabGame("DoggyUI", null);
+        T request = new T();
+        request.setHalltype(User.instance.GameType);
+        request.setSeatid(User.instance.seatData.CurrentSeatData.getSeatId());
+        return request;
+    }
+
+    /// <summary>
+    /// Opens DOGGY's scene with the seat verify reply, which DoggyUI reads.
+    /// </summary>
+    private void Do狗狗彩金(object verify)
+    {
+        PreloadManager.LoadSceneToPrefabGame("DoggyUI", verify);
     }
     #endregion
 }

@@ -22,7 +22,11 @@ namespace GameServer
         static void RegisterMgdh()
         {
             HallLists[Mgdh] = MgdhHallList;
-            SeatGames[Mgdh] = new SeatGame { Push = MgdhPushSeat };
+            SeatGames[Mgdh] = new SeatGame
+            {
+                UpdateId = MessageTypeID.S_MGDH_HALL_SEAT_STAT_CHANGE,
+                Push = m => Make<SMGDHDoorManSeatStatChangeResponse>("gameName", Mgdh, "data", MgdhSeats(new[] { m }), "errorCode", OK),
+            };
             On(MessageTypeID.C_MGDH_GAME_ROLL_BACK, MgdhSit);
             On(MessageTypeID.C_MGDH_GAME_LEAVESEAT, MgdhLeave);
             On(MessageTypeID.C_GAME_AUTO_PLAY, (s, o) =>
@@ -72,17 +76,6 @@ namespace GameServer
             s.Send(MessageTypeID.S_MGDH_HALL_MACHINEDATA, Make<SMGDHHallMachineDataResponse>("errorCode", OK, "totalseat", all.Count, "seatData", MgdhSeats(pages)));
         }
 
-        private static void MgdhPushSeat(Session from, Machine m)
-        {
-            foreach (Session other in from.Server.Sessions())
-            {
-                if (other != from && other.Player != null)
-                {
-                    other.Send(MessageTypeID.S_MGDH_HALL_SEAT_STAT_CHANGE, Make<SMGDHDoorManSeatStatChangeResponse>("gameName", Mgdh, "data", MgdhSeats(new[] { m }), "errorCode", OK));
-                }
-            }
-        }
-
         /// <summary>The table the player sits at, if a mahjong one.</summary>
         private static MgdhTable MgdhTableOf(Session s)
         {
@@ -98,29 +91,12 @@ namespace GameServer
             string seat = Field<string>(o, "seatId");
             SimpleKeepData kept = s.Player.Kept.Find(k => k.game == Mgdh && k.seatid == seat);
             string hall = kept != null ? kept.halltype : s.Player.MgdhHall;
-            List<Machine> machines = hall == null ? new List<Machine>() : state.Machines(Mgdh, hall);
-            Machine m = seat == null ? machines.Find(x => x.Player == null) : machines.Find(x => x.SeatId == seat);
-            int error = OK;
-            if (m == null)
-            {
-                error = (int)MessageErrorCode.SEAT_NOT_EXIST;
-            }
-            else if (m.Player != null && m.Player != s.Player)
-            {
-                error = (int)(m.Kept ? MessageErrorCode.SEAT_HAS_KEEP : MessageErrorCode.SEAT_HAS_PEOPLE);
-            }
+            Machine m = null;
+            int error = hall == null ? (int)MessageErrorCode.SEAT_NOT_EXIST : TakeSeat(s, Mgdh, hall, seat, out m);
             if (error != OK)
             {
                 return Make<SMGDHGameRollBackResponse>("errorCode", error);
             }
-            state.Free(m);
-            if (s.Player.Seat != null)
-            {
-                state.Free(s.Player.Seat);
-            }
-            m.Player = s.Player;
-            s.Player.Seat = m;
-            PushSeat(s, m);
             MgdhTable t = state.MgdhTable(m);
             t.Hand = null;
             return Make<SMGDHGameRollBackResponse>("errorCode", OK, "nowstat", MGDH_RollBack.EServerState.STAT_END.ToString(),
@@ -131,25 +107,12 @@ namespace GameServer
         private static object MgdhLeave(Session s, object o)
         {
             Machine m = s.Player.Seat;
-            if (m == null || m.Game != Mgdh || m.SeatId != Field<string>(o, "seatId"))
+            if (m != null && m.Game == Mgdh)
             {
-                return Make<SMGDHGameLeaveSeatResponse>("errorCode", (int)MessageErrorCode.SEAT_NOT_EXIST);
+                s.Server.State.MgdhTable(m).Hand = null;
             }
-            s.Server.State.MgdhTable(m).Hand = null;
-            if (Field<bool>(o, "isKeep"))
-            {
-                State state = s.Server.State;
-                m.Kept = true;
-                m.KeepUntil = state.Now() + state.Settings.KeepMinutes * 60000L;
-                s.Player.Seat = null;
-                s.Player.Kept.Add(new SimpleKeepData { stat = (int)SimpleKeepStat.KEEP, game = Mgdh, halltype = m.Hall, seatid = m.SeatId, machineid = m.Id, overtime = m.KeepUntil });
-            }
-            else
-            {
-                s.Server.State.Free(m);
-            }
-            PushSeat(s, m);
-            return Make<SMGDHGameLeaveSeatResponse>("errorCode", OK, "seatId", m.SeatId);
+            string seat = Field<string>(o, "seatId");
+            return Make<SMGDHGameLeaveSeatResponse>("errorCode", m == null || m.Game != Mgdh ? (int)MessageErrorCode.SEAT_NOT_EXIST : Leave(s, seat, Field<bool>(o, "isKeep")), "seatId", seat);
         }
 
         private static object MgdhHistory(Session s, object o)

@@ -2,7 +2,7 @@
 // leaving it on the shared seat route, the seat verify with the table's cards and the hall's record, buying vouchers
 // with coins, a draw (one card from the table, State.Random, for 2^n vouchers where n cards of the round are drawn
 // already; a speed draw takes one card of a new round per voucher), turning the drawn card over, a new round, and the
-// hall record broadcast once the player's client posts the draw (C_SLOT_MARQUEEPOST). Prizes go to the item box.
+// hall record broadcast once a prize is shown (the drawn card turned over, or a speed draw). Prizes go to the item box.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -27,7 +27,8 @@ namespace GameServer
             On(MessageTypeID.C_QUANOTRA_PLAYER_DRAW_REQUEST, QuanotraDraw);
             On(MessageTypeID.C_QUANOTRA_TURN_OVER_VOUCHER_REQUEST, QuanotraTurnOver);
             On(MessageTypeID.C_QUANOTRA_RESTART_NEW_ROUND_REQUEST, QuanotraRestart);
-            Chain(MessageTypeID.C_SLOT_MARQUEEPOST, (s, o) => QuanotraSeat(s, (SlotBasicGameMessageRequest)o) != null, QuanotraPost);
+            // The hall list asks for its seat pushes and stops them again; the card draw has no seat list to push.
+            Chain(MessageTypeID.C_SLOT_COMMON_DM_SET_RECV_SEAT_UPDATE_PAGE_REQUEST, (s, o) => ((SlotBasicDMMessageRequest)o).getGamename() == Quanotra, (s, o) => { });
         }
 
         private static void QuanotraHallList(Session s, CLobbyHallMachinedataRequest r)
@@ -168,6 +169,10 @@ namespace GameServer
                 state.QuanotraNewRound(m.Hall, t);
             }
             ItemBoxUpdate(s, changed);
+            if (fast)
+            {
+                QuanotraPost(s, m, t.Last);
+            }
             return Make<SQuanotraPlayerDrawResponse>("errorCode", OK, "drawItems", QuanotraResults(t.Last), "restOfItems", QuanotraResults(t.Cards));
         }
 
@@ -181,6 +186,7 @@ namespace GameServer
                 return Make<SQuanotraPlayerDrawResponse>("errorCode", (int)(t == null ? MessageErrorCode.SEAT_NOT_EXIST : MessageErrorCode.QUANOTRA_DRAW_STATUS_ERROR));
             }
             t.Turned = true;
+            QuanotraPost(s, m, t.Last);
             return Make<SQuanotraPlayerDrawResponse>("errorCode", OK, "drawItems", QuanotraResults(t.Last), "restOfItems", QuanotraResults(t.Cards));
         }
 
@@ -195,21 +201,18 @@ namespace GameServer
             return OK;
         }
 
-        /// <summary>The prizes of the player's last draw join the hall's record, sent to everyone at a table of the hall.</summary>
-        private static void QuanotraPost(Session s, object o)
+        /// <summary>Shown prizes join the hall's record, sent to everyone at a table of the hall.</summary>
+        private static void QuanotraPost(Session s, Machine m, List<SSimpleItem> prizes)
         {
             State state = s.Server.State;
-            Machine m = s.Player.Seat;
-            QuanotraTable t = state.QuanotraTable(m);
             List<MarqueeTextContainer> posted = new List<MarqueeTextContainer>();
-            foreach (SSimpleItem prize in t.Last ?? new List<SSimpleItem>())
+            foreach (SSimpleItem prize in prizes)
             {
                 if (prize != null)
                 {
                     posted.Add(Make<MarqueeTextContainer>("name", s.Player.Name, "item", new SSimpleItem(prize)));
                 }
             }
-            t.Last = null;
             if (posted.Count == 0)
             {
                 return;

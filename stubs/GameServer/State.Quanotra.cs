@@ -1,5 +1,5 @@
 // The card draw's tables (QUANOTRA): a machine of a hall keeps the cards of its round still on the table, how many
-// the round has drawn, the prizes of the last draw until they are turned over and posted; each hall keeps its record
+// the round has drawn and the prizes of its last draw, whether that draw is turned over yet; each hall keeps its record
 // of prizes won.
 using System.Collections.Generic;
 
@@ -9,7 +9,7 @@ namespace GameServer
     {
         public List<SSimpleItem> Cards;         // the cards still on the table (null: no prize)
         public int Drawn;                       // cards drawn this round
-        public List<SSimpleItem> Last;          // the prizes of the last draw, until posted to the hall record
+        public List<SSimpleItem> Last;          // the prizes of the last draw (what turning the card over shows)
         public bool Turned = true;              // the last single draw has been turned over
     }
 

@@ -4,6 +4,11 @@ public class CELFSpinRequest : SlotBasicGameMessageRequest
     private string itemSn;
     private ELFOption option;
 
+    public int getBetcount()
+    {
+        return betcount;
+    }
+
     public void setBetcount(int betcount)
     {
         this.betcount = betcount;
@@ -12,6 +17,11 @@ public class CELFSpinRequest : SlotBasicGameMessageRequest
     public void setItemSn(string itemSn)
     {
         this.itemSn = itemSn;
+    }
+
+    public ELFOption getOption()
+    {
+        return option;
     }
 
     public void setOption(ELFOption option)

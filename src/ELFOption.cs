@@ -1,5 +1,9 @@
 public class ELFOption : SlotOptionBase
 {
+    public ELFOption()
+    {
+    }
+
     public ELFOption(AutoPlayData autoPlayData) : base(autoPlayData)
     {
     }

@@ -1373,8 +1373,8 @@ public class MainStage : BasicStage {
 
     /// <summary>
     /// A balance update during a game waits for the game's score step: games with their own hook take
-    /// it (the bet debit they still apply at once), and during a round of the other games it is kept
-    /// for UpdatePlayerAttribute(). Outside a round it applies at once.
+    /// it (the bet debit they still apply at once), and during a round of the other games a win is kept
+    /// for UpdatePlayerAttribute() while the debit applies at once. Outside a round it applies at once.
     /// </summary>
     private void Switch_To_Game_UpdatePlayerAttribute(List<UpdateAttribute> list) {
         UIManager ui = UIManager.instance;
@@ -1392,12 +1392,18 @@ public class MainStage : BasicStage {
             KeepForScore(ui.GetUI<YzwzUI>().waitDebit, list, ref ui.GetUI<YzwzUI>().m_dataScoreMoneyUpdate);
         } else if (ui.IsUIExistAndActive<LnsnUI>()) {
             KeepForScore(ui.GetUI<LnsnUI>().waitDebit, list, ref ui.GetUI<LnsnUI>().m_dataScoreMoneyUpdate);
-        } else if (MainStageUI.GameInterface != null && MainStageUI.GameInterface.isPlaying()) {
+        } else if (MainStageUI.GameInterface != null && MainStageUI.GameInterface.isPlaying() && !IsDebit(list)) {
             lockAttrList = list;
             lockScore = true;
         } else {
             UpdatePlayerAttribute(list);
         }
+    }
+
+    // A bet's debit (fewer coins than shown) shows at once, as the games' own hooks do with it (waitDebit).
+    private static bool IsDebit(List<UpdateAttribute> list) {
+        UpdateAttribute money = list.Find(a => a.getId() == (int)ePlayerAttributeId.Money);
+        return money != null && CoinConversion.Parse(money.getValue()) < User.instance.userData.Money;
     }
 
     private void KeepForScore(bool waitDebit, List<UpdateAttribute> list, ref List<UpdateAttribute> kept) {

@@ -479,9 +479,19 @@ public class SlotMenu : MonoBehaviour
     }
 
 
+    /// <summary>
+    /// The machine's history is asked of the server (C_Game_HISTORY_DATA) the first time; each spin's record then merges into it.
+    /// </summary>
     public void ShowHistory()
     {
-        UIManager.instance.GetUI<MagicRecord>().UpdateDataAndShow(mRecordAllData, tableKind);
+        if (!UIManager.instance.GetUI<MagicRecord>().UpdateDataAndShow(mRecordAllData, tableKind))
+        {
+            MagicRecord.GetAllRecordData((MessageTypeID)C_Game_HISTORY_DATA, (MessageTypeID)S_Game_HISTORY_DATA, (r) =>
+            {
+                mRecordAllData = r;
+                UIManager.instance.GetUI<MagicRecord>().UpdateDataAndShow(mRecordAllData, tableKind);
+            });
+        }
     }
 
 

@@ -101,7 +101,7 @@ public enum BGM
     _____HolmesEnd_____,
 
     _____ElfStart_____,
-    p00s64_freeGameMusic,
+    p00s64_freeGameMusic = 200114,
     _____ElfEnd_____,
 }
 

@@ -4,6 +4,11 @@ public class CHOLMESSpinRequest : SlotBasicGameMessageRequest
     private string itemSn;
     private HOLMESOption option;
 
+    public int getBetcount()
+    {
+        return betcount;
+    }
+
     public void setBetcount(int betcount)
     {
         this.betcount = betcount;
@@ -12,6 +17,11 @@ public class CHOLMESSpinRequest : SlotBasicGameMessageRequest
     public void setItemSn(string itemSn)
     {
         this.itemSn = itemSn;
+    }
+
+    public HOLMESOption getOption()
+    {
+        return option;
     }
 
     public void setOption(HOLMESOption option)

@@ -1,5 +1,9 @@
 public class HOLMESOption : SlotOptionBase
 {
+    public HOLMESOption()
+    {
+    }
+
     public HOLMESOption(AutoPlayData autoPlayData) : base(autoPlayData)
     {
     }

@@ -95,7 +95,7 @@ public enum BGM
     _____YzwzEnd_____,
 
     _____HolmesStart_____,
-    holmes_mainGame,
+    holmes_mainGame = 180116,
     holmes_freeGame,
     holmes_VaultGame,
     _____HolmesEnd_____,

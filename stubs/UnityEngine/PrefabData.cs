@@ -6,7 +6,8 @@
 // path), or a list of those, persistent calls as the engine's inspector sets them: on the first component of that
 // object with the method, else on the GameObject (SetActive), with the event's own arguments or the fixed one; a string
 // field takes its text, a number or true/false field its value; a field of a serializable class takes an object of
-// its own fields, a list of such classes a list of such objects. Everything else stays a blank placeholder.
+// its own fields, a list of such classes (or of the game's own structs) a list of such objects. Everything else stays a
+// blank placeholder.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -71,7 +72,7 @@ namespace UnityEngine
                     f.SetValue(c, o);
                     continue;
                 }
-                if (value is JArray objects && objects.Count > 0 && objects[0] is JObject && !Element(f.FieldType).IsValueType)
+                if (value is JArray objects && objects.Count > 0 && objects[0] is JObject && (!Element(f.FieldType).IsValueType || Element(f.FieldType).Assembly != typeof(Object).Assembly))
                 {
                     var array = Array.CreateInstance(Element(f.FieldType), objects.Count);
                     for (int i = 0; i < objects.Count; i++)

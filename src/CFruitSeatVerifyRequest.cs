@@ -1,3 +1,3 @@
-public class CFruitSeatVerifyRequest
+public class CFruitSeatVerifyRequest : SlotBasicGameMessageRequest
 {
 }

@@ -4,6 +4,11 @@ public class CFruitSpinRequest : SlotBasicGameMessageRequest
     private string itemSn;
     private FruitOption option;
 
+    public int getBetcount()
+    {
+        return betcount;
+    }
+
     public void setBetcount(int betcount)
     {
         this.betcount = betcount;
@@ -12,6 +17,11 @@ public class CFruitSpinRequest : SlotBasicGameMessageRequest
     public void setItemSn(string itemSn)
     {
         this.itemSn = itemSn;
+    }
+
+    public FruitOption getOption()
+    {
+        return option;
     }
 
     public void setOption(FruitOption option)

@@ -70,7 +70,7 @@ public class FruitTrayUI : GameUI, MainStageUI.MainStageInterface, IGameControll
 
     private AutoPlayData fruitAutoPlayData;
 
-    private List<UpdateAttribute> m_dataScoreMoneyUpdate = null;
+    public List<UpdateAttribute> m_dataScoreMoneyUpdate = null;
 
     /// <summary>
     /// Only the stop conditions switched on go into the option sent with every spin.
@@ -1355,7 +1355,7 @@ public class FruitTrayUI : GameUI, MainStageUI.MainStageInterface, IGameControll
     {
     }
 
-    private bool waitDebit;
+    public bool waitDebit;
 
     private bool lockScore;
 

@@ -1,3 +1,3 @@
-public class SFruitLeaveResponse
+public class SFruitLeaveResponse : SlotGameLeaveResponse
 {
 }

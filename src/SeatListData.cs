@@ -370,12 +370,13 @@ public class SeatListData
         //進入遊戲 封包 
         MessageHandler.instance.send(MessageTypeID.C_SLOT_FRUIT_DO_SEAT,
             MessageTypeID.GAME_SLOT_FRUIT_DO_SEAT,
-            null,
+            SeatRequest<CFruitSeatVerifyRequest>(),
             (o) =>
             {
                 SFruitDoSeatVerifyResponse res = o as SFruitDoSeatVerifyResponse;
                 if (MessageErrorCodeManager.instance.CheckReturnSucess(res.getErrorCode().ToString(), MessageBoxPos.Msg))
                 {
+                    UIManager.instance.HideUI<SeatListUI>();
                     UIManager.instance.SetWaitingUIshow(false);
                     // Fruit and LNSN open directly without the lobby leave animation.
                     FruitTrayUI.ShowGame(
@@ -416,6 +417,17 @@ public class SeatListData
                     });
                 }
             }, null, true);
+    }
+
+    /// <summary>
+    /// The seat the player chose (hall and seat), for a game's own message that enters it.
+    /// </summary>
+    private static T SeatRequest<T>() where T : SlotBasicGameMessageRequest, new()
+    {
+        T request = new T();
+        request.setHalltype(User.instance.GameType);
+        request.setSeatid(User.instance.seatData.CurrentSeatData.getSeatId());
+        return request;
     }
 
     private void Do狗狗彩金(Action<object> onRecv)

@@ -178,11 +178,6 @@ namespace GameServer
         }
     }
 
-    public partial class Character
-    {
-        public bool ElfBonus;   // "elf bonus": the next ELF spin starts the free games
-    }
-
     public partial class Settings
     {
         public int ElfOneBet = 100;     // coins of one ELF bet (the client's ElfUI prefab data says the same)

@@ -274,11 +274,6 @@ namespace GameServer
         }
     }
 
-    public partial class Character
-    {
-        public string HolmesBonus;   // "holmes bonus [kind]": the next HOLMES spin starts the roulette ("" any slot)
-    }
-
     public partial class Settings
     {
         public int HolmesOneBet = 100;      // coins of one HOLMES bet (the client's HolmesUI prefab data says the same)

@@ -35,11 +35,11 @@ namespace UnityEngine.Events
             {
                 if (!p.target) continue;
                 // The method of that name taking the fixed argument (text converted to its parameter's type), or the
-                // event's arguments (the overload whose parameters take them), or none.
+                // event's arguments (an overload whose parameters take them), or none.
                 int n = p.argument != null ? 1 : args.Length;
                 var m = p.target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
-                    .Where(x => x.Name == p.method && x.GetParameters().Length <= n && (p.argument != null || x.GetParameters().All(q => args[q.Position] == null || q.ParameterType.IsInstanceOfType(args[q.Position]))))
-                    .OrderByDescending(x => x.GetParameters().Length).First();
+                    .Where(x => x.Name == p.method && x.GetParameters().Length <= n).OrderByDescending(x => x.GetParameters().Length)
+                    .ThenByDescending(x => p.argument != null || x.GetParameters().Select((q, i) => args[i] == null || q.ParameterType.IsInstanceOfType(args[i])).All(b => b)).First();
                 var ps = m.GetParameters();
                 object argument = p.argument is string text ? Convert.ChangeType(text, ps[0].ParameterType, System.Globalization.CultureInfo.InvariantCulture) : p.argument;
                 // An object argument is that GameObject's component of the parameter's type where the method takes one.

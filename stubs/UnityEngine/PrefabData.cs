@@ -6,8 +6,7 @@
 // path), or a list of those, persistent calls as the engine's inspector sets them: on the first component of that
 // object with the method, else on the GameObject (SetActive), with the event's own arguments or the fixed one; a string
 // field takes its text, a number or true/false field its value; a field of a serializable class takes an object of
-// its own fields, a list of such classes (or of the game's own structs) a list of such objects. Everything else stays a
-// blank placeholder.
+// its own fields, a list of such classes a list of such objects. Everything else stays a blank placeholder.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -72,6 +71,7 @@ namespace UnityEngine
                     f.SetValue(c, o);
                     continue;
                 }
+                // (The game's own structs too, as a list of objects; the engine's, such as keyframes, are taken as values.)
                 if (value is JArray objects && objects.Count > 0 && objects[0] is JObject && (!Element(f.FieldType).IsValueType || Element(f.FieldType).Assembly != typeof(Object).Assembly))
                 {
                     var array = Array.CreateInstance(Element(f.FieldType), objects.Count);

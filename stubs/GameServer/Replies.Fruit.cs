@@ -168,7 +168,8 @@ namespace GameServer
             s.Player.LogGame("FRUIT", m.Id, stake, win, state.Now());
             Rewards.Play(s, "FRUIT", win);
             s.Reply(MessageTypeID.C_FRUIT_SPIN, Make<SFruitSpinResponse>("errorCode", OK, "result", result, "history", FruitDay(today)));
-            if (win > 0)
+            // The client collects a win or a free game (even one that won nothing) with the coins pushed after the result.
+            if (win > 0 || free)
             {
                 PushGold(s);
             }

@@ -73,7 +73,6 @@ public class Games4JobTests
             }
         });
 
-        System.IO.File.WriteAllText("/tmp/g4/test-out.txt", output);
         // The free games showed their count; the bonus, the spins before and after it and the coins follow the server.
         Assert.Contains("FreeSpin", Screen(output, "Title"));
         GameServer.Day today = machine.Days[0];
@@ -91,5 +90,107 @@ public class Games4JobTests
         var screen = PlayerRun.LastScreen(output);
         Assert.Contains("SeatListUI", screen);
         Assert.DoesNotContain("ElfUI", screen);
+    }
+
+    [Fact]
+    public void PlayHolmes()
+    {
+        const string Holmes = "Canvas/UIRoot/Layer_Last/HolmesUI";
+        const string Menu = Holmes + "/SlotMenu/Buttons";
+        using var run = new PlayerRun();
+        GameServer.State state = run.Server.State;
+        run.Server.Settings.HolmesFreeGames = 1;
+        GameServer.Character player = state.FindCharacter(c => c.Name == "Player01");
+        GameServer.Machine machine = state.Machines("HOLMES", null)[1];
+        var output = run.Run(PlayerRun.EnterLobby().Append(Tile("HOLMES")).Append("until 5 SeatListEntry").Concat(Sit(2, "HolmesUI")).Concat(new[]
+        {
+            $"tap {Menu}/Bet",
+        }).Concat(DebugCommand("holmes bonus free")).Concat(new[]
+        {
+            // The roulette's spin button counts down; the player spins it at once.
+            $"tap {Menu}/Spin", "until 30 CountDown \"", $"tree {Holmes}/Roulette", $"tap {Holmes}/Roulette/SpinBtn", "until 40 FreeRound",
+            $"tree {Holmes}/FreeRound", "until 30 Settlement0", $"tree {Holmes}/Settlement0", "until 20 Count \"0\"", "wait 3", $"tap {Menu}/GetScore", "wait 3",
+            $"tap {Menu}/AutoPlay", $"type {Auto}/AutoRound/InputField 5", $"tap {Auto}/StartBtn", "until 30 Count \"1\"", $"tap {Menu}/StopAutoPlay",
+        }).ToArray(), _ =>
+        {
+            lock (state)
+            {
+                if (machine.Days.Count == 0 || machine.Days[0].Spins < 2 || player.AutoSpin != null) return null;
+                return new[]
+                {
+                    $"until 30 txt \"{player.Gold:N0}\"", "wait 1", $"tree {Money}", $"tap {Menu}/History", "until 5 MagicRecord", $"tree {Record}",
+                    $"tap {Record}/CloseBtn",
+                }.Concat(Leave).Append("tree").ToArray();
+            }
+        });
+
+        // The wheel showed its coin slots as multiples of the bet, the free game its round and the settlement its total.
+        var wheel = Screen(output, "Roulette");
+        Assert.Contains("Slot1 \"X1\"", wheel);
+        Assert.Contains("Slot15 \"X12\"", wheel);
+        Assert.Contains("Text \"1\"", Screen(output, "FreeRound"));
+        Assert.Contains("Text1 \"", Screen(output, "Settlement0"));
+        GameServer.Day today = machine.Days[0];
+        Assert.Equal(1, today.Bonus);
+        Assert.Equal(today.Spins * run.Server.Settings.HolmesOneBet, today.Bet);
+        Assert.Equal(run.Server.Settings.Gold - today.Bet + today.Payout, player.Gold);
+        Assert.Contains($"txt \"{player.Gold:N0}\"", Screen(output, "Money"));
+        var history = Screen(output, "MagicRecord");
+        Assert.Contains($"TotalRotation \"{today.Spins}\"", history);
+        Assert.Contains($"TotalScore \"{today.Payout:N0}\"", history);
+        Assert.Contains("Overall \"1\"", history);
+        Assert.Null(player.AutoSpin);
+        Assert.Null(machine.Player);
+        Assert.DoesNotContain("HolmesUI", PlayerRun.LastScreen(output));
+    }
+
+    [Fact]
+    public void PlayFruit()
+    {
+        const string Fruit = "Canvas/UIRoot/Layer_Last/FruitTrayUI";
+        using var run = new PlayerRun();
+        GameServer.State state = run.Server.State;
+        run.Server.Settings.FruitFreeGames = 1;
+        GameServer.Character player = state.FindCharacter(c => c.Name == "Player01");
+        GameServer.Machine machine = state.Machines("FRUIT", null)[1];
+        var output = run.Run(PlayerRun.EnterLobby().Append(Tile("FRUIT")).Append("until 5 SeatListEntry").Concat(Sit(2, "FruitTrayUI"))
+            .Append($"tree {Fruit}").Concat(DebugCommand("fruit bonus")).Concat(new[]
+        {
+            $"tap {Fruit}/StateBtnSpin/BtnStart", "wait 4", $"tree {Fruit}", "until 40 BtnScore", $"tap {Fruit}/StateBtnSpin/BtnScore", "wait 2",
+            $"tap {Fruit}/StateBtnAutoPlay/BtnAutoPlay", $"type {Auto}/AutoRound/InputField 5", $"tap {Auto}/StartBtn", "until 30 UnbonusCount \"1\"",
+            $"tap {Fruit}/StateBtnAutoPlay/BtnAutoPlayStop",
+        }).ToArray(), _ =>
+        {
+            lock (state)
+            {
+                if (machine.Days.Count == 0 || machine.Days[0].Spins < 2 || player.AutoSpin != null) return null;
+                return new[]
+                {
+                    $"until 30 txt \"{player.Gold:N0}\"", "wait 1", $"tree {Money}", $"tap {Fruit}/BtnRecord", "until 5 MagicRecord", $"tree {Record}",
+                    $"tap {Record}/CloseBtn",
+                }.Concat(Leave).Append("tree").ToArray();
+            }
+        });
+
+        // The bet is the player's highest (its level's), the stake ten coins on each of 8 lines a bet; the free game
+        // showed; the coins and the history follow the server.
+        int bet = (int)(machine.Days[0].Bet / machine.Days[0].Spins / 80);
+        var game = Screen(output, "FruitTrayUI");
+        Assert.Contains($"TextBet \"{bet * 80}\"", game);
+        Assert.Contains("\n  FreeGame\n", game);
+        GameServer.Day today = machine.Days[0];
+        Assert.Equal(1, today.Bonus);
+        Assert.Equal(today.Spins * bet * 80, today.Bet);
+        Assert.Equal(run.Server.Settings.Gold - today.Bet + today.Payout, player.Gold);
+        Assert.Contains($"txt \"{player.Gold:N0}\"", Screen(output, "Money"));
+        var history = Screen(output, "MagicRecord");
+        Assert.Contains($"TotalRotation \"{today.Spins}\"", history);
+        Assert.Contains($"TotalBetQuota \"{today.Bet:N0}\"", history);
+        Assert.Contains($"TotalScore \"{today.Payout:N0}\"", history);
+        Assert.Null(player.AutoSpin);
+        Assert.Null(machine.Player);
+        var screen = PlayerRun.LastScreen(output);
+        Assert.Contains("SeatListUI", screen);
+        Assert.DoesNotContain("FruitTrayUI", screen);
     }
 }

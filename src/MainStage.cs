@@ -1386,7 +1386,7 @@ public class MainStage : BasicStage {
             ui.GetUI<MinerUI>().MoneyUpdateByBroadcase(list);
         } else if (ui.IsUIExistAndActive<BallUI>()) {
             KeepForScore(ui.GetUI<BallUI>().waitDebit, list, ref ui.GetUI<BallUI>().m_dataScoreMoneyUpdate);
-        } else if (ui.IsUIExistAndActive<FruitTrayUI>()) {
+        } else if (ui.IsUIExistAndActive<FruitTrayUI>() && ui.GetUI<FruitTrayUI>().IsPlaying()) {
             KeepForScore(ui.GetUI<FruitTrayUI>().waitDebit, list, ref ui.GetUI<FruitTrayUI>().m_dataScoreMoneyUpdate);
         } else if (ui.IsUIExistAndActive<MagicUI>()) {
             KeepForScore(ui.GetUI<MagicUI>().waitDebit, list, ref ui.GetUI<MagicUI>().m_dataScoreMoneyUpdate);

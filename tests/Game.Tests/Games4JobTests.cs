@@ -28,11 +28,13 @@ public class Games4JobTests
         "until 5 next spin", "tap Canvas/UIRoot/Layer_Fifth/MainStageUI/DebugUI", "wait 0.5",
     };
 
-    // The in-game back button, then leaving the seat (the message box's right button); the seat list comes back.
-    static readonly string[] Leave =
+    // The in-game back button, then keeping (Button_Left) or leaving (Button_Right) the seat; the seat list comes back.
+    static string[] Quit(string choice) => new[]
     {
-        "tap Canvas/UIRoot/Layer_Fifth/MainStageUI/GameInfoUI/LobbyReturn", "until 5 Leave the seat", $"tap {Box}/ButtonS/Button_Right", "until 10 SeatListEntry",
+        "tap Canvas/UIRoot/Layer_Fifth/MainStageUI/GameInfoUI/LobbyReturn", "until 5 Leave the seat", $"tap {Box}/ButtonS/{choice}", "until 10 SeatListEntry",
     };
+
+    static readonly string[] Leave = Quit("Button_Right");
 
     // The last print of `tree <path>` whose last name is name (up to the next line that is not indented).
     static string Screen(string output, string name)
@@ -192,5 +194,25 @@ public class Games4JobTests
         var screen = PlayerRun.LastScreen(output);
         Assert.Contains("SeatListUI", screen);
         Assert.DoesNotContain("FruitTrayUI", screen);
+    }
+
+    [Fact]
+    public void FruitKeepsTheSeatWithItsOwnLeaveAndTheNextLoginSitsStraightBack()
+    {
+        using var run = new PlayerRun();
+        GameServer.Machine machine = run.Server.State.Machines("FRUIT", null)[2];
+        var kept = PlayerRun.LastScreen(run.Run(PlayerRun.EnterLobby().Append(Tile("FRUIT")).Append("until 5 SeatListEntry").Concat(Sit(3, "FruitTrayUI"))
+            .Concat(Quit("Button_Left")).Append("until 5 Kept").Append("tree").ToArray()));
+        Assert.Contains("Kept", kept);
+        Assert.True(machine.Kept);
+
+        var screen = PlayerRun.LastScreen(run.Run(PlayerRun.LogIn("player01", "pass1234").SkipLast(1).Concat(new[]
+        {
+            "until 10 Grid0", "tap Canvas/UIRoot/Layer_Third/SelectPlayerUI/PlayerList/GridGroup/Grid0", "until 30 FruitTrayUI", "wait 1", "tree",
+        }).ToArray()));
+        Assert.Contains("TextIndex \"3\"", screen);
+        Assert.DoesNotContain("SeatListUI", screen);
+        Assert.False(machine.Kept);
+        Assert.Equal("Player01", machine.Player.Name);
     }
 }

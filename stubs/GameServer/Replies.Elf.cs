@@ -47,7 +47,7 @@ namespace GameServer
                     return "error: usage: elf bonus";
                 }
                 s.Player.ElfBonus = true;
-                return "elf: the next spin starts the free games";
+                return "elf bonus: the next spin starts the free games";
             };
         }
 

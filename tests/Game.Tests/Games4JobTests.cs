@@ -2,7 +2,7 @@ using System.Linq;
 using Xunit;
 
 // Playing ELF, HOLMES and FRUIT from their lobby tiles: sitting down, spins with the bet, a bonus round (started by the
-// server's debug command for the game), auto-play, the machine's history, leaving the seat.
+// server's debug command for the game), auto-play, the machine's history, leaving or keeping the seat.
 public class Games4JobTests
 {
     const string Seats = "Canvas/UIRoot/Layer_Last/SeatListUI";

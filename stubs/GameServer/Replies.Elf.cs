@@ -1,5 +1,5 @@
 // The server stand-in's ELF replies: the spin (C_ELF_SLOT_SPIN) with its free games and the machine's history
-// (C_ELF_HISTORY_DATA); the debug command "elf bonus" makes the player's next ELF spin start the free games.
+// (C_ELF_HISTORY_DATA); the debug command "bonus" (Replies.SlotGames.cs) has the next spin draw until it starts them.
 // A spin takes the bet (bet count times ElfOneBet) and draws a 5x3 screen (reel by reel, row 0 first) of the symbols the
 // client's reels draw from, 1 to 10, with 10 the scatter and at most one scatter a reel (ElfSlotMachine keeps one a reel).
 // The game's code gives no pay values, so the rules are plain: each of the 10 lines (ElfLines, a row a reel) whose first
@@ -26,7 +26,7 @@ namespace GameServer
 
         static void RegisterElf()
         {
-            SeatGames["ELF"].Screen = state => ElfDraw(state, false);
+            SeatGames["ELF"].Screen = ElfDraw;
             SeatGames["ELF"].Verify = (s, m) => New(typeof(SELFDoSeatVerifyResponse), "errorCode", OK, "symbol", m.Screen, "unfull", m.Unopen[0], "useItemId", "");
             Handlers[MessageTypeID.C_ELF_SLOT_SPIN] = ElfSpin;
             On(MessageTypeID.C_ELF_HISTORY_DATA, (s, o) =>
@@ -38,21 +38,12 @@ namespace GameServer
                     return Make<SELFHistoryDataResponse>("errorCode", (int)MessageErrorCode.SEAT_NOT_EXIST);
                 }
                 m.Today();
-                return Make<SELFHistoryDataResponse>("errorCode", OK, "unopen", new List<int>(m.Unopen), "history", m.Days.ConvertAll(ElfDay));
+                return Make<SELFHistoryDataResponse>("errorCode", OK, "unopen", new List<int>(m.Unopen), "history", m.Days.ConvertAll(SlotDay<ELFDayHistory>));
             });
-            DebugCommands["elf"] = (s, w) =>
-            {
-                if (w.Length != 2 || w[1] != "bonus")
-                {
-                    return "error: usage: elf bonus";
-                }
-                s.Player.ElfBonus = true;
-                return "elf bonus: the next spin starts the free games";
-            };
         }
 
-        /// <summary>A screen of 15 symbols, at most one scatter a reel; bonus: 3 scatters on 3 reels drawn at random.</summary>
-        private static List<int> ElfDraw(State state, bool bonus)
+        /// <summary>A screen of 15 symbols, at most one scatter a reel.</summary>
+        private static List<int> ElfDraw(State state)
         {
             List<int> screen = new List<int>();
             for (int reel = 0; reel < 5; reel++)
@@ -63,32 +54,7 @@ namespace GameServer
                     screen.Add(row == scatterRow ? state.Random.Next(1, ElfScatter + 1) : state.Random.Next(1, ElfScatter));
                 }
             }
-            if (bonus)
-            {
-                List<int> reels = Enumerable.Range(0, 5).ToList();
-                for (int i = 0; i < 3; i++)
-                {
-                    int reel = reels[state.Random.Next(reels.Count)];
-                    reels.Remove(reel);
-                    for (int row = 0; row < 3; row++)
-                    {
-                        screen[reel * 3 + row] = state.Random.Next(1, ElfScatter);
-                    }
-                    screen[reel * 3 + state.Random.Next(3)] = ElfScatter;
-                }
-            }
             return screen;
-        }
-
-        private static ELFDayHistory ElfDay(Day d)
-        {
-            ELFDayHistory h = new ELFDayHistory();
-            h.setDate(d.Date);
-            h.setTotalbet(d.Bet);
-            h.setPayout(d.Payout);
-            h.setBounscount(d.Bonus);
-            h.setSpin(d.Spins);
-            return h;
         }
 
         /// <summary>The lines of a screen whose first 3 or more symbols are alike, each paying bet times that count.</summary>
@@ -141,17 +107,23 @@ namespace GameServer
             PushGold(s);
 
             int rounds = state.Settings.ElfFreeGames;
-            List<int> screen = ElfDraw(state, s.Player.ElfBonus);
-            s.Player.ElfBonus = false;
+            List<int> screen;
+            ELFScatter trigger;
+            int draws = 0;
+            do
+            {
+                screen = ElfDraw(state);
+                trigger = ElfScatters(screen, (int)bet, rounds);
+            }
+            while (DrawAgain(s, trigger.rounds > 0 ? "free" : null, ref draws));
             ELFLineResult line = ElfLineWins(screen, (int)bet);
-            ELFScatter trigger = ElfScatters(screen, (int)bet, rounds);
             ELFBonusResult bonus = null;
             if (trigger.rounds > 0)
             {
                 bonus = new ELFBonusResult { bonusSymbol = trigger, superSymbol = state.Random.Next(1, ElfScatter), freeGames = new List<ELFFreeGameData>() };
                 for (int left = trigger.rounds; left > 0; left--)
                 {
-                    List<int> free = ElfDraw(state, false);
+                    List<int> free = ElfDraw(state);
                     ELFFreeGameData game = new ELFFreeGameData { screensymbol = free, line = ElfLineWins(free, (int)bet), scatter = ElfScatters(free, (int)bet, rounds) };
                     List<int> super = Enumerable.Range(0, 15).Where(i => free[i] == bonus.superSymbol).ToList();
                     int reels = super.Select(i => i / 3).Distinct().Count();
@@ -170,7 +142,7 @@ namespace GameServer
             s.Player.LogGame("ELF", m.Id, bet, win, state.Now());
             Rewards.Play(s, "ELF", win);
             s.Reply(MessageTypeID.C_ELF_SLOT_SPIN, Make<SELFSpinResponse>("errorCode", OK, "screensymbol", screen, "line", line, "bonus", bonus,
-                "score", win.ToString(), "unfullCount", m.Unopen[0], "history", ElfDay(today)));
+                "score", win.ToString(), "unfullCount", m.Unopen[0], "history", SlotDay<ELFDayHistory>(today)));
             if (win > 0)
             {
                 PushGold(s);

@@ -1,6 +1,6 @@
 // The server stand-in's FRUIT replies: sitting down with the game's own message (C_SLOT_FRUIT_DO_SEAT, the chosen seat),
 // the spin (C_FRUIT_SPIN) with its free game, the machine's history (C_FRUIT_HISTORY_DATA) and leaving or keeping the
-// seat (C_FRUIT_LEAVE); the debug command "fruit bonus" makes the player's next FRUIT spin start the free game.
+// seat (C_FRUIT_LEAVE); the debug command "bonus" (Replies.SlotGames.cs) makes the next spin start the free game.
 // A spin takes the stake the client shows, the bet times 10 on each of the 8 lines, and draws 9 symbols (1 to 9, row
 // by row). The game's code gives no pay values, so the rules are plain: each of the client's 8 lines (rows, columns,
 // diagonals) showing three alike pays its stake three times. Every cherry (1) shown counts down the machine's cherries
@@ -56,21 +56,12 @@ namespace GameServer
                 }
                 m.Today();
                 // The client turns both lists round: they go oldest first.
-                List<SimpleHistoryData> days = m.Days.ConvertAll(FruitDay);
+                List<SimpleHistoryData> days = m.Days.ConvertAll(SlotDay<SimpleHistoryData>);
                 days.Reverse();
                 List<int> unopen = new List<int>(m.Unopen);
                 unopen.Reverse();
                 return Make<SFruitHistoryDataResponse>("errorCode", OK, "unopen", unopen, "history", days);
             });
-            DebugCommands["fruit"] = (s, w) =>
-            {
-                if (w.Length != 2 || w[1] != "bonus")
-                {
-                    return "error: usage: fruit bonus";
-                }
-                s.Player.FruitBonus = true;
-                return "fruit bonus: the next spin starts the free game";
-            };
         }
 
         private static List<int> FruitDraw(State state)
@@ -81,17 +72,6 @@ namespace GameServer
         private static List<string> FruitCounts(int count)
         {
             return Enumerable.Repeat(count.ToString(), 20).ToList();
-        }
-
-        private static SimpleHistoryData FruitDay(Day d)
-        {
-            SimpleHistoryData h = new SimpleHistoryData();
-            h.setDate(d.Date);
-            h.setTotalbet(d.Bet);
-            h.setPayout(d.Payout);
-            h.setBounscount(d.Bonus);
-            h.setSpin(d.Spins);
-            return h;
         }
 
         /// <summary>A screen's lines of three alike, each paying the line's stake (bet times 10) three times mul.</summary>
@@ -143,8 +123,9 @@ namespace GameServer
             long win = lines.Sum(x => x.socre);
             int[] cherries = state.FruitCherries(m);
             int left = cherries[r.getBetcount() - 1] - screen.Count(x => x == FruitCherry);
-            bool free = left <= 0 || s.Player.FruitBonus;
-            s.Player.FruitBonus = false;
+            // A bonus asked for by the debug command comes with this spin, whatever the cherries still to come.
+            bool free = left <= 0 || s.Player.NextBonus != null;
+            s.Player.NextBonus = null;
             FruitFreeSpinResult freeGame = null;
             if (free)
             {
@@ -167,7 +148,7 @@ namespace GameServer
             s.Player.Gold += win;
             s.Player.LogGame("FRUIT", m.Id, stake, win, state.Now());
             Rewards.Play(s, "FRUIT", win);
-            s.Reply(MessageTypeID.C_FRUIT_SPIN, Make<SFruitSpinResponse>("errorCode", OK, "result", result, "history", FruitDay(today)));
+            s.Reply(MessageTypeID.C_FRUIT_SPIN, Make<SFruitSpinResponse>("errorCode", OK, "result", result, "history", SlotDay<SimpleHistoryData>(today)));
             // The client collects a win or a free game (even one that won nothing) with the coins pushed after the result.
             if (win > 0 || free)
             {

@@ -1,6 +1,6 @@
 // The server stand-in's HOLMES replies: the spin (C_HOLMES_SLOT_SPIN) with its roulette and the roulette's prizes (coins,
-// free games, the vault) and the machine's history (C_HOLMES_HISTORY_DATA); the debug command "holmes bonus [coins|free|
-// vault]" makes the player's next HOLMES spin start the roulette (landing on that kind of slot).
+// free games, the vault) and the machine's history (C_HOLMES_HISTORY_DATA); the debug command "bonus [coins|free|vault]"
+// (Replies.SlotGames.cs) has the next spin draw until it starts the roulette (landing on that kind of slot).
 // A screen is 6 reels of 6 rows (reel by reel, top row first) in the client's symbol pieces (HolmesSymbolData): each pair
 // of reels is filled from the top with big symbols (1 to 7, 3 rows over both reels), bonus symbols (20, 2 rows over both
 // reels, at most one a pair), straight symbols (10 to 12, 2 rows of one reel) and small ones (13 to 18); symbols 8 and 9
@@ -22,11 +22,10 @@ namespace GameServer
     {
         private const int HolmesBonus = 20;
         private const int HolmesClue = 9;
-        private static readonly string[] HolmesBonusKinds = { "coins", "free", "vault" };
 
         static void RegisterHolmes()
         {
-            SeatGames["HOLMES"].Screen = state => HolmesDraw(state, false);
+            SeatGames["HOLMES"].Screen = HolmesDraw;
             SeatGames["HOLMES"].Verify = (s, m) => New(typeof(SHOLMESDoSeatVerifyResponse), "errorCode", OK, "symbol", m.Screen, "unfull", m.Unopen[0], "useItemId", "");
             Handlers[MessageTypeID.C_HOLMES_SLOT_SPIN] = HolmesSpin;
             On(MessageTypeID.C_HOLMES_HISTORY_DATA, (s, o) =>
@@ -38,17 +37,8 @@ namespace GameServer
                     return Make<SHOLMESHistoryDataResponse>("errorCode", (int)MessageErrorCode.SEAT_NOT_EXIST);
                 }
                 m.Today();
-                return Make<SHOLMESHistoryDataResponse>("errorCode", OK, "unopen", new List<int>(m.Unopen), "history", m.Days.ConvertAll(HolmesDay));
+                return Make<SHOLMESHistoryDataResponse>("errorCode", OK, "unopen", new List<int>(m.Unopen), "history", m.Days.ConvertAll(SlotDay<HOLMESDayHistory>));
             });
-            DebugCommands["holmes"] = (s, w) =>
-            {
-                if (w.Length < 2 || w.Length > 3 || w[1] != "bonus" || (w.Length == 3 && !HolmesBonusKinds.Contains(w[2])))
-                {
-                    return "error: usage: holmes bonus [coins|free|vault]";
-                }
-                s.Player.HolmesBonus = w.Length == 3 ? w[2] : "";
-                return "holmes bonus: the next spin starts the roulette";
-            };
         }
 
         /// <summary>The pieces of a symbol (HolmesSymbolData.symbleTable).</summary>
@@ -57,20 +47,19 @@ namespace GameServer
             return HolmesSymbolData.symbleTable[symbol];
         }
 
-        /// <summary>A screen of 36 pieces; bonus: a bonus symbol in each pair of reels.</summary>
-        private static List<int> HolmesDraw(State state, bool bonus)
+        /// <summary>A screen of 36 pieces.</summary>
+        private static List<int> HolmesDraw(State state)
         {
             int[] screen = new int[36];
             for (int pair = 0; pair < 3; pair++)
             {
                 int left = pair * 12, right = left + 6;
-                int bonusRow = bonus ? state.Random.Next(5) : -1;
                 bool hasBonus = false;
                 for (int row = 0; row < 6;)
                 {
                     int rest = 6 - row;
                     int pick = state.Random.Next(12);
-                    if (row == bonusRow || (bonusRow < 0 && pick == 11 && rest >= 2 && !hasBonus))
+                    if (pick == 11 && rest >= 2 && !hasBonus)
                     {
                         int[] p = HolmesPieces(HolmesBonus);
                         screen[left + row] = p[0];
@@ -80,7 +69,7 @@ namespace GameServer
                         hasBonus = true;
                         row += 2;
                     }
-                    else if (pick < 4 && rest >= 3 && (bonusRow < row || bonusRow >= row + 3))
+                    else if (pick < 4 && rest >= 3)
                     {
                         int[] p = HolmesPieces(state.Random.Next(1, 8));
                         for (int i = 0; i < 3; i++)
@@ -90,7 +79,7 @@ namespace GameServer
                         }
                         row += 3;
                     }
-                    else if (pick >= 8 && rest >= 2 && bonusRow != row + 1)
+                    else if (pick >= 8 && rest >= 2)
                     {
                         // Two rows: a straight symbol on one reel or both, two small ones on the other.
                         int sides = state.Random.Next(1, 4);
@@ -134,17 +123,6 @@ namespace GameServer
             return screen.ToList();
         }
 
-        private static HOLMESDayHistory HolmesDay(Day d)
-        {
-            HOLMESDayHistory h = new HOLMESDayHistory();
-            h.setDate(d.Date);
-            h.setTotalbet(d.Bet);
-            h.setPayout(d.Payout);
-            h.setBounscount(d.Bonus);
-            h.setSpin(d.Spins);
-            return h;
-        }
-
         /// <summary>The rows whose first 3 or more reels show one symbol, each paying bet times that count times mul.</summary>
         private static HOLMESLineResult HolmesLineWins(List<int> screen, int bet, int mul)
         {
@@ -167,21 +145,13 @@ namespace GameServer
             return result;
         }
 
-        private static HOLMESBonusResult HolmesRoulette(State state, int bet, string kind)
+        /// <summary>The roulette landing on a slot and that slot's prize.</summary>
+        private static HOLMESBonusResult HolmesRoulette(State state, int bet, int landing)
         {
             List<string> slots = new List<string>();
             for (int i = 0, cash = 1; i < 16; i++)
             {
                 slots.Add(i % 8 == 0 ? "VAULT" : i % 4 == 0 ? "FREE" : (bet * cash++).ToString());
-            }
-            int landing = state.Random.Next(16);
-            if (kind == "vault" || kind == "free")
-            {
-                landing = (kind == "vault" ? 0 : 4) + 8 * state.Random.Next(2);
-            }
-            else if (kind == "coins")
-            {
-                landing = 1 + 4 * state.Random.Next(4) + state.Random.Next(3);
             }
             HOLMESBonusResult bonus = new HOLMESBonusResult { roulette = slots, rouletteBingoIDX = landing };
             if (slots[landing] == "FREE")
@@ -253,12 +223,18 @@ namespace GameServer
             s.Player.AutoSpin = r.getOption();
             PushGold(s);
 
-            string kind = s.Player.HolmesBonus;
-            s.Player.HolmesBonus = null;
-            List<int> screen = HolmesDraw(state, kind != null);
+            // A bonus symbol in each pair of reels starts the roulette; where it lands is the bonus round's kind.
+            List<int> screen;
+            int landing;
+            int draws = 0;
+            do
+            {
+                screen = HolmesDraw(state);
+                landing = Enumerable.Range(0, 3).All(pair => screen.Skip(pair * 12).Take(6).Contains(HolmesBonus)) ? state.Random.Next(16) : -1;
+            }
+            while (DrawAgain(s, landing < 0 ? null : landing % 8 == 0 ? "vault" : landing % 4 == 0 ? "free" : "coins", ref draws));
             HOLMESLineResult line = HolmesLineWins(screen, (int)bet, 1);
-            bool roulette = Enumerable.Range(0, 3).All(pair => screen.Skip(pair * 12).Take(6).Contains(HolmesBonus));
-            HOLMESBonusResult bonus = roulette ? HolmesRoulette(state, (int)bet, kind) : null;
+            HOLMESBonusResult bonus = landing < 0 ? null : HolmesRoulette(state, (int)bet, landing);
             long win = line.totalscore + (bonus == null ? 0 : bonus.totalscore);
             m.Screen = screen;
             Day today = m.Record(bet, win, bonus != null);
@@ -266,7 +242,7 @@ namespace GameServer
             s.Player.LogGame("HOLMES", m.Id, bet, win, state.Now());
             Rewards.Play(s, "HOLMES", win);
             s.Reply(MessageTypeID.C_HOLMES_SLOT_SPIN, Make<SHOLMESSpinResponse>("errorCode", OK, "screensymbol", screen, "line", line, "bouns", bonus,
-                "score", win.ToString(), "unfullCount", m.Unopen[0], "history", HolmesDay(today)));
+                "score", win.ToString(), "unfullCount", m.Unopen[0], "history", SlotDay<HOLMESDayHistory>(today)));
             if (win > 0)
             {
                 PushGold(s);

@@ -1,16 +1,16 @@
 // What the slot games that play through SlotMenu (BOXING, DOGGY, MINER) share on the server stand-in: a machine's day in
 // their day-history classes; the win a round posts for the marquee (C_SLOT_MARQUEEPOST, which wants no answer: the
 // stand-in posts nothing, the marquee's lines being string-table texts of its own); and the "bonus" debug command:
-// "bonus" (or "bonus free", "bonus dig", "bonus coins") makes the player's next spin draw its screen from the seeded
-// random source again and again until the screen starts the game's bonus round (of that kind: BOXING's and MINER's
-// free games are "free"; DOGGY's turntable gives "coins", "free" or "dig"). A kind the game never starts gives up after
-// DrawLimit draws and plays the last one.
+// "bonus" (or "bonus free", "bonus dig", "bonus coins", "bonus vault") makes the player's next spin draw its screen from
+// the seeded random source again and again until the screen starts the game's bonus round (of that kind: BOXING's and
+// MINER's free games are "free"; DOGGY's turntable gives "coins", "free" or "dig"; HOLMES's roulette "coins", "free" or
+// "vault"). A kind the game never starts gives up after DrawLimit draws and plays the last one.
 namespace GameServer
 {
     public static partial class Replies
     {
         private const int DrawLimit = 10000;
-        private static readonly string[] BonusKinds = { "", "free", "dig", "coins" };
+        private static readonly string[] BonusKinds = { "", "free", "dig", "coins", "vault" };
 
         private static void RegisterSlotGames()
         {
@@ -20,7 +20,7 @@ namespace GameServer
                 string kind = w.Length > 1 ? w[1].ToLowerInvariant() : "";
                 if (System.Array.IndexOf(BonusKinds, kind) < 0)
                 {
-                    return "error: usage: bonus [free|dig|coins]";
+                    return "error: usage: bonus [free|dig|coins|vault]";
                 }
                 s.Player.NextBonus = kind;
                 return "bonus: the next spin starts a bonus round " + kind;

@@ -1,14 +1,9 @@
 // The server stand-in's FRUIT state: each machine's cherries still to come before the free game, one count for each bet
-// (1 to 20), and what the debug command asks of the player's next spin.
+// (1 to 20).
 using System.Collections.Generic;
 
 namespace GameServer
 {
-    public partial class Character
-    {
-        public bool FruitBonus;   // "fruit bonus": the next FRUIT spin starts the free game
-    }
-
     public partial class State
     {
         private readonly Dictionary<Machine, int[]> m_fruitCherries = new Dictionary<Machine, int[]>();

@@ -2,7 +2,7 @@ using System.Linq;
 using Xunit;
 
 // Playing ELF, HOLMES and FRUIT from their lobby tiles: sitting down, spins with the bet, a bonus round (started by the
-// server's debug command for the game), auto-play, the machine's history, leaving or keeping the seat.
+// server's debug command "bonus"), auto-play, the machine's history, leaving or keeping the seat.
 public class Games4JobTests
 {
     const string Seats = "Canvas/UIRoot/Layer_Last/SeatListUI";
@@ -31,7 +31,7 @@ public class Games4JobTests
     // The in-game back button, then keeping (Button_Left) or leaving (Button_Right) the seat; the seat list comes back.
     static string[] Quit(string choice) => new[]
     {
-        "tap Canvas/UIRoot/Layer_Fifth/MainStageUI/GameInfoUI/LobbyReturn", "until 5 Leave the seat", $"tap {Box}/ButtonS/{choice}", "until 10 SeatListEntry",
+        "tap Canvas/UIRoot/Layer_Fifth/MainStageUI/GameInfoUI/LobbyReturn", "until 5 Button_Left", $"tap {Box}/ButtonS/{choice}", "until 10 SeatListEntry",
     };
 
     static readonly string[] Leave = Quit("Button_Right");
@@ -57,7 +57,7 @@ public class Games4JobTests
         var output = run.Run(PlayerRun.EnterLobby().Append(Tile("ELF")).Append("until 5 SeatListEntry").Concat(Sit(2, "ElfUI")).Concat(new[]
         {
             $"tap {Menu}/Bet",
-        }).Concat(DebugCommand("elf bonus")).Concat(new[]
+        }).Concat(DebugCommand("bonus")).Concat(new[]
         {
             $"tap {Menu}/Spin", "until 30 FreeSpin", $"tree {Elf}/Title", "until 90 GetScore", $"tap {Menu}/GetScore", "wait 2",
             $"tap {Menu}/AutoPlay", $"type {Auto}/AutoRound/InputField 5", $"tap {Auto}/StartBtn", "until 30 Count \"1\"", $"tap {Menu}/StopAutoPlay",
@@ -107,7 +107,7 @@ public class Games4JobTests
         var output = run.Run(PlayerRun.EnterLobby().Append(Tile("HOLMES")).Append("until 5 SeatListEntry").Concat(Sit(2, "HolmesUI")).Concat(new[]
         {
             $"tap {Menu}/Bet",
-        }).Concat(DebugCommand("holmes bonus free")).Concat(new[]
+        }).Concat(DebugCommand("bonus free")).Concat(new[]
         {
             // The roulette's spin button counts down; the player spins it at once.
             $"tap {Menu}/Spin", "until 30 CountDown \"", $"tree {Holmes}/Roulette", $"tap {Holmes}/Roulette/SpinBtn", "until 40 FreeRound",
@@ -156,7 +156,7 @@ public class Games4JobTests
         GameServer.Character player = state.FindCharacter(c => c.Name == "Player01");
         GameServer.Machine machine = state.Machines("FRUIT", null)[1];
         var output = run.Run(PlayerRun.EnterLobby().Append(Tile("FRUIT")).Append("until 5 SeatListEntry").Concat(Sit(2, "FruitTrayUI"))
-            .Append($"tree {Fruit}").Concat(DebugCommand("fruit bonus")).Concat(new[]
+            .Append($"tree {Fruit}").Concat(DebugCommand("bonus")).Concat(new[]
         {
             $"tap {Fruit}/StateBtnSpin/BtnStart", "wait 4", $"tree {Fruit}", "until 40 BtnScore", $"tap {Fruit}/StateBtnSpin/BtnScore", "wait 2",
             $"tap {Fruit}/StateBtnAutoPlay/BtnAutoPlay", $"type {Auto}/AutoRound/InputField 5", $"tap {Auto}/StartBtn", "until 30 UnbonusCount \"1\"",

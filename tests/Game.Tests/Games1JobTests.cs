@@ -59,7 +59,7 @@ public class Games1JobTests
         }).Concat(Leave("Button_Left")).Append($"tree {Seats}").ToArray());
 
         // No game starts a "jackpot" bonus round: the command says what it takes.
-        Assert.Contains("error: usage: bonus [free|dig|coins]", Screen(output, "DebugCommandUI"));
+        Assert.Contains("error: usage: bonus [free|dig|coins|vault]", Screen(output, "DebugCommandUI"));
         Assert.Contains("You do not have enough coins for this bet. Buy coins?", Screen(output, "MessageWindow"));
         Assert.Contains("Bet \"100\"", Screen(output, "Info"));
         // The first spin started the free spins (the wild reel walks over five of them).

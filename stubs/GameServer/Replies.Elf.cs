@@ -102,7 +102,7 @@ namespace GameServer
                 s.Reply(MessageTypeID.C_ELF_SLOT_SPIN, Make<SELFSpinResponse>("errorCode", (int)MessageErrorCode.MONEY_NOT_ENOUGH));
                 return;
             }
-            s.Player.Gold -= bet;
+            s.Player.ChangeGold(-bet, (int)DailyRevExpChangeWayType.SUB_BET, state.Now());
             s.Player.AutoSpin = r.getOption();
             PushGold(s);
 
@@ -138,7 +138,10 @@ namespace GameServer
             long win = line.totalscore + (bonus == null ? 0 : trigger.score + bonus.totalscore);
             m.Screen = screen;
             Day today = m.Record(bet, win, bonus != null);
-            s.Player.Gold += win;
+            if (win > 0)
+            {
+                s.Player.ChangeGold(win, (int)DailyRevExpChangeWayType.ADD_SCORE, state.Now());
+            }
             s.Player.LogGame("ELF", m.Id, bet, win, state.Now());
             Rewards.Play(s, "ELF", win);
             s.Reply(MessageTypeID.C_ELF_SLOT_SPIN, Make<SELFSpinResponse>("errorCode", OK, "screensymbol", screen, "line", line, "bonus", bonus,

@@ -113,7 +113,7 @@ namespace GameServer
                 s.Reply(MessageTypeID.C_FRUIT_SPIN, Make<SFruitSpinResponse>("errorCode", (int)MessageErrorCode.MONEY_NOT_ENOUGH));
                 return;
             }
-            s.Player.Gold -= stake;
+            s.Player.ChangeGold(-stake, (int)DailyRevExpChangeWayType.SUB_BET, state.Now());
             s.Player.AutoSpin = r.getOption();
             PushGold(s);
 
@@ -145,7 +145,10 @@ namespace GameServer
             Day today = m.Record(stake, win, free);
             FruitSpinScoreData result = FruitScore(screen, lines, "freespin", freeGame, "bell", settings.FruitBells, "cherry", left, "belllist", FruitCounts(settings.FruitBells),
                 "cherrylist", cherries.Select(c => c.ToString()).ToList(), "unfullCount", m.Unopen[0]);
-            s.Player.Gold += win;
+            if (win > 0)
+            {
+                s.Player.ChangeGold(win, (int)DailyRevExpChangeWayType.ADD_SCORE, state.Now());
+            }
             s.Player.LogGame("FRUIT", m.Id, stake, win, state.Now());
             Rewards.Play(s, "FRUIT", win);
             s.Reply(MessageTypeID.C_FRUIT_SPIN, Make<SFruitSpinResponse>("errorCode", OK, "result", result, "history", SlotDay<SimpleHistoryData>(today)));

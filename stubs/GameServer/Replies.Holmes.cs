@@ -219,7 +219,7 @@ namespace GameServer
                 s.Reply(MessageTypeID.C_HOLMES_SLOT_SPIN, Make<SHOLMESSpinResponse>("errorCode", (int)MessageErrorCode.MONEY_NOT_ENOUGH));
                 return;
             }
-            s.Player.Gold -= bet;
+            s.Player.ChangeGold(-bet, (int)DailyRevExpChangeWayType.SUB_BET, state.Now());
             s.Player.AutoSpin = r.getOption();
             PushGold(s);
 
@@ -238,7 +238,10 @@ namespace GameServer
             long win = line.totalscore + (bonus == null ? 0 : bonus.totalscore);
             m.Screen = screen;
             Day today = m.Record(bet, win, bonus != null);
-            s.Player.Gold += win;
+            if (win > 0)
+            {
+                s.Player.ChangeGold(win, (int)DailyRevExpChangeWayType.ADD_SCORE, state.Now());
+            }
             s.Player.LogGame("HOLMES", m.Id, bet, win, state.Now());
             Rewards.Play(s, "HOLMES", win);
             s.Reply(MessageTypeID.C_HOLMES_SLOT_SPIN, Make<SHOLMESSpinResponse>("errorCode", OK, "screensymbol", screen, "line", line, "bouns", bonus,

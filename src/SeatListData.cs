@@ -381,12 +381,13 @@ public class SeatListData
         //進入遊戲 封包 
         MessageHandler.instance.send(MessageTypeID.C_SLOT_FRUIT_DO_SEAT,
             MessageTypeID.GAME_SLOT_FRUIT_DO_SEAT,
-            null,
+            SeatRequest<CFruitSeatVerifyRequest>(),
             (o) =>
             {
                 SFruitDoSeatVerifyResponse res = o as SFruitDoSeatVerifyResponse;
                 if (MessageErrorCodeManager.instance.CheckReturnSucess(res.getErrorCode().ToString(), MessageBoxPos.Msg))
                 {
+                    UIManager.instance.HideUI<SeatListUI>();
                     UIManager.instance.SetWaitingUIshow(false);
                     // Fruit and LNSN open directly without the lobby leave animation.
                     FruitTrayUI.ShowGame(

@@ -95,13 +95,13 @@ public enum BGM
     _____YzwzEnd_____,
 
     _____HolmesStart_____,
-    holmes_mainGame,
+    holmes_mainGame = 180116,
     holmes_freeGame,
     holmes_VaultGame,
     _____HolmesEnd_____,
 
     _____ElfStart_____,
-    p00s64_freeGameMusic,
+    p00s64_freeGameMusic = 200114,
     _____ElfEnd_____,
 }
 

@@ -96,7 +96,8 @@ namespace UnityEngine
                     f.SetValue(c, o);
                     continue;
                 }
-                if (value is JArray objects && objects.Count > 0 && objects[0] is JObject && !Element(f.FieldType).IsValueType)
+                // (The game's own structs too, as a list of objects; the engine's, such as keyframes, are taken as values.)
+                if (value is JArray objects && objects.Count > 0 && objects[0] is JObject && (!Element(f.FieldType).IsValueType || Element(f.FieldType).Assembly != typeof(Object).Assembly))
                 {
                     var array = Array.CreateInstance(Element(f.FieldType), objects.Count);
                     for (int i = 0; i < objects.Count; i++)

@@ -22,7 +22,7 @@ public class BallJobTests
     // then its new data (what the screen shows once it has come).
     static string[] Leave(string choice, string shown) => new[]
     {
-        "tap Canvas/UIRoot/Layer_Fifth/MainStageUI/GameInfoUI/LobbyReturn", "until 5 Keep seat", $"tap {Box}/ButtonS/{choice}", "until 10 SeatListEntry", $"until 5 {shown}",
+        "tap Canvas/UIRoot/Layer_Fifth/MainStageUI/GameInfoUI/LobbyReturn", "until 5 Button_Left", $"tap {Box}/ButtonS/{choice}", "until 10 SeatListEntry", $"until 5 {shown}",
     };
 
     // The last print of `tree <path>` whose last name is name (up to the next line that is not indented).

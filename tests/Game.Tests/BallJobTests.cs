@@ -25,14 +25,6 @@ public class BallJobTests
         "tap Canvas/UIRoot/Layer_Fifth/MainStageUI/GameInfoUI/LobbyReturn", "until 5 Button_Left", $"tap {Box}/ButtonS/{choice}", "until 10 SeatListEntry", $"until 5 {shown}",
     };
 
-    // The last print of `tree <path>` whose last name is name (up to the next line that is not indented).
-    static string Screen(string output, string name)
-    {
-        var tree = ("\n" + output).Substring(("\n" + output).LastIndexOf("\n" + name + "\n") + 1);
-        var end = System.Text.RegularExpressions.Regex.Match(tree, "\n[^ ]");
-        return end.Success ? tree.Substring(0, end.Index) : tree;
-    }
-
     [Fact]
     public void PlayBall()
     {
@@ -67,7 +59,7 @@ public class BallJobTests
         });
 
         // The rival's machine shows as taken, and its detail offers no way in.
-        var list = Screen(output, "SeatListUI");
+        var list = PlayerRun.Screen(output, "SeatListUI");
         Assert.Contains("nickname \"Rival\"", list);
         Assert.DoesNotContain("EnterBtn", list.Substring(list.IndexOf("SeatHistory")));
         // Three spins of one bet each (two by hand, one in auto-play before it was stopped): the coins shown and the
@@ -76,8 +68,8 @@ public class BallJobTests
         Assert.Equal(3, today.Spins);
         Assert.Equal(3 * run.Server.Settings.BallOneBet, today.Bet);
         Assert.Equal(run.Server.Settings.Gold - today.Bet + today.Payout, player.Gold);
-        Assert.Contains($"txt \"{player.Gold:N0}\"", Screen(output, "Money"));
-        var history = Screen(output, "MagicRecord");
+        Assert.Contains($"txt \"{player.Gold:N0}\"", PlayerRun.Screen(output, "Money"));
+        var history = PlayerRun.Screen(output, "MagicRecord");
         Assert.Contains("TotalRotation \"3\"", history);
         Assert.Contains($"TotalBetQuota \"{today.Bet:N0}\"", history);
         Assert.Contains($"TotalScore \"{today.Payout:N0}\"", history);

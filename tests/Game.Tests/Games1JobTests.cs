@@ -30,14 +30,6 @@ public class Games1JobTests
         $"tap {Lobby}/GameInfoUI/LobbyReturn", "until 5 Button_Left", $"tap {Box}/ButtonS/{choice}", "until 10 SeatListEntry", "wait 1",
     };
 
-    // The last print of `tree <path>` whose last name is name (up to the next line that is not indented).
-    static string Screen(string output, string name)
-    {
-        var tree = ("\n" + output).Substring(("\n" + output).LastIndexOf("\n" + name + "\n") + 1);
-        var end = System.Text.RegularExpressions.Regex.Match(tree, "\n[^ ]");
-        return end.Success ? tree.Substring(0, end.Index) : tree;
-    }
-
     [Fact]
     public void PlayBoxing()
     {
@@ -59,12 +51,12 @@ public class Games1JobTests
         }).Concat(Leave("Button_Left")).Append($"tree {Seats}").ToArray());
 
         // No game starts a "jackpot" bonus round: the command says what it takes.
-        Assert.Contains("error: usage: bonus [free|dig|coins|vault]", Screen(output, "DebugCommandUI"));
-        Assert.Contains("You do not have enough coins for this bet. Buy coins?", Screen(output, "MessageWindow"));
-        Assert.Contains("Bet \"100\"", Screen(output, "Info"));
+        Assert.Contains("error: usage: bonus [free|dig|coins|vault]", PlayerRun.Screen(output, "DebugCommandUI"));
+        Assert.Contains("You do not have enough coins for this bet. Buy coins?", PlayerRun.Screen(output, "MessageWindow"));
+        Assert.Contains("Bet \"100\"", PlayerRun.Screen(output, "Info"));
         // The first spin started the free spins (the wild reel walks over five of them).
         Assert.Contains("SpinsLeft \"5\"", output);
-        Assert.Contains("Won \"", Screen(output, "FreeGame"));
+        Assert.Contains("Won \"", PlayerRun.Screen(output, "FreeGame"));
         GameServer.Machine machine = state.Machines("BOXING", "")[1];
         GameServer.Day today = machine.Days[0];
         Assert.Equal(1, today.Spins);
@@ -72,14 +64,14 @@ public class Games1JobTests
         Assert.Equal(run.Server.Settings.BoxingOneBet, today.Bet);
         Assert.Equal(50 + 1000 - today.Bet + today.Payout, player.Gold);
         Assert.Equal(today.Payout.ToString(), player.GameLogs.Single(l => l.gameName == "BOXING").score);
-        Assert.Contains($"txt \"{player.Gold:N0}\"", Screen(output, "Money"));
-        var history = Screen(output, "MagicRecord");
+        Assert.Contains($"txt \"{player.Gold:N0}\"", PlayerRun.Screen(output, "Money"));
+        var history = PlayerRun.Screen(output, "MagicRecord");
         Assert.Contains("Overall \"1\"", history);
         Assert.Contains("TotalRotation \"1\"", history);
         Assert.Contains($"TotalScore \"{today.Payout:N0}\"", history);
         // Kept: the seat list shows the machine kept by the player.
         Assert.True(machine.Kept);
-        Assert.Contains("nickname \"Player01\"", Screen(output, "SeatListUI"));
+        Assert.Contains("nickname \"Player01\"", PlayerRun.Screen(output, "SeatListUI"));
     }
 
     [Fact]
@@ -99,9 +91,9 @@ public class Games1JobTests
         }).Concat(Leave("Button_Right")).Append("tree").ToArray());
 
         // The turntable shows the server's awards (the dig and the free game have no number).
-        var table = Screen(output, "Turn");
+        var table = PlayerRun.Screen(output, "Turn");
         Assert.Contains("\"100\"", table);
-        var dig = Screen(output, "BonusDig");
+        var dig = PlayerRun.Screen(output, "BonusDig");
         Assert.Contains("Holes", dig);
         Assert.Contains("DigItem(Clone)", dig);
         GameServer.Machine machine = state.Machines("DOGGY", "")[3];
@@ -110,8 +102,8 @@ public class Games1JobTests
         Assert.Equal(1, today.Bonus);
         Assert.True(today.Payout > 0);
         Assert.Equal(run.Server.Settings.Gold - today.Bet + today.Payout, player.Gold);
-        Assert.Contains($"Score \"{today.Payout}\"", Screen(output, "Info"));
-        Assert.Contains($"txt \"{player.Gold:N0}\"", Screen(output, "Money"));
+        Assert.Contains($"Score \"{today.Payout}\"", PlayerRun.Screen(output, "Info"));
+        Assert.Contains($"txt \"{player.Gold:N0}\"", PlayerRun.Screen(output, "Money"));
         // Left: the machine is free again and the seat list is back in place of the game.
         Assert.Null(machine.Player);
         var screen = PlayerRun.LastScreen(output);
@@ -136,7 +128,7 @@ public class Games1JobTests
             $"tap {Miner}/Menu/Buttons/GetScore", "wait 3", "tap Canvas/UIRoot/Layer_Fifth/MarqueeUI/HideTopGroup/Hide&Open", "wait 1", $"tree {Money}",
         }).ToArray());
 
-        var bombs = Screen(output, "BombGame");
+        var bombs = PlayerRun.Screen(output, "BombGame");
         Assert.Contains("Plus", bombs);
         GameServer.Machine machine = state.Machines("MINER", "")[2];
         GameServer.Day today = machine.Days[0];
@@ -144,8 +136,8 @@ public class Games1JobTests
         Assert.Empty(player.MinerOrders);
         Assert.Equal(run.Server.Settings.Gold - today.Bet + today.Payout, player.Gold);
         Assert.Equal(today.Payout.ToString(), player.GameLogs.Single(l => l.gameName == "MINER").score);
-        Assert.Contains("Won \"", Screen(output, "FreeGame"));
-        Assert.Contains($"Score \"{today.Payout}\"", Screen(output, "Info"));
-        Assert.Contains($"txt \"{player.Gold:N0}\"", Screen(output, "Money"));
+        Assert.Contains("Won \"", PlayerRun.Screen(output, "FreeGame"));
+        Assert.Contains($"Score \"{today.Payout}\"", PlayerRun.Screen(output, "Info"));
+        Assert.Contains($"txt \"{player.Gold:N0}\"", PlayerRun.Screen(output, "Money"));
     }
 }

@@ -34,14 +34,6 @@ public class Games2JobTests
         $"tap {Lobby}/GameInfoUI/LobbyReturn", "until 5 Leave the seat", $"tap {Box}/ButtonS/{choice}", "until 10 SeatListEntry", "wait 1", "tree",
     };
 
-    // The last print of `tree <path>` whose last name is name (up to the next line that is not indented).
-    static string Screen(string output, string name)
-    {
-        var tree = ("\n" + output).Substring(("\n" + output).LastIndexOf("\n" + name + "\n") + 1);
-        var end = System.Text.RegularExpressions.Regex.Match(tree, "\n[^ ]");
-        return end.Success ? tree.Substring(0, end.Index) : tree;
-    }
-
     [Fact]
     public void PlayHalloween()
     {
@@ -60,13 +52,13 @@ public class Games2JobTests
 
         // The overall win paid the bet (bet count 20 of HalloweenOneBet) times 100 and started a new count of spins.
         long bet = 20 * run.Server.Settings.HalloweenOneBet;
-        Assert.Contains($"txt \"{100000 - bet + 100 * bet:N0}\"", Screen(output, "Money"));
+        Assert.Contains($"txt \"{100000 - bet + 100 * bet:N0}\"", PlayerRun.Screen(output, "Money"));
         GameServer.Day today = machine.Days[0];
         Assert.Equal(5, today.Spins);
         Assert.Equal(1, today.Bonus);
         Assert.Equal(5 * bet, today.Bet);
         Assert.Equal(run.Server.Settings.Gold - today.Bet + today.Payout, player.Gold);
-        var history = Screen(output, "MagicRecord");
+        var history = PlayerRun.Screen(output, "MagicRecord");
         Assert.Contains("Overall \"1\"", history);
         Assert.Contains("TotalRotation \"5\"", history);
         Assert.Contains($"TotalBetQuota \"{today.Bet:N0}\"", history);
@@ -99,13 +91,13 @@ public class Games2JobTests
         // The bonus round paid its free games: the score shown went to the coins once collected.
         long bonus = long.Parse(System.Text.RegularExpressions.Regex.Match(output, "(^|\n)TextScore \"([0-9]+)\"").Groups[2].Value);
         Assert.True(bonus > 0);
-        Assert.Contains($"txt \"{run.Server.Settings.Gold - run.Server.Settings.LnsnOneBet + bonus:N0}\"", Screen(output, "Money"));
+        Assert.Contains($"txt \"{run.Server.Settings.Gold - run.Server.Settings.LnsnOneBet + bonus:N0}\"", PlayerRun.Screen(output, "Money"));
         GameServer.Day today = machine.Days[0];
         Assert.Equal(3, today.Spins);
         Assert.Equal(1, today.Bonus);
         Assert.Equal(3 * run.Server.Settings.LnsnOneBet, today.Bet);
         Assert.Equal(run.Server.Settings.Gold - today.Bet + today.Payout, player.Gold);
-        var history = Screen(output, "MagicRecord");
+        var history = PlayerRun.Screen(output, "MagicRecord");
         Assert.Contains("Overall \"1\"", history);
         Assert.Contains("TotalRotation \"3\"", history);
         Assert.Contains($"TotalScore \"{today.Payout:N0}\"", history);
@@ -139,13 +131,13 @@ public class Games2JobTests
         // The ball round's pay, shown and collected, went to the coins.
         long ball = long.Parse(System.Text.RegularExpressions.Regex.Match(output, "(^|\n)ScoreMoney \"([0-9]+)\"").Groups[2].Value);
         Assert.True(ball > 0);
-        Assert.Contains($"txt \"{run.Server.Settings.Gold - run.Server.Settings.SgjsOneBet + ball:N0}\"", Screen(output, "Money"));
+        Assert.Contains($"txt \"{run.Server.Settings.Gold - run.Server.Settings.SgjsOneBet + ball:N0}\"", PlayerRun.Screen(output, "Money"));
         GameServer.Day today = machine.Days[0];
         Assert.Equal(4, today.Spins);
         Assert.Equal(1, today.Bonus);
         Assert.Equal(4 * run.Server.Settings.SgjsOneBet, today.Bet);
         Assert.Equal(run.Server.Settings.Gold - today.Bet + today.Payout, player.Gold);
-        var history = Screen(output, "MagicRecord");
+        var history = PlayerRun.Screen(output, "MagicRecord");
         Assert.Contains("TotalRotation \"4\"", history);
         Assert.Contains($"TotalBetQuota \"{today.Bet:N0}\"", history);
         Assert.Contains($"TotalScore \"{today.Payout:N0}\"", history);

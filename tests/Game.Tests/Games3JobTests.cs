@@ -43,14 +43,6 @@ public class Games3JobTests
         $"tap {Lobby}/GameInfoUI/LobbyReturn", "until 5 Keep the seat", $"tap {Box}/ButtonS/{choice}", "until 10 SeatListEntry", $"until 5 {shown}", "tree",
     };
 
-    // The last print of `tree <path>` whose last name is name (up to the next line that is not indented).
-    static string Screen(string output, string name)
-    {
-        var tree = ("\n" + output).Substring(("\n" + output).LastIndexOf("\n" + name + "\n") + 1);
-        var end = Regex.Match(tree, "\n[^ ]");
-        return end.Success ? tree.Substring(0, end.Index) : tree;
-    }
-
     [Fact]
     public void PlayMagic()
     {
@@ -77,12 +69,12 @@ public class Games3JobTests
         });
 
         // The chosen ball holds the amount that times the bet count (1) makes the round's win, part of the spin's score.
-        var round = Regex.Match(Screen(output, "Bonus"), "Formula \"(\\d+) X (\\d+) = (\\d+)\"");
-        Assert.True(round.Success, Screen(output, "Bonus"));
+        var round = Regex.Match(PlayerRun.Screen(output, "Bonus"), "Formula \"(\\d+) X (\\d+) = (\\d+)\"");
+        Assert.True(round.Success, PlayerRun.Screen(output, "Bonus"));
         Assert.Equal("1", round.Groups[2].Value);
         Assert.Equal(round.Groups[1].Value, round.Groups[3].Value);
-        Assert.Equal(round.Groups[1].Value, Regex.Match(Screen(output, "Bonus"), "Crystal3\n\\s+Score \"(\\d+)\"").Groups[1].Value);
-        Assert.True(int.Parse(Regex.Match(Screen(output, "Menu"), "TextScore \"(\\d+)\"").Groups[1].Value) >= int.Parse(round.Groups[3].Value));
+        Assert.Equal(round.Groups[1].Value, Regex.Match(PlayerRun.Screen(output, "Bonus"), "Crystal3\n\\s+Score \"(\\d+)\"").Groups[1].Value);
+        Assert.True(int.Parse(Regex.Match(PlayerRun.Screen(output, "Menu"), "TextScore \"(\\d+)\"").Groups[1].Value) >= int.Parse(round.Groups[3].Value));
         // Three spins of one bet each (the bonus spin by hand, two in auto-play): coins and history follow the server.
         GameServer.Day today = machine.Days[0];
         Assert.Equal(3, today.Spins);
@@ -90,8 +82,8 @@ public class Games3JobTests
         Assert.Equal(3 * run.Server.Settings.MagicOneBet, today.Bet);
         Assert.True(today.Payout >= int.Parse(round.Groups[3].Value));
         Assert.Equal(run.Server.Settings.Gold - today.Bet + today.Payout, player.Gold);
-        Assert.Contains($"txt \"{player.Gold:N0}\"", Screen(output, "Money"));
-        var history = Screen(output, "MagicRecord");
+        Assert.Contains($"txt \"{player.Gold:N0}\"", PlayerRun.Screen(output, "Money"));
+        var history = PlayerRun.Screen(output, "MagicRecord");
         Assert.Contains("TotalRotation \"3\"", history);
         Assert.Contains($"TotalBetQuota \"{today.Bet:N0}\"", history);
         Assert.Contains($"TotalScore \"{today.Payout:N0}\"", history);
@@ -127,8 +119,8 @@ public class Games3JobTests
         Assert.Equal(3, today.Spins);
         Assert.Equal(3 * 2 * run.Server.Settings.YzwzOneBet, today.Bet);
         Assert.Equal(run.Server.Settings.Gold - today.Bet + today.Payout, player.Gold);
-        Assert.Contains($"txt \"{player.Gold:N0}\"", Screen(output, "Money"));
-        var history = Screen(output, "MagicRecord");
+        Assert.Contains($"txt \"{player.Gold:N0}\"", PlayerRun.Screen(output, "Money"));
+        var history = PlayerRun.Screen(output, "MagicRecord");
         Assert.Contains("TotalRotation \"3\"", history);
         Assert.Contains($"TotalBetQuota \"{today.Bet:N0}\"", history);
         Assert.Contains($"TotalScore \"{today.Payout:N0}\"", history);
@@ -161,15 +153,15 @@ public class Games3JobTests
 
         // Five free spins counted down on the screen; the free game's total, then the round's score: the spin's lines
         // and the free game, as the server paid them.
-        Assert.Contains("Title \"FREE GAME\"", Screen(output, "UnfullCount_Image"));
+        Assert.Contains("Title \"FREE GAME\"", PlayerRun.Screen(output, "UnfullCount_Image"));
         GameServer.Day today = machine.Days[0];
         Assert.Equal(1, today.Spins);
         Assert.Equal(1, today.Bonus);
-        var total = Regex.Match(Screen(output, "BonusUI"), "TotalScore \"(\\d+)\"");
+        var total = Regex.Match(PlayerRun.Screen(output, "BonusUI"), "TotalScore \"(\\d+)\"");
         Assert.True(total.Success);
         Assert.InRange(long.Parse(total.Groups[1].Value), 0, today.Payout);
-        Assert.Contains($"TextScore \"{today.Payout}\"", Screen(output, "YzwzUI"));
+        Assert.Contains($"TextScore \"{today.Payout}\"", PlayerRun.Screen(output, "YzwzUI"));
         Assert.Equal(run.Server.Settings.Gold - today.Bet + today.Payout, player.Gold);
-        Assert.Contains($"txt \"{player.Gold:N0}\"", Screen(output, "Money"));
+        Assert.Contains($"txt \"{player.Gold:N0}\"", PlayerRun.Screen(output, "Money"));
     }
 }

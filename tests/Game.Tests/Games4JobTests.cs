@@ -36,14 +36,6 @@ public class Games4JobTests
 
     static readonly string[] Leave = Quit("Button_Right");
 
-    // The last print of `tree <path>` whose last name is name (up to the next line that is not indented).
-    static string Screen(string output, string name)
-    {
-        var tree = ("\n" + output).Substring(("\n" + output).LastIndexOf("\n" + name + "\n") + 1);
-        var end = System.Text.RegularExpressions.Regex.Match(tree, "\n[^ ]");
-        return end.Success ? tree.Substring(0, end.Index) : tree;
-    }
-
     [Fact]
     public void PlayElf()
     {
@@ -76,13 +68,13 @@ public class Games4JobTests
         });
 
         // The free games showed their count; the bonus, the spins before and after it and the coins follow the server.
-        Assert.Contains("FreeSpin", Screen(output, "Title"));
+        Assert.Contains("FreeSpin", PlayerRun.Screen(output, "Title"));
         GameServer.Day today = machine.Days[0];
         Assert.Equal(1, today.Bonus);
         Assert.Equal(today.Spins * run.Server.Settings.ElfOneBet, today.Bet);
         Assert.Equal(run.Server.Settings.Gold - today.Bet + today.Payout, player.Gold);
-        Assert.Contains($"txt \"{player.Gold:N0}\"", Screen(output, "Money"));
-        var history = Screen(output, "MagicRecord");
+        Assert.Contains($"txt \"{player.Gold:N0}\"", PlayerRun.Screen(output, "Money"));
+        var history = PlayerRun.Screen(output, "MagicRecord");
         Assert.Contains($"TotalRotation \"{today.Spins}\"", history);
         Assert.Contains($"TotalBetQuota \"{today.Bet:N0}\"", history);
         Assert.Contains($"TotalScore \"{today.Payout:N0}\"", history);
@@ -127,17 +119,17 @@ public class Games4JobTests
         });
 
         // The wheel showed its coin slots as multiples of the bet, the free game its round and the settlement its total.
-        var wheel = Screen(output, "Roulette");
+        var wheel = PlayerRun.Screen(output, "Roulette");
         Assert.Contains("Slot1 \"X1\"", wheel);
         Assert.Contains("Slot15 \"X12\"", wheel);
-        Assert.Contains("Text \"1\"", Screen(output, "FreeRound"));
-        Assert.Contains("Text1 \"", Screen(output, "Settlement0"));
+        Assert.Contains("Text \"1\"", PlayerRun.Screen(output, "FreeRound"));
+        Assert.Contains("Text1 \"", PlayerRun.Screen(output, "Settlement0"));
         GameServer.Day today = machine.Days[0];
         Assert.Equal(1, today.Bonus);
         Assert.Equal(today.Spins * run.Server.Settings.HolmesOneBet, today.Bet);
         Assert.Equal(run.Server.Settings.Gold - today.Bet + today.Payout, player.Gold);
-        Assert.Contains($"txt \"{player.Gold:N0}\"", Screen(output, "Money"));
-        var history = Screen(output, "MagicRecord");
+        Assert.Contains($"txt \"{player.Gold:N0}\"", PlayerRun.Screen(output, "Money"));
+        var history = PlayerRun.Screen(output, "MagicRecord");
         Assert.Contains($"TotalRotation \"{today.Spins}\"", history);
         Assert.Contains($"TotalScore \"{today.Payout:N0}\"", history);
         Assert.Contains("Overall \"1\"", history);
@@ -177,15 +169,15 @@ public class Games4JobTests
         // The bet is the player's highest (its level's), the stake ten coins on each of 8 lines a bet; the free game
         // showed; the coins and the history follow the server.
         int bet = (int)(machine.Days[0].Bet / machine.Days[0].Spins / 80);
-        var game = Screen(output, "FruitTrayUI");
+        var game = PlayerRun.Screen(output, "FruitTrayUI");
         Assert.Contains($"TextBet \"{bet * 80}\"", game);
         Assert.Contains("\n  FreeGame\n", game);
         GameServer.Day today = machine.Days[0];
         Assert.Equal(1, today.Bonus);
         Assert.Equal(today.Spins * bet * 80, today.Bet);
         Assert.Equal(run.Server.Settings.Gold - today.Bet + today.Payout, player.Gold);
-        Assert.Contains($"txt \"{player.Gold:N0}\"", Screen(output, "Money"));
-        var history = Screen(output, "MagicRecord");
+        Assert.Contains($"txt \"{player.Gold:N0}\"", PlayerRun.Screen(output, "Money"));
+        var history = PlayerRun.Screen(output, "MagicRecord");
         Assert.Contains($"TotalRotation \"{today.Spins}\"", history);
         Assert.Contains($"TotalBetQuota \"{today.Bet:N0}\"", history);
         Assert.Contains($"TotalScore \"{today.Payout:N0}\"", history);

@@ -40,14 +40,6 @@ public class Games5JobTests
         $"tap {Lobby}/GameInfoUI/LobbyReturn", "until 5 Button_Left", $"tap {Box}/ButtonS/{choice}", "until 10 SeatListEntry", $"until 5 {shown}", "tree",
     };
 
-    // The last print of `tree <path>` whose last name is name (up to the next line that is not indented).
-    static string Screen(string output, string name)
-    {
-        var tree = ("\n" + output).Substring(("\n" + output).LastIndexOf("\n" + name + "\n") + 1);
-        var end = System.Text.RegularExpressions.Regex.Match(tree, "\n[^ ]");
-        return end.Success ? tree.Substring(0, end.Index) : tree;
-    }
-
     // Once the server has had the spins and the stop of auto-play, the coins it has are to show, then the history.
     static System.Func<string, string[]> WhenPlayed(GameServer.State state, GameServer.Machine machine, GameServer.Character player, int spins, string[] then) => _ =>
     {
@@ -65,8 +57,8 @@ public class Games5JobTests
         Assert.Equal(spins, today.Spins);
         Assert.Equal(bonus, today.Bonus);
         Assert.Equal(run.Server.Settings.Gold - today.Bet + today.Payout, player.Gold);
-        Assert.Contains($"txt \"{player.Gold:N0}\"", Screen(output, "Money"));
-        var history = Screen(output, "MagicRecord");
+        Assert.Contains($"txt \"{player.Gold:N0}\"", PlayerRun.Screen(output, "Money"));
+        var history = PlayerRun.Screen(output, "MagicRecord");
         Assert.Contains($"TotalRotation \"{spins}\"", history);
         Assert.Contains($"Overall \"{bonus}\"", history);
         Assert.Contains($"TotalBetQuota \"{today.Bet:N0}\"", history);
@@ -90,7 +82,7 @@ public class Games5JobTests
         }).Concat(AutoPlay(ui, 2)).ToArray(), WhenPlayed(state, machine, player, 3, HistoryAndLeave(ui, "Button_Right", "Free")));
 
         // The bonus spin's free games: their count, a win shown three times over, the server's bonus total in the day.
-        var bonus = Screen(output, "HunterUI");
+        var bonus = PlayerRun.Screen(output, "HunterUI");
         Assert.Contains("FreeSpinCount \"2\"", bonus);
         Assert.Contains("BetMoney \"200\"", bonus);
         Assert.Matches("ScoreMid \"\\d+X3\"", output);
@@ -130,9 +122,9 @@ public class Games5JobTests
 
         // Every rune shows its free games ("n") or multiplier ("Xn") once the two picks are made; the free games'
         // total is their wins times the multiplier the picks made.
-        var runes = Screen(output, "ChooseMain");
+        var runes = PlayerRun.Screen(output, "ChooseMain");
         Assert.Equal(5, System.Text.RegularExpressions.Regex.Matches(runes, "Text \"X?[1-3]\"").Count);
-        var total = System.Text.RegularExpressions.Regex.Match(Screen(output, "TotalScore"), "Score \"(\\d+)X(\\d+)\"\\s+Total \"=(\\d+)\"");
+        var total = System.Text.RegularExpressions.Regex.Match(PlayerRun.Screen(output, "TotalScore"), "Score \"(\\d+)X(\\d+)\"\\s+Total \"=(\\d+)\"");
         Assert.True(total.Success);
         Assert.Equal(int.Parse(total.Groups[1].Value) * int.Parse(total.Groups[2].Value), int.Parse(total.Groups[3].Value));
         Assert.Contains($"MultiNum \"X{total.Groups[2].Value}\"", output);
@@ -166,9 +158,9 @@ public class Games5JobTests
         });
 
         // The free games' counter starts at the server's count; the add-spin counter shows what each stage adds.
-        Assert.Contains("Count \"1\"", Screen(output, "Counts"));
-        Assert.Matches("Elf \"\\+[235]\"\\s+Deer \"\\+[235]\"\\s+Snowman \"\\+[235]\"", Screen(output, "AddSpin"));
-        Assert.Matches("Score \"(\\d+)\"\\s+ScoreLight \"\\1\"", Screen(output, "TotalScore"));
+        Assert.Contains("Count \"1\"", PlayerRun.Screen(output, "Counts"));
+        Assert.Matches("Elf \"\\+[235]\"\\s+Deer \"\\+[235]\"\\s+Snowman \"\\+[235]\"", PlayerRun.Screen(output, "AddSpin"));
+        Assert.Matches("Score \"(\\d+)\"\\s+ScoreLight \"\\1\"", PlayerRun.Screen(output, "TotalScore"));
         AssertPlayed(run, output, machine, player, 2, 1);
         // The seat is kept for the player, and the seat list says so.
         Assert.True(machine.Kept);
@@ -202,8 +194,8 @@ public class Games5JobTests
             }).ToArray();
         });
 
-        Assert.Equal(5, System.Text.RegularExpressions.Regex.Matches(Screen(output, "Wheels"), "Bet \"100\"").Count);
-        var after = Screen(output, "HunterUI");
+        Assert.Equal(5, System.Text.RegularExpressions.Regex.Matches(PlayerRun.Screen(output, "Wheels"), "Bet \"100\"").Count);
+        var after = PlayerRun.Screen(output, "HunterUI");
         Assert.Contains("BetMoney \"200\"", after);
         Assert.DoesNotContain("Bet \"100\"", after);
         GameServer.Day today = machine.Days[0];

@@ -94,6 +94,14 @@ public sealed class PlayerRun : IDisposable
             "until 10 Grid0", "tap Canvas/UIRoot/Layer_Third/SelectPlayerUI/PlayerList/GridGroup/Grid0", "until 30 m_GameName",
         }).ToArray();
 
+    // The last print of `tree <path>` whose last name is name (up to the next line that is not indented).
+    public static string Screen(string output, string name)
+    {
+        var tree = ("\n" + output).Substring(("\n" + output).LastIndexOf("\n" + name + "\n") + 1);
+        var end = System.Text.RegularExpressions.Regex.Match(tree, "\n[^ ]");
+        return end.Success ? tree.Substring(0, end.Index) : tree;
+    }
+
     // The last screen that `tree` printed in the output.
     public static string LastScreen(string output) => output.Substring(output.LastIndexOf("Canvas\n"));
 

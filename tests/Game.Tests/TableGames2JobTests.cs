@@ -15,14 +15,6 @@ public class TableGames2JobTests
 
     static string Text(string screen, string name) => Regex.Match(screen, "\n *" + Regex.Escape(name) + " \"([^\"]*)\"").Groups[1].Value;
 
-    // The last print of `tree <path>` whose last name is name (up to the next line that is not indented).
-    static string Screen(string output, string name)
-    {
-        var tree = ("\n" + output).Substring(("\n" + output).LastIndexOf("\n" + name + "\n") + 1);
-        var end = Regex.Match(tree, "\n[^ ]");
-        return end.Success ? tree.Substring(0, end.Index) : tree;
-    }
-
     // From the lobby to the mahjong table of the standard hall's second seat.
     static readonly string[] SitAtMahjong =
     {
@@ -75,10 +67,10 @@ public class TableGames2JobTests
             }
         });
 
-        Assert.Contains("You do not have enough coins for this bet. Buy coins?", Screen(output, "MessageWindow"));
+        Assert.Contains("You do not have enough coins for this bet. Buy coins?", PlayerRun.Screen(output, "MessageWindow"));
         // A hand at three times the standard hall's 100: the player's swap and its discard, then the server's seat won
         // with the tile it drew; the result board, the coins and the table's record follow what the server settled.
-        var panel = Screen(output, "MGDH_Panel(Clone)");
+        var panel = PlayerRun.Screen(output, "MGDH_Panel(Clone)");
         var board = panel.Substring(panel.IndexOf("ResultBoard"));
         Assert.Contains("NPCWinFlag", board);
         Assert.DoesNotContain("PlayerWinFlag", board);
@@ -93,9 +85,9 @@ public class TableGames2JobTests
         Assert.Equal(0, today.Payout);
         Assert.Equal(run.Server.Settings.Gold - 300, player.Gold);
         Assert.Equal($"{player.Gold:N0}", Text(PlayerRun.LastScreen(output), "txt"));
-        Assert.Contains("AutoPlay\n", Screen(output, "BetMenu"));
+        Assert.Contains("AutoPlay\n", PlayerRun.Screen(output, "BetMenu"));
         Assert.False(state.MgdhTable(machine).AutoPlay);
-        var record = Screen(output, "MgdhRecordUI");
+        var record = PlayerRun.Screen(output, "MgdhRecordUI");
         var row = record.Substring(record.IndexOf("RightItem (0)"));
         Assert.Equal("1", Text(row, "Text (1)"));
         Assert.Equal("300", Text(row, "Text (2)"));
@@ -123,7 +115,7 @@ public class TableGames2JobTests
             "until 10 Grid0", "tap Canvas/UIRoot/Layer_Third/SelectPlayerUI/PlayerList/GridGroup/Grid0", "until 30 Go back", $"tree {Box}",
             $"tap {Box}/ButtonS/Button_Left", "until 20 MGDH_UI", "wait 1", "tree",
         }).ToArray());
-        Assert.Equal("You kept a seat in Mahjong (Standard hall, table 2). Go back to it?", Text(Screen(output, "MessageWindow"), "Message"));
+        Assert.Equal("You kept a seat in Mahjong (Standard hall, table 2). Go back to it?", Text(PlayerRun.Screen(output, "MessageWindow"), "Message"));
         var table = PlayerRun.LastScreen(output);
         Assert.Equal("2", Text(table, "RoomID"));
         Assert.Equal("Standard hall", Text(table, "RoomType"));
@@ -159,7 +151,7 @@ public class TableGames2JobTests
         }).ToArray());
 
         // The player's level (50) does not open the 1000 hall.
-        var halls = Screen(output, "Halls");
+        var halls = PlayerRun.Screen(output, "Halls");
         Assert.Contains("HALL_1000 [disabled]", halls);
         Assert.Equal("Needs level 60", Text(halls.Substring(halls.IndexOf("HALL_1000")), "Text"));
         Assert.DoesNotContain("HALL_500 [disabled]", halls);
@@ -167,7 +159,7 @@ public class TableGames2JobTests
         // Five vouchers for 500 coins; the draws took one, then two; the prizes went to the item box.
         Assert.Equal(run.Server.Settings.Gold - 500, player.Gold);
         Assert.Equal(2, player.Items.Single(i => i.itemId == "QUANOTRA_VOUCHER_100").count);
-        var drawn = Screen(output.Substring(0, output.LastIndexOf("\nQuanotraUI\n")), "QuanotraUI");
+        var drawn = PlayerRun.Screen(output.Substring(0, output.LastIndexOf("\nQuanotraUI\n")), "QuanotraUI");
         Assert.Equal("2", Text(drawn, "Voucher"));
         // The personal record lists the two draws; each prize is in the item box and in the hall's record.
         var lines = Text(drawn.Substring(drawn.IndexOf("Personal\n")), "Text").Split("\\n");
@@ -178,7 +170,7 @@ public class TableGames2JobTests
         Assert.Equal(won, state.QuanotraRecords.TryGetValue("HALL_100", out var records) ? records.Count : 0);
         var machine = state.Machines("QUANOTRA", "HALL_100")[0];
         // After the new round: twelve cards, one voucher a draw; leaving goes back to the halls and frees the table.
-        var round = Screen(output, "QuanotraUI");
+        var round = PlayerRun.Screen(output, "QuanotraUI");
         Assert.Equal(12, Regex.Matches(round, "(?m)^    Card\\d+$").Count);
         Assert.Equal("1", Text(round, "PayNum"));
         Assert.Contains("Exchange\n", round);

@@ -21,17 +21,7 @@ namespace GameServer
         {
             SeatGames["BALL"].Screen = state => BallDraw(state, 15);
             Handlers[MessageTypeID.C_BALL_SLOT_SPIN] = BallSpin;
-            On(MessageTypeID.C_BALL_HISTORY_DATA, (s, o) =>
-            {
-                SlotBasicGameMessageRequest r = (SlotBasicGameMessageRequest)o;
-                Machine m = s.Server.State.Machines("BALL", r.getHalltype()).Find(x => x.SeatId == r.getSeatid());
-                if (m == null)
-                {
-                    return Make<SBALLHistoryDataResponse>("errorCode", (int)MessageErrorCode.SEAT_NOT_EXIST);
-                }
-                m.Today();
-                return Make<SBALLHistoryDataResponse>("errorCode", OK, "unopen", new List<int>(m.Unopen), "history", m.Days.ConvertAll(BallDay));
-            });
+            On(MessageTypeID.C_BALL_HISTORY_DATA, SlotHistory<SBALLHistoryDataResponse, BALLDayHistory>("BALL"));
         }
 
         private static List<int> BallDraw(State state, int count)
@@ -42,17 +32,6 @@ namespace GameServer
                 symbols.Add(state.Random.Next(1, BallScatter + 1));
             }
             return symbols;
-        }
-
-        private static BALLDayHistory BallDay(Day d)
-        {
-            BALLDayHistory h = new BALLDayHistory();
-            h.setDate(d.Date);
-            h.setTotalbet(d.Bet);
-            h.setPayout(d.Payout);
-            h.setBounscount(d.Bonus);
-            h.setSpin(d.Spins);
-            return h;
         }
 
         private static void BallSpin(Session s, object o)
@@ -107,7 +86,7 @@ namespace GameServer
             }
             m.Screen = screen;
             reply.score = win.ToString();
-            reply.history = BallDay(m.Record(bet, win, false));
+            reply.history = SlotDay<BALLDayHistory>(m.Record(bet, win, false));
             reply.unfullCount = m.Unopen[0];
             s.Player.Gold += win;
             s.Reply(MessageTypeID.C_BALL_SLOT_SPIN, reply);

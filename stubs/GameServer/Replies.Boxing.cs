@@ -31,16 +31,7 @@ namespace GameServer
         {
             SeatGames["BOXING"].Screen = state => BoxingDraw(state, true);
             Handlers[MessageTypeID.C_BOXING_SLOT_SPIN] = BoxingSpin;
-            On(MessageTypeID.C_BOXING_HISTORY_DATA, (s, o) =>
-            {
-                SlotBasicGameMessageRequest r = (SlotBasicGameMessageRequest)o;
-                Machine m = s.Server.State.Machines("BOXING", r.getHalltype() ?? "").Find(x => x.SeatId == r.getSeatid());
-                if (m == null)
-                {
-                    return Make<SBOXINGHistoryDataResponse>("errorCode", (int)MessageErrorCode.SEAT_NOT_EXIST);
-                }
-                return Make<SBOXINGHistoryDataResponse>("errorCode", OK, "unopen", new List<int>(m.Unopen), "history", m.Days.ConvertAll(d => SlotDay<BOXINGDayHistory>(d)));
-            });
+            On(MessageTypeID.C_BOXING_HISTORY_DATA, SlotHistory<SBOXINGHistoryDataResponse, BOXINGDayHistory>("BOXING", false));
         }
 
         /// <summary>The lines, each a cell of every reel: level into a reel of the same height, level or one row down into a taller one.</summary>

@@ -34,16 +34,7 @@ namespace GameServer
             SeatGames["DOGGY"].Screen = state => DoggyDraw(state);
             SeatGames["DOGGY"].Verify = (s, m) => New(typeof(SDOGGYDoSeatVerifyResponse), "errorCode", OK, "symbol", m.Screen, "unfull", m.Unopen[0], "useItemId", "");
             Handlers[MessageTypeID.C_DOGGY_SLOT_SPIN] = DoggySpin;
-            On(MessageTypeID.C_DOGGY_HISTORY_DATA, (s, o) =>
-            {
-                SlotBasicGameMessageRequest r = (SlotBasicGameMessageRequest)o;
-                Machine m = s.Server.State.Machines("DOGGY", r.getHalltype() ?? "").Find(x => x.SeatId == r.getSeatid());
-                if (m == null)
-                {
-                    return Make<SDOGGYHistoryDataResponse>("errorCode", (int)MessageErrorCode.SEAT_NOT_EXIST);
-                }
-                return Make<SDOGGYHistoryDataResponse>("errorCode", OK, "unopen", new List<int>(m.Unopen), "history", m.Days.ConvertAll(d => SlotDay<DOGGYDayHistory>(d)));
-            });
+            On(MessageTypeID.C_DOGGY_HISTORY_DATA, SlotHistory<SDOGGYHistoryDataResponse, DOGGYDayHistory>("DOGGY", false));
         }
 
         private static List<int> DoggyDraw(State state)

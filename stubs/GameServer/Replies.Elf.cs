@@ -29,17 +29,7 @@ namespace GameServer
             SeatGames["ELF"].Screen = ElfDraw;
             SeatGames["ELF"].Verify = (s, m) => New(typeof(SELFDoSeatVerifyResponse), "errorCode", OK, "symbol", m.Screen, "unfull", m.Unopen[0], "useItemId", "");
             Handlers[MessageTypeID.C_ELF_SLOT_SPIN] = ElfSpin;
-            On(MessageTypeID.C_ELF_HISTORY_DATA, (s, o) =>
-            {
-                SlotBasicGameMessageRequest r = (SlotBasicGameMessageRequest)o;
-                Machine m = s.Server.State.Machines("ELF", r.getHalltype()).Find(x => x.SeatId == r.getSeatid());
-                if (m == null)
-                {
-                    return Make<SELFHistoryDataResponse>("errorCode", (int)MessageErrorCode.SEAT_NOT_EXIST);
-                }
-                m.Today();
-                return Make<SELFHistoryDataResponse>("errorCode", OK, "unopen", new List<int>(m.Unopen), "history", m.Days.ConvertAll(SlotDay<ELFDayHistory>));
-            });
+            On(MessageTypeID.C_ELF_HISTORY_DATA, SlotHistory<SELFHistoryDataResponse, ELFDayHistory>("ELF"));
         }
 
         /// <summary>A screen of 15 symbols, at most one scatter a reel.</summary>

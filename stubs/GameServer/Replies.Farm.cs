@@ -25,17 +25,7 @@ namespace GameServer
             SeatGames["FARM"].Verify = (s, m) => New(typeof(SFARMDoSeatVerifyResponse), "errorCode", OK, "symbol", m.Screen, "unfull", m.Unopen[0], "useItemId", "");
             Handlers[MessageTypeID.C_FARM_SLOT_SPIN] = FarmSpin;
             Handlers[MessageTypeID.C_FARM_FREE_SPIN_REQUEST] = FarmFreeSpin;
-            On(MessageTypeID.C_FARM_HISTORY_DATA, (s, o) =>
-            {
-                SlotBasicGameMessageRequest r = (SlotBasicGameMessageRequest)o;
-                Machine m = s.Server.State.Machines("FARM", r.getHalltype()).Find(x => x.SeatId == r.getSeatid());
-                if (m == null)
-                {
-                    return Make<SFARMHistoryDataResponse>("errorCode", (int)MessageErrorCode.SEAT_NOT_EXIST);
-                }
-                m.Today();
-                return Make<SFARMHistoryDataResponse>("errorCode", OK, "unopen", new List<int>(m.Unopen), "history", m.Days.ConvertAll(SlotDay<FARMDayHistory>));
-            });
+            On(MessageTypeID.C_FARM_HISTORY_DATA, SlotHistory<SFARMHistoryDataResponse, FARMDayHistory>("FARM"));
         }
 
         private static List<int> FarmDraw(State state)

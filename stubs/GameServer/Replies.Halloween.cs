@@ -62,7 +62,7 @@ namespace GameServer
                 }
                 m.Today();
                 // Oldest day first: the client turns the list round.
-                List<HalloweenDayHistory> days = m.Days.ConvertAll(HalloweenDay);
+                List<HalloweenDayHistory> days = m.Days.ConvertAll(SlotDay<HalloweenDayHistory>);
                 days.Reverse();
                 return Make<SSlot3X3HalloweenHistoryRecordResponse>("errorCode", OK, "open_all_range", new List<int>(m.Unopen), "open_mix_range", new List<int>(m.Unopen), "list", days);
             });
@@ -88,17 +88,6 @@ namespace GameServer
                     .Select(b => Enumerable.Range(1, HalloweenLights).Select(t => new Slot3X3HalloweenLightStat { lightType = t, stat = false }).ToList()).ToList();
             }
             return lights;
-        }
-
-        private static HalloweenDayHistory HalloweenDay(Day d)
-        {
-            HalloweenDayHistory h = new HalloweenDayHistory();
-            h.setDate(d.Date);
-            h.setTotalbet(d.Bet);
-            h.setPayout(d.Payout);
-            h.setBounscount(d.Bonus);
-            h.setSpin(d.Spins);
-            return h;
         }
 
         /// <summary>The group of a symbol (1-3: 0, ..., 10-12: 3) and its mix type as the client names it ("3,2,1_MIX").</summary>
@@ -174,7 +163,7 @@ namespace GameServer
             HalloweenLightsOf(state, m)[betCount - 1] = lights;
             long win = overall != null ? long.Parse(overall.score) : bingos.Sum(b => (long)b.score);
             m.Screen = screen;
-            HalloweenDayHistory today = HalloweenDay(m.Record(bet, win, overall != null));
+            HalloweenDayHistory today = SlotDay<HalloweenDayHistory>(m.Record(bet, win, overall != null));
             s.Player.Gold += win;
             s.Reply(MessageTypeID.C_HALLOWEEN_SPIN, Make<SSlot3X3HalloweenSpinResponse>("errorCode", OK, "matrices", screen, "bingos", bingos, "overall", overall,
                 "lightstats", lights.Select(l => new Slot3X3HalloweenLightStat { lightType = l.lightType, stat = l.stat }).ToList(), "score", (int)win,

@@ -28,17 +28,7 @@ namespace GameServer
             SeatGames["HOLMES"].Screen = HolmesDraw;
             SeatGames["HOLMES"].Verify = (s, m) => New(typeof(SHOLMESDoSeatVerifyResponse), "errorCode", OK, "symbol", m.Screen, "unfull", m.Unopen[0], "useItemId", "");
             Handlers[MessageTypeID.C_HOLMES_SLOT_SPIN] = HolmesSpin;
-            On(MessageTypeID.C_HOLMES_HISTORY_DATA, (s, o) =>
-            {
-                SlotBasicGameMessageRequest r = (SlotBasicGameMessageRequest)o;
-                Machine m = s.Server.State.Machines("HOLMES", r.getHalltype()).Find(x => x.SeatId == r.getSeatid());
-                if (m == null)
-                {
-                    return Make<SHOLMESHistoryDataResponse>("errorCode", (int)MessageErrorCode.SEAT_NOT_EXIST);
-                }
-                m.Today();
-                return Make<SHOLMESHistoryDataResponse>("errorCode", OK, "unopen", new List<int>(m.Unopen), "history", m.Days.ConvertAll(SlotDay<HOLMESDayHistory>));
-            });
+            On(MessageTypeID.C_HOLMES_HISTORY_DATA, SlotHistory<SHOLMESHistoryDataResponse, HOLMESDayHistory>("HOLMES"));
         }
 
         /// <summary>The pieces of a symbol (HolmesSymbolData.symbleTable).</summary>

@@ -37,17 +37,7 @@ namespace GameServer
                     "betCount", h.BetCount, "wheelBetMoney", h.Offer == null ? null : new List<int>(h.Offer));
             };
             Handlers[MessageTypeID.C_HUNTER_SLOT_SPIN] = HunterSpin;
-            On(MessageTypeID.C_HUNTER_HISTORY_DATA, (s, o) =>
-            {
-                SlotBasicGameMessageRequest r = (SlotBasicGameMessageRequest)o;
-                Machine m = s.Server.State.Machines("HUNTER", r.getHalltype()).Find(x => x.SeatId == r.getSeatid());
-                if (m == null)
-                {
-                    return Make<SHUNTERHistoryDataResponse>("errorCode", (int)MessageErrorCode.SEAT_NOT_EXIST);
-                }
-                m.Today();
-                return Make<SHUNTERHistoryDataResponse>("errorCode", OK, "unopen", new List<int>(m.Unopen), "history", m.Days.ConvertAll(HunterDay));
-            });
+            On(MessageTypeID.C_HUNTER_HISTORY_DATA, SlotHistory<SHUNTERHistoryDataResponse, HUNTERDayHistory>("HUNTER"));
             DebugCommands["hunter"] = (s, w) =>
             {
                 if (w.Length != 2 || w[1] != "bonus")
@@ -67,17 +57,6 @@ namespace GameServer
                 symbols.Add(state.Random.Next(0, HunterScatter + 1));
             }
             return symbols;
-        }
-
-        private static HUNTERDayHistory HunterDay(Day d)
-        {
-            HUNTERDayHistory h = new HUNTERDayHistory();
-            h.setDate(d.Date);
-            h.setTotalbet(d.Bet);
-            h.setPayout(d.Payout);
-            h.setBounscount(d.Bonus);
-            h.setSpin(d.Spins);
-            return h;
         }
 
         private static void HunterSpin(Session s, object o)
@@ -155,7 +134,7 @@ namespace GameServer
             reply.setWheelBetMoney(h.Offer == null ? null : new List<int>(h.Offer));
             m.Screen = screen;
             reply.setScore(win.ToString());
-            reply.setHistory(HunterDay(m.Record(bet, win, bonus)));
+            reply.setHistory(SlotDay<HUNTERDayHistory>(m.Record(bet, win, bonus)));
             reply.setUnfullCount(m.Unopen[0]);
             s.Player.Gold += win;
             s.Player.LogGame("HUNTER", m.Id, bet, win, state.Now());

@@ -36,17 +36,7 @@ namespace GameServer
                 return New(typeof(SLNSNDoSeatVerifyResponse), "errorCode", OK, "symbol", m.Screen, "unfull", m.Unopen[0], "useItemId", "", "dragon", LnsnDragons());
             });
             Handlers[MessageTypeID.C_LNSN_SLOT_SPIN] = LnsnSpin;
-            On(MessageTypeID.C_LNSN_HISTORY_DATA, (s, o) =>
-            {
-                SlotBasicGameMessageRequest r = (SlotBasicGameMessageRequest)o;
-                Machine m = s.Server.State.Machines("LNSN", r.getHalltype()).Find(x => x.SeatId == r.getSeatid());
-                if (m == null)
-                {
-                    return Make<SLNSNHistoryDataResponse>("errorCode", (int)MessageErrorCode.SEAT_NOT_EXIST);
-                }
-                m.Today();
-                return Make<SLNSNHistoryDataResponse>("errorCode", OK, "unopen", new List<int>(m.Unopen), "history", m.Days.ConvertAll(LnsnDay));
-            });
+            On(MessageTypeID.C_LNSN_HISTORY_DATA, SlotHistory<SLNSNHistoryDataResponse, LNSNDayHistory>("LNSN"));
             DebugCommands["lnsn"] = DebugLnsn;
         }
 
@@ -60,17 +50,6 @@ namespace GameServer
         private static List<LNSNDragonInfo> LnsnDragons()
         {
             return Enumerable.Range(0, 5).Select(i => new LNSNDragonInfo { wheelidx = i }).ToList();
-        }
-
-        private static LNSNDayHistory LnsnDay(Day d)
-        {
-            LNSNDayHistory h = new LNSNDayHistory();
-            h.setDate(d.Date);
-            h.setTotalbet(d.Bet);
-            h.setPayout(d.Payout);
-            h.setBounscount(d.Bonus);
-            h.setSpin(d.Spins);
-            return h;
         }
 
         /// <summary>The ways of a screen whose reels show rows[r] rows.</summary>
@@ -139,7 +118,7 @@ namespace GameServer
             }
             long win = way.totalscore + (bonus == null ? 0 : bonus.totalscore);
             m.Screen = screen;
-            LNSNDayHistory today = LnsnDay(m.Record(bet, win, bonus != null));
+            LNSNDayHistory today = SlotDay<LNSNDayHistory>(m.Record(bet, win, bonus != null));
             s.Player.Gold += win;
             s.Reply(MessageTypeID.C_LNSN_SLOT_SPIN, Make<SLNSNSpinResponse>("errorCode", OK, "screensymbol", screen, "way", way, "bouns", bonus, "jackpot", null,
                 "dragon", LnsnDragons(), "score", win.ToString(), "unfullCount", m.Unopen[0], "history", today));

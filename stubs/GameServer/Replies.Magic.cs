@@ -35,17 +35,7 @@ namespace GameServer
         {
             SeatGames["MAGIC"].Screen = state => MagicDraw(state);
             Handlers[MessageTypeID.C_MAGIC_SLOT_SPIN] = MagicSpin;
-            On(MessageTypeID.C_MAGIC_HISTORY_DATA, (s, o) =>
-            {
-                SlotBasicGameMessageRequest r = (SlotBasicGameMessageRequest)o;
-                Machine m = s.Server.State.Machines("MAGIC", r.getHalltype()).Find(x => x.SeatId == r.getSeatid());
-                if (m == null)
-                {
-                    return Make<SMAGICHistoryDataResponse>("errorCode", (int)MessageErrorCode.SEAT_NOT_EXIST);
-                }
-                m.Today();
-                return Make<SMAGICHistoryDataResponse>("errorCode", OK, "unopen", new List<int>(m.Unopen), "history", m.Days.ConvertAll(MagicDay));
-            });
+            On(MessageTypeID.C_MAGIC_HISTORY_DATA, SlotHistory<SMAGICHistoryDataResponse, MAGICDayHistory>("MAGIC"));
             DebugCommands["magic"] = (s, w) =>
             {
                 if (w.Length < 3 || w[1] != "bonus" || !"ABCD".Contains(w[2].ToUpperInvariant()) || w[2].Length != 1)
@@ -55,17 +45,6 @@ namespace GameServer
                 s.Player.MagicBonus = w[2].ToUpperInvariant()[0];
                 return "magic: the next spin starts bonus " + s.Player.MagicBonus;
             };
-        }
-
-        private static MAGICDayHistory MagicDay(Day d)
-        {
-            MAGICDayHistory h = new MAGICDayHistory();
-            h.setDate(d.Date);
-            h.setTotalbet(d.Bet);
-            h.setPayout(d.Payout);
-            h.setBounscount(d.Bonus);
-            h.setSpin(d.Spins);
-            return h;
         }
 
         /// <summary>A screen: 15 symbols, row by row from the top.</summary>
@@ -199,7 +178,7 @@ namespace GameServer
             Rewards.Play(s, "MAGIC", win);
             s.Player.LogGame("MAGIC", m.Id, bet, win, state.Now());
             s.Reply(MessageTypeID.C_MAGIC_SLOT_SPIN, Make<SMAGICSpinResponse>("errorCode", OK, "screensymbol", screen, "line", lines, "bouns", bonus,
-                "score", win.ToString(), "unfullCount", m.Unopen[0], "history", MagicDay(today)));
+                "score", win.ToString(), "unfullCount", m.Unopen[0], "history", SlotDay<MAGICDayHistory>(today)));
             if (win > 0)
             {
                 PushGold(s);

@@ -26,16 +26,7 @@ namespace GameServer
             SeatGames["MINER"].Screen = state => MinerDraw(state);
             Handlers[MessageTypeID.C_MINER_SLOT_SPIN] = MinerSpin;
             On(MessageTypeID.C_MINER_FREE_SPIN_REQUEST, MinerFreeGame);
-            On(MessageTypeID.C_MINER_HISTORY_DATA, (s, o) =>
-            {
-                SlotBasicGameMessageRequest r = (SlotBasicGameMessageRequest)o;
-                Machine m = s.Server.State.Machines("MINER", r.getHalltype() ?? "").Find(x => x.SeatId == r.getSeatid());
-                if (m == null)
-                {
-                    return Make<SMINERHistoryDataResponse>("errorCode", (int)MessageErrorCode.SEAT_NOT_EXIST);
-                }
-                return Make<SMINERHistoryDataResponse>("errorCode", OK, "unopen", new List<int>(m.Unopen), "history", m.Days.ConvertAll(d => SlotDay<MINERDayHistory>(d)));
-            });
+            On(MessageTypeID.C_MINER_HISTORY_DATA, SlotHistory<SMINERHistoryDataResponse, MINERDayHistory>("MINER", false));
         }
 
         private static List<int> MinerDraw(State state)

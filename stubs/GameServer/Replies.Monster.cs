@@ -25,17 +25,7 @@ namespace GameServer
             SeatGames["MONSTER"].Screen = MonsterDraw;
             SeatGames["MONSTER"].Verify = (s, m) => New(typeof(SMONSTERDoSeatVerifyResponse), "errorCode", OK, "symbol", m.Screen, "unfull", m.Unopen[0], "useItemId", "");
             Handlers[MessageTypeID.C_MONSTER_SLOT_SPIN] = MonsterSpin;
-            On(MessageTypeID.C_MONSTER_HISTORY_DATA, (s, o) =>
-            {
-                SlotBasicGameMessageRequest r = (SlotBasicGameMessageRequest)o;
-                Machine m = s.Server.State.Machines("MONSTER", r.getHalltype()).Find(x => x.SeatId == r.getSeatid());
-                if (m == null)
-                {
-                    return Make<SMONSTERHistoryDataResponse>("errorCode", (int)MessageErrorCode.SEAT_NOT_EXIST);
-                }
-                m.Today();
-                return Make<SMONSTERHistoryDataResponse>("errorCode", OK, "unopen", new List<int>(m.Unopen), "history", m.Days.ConvertAll(MonsterDay));
-            });
+            On(MessageTypeID.C_MONSTER_HISTORY_DATA, SlotHistory<SMONSTERHistoryDataResponse, MONSTERDayHistory>("MONSTER"));
             DebugCommands["monster"] = (s, w) =>
             {
                 if (w.Length != 2 || w[1] != "bonus")
@@ -56,17 +46,6 @@ namespace GameServer
                 symbols.Add(n == 10 ? MonsterWild : n == 11 ? MonsterScatter : n);
             }
             return symbols;
-        }
-
-        private static MONSTERDayHistory MonsterDay(Day d)
-        {
-            MONSTERDayHistory h = new MONSTERDayHistory();
-            h.setDate(d.Date);
-            h.setTotalbet(d.Bet);
-            h.setPayout(d.Payout);
-            h.setBounscount(d.Bonus);
-            h.setSpin(d.Spins);
-            return h;
         }
 
         private static void MonsterSpin(Session s, object o)
@@ -108,7 +87,7 @@ namespace GameServer
             int win = (lines == null ? 0 : lines.totalscore) + (scatter == null ? 0 : scatter.score) + (bonus == null ? 0 : bonus.totalscore);
             m.Screen = screen;
             SMONSTERSpinResponse reply = Make<SMONSTERSpinResponse>("errorCode", OK, "screensymbol", screen, "lineResult", lines, "scatter", scatter, "bouns", bonus,
-                "score", win.ToString(), "history", MonsterDay(m.Record(bet, win, bonus != null)), "unfullCount", m.Unopen[0]);
+                "score", win.ToString(), "history", SlotDay<MONSTERDayHistory>(m.Record(bet, win, bonus != null)), "unfullCount", m.Unopen[0]);
             s.Player.Gold += win;
             s.Player.LogGame("MONSTER", m.Id, bet, win, state.Now());
             Rewards.Play(s, "MONSTER", win);

@@ -1,11 +1,15 @@
-// What the slot games that play through SlotMenu (BOXING, DOGGY, MINER, WUKONG, FARM, ELF, HOLMES) share on the server
-// stand-in: a machine's day in their day-history classes; the win a round posts for the marquee (C_SLOT_MARQUEEPOST,
-// which wants no answer: the stand-in posts nothing, the marquee's lines being string-table texts of its own); and the
+// What the slot games share on the server stand-in: the reply to a machine's history and its days in the games'
+// day-history classes; for those that play through SlotMenu (BOXING, DOGGY, MINER, WUKONG, FARM, ELF, HOLMES), the win
+// a round posts for the marquee (C_SLOT_MARQUEEPOST, which wants no answer: the stand-in posts nothing, the marquee's
+// lines being string-table texts of its own) and the
 // "bonus" debug command: "bonus" (or "bonus free", "bonus dig", "bonus coins", "bonus vault") makes the player's next
 // spin draw its screen from the seeded random source again and again until the screen starts the game's bonus round (of
 // that kind: BOXING's, MINER's, WUKONG's, FARM's and ELF's free games are "free"; DOGGY's turntable gives "coins", "free"
 // or "dig"; HOLMES's roulette "coins", "free" or "vault"). A kind the game never starts gives up after DrawLimit draws
 // and plays the last one.
+using System;
+using System.Collections.Generic;
+
 namespace GameServer
 {
     public static partial class Replies
@@ -25,6 +29,27 @@ namespace GameServer
                 }
                 s.Player.NextBonus = kind;
                 return "bonus: the next spin starts a bonus round " + kind;
+            };
+        }
+
+        /// <summary>The reply to a game's history request (C_<GAME>_HISTORY_DATA): the machine's unopened counts and its days
+        /// in the game's day-history class; listToday lists today's totals even before today's first round.</summary>
+        private static Func<Session, object, object> SlotHistory<TReply, TDay>(string game, bool listToday = true)
+            where TReply : new() where TDay : SlotHistoryBase, new()
+        {
+            return (s, o) =>
+            {
+                SlotBasicGameMessageRequest r = (SlotBasicGameMessageRequest)o;
+                Machine m = s.Server.State.Machines(game, r.getHalltype()).Find(x => x.SeatId == r.getSeatid());
+                if (m == null)
+                {
+                    return Make<TReply>("errorCode", (int)MessageErrorCode.SEAT_NOT_EXIST);
+                }
+                if (listToday)
+                {
+                    m.Today();
+                }
+                return Make<TReply>("errorCode", OK, "unopen", new List<int>(m.Unopen), "history", m.Days.ConvertAll(SlotDay<TDay>));
             };
         }
 

@@ -36,17 +36,7 @@ namespace GameServer
             SeatGames["WUKONG"].Screen = state => WukongDraw(state, true);
             SeatGames["WUKONG"].Verify = (s, m) => New(typeof(SWUKONGDoSeatVerifyResponse), "errorCode", OK, "symbol", m.Screen, "unfull", m.Unopen[0], "useItemId", "");
             Handlers[MessageTypeID.C_WUKONG_SLOT_SPIN] = WukongSpin;
-            On(MessageTypeID.C_WUKONG_HISTORY_DATA, (s, o) =>
-            {
-                SlotBasicGameMessageRequest r = (SlotBasicGameMessageRequest)o;
-                Machine m = s.Server.State.Machines("WUKONG", r.getHalltype()).Find(x => x.SeatId == r.getSeatid());
-                if (m == null)
-                {
-                    return Make<SWUKONGHistoryDataResponse>("errorCode", (int)MessageErrorCode.SEAT_NOT_EXIST);
-                }
-                m.Today();
-                return Make<SWUKONGHistoryDataResponse>("errorCode", OK, "unopen", new List<int>(m.Unopen), "history", m.Days.ConvertAll(SlotDay<WUKONGDayHistory>));
-            });
+            On(MessageTypeID.C_WUKONG_HISTORY_DATA, SlotHistory<SWUKONGHistoryDataResponse, WUKONGDayHistory>("WUKONG"));
             DebugCommands["wukong"] = (s, w) =>
             {
                 List<int> types = new List<int>();

@@ -26,17 +26,7 @@ namespace GameServer
             SeatGames["XMAS"].Screen = state => XmasDraw(state, 0);
             SeatGames["XMAS"].Verify = (s, m) => New(typeof(SXMASDoSeatVerifyResponse), "errorCode", OK, "symbol", m.Screen, "unfull", m.Unopen[0], "useItemId", "");
             Handlers[MessageTypeID.C_XMAS_SLOT_SPIN] = XmasSpin;
-            On(MessageTypeID.C_XMAS_HISTORY_DATA, (s, o) =>
-            {
-                SlotBasicGameMessageRequest r = (SlotBasicGameMessageRequest)o;
-                Machine m = s.Server.State.Machines("XMAS", r.getHalltype()).Find(x => x.SeatId == r.getSeatid());
-                if (m == null)
-                {
-                    return Make<SXMASHistoryDataResponse>("errorCode", (int)MessageErrorCode.SEAT_NOT_EXIST);
-                }
-                m.Today();
-                return Make<SXMASHistoryDataResponse>("errorCode", OK, "unopen", new List<int>(m.Unopen), "history", m.Days.ConvertAll(XmasDay));
-            });
+            On(MessageTypeID.C_XMAS_HISTORY_DATA, SlotHistory<SXMASHistoryDataResponse, XMASDayHistory>("XMAS"));
             DebugCommands["xmas"] = (s, w) =>
             {
                 if (w.Length != 2 || w[1] != "bonus")
@@ -78,17 +68,6 @@ namespace GameServer
                 }
             }
             return screen;
-        }
-
-        private static XMASDayHistory XmasDay(Day d)
-        {
-            XMASDayHistory h = new XMASDayHistory();
-            h.setDate(d.Date);
-            h.setTotalbet(d.Bet);
-            h.setPayout(d.Payout);
-            h.setBounscount(d.Bonus);
-            h.setSpin(d.Spins);
-            return h;
         }
 
         private static void XmasSpin(Session s, object o)
@@ -143,7 +122,7 @@ namespace GameServer
             }
             m.Screen = screen;
             SXMASSpinResponse reply = Make<SXMASSpinResponse>("errorCode", OK, "screensymbol", screen, "wayResult", ways, "bouns", bonus, "show", show,
-                "wholeWheelWild", wheels, "score", win.ToString(), "history", XmasDay(m.Record(bet, win, bonus != null)), "unfullCount", m.Unopen[0]);
+                "wholeWheelWild", wheels, "score", win.ToString(), "history", SlotDay<XMASDayHistory>(m.Record(bet, win, bonus != null)), "unfullCount", m.Unopen[0]);
             s.Player.Gold += win;
             s.Player.LogGame("XMAS", m.Id, bet, win, state.Now());
             Rewards.Play(s, "XMAS", win);

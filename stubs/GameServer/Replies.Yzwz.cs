@@ -31,17 +31,7 @@ namespace GameServer
         {
             SeatGames["YZWZ"].Screen = YzwzDraw;
             Handlers[MessageTypeID.C_YZWZ_SLOT_SPIN] = YzwzSpin;
-            On(MessageTypeID.C_YZWZ_HISTORY_DATA, (s, o) =>
-            {
-                SlotBasicGameMessageRequest r = (SlotBasicGameMessageRequest)o;
-                Machine m = s.Server.State.Machines("YZWZ", r.getHalltype()).Find(x => x.SeatId == r.getSeatid());
-                if (m == null)
-                {
-                    return Make<SYZWZHistoryDataResponse>("errorCode", (int)MessageErrorCode.SEAT_NOT_EXIST);
-                }
-                m.Today();
-                return Make<SYZWZHistoryDataResponse>("errorCode", OK, "unopen", new List<int>(m.Unopen), "history", m.Days.ConvertAll(YzwzDay));
-            });
+            On(MessageTypeID.C_YZWZ_HISTORY_DATA, SlotHistory<SYZWZHistoryDataResponse, YZWZDayHistory>("YZWZ"));
             DebugCommands["yzwz"] = (s, w) =>
             {
                 if (w.Length != 2 || w[1] != "bonus")
@@ -51,17 +41,6 @@ namespace GameServer
                 s.Player.YzwzBonus = true;
                 return "yzwz: the next spin starts the free game";
             };
-        }
-
-        private static YZWZDayHistory YzwzDay(Day d)
-        {
-            YZWZDayHistory h = new YZWZDayHistory();
-            h.setDate(d.Date);
-            h.setTotalbet(d.Bet);
-            h.setPayout(d.Payout);
-            h.setBounscount(d.Bonus);
-            h.setSpin(d.Spins);
-            return h;
         }
 
         /// <summary>A cell of the big columns (no bonus symbol there)?</summary>
@@ -197,7 +176,7 @@ namespace GameServer
             Rewards.Play(s, "YZWZ", win);
             s.Player.LogGame("YZWZ", m.Id, bet, win, state.Now());
             s.Reply(MessageTypeID.C_YZWZ_SLOT_SPIN, Make<SYZWZSpinResponse>("errorCode", OK, "screensymbol", screen, "line", lines, "bouns", bonus,
-                "score", win.ToString(), "unfullCount", m.Unopen[0], "history", YzwzDay(today)));
+                "score", win.ToString(), "unfullCount", m.Unopen[0], "history", SlotDay<YZWZDayHistory>(today)));
             if (win > 0)
             {
                 PushGold(s);

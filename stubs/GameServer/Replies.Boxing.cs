@@ -158,7 +158,7 @@ namespace GameServer
                 s.Reply(MessageTypeID.C_BOXING_SLOT_SPIN, Make<SBOXINGSpinResponse>("errorCode", (int)MessageErrorCode.MONEY_NOT_ENOUGH));
                 return;
             }
-            s.Player.ChangeGold(-bet, (int)DailyRevExpChangeWayType.SUB_BET, state.Now());
+            Rewards.Bet(s.Server, s.Player, bet);
             s.Player.AutoSpin = r.getOption();
             PushGold(s);
 
@@ -184,11 +184,7 @@ namespace GameServer
                 "line", lines, "bouns", bonus, "score", win.ToString());
             reply.setHistory(SlotDay<BOXINGDayHistory>(m.Record(bet, win, bonus != null)));
             reply.setUnfullCount(m.Unopen[0]);
-            if (win > 0)
-            {
-                s.Player.ChangeGold(win, (int)DailyRevExpChangeWayType.ADD_SCORE, state.Now());
-            }
-            s.Player.LogGame("BOXING", m.Id, bet, win, state.Now());
+            Rewards.Pay(s.Server, s.Player, "BOXING", m.Id, bet, win);
             s.Reply(MessageTypeID.C_BOXING_SLOT_SPIN, reply);
             if (win > 0)
             {

@@ -83,9 +83,42 @@ namespace GameServer
         /// </summary>
         public static void Play(Session s, string game, long win)
         {
-            s.Player.Wins += win;
-            Count(s.Server, s.Player, "SPIN", game, 1);
-            Count(s.Server, s.Player, "WIN", game, win);
+            Play(s.Server, s.Player, game, win);
+        }
+
+        public static void Play(Server server, Character c, string game, long win)
+        {
+            c.Wins += win;
+            Count(server, c, "SPIN", game, 1);
+            Count(server, c, "WIN", game, win);
+        }
+
+        /// <summary>The one way every game takes a round's bet: off the coins, into the coin log.</summary>
+        public static void Bet(Server server, Character c, long bet)
+        {
+            c.ChangeGold(-bet, (int)DailyRevExpChangeWayType.SUB_BET, server.State.Now());
+        }
+
+        /// <summary>
+        /// The one way every game pays a round whose bet Bet took: the win onto the coins and into the coin log, the round
+        /// (its bet and its whole win) into the game records, the round and its win for the rank lists and the missions.
+        /// A round that pays in steps (a free game or a pick after the spin) pays each later step with PayMore and closes with
+        /// Pay once, naming the whole win and paying what is left.
+        /// </summary>
+        public static void Pay(Server server, Character c, string game, int machineId, long bet, long win, long paidBefore = 0)
+        {
+            PayMore(server, c, win - paidBefore);
+            c.LogGame(game, machineId, bet, win, server.State.Now());
+            Play(server, c, game, win);
+        }
+
+        /// <summary>A step of a round's win paid before the round closes (see Pay).</summary>
+        public static void PayMore(Server server, Character c, long win)
+        {
+            if (win > 0)
+            {
+                c.ChangeGold(win, (int)DailyRevExpChangeWayType.ADD_SCORE, server.State.Now());
+            }
         }
 
         #region rank lists

@@ -18,7 +18,7 @@ namespace GameServer
             On(MessageTypeID.C_ACCOUNT_LOGIN_REQUEST, AccountLogin);
             On(MessageTypeID.C_PERIOD_SYNC_REQUEST, (s, o) => s.Server.State.Now());
             On(MessageTypeID.C_ACCOUNT_CHARACTER_LIST_REQUEST, (s, o) => Make<SAccountCharacterListResponse>(
-                "characters", s.Account.Characters.ConvertAll(c => new CharacterSampleInfo { serialNum = s.Account.Characters.IndexOf(c), guid = c.Guid, name = c.Name, level = 1, gold = c.Gold.ToString(), facephoto = c.Facephoto, guidString = c.Guid.ToString() }),
+                "characters", s.Account.Characters.ConvertAll(c => new CharacterSampleInfo { serialNum = s.Account.Characters.IndexOf(c), guid = c.Guid, name = c.Name, level = c.Level, gold = c.Gold.ToString(), facephoto = c.Facephoto, guidString = c.Guid.ToString() }),
                 "lastLockPlayerGUID", s.Account.LastLock, "deviceToken", "", "bankPassword", s.Account.BankPassword != null, "hasFirstRewardPlayer", Rewards.Deposited(s)));
             Handlers[MessageTypeID.C_ACCOUNT_CHARACTER_CREATE_REQUEST] = CreateCharacter;
             On(MessageTypeID.C_UPDATE_LOCK_PLAYER_AND_DEVICE_TOKEN_REQUEST, LockPlayer);
@@ -69,7 +69,8 @@ namespace GameServer
         {
             CAccountLoginRequest r = (CAccountLoginRequest)o;
             State state = s.Server.State;
-            Account a = state.Accounts.Find(x => (!string.IsNullOrEmpty(r.code) && x.Code == r.code) || (!string.IsNullOrEmpty(r.reconnectToken) && x.Token == r.reconnectToken));
+            Account a = !string.IsNullOrEmpty(r.code) ? state.Accounts.Find(x => x.Code == r.code)
+                : state.Accounts.Find(x => !string.IsNullOrEmpty(r.reconnectToken) && x.Token == r.reconnectToken);
             if (a == null)
             {
                 return Make<SAccountLoginTokenInfo>("errorCode", 0);

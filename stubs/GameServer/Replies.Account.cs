@@ -1,7 +1,9 @@
 // The server stand-in's replies of the account path: the open id a certification starts from, the refresh of
-// the certified account's data, and the marquee entries the server holds (settings.json "Marquees"), sent once
-// the lobby asks for its forced bulletins, that is once the lobby's listeners are up.
+// the certified account's data (an approval also sends the player's Verified attribute), and the marquee entries
+// the server holds (settings.json "Marquees"), sent once the lobby asks for its forced bulletins, that is once the
+// lobby's listeners are up.
 using System;
+using System.Collections.Generic;
 using SangoGame;
 
 namespace GameServer
@@ -28,7 +30,15 @@ namespace GameServer
         {
             CRefreshImmedicateAuthDataRequest r = (CRefreshImmedicateAuthDataRequest)o;
             Account a = s.Server.State.Accounts.Find(x => x.OpenId == r.getOpenid());
-            return Make<CRefreshImmedicateAuthDataResponse>("errorCode", a != null && a.Verified ? OK : (int)MessageErrorCode.NOT_VERIFIED_MEMBER);
+            if (a == null || !a.Verified)
+            {
+                return Make<CRefreshImmedicateAuthDataResponse>("errorCode", (int)MessageErrorCode.NOT_VERIFIED_MEMBER);
+            }
+            s.Send(MessageTypeID.S_ZONE_UPDATE_PLAYER_ATTRIBUTE, Make<SUpdatePlayerAttribute>("updatedAttrList", new List<UpdateAttribute>
+            {
+                Make<UpdateAttribute>("id", (int)ePlayerAttributeId.Verified, "value", "true"),
+            }));
+            return Make<CRefreshImmedicateAuthDataResponse>("errorCode", OK);
         }
     }
 }

@@ -1,6 +1,7 @@
 // The account web service of the server stand-in: PlayerPlatform's paths (by name, extension dropped) and the
 // JSON their callers parse. A trial account comes with its character. SMS codes are the fixed SmsCode of the
-// settings; payments and point cards stay unpaid.
+// settings; the deposit page's payment methods and their products are the settings' PaymentMethods; payments
+// (opened in the browser, not here) and point cards stay unpaid.
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
@@ -22,8 +23,8 @@ namespace GameServer
             { "reset_password", ResetPassword },
             { "forget_password_send_verify", (s, p) => s.State.Accounts.Exists(a => a.Name == Get(p, "condition")) ? new object() : Error("101") },
             { "forget_password_check_verify", ForgetPassword },
-            { "get_payment_methods", (s, p) => new { result = "ok", payment_methods = new object[0] } },
-            { "get_payment_products", (s, p) => new { pm_id = Get(p, "pm_id") } },
+            { "get_payment_methods", (s, p) => new { result = "ok", payment_methods = s.Settings.PaymentMethods.ConvertAll(m => new { pm_id = m.Id.ToString(), pm_title = m.Title, pm_hidden = "n" }) } },
+            { "get_payment_products", PaymentProducts },
             { "send_to_treasure", (s, p) => Error("110") },
             { "extranet_ip", (s, p) => new { ip = s.Settings.Host, country = "TW" } },
         };
@@ -134,6 +135,16 @@ namespace GameServer
             a.Password = Get(p, "password");
             a.Verified = true;
             return new { open_id = a.OpenId };
+        }
+
+        private static object PaymentProducts(Server s, Dictionary<string, string> p)
+        {
+            Settings.PaymentMethodSetting m = s.Settings.PaymentMethods.Find(x => x.Id.ToString() == Get(p, "pm_id"));
+            if (m == null || m.Products.Count == 0)
+            {
+                return new { result = "ok", pm_id = Get(p, "pm_id") };
+            }
+            return new { result = "ok", pm_id = m.Id, pm_title = m.Title, payment_products = m.Products.ConvertAll(x => new { pp_id = x.Id.ToString(), pp_title = x.Title }) };
         }
 
         private static object ResetPassword(Server s, Dictionary<string, string> p)

@@ -106,11 +106,12 @@ public class AccountJobTests
             "tap Canvas/UIRoot/Layer_Fifth/MainStageUI/GameInfoUI/Certification", "until 5 Certification_Number_Input",
             $"type {Certify}/Certification_Number_Input 0922333444", $"type {Certify}/Password_Confirm_Input newpass99",
             $"tap {Certify}/SMSBtn", "until 5 Code sent", $"type {Certify}/VerifyCode_Input {run.Server.Settings.SmsCode}",
-            $"tap {Certify}/CertificationBtn", "wait 3",
+            $"tap {Certify}/CertificationBtn", "wait 3", "tree Canvas/UIRoot/Layer_Fifth/MainStageUI/GameInfoUI",
         }).Concat(LogOut()).Concat(PlayerRun.LogIn("0922333444", "newpass99")).Concat(new[] { "until 10 Grid0", "tree" }).ToArray());
         var account = run.Server.State.Accounts.Single(a => a.Name == "0922333444");
         Assert.True(account.Verified);
         Assert.Equal("newpass99", account.Password);
+        Assert.DoesNotContain("Certification", PlayerRun.Screen(output, "GameInfoUI"));
         Assert.Contains("Nova", PlayerRun.LastScreen(output));
     }
 
@@ -150,7 +151,7 @@ public class AccountJobTests
     }
 
     [Fact]
-    public void CharacterCreatedFromTheListThenSettingsSwitchCharacterAndLogOut()
+    public void CharacterCreatedFromTheListThenSettingsSwitchCharacterAndLogOutAndAnotherAccountLogsInToItsOwnCharacter()
     {
         using var run = new PlayerRun();
         const string create = "Canvas/UIRoot/Layer_Third/CreatePlayerUI/FromeSelectPage";
@@ -160,15 +161,22 @@ public class AccountJobTests
             $"tap {create}/ConfirmBtn", "until 30 m_GameName",
             "tap Canvas/UIRoot/Layer_Fifth/MainStageUI/GameInfoUI/SystemSetting", "until 5 CharacterBtn", $"tap {Settings}/CharacterBtn",
             "until 5 Button_YES", $"tap {Box}/ButtonS/Button_YES", "until 10 Grid1", "tree", $"tap {Select}/Grid0", "until 30 m_GameName",
-        }).Concat(LogOut()).Append("tree").ToArray());
+        }).Concat(LogOut()).Append("tree").Concat(PlayerRun.LogIn("player02", "pass1234").SkipLast(1)).Concat(new[] { "until 10 Grid0", "tree" }).ToArray());
         var account = run.Server.State.Accounts.Single(a => a.Name == "player01");
         Assert.Equal(new[] { "Player01", "Second" }, account.Characters.Select(c => c.Name));
-        var list = PlayerRun.LastScreen(output.Substring(0, output.LastIndexOf("Canvas\n")));
+        var screens = output.Split("Canvas\n");
+        var list = screens[^3];
         Assert.Contains("Second", list);
         Assert.Contains("Player01", list);
-        var login = PlayerRun.LastScreen(output);
+        Assert.Matches("Player01.*\n *Level \"Lv: 50\"", list);
+        Assert.Matches("Second.*\n *Level \"Lv: 1\"", list);
+        var login = screens[^2];
         Assert.Contains("LoginBtn", login);
         Assert.DoesNotContain("MainStageUI", login);
+        var other = screens[^1];
+        Assert.Matches("Player02.*\n *Level \"Lv: 50\"", other);
+        Assert.DoesNotContain("Player01", other);
+        Assert.DoesNotContain("Grid1", other);
     }
 
     [Fact]

@@ -115,6 +115,29 @@ public class MoneyJobTests
         Assert.Contains("txt \"110,000\"", screen);
     }
 
+    // The PC build's deposit page lists the account web service's payment methods and a method's products; a product, or a
+    // method without products, goes to the payment page, which the game opens in the browser (the player's log).
+    [Fact]
+    public void DepositPageListsTheWebPaymentMethodsAndTheirProductsAndATapGoesToThePayment()
+    {
+        using var run = new PlayerRun();
+        const string List = Deposit + "/Pages/DepositPage/List/Viewport/Content";
+        var output = run.Run(InLobby($"tap {Lobby}/Deposit", "until 5 ATM transfer", $"tree {List}", $"tap {List}/2", "until 5 NT$300 for 300 points",
+            $"tree {List}", $"tap {List}/202", "wait 1", $"tap {Deposit}/Pages/DepositPage/BackBtn", "until 5 ATM transfer", $"tap {List}/3", "wait 1"));
+        Assert.DoesNotContain("not shown", output);
+        var methods = PlayerRun.Screen(output.Substring(0, output.LastIndexOf("\nContent\n")), "Content");
+        Assert.Equal(new[] { "To \"Credit card\"", "To \"Convenience store\"", "To \"ATM transfer\"" },
+            methods.Split('\n').Where(l => l.Contains("To \"")).Select(l => l.Trim()));
+        var products = PlayerRun.Screen(output, "Content");
+        Assert.Equal(new[] { "To \"NT$300 for 300 points\"", "To \"NT$1,000 for 1000 points\"" },
+            products.Split('\n').Where(l => l.Contains("To \"")).Select(l => l.Trim()));
+        var open = run.Log.ToString().Split('\n').Where(l => l.StartsWith("OpenURL: ")).ToArray();
+        Assert.Equal(2, open.Length);
+        Assert.Contains("/send_to_payment.php?pm_id=2&pp_id=202&open_id=", open[0]);
+        Assert.Contains("/send_to_payment.php?pm_id=3&open_id=", open[1]);
+        Assert.Equal(1000, Player01(run).CashPoint);
+    }
+
     // The store build on Android buys through the Google billing stand-in, which answers unpaid.
     static PlayerRun StoreBuild()
     {

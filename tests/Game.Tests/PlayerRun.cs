@@ -15,6 +15,8 @@ public sealed class PlayerRun : IDisposable
     public readonly GameServer.Server Server = new GameServer.Server();
     // Environment settings of the player's process (the stand-ins' own, such as FB_STANDIN_CANCEL).
     public readonly Dictionary<string, string> Environment = new();
+    // The player's log (its standard error), where the engine stand-in also writes what it opens, such as a URL.
+    public readonly StringBuilder Log = new();
 
     // dailies: the day's rewards are due as on a new day (login reward, roulette, tasks, red envelopes); else the players
     // have had them today, so that none pops up over another job.
@@ -59,7 +61,7 @@ public sealed class PlayerRun : IDisposable
         };
         foreach (var e in Environment) info.Environment[e.Key] = e.Value;
         using var p = Process.Start(info);
-        p.ErrorDataReceived += (s, e) => { };
+        p.ErrorDataReceived += (s, e) => { if (e.Data != null) lock (Log) Log.Append(e.Data).Append('\n'); };
         p.BeginErrorReadLine();
         var output = new StringBuilder();
         p.OutputDataReceived += (s, e) => { if (e.Data != null) lock (output) output.Append(e.Data).Append('\n'); };

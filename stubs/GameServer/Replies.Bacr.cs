@@ -1,7 +1,8 @@
 // Baccarat (BACR) replies: the table list, seat and verify with the table's init data, bets, leave; and the tables' rounds,
 // run on a timer thread while someone sits (shuffle and burn, bet time, deal, open, hits by the drawing rules, result),
 // pushed as the S_BACR_*_START broadcasts to the verified players of the table. Cards come from the seeded shoe;
-// bets are settled with the game's own odds (Bacr_DataBase.Odds) and the coins pushed as a player attribute.
+// a bet is taken and the round paid with the game's own odds (Bacr_DataBase.Odds) through the settle step (Rewards.Bet,
+// Rewards.Pay, for each character at the table) and the coins pushed as a player attribute.
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -241,7 +242,7 @@ namespace GameServer
             }
             if (error == BacrOk)
             {
-                c.Gold -= total;
+                Rewards.Bet(s.Server, c, total);
                 t.Bets[c] = bet;
                 PushGold(s, c);
                 BacrPush(s.Server, t, MessageTypeID.S_BACR_BROADCAST_PLAYER_BET_INFO, new SBacrBroadcastPlayerBetInfo { betInfoList = BetInfo(t.Totals()) });
@@ -516,16 +517,18 @@ namespace GameServer
             foreach (KeyValuePair<Character, int[]> bet in t.Bets)
             {
                 decimal pay = 0;
+                long total = 0;
                 for (int i = 0; i < 5; i++)
                 {
+                    total += bet.Value[i];
                     if (win[i])
                     {
                         pay += bet.Value[i] + bet.Value[i] * BacrOdds[i];
                     }
                 }
+                Rewards.Pay(server, bet.Key, "BACR", server.State.BacrTables.IndexOf(t) + 1, total, (long)pay);
                 if (pay > 0)
                 {
-                    bet.Key.Gold += (long)pay;
                     foreach (Session s in server.Sessions())
                     {
                         if (s.Player == bet.Key)

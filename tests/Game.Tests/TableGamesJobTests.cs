@@ -18,6 +18,7 @@ public class TableGamesJobTests
 
     static string Text(string screen, string name) => Regex.Match(screen, "\n *" + name + " \"([^\"]*)\"").Groups[1].Value;
 
+    // The next round's bet, placed as soon as its bet time shows, takes only its own chips (5K + 200).
     [Fact]
     public void PlayBaccaratBetsOnBankerAndPlayerSeesTheCardsAndTheCoinsSettle()
     {
@@ -27,17 +28,22 @@ public class TableGamesJobTests
             $"tap {Bacr}/Chips/2", $"tap {Bacr}/Table/Banker/Bet", $"tap {Bacr}/Table/Banker/Bet",
             $"tap {Bacr}/Chips/1", $"tap {Bacr}/Table/Player/Bet", $"tap {Bacr}/Buttons/BetConfirm",
             "until 40 PlayerPoint", "wait 3", "tree",
+            "until 15 BetTime", $"tap {Bacr}/Chips/2", $"tap {Bacr}/Table/Banker/Bet",
+            $"tap {Bacr}/Chips/0", $"tap {Bacr}/Table/Player/Bet", $"tap {Bacr}/Table/Player/Bet", $"tap {Bacr}/Buttons/BetConfirm", "wait 1", "tree",
             "tap Canvas/UIRoot/Layer_Fifth/MainStageUI/GameInfoUI/LobbyReturn", "until 3 Leave", $"tap {LeaveButton}", "until 5 HallChoiceUI", "wait 1", "tree",
         }).ToArray());
         var table = run.Server.State.BacrTables[0];
         var result = table.Records.Last();
         var player = run.Server.State.Accounts.Single(a => a.Name == "player02").Characters[0];
         long paid = result.Winner == 3 ? 10000 + 9500 : result.Winner == 0 ? 1000 + 1000 : 0;
-        Assert.Equal(100000 - 11000 + paid, player.Gold);
+        Assert.Equal(100000 - 11000 + paid - 5200, player.Gold);
+        Assert.Equal(new[] { "11000", "5200" }, player.CoinLog.Where(c => c.changeWay == (int)DailyRevExpChangeWayType.SUB_BET).Select(c => c.goldChangeValue));
+        Assert.Equal(paid.ToString(), player.GameLogs.Single(g => g.gameName == "BACR" && g.bet == "11000").score);
         var screens = Regex.Split(output, "(?m)^Canvas$");
-        var settled = screens[^2];
+        Assert.Equal($"{player.Gold:N0}", Text(screens[^2], "txt"));
+        var settled = screens[^3];
         Assert.Contains("BankerPoint", settled);
-        Assert.Equal($"{player.Gold:N0}", Text(settled, "txt"));
+        Assert.Equal($"{player.Gold + 5200:N0}", Text(settled, "txt"));
         // The points shown settle as the server's result (the table deals on while the player leaves).
         int shownPlayer = int.Parse(Text(settled, "PlayerPoint")), shownBanker = int.Parse(Text(settled, "BankerPoint"));
         Assert.Equal(result.Winner == 3 ? 1 : result.Winner == 0 ? -1 : 0, Math.Sign(shownBanker - shownPlayer));

@@ -3,6 +3,8 @@
 // with coins, a draw (one card from the table, State.Random, for 2^n vouchers where n cards of the round are drawn
 // already; a speed draw takes one card of a new round per voucher), turning the drawn card over, a new round, and the
 // hall record broadcast once a prize is shown (the drawn card turned over, or a speed draw). Prizes go to the item box.
+// Vouchers are bought through the settle step's Rewards.Bet, and each card drawn closes a round with Rewards.Pay (its
+// vouchers' coins as the bet, no coins won) and goes into the player's item records.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -101,7 +103,7 @@ namespace GameServer
             {
                 return Make<SQuanotraBuyVoucherResponse>("errorCode", error);
             }
-            s.Player.Gold -= (long)count * hall.VoucherPrice;
+            Rewards.Bet(s.Server, s.Player, (long)count * hall.VoucherPrice);
             PushGold(s);
             ItemBoxUpdate(s, s.Server.State.GiveItem(s.Player.Items, new SSimpleItem { itemId = hall.Voucher }, count));
             return Make<SQuanotraBuyVoucherResponse>("errorCode", OK, "buyCount", count, "quanotraVoucherId", hall.Voucher);
@@ -161,6 +163,16 @@ namespace GameServer
                 {
                     changed.AddRange(state.GiveItem(s.Player.Items, prize, prize.count));
                 }
+                // Each card is a round: its vouchers' coins as the bet (the prize goes to the item box, no coins), and
+                // the card in the game's item records.
+                int vouchers = fast ? 1 : cost;
+                Rewards.Pay(s.Server, s.Player, Quanotra, m.Id, (long)vouchers * hall.VoucherPrice, 0);
+                ItemTypeGameLogInfo log = new ItemTypeGameLogInfo { machineId = m.Id, playerName = s.Player.Name, gameName = Quanotra,
+                    roundNumber = (s.Player.ItemGameLogs.Count + 1).ToString(), time = state.Now() };
+                log.setItem(prize == null ? null : new SSimpleItem(prize));
+                log.setBetItemId(hall.Voucher);
+                log.setBetItemChangeValue(vouchers);
+                s.Player.ItemGameLogs.Add(log);
             }
             // A single draw waits for its card to be turned over; after a speed draw the table lays out a new round.
             t.Turned = fast;

@@ -36,6 +36,11 @@ public static class Program
         while (!EngineLoop.QuitRequested && !s_quit)
         {
             double now = clock.Elapsed.TotalSeconds;
+            // A command acts right before the frame that follows it, as the engine handles a touch in its next frame.
+            if (now >= waitUntil && commands.TryTake(out string line))
+                waitUntil = now + Run(line);
+            else if (now >= waitUntil && commands.IsCompleted)
+                break;
             EngineLoop.Step((float)(now - last));
             last = now;
             if (s_until != null && (now >= waitUntil || Screen().Contains(s_until)))
@@ -44,10 +49,6 @@ public static class Program
                 s_until = null;
                 waitUntil = now;
             }
-            if (now >= waitUntil && commands.TryTake(out string line))
-                waitUntil = now + Run(line);
-            else if (now >= waitUntil && commands.IsCompleted)
-                break;
             Thread.Sleep((int)(Frame * 1000));
         }
         // The player's end ends every thread the game started (sockets, timers), as the engine's does.

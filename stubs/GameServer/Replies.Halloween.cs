@@ -8,6 +8,9 @@
 // (a mix line) times 2. A candy on the screen lights the double light of a random group at this bet; the next line won in
 // a lit group pays twice and puts that light out. Nine cells of one symbol (or of one group) are the overall win, the
 // machine's bonus: it pays the bet times 100 (50) in place of the lines and starts a new count of spins without one.
+// Nine of a group's top symbol (3, 6, 9 or 12, the client's four jackpots) are the jackpot in place of the overall win:
+// it pays the bet times HalloweenJackpotRate; one spin in HalloweenJackpotOdds draws such a screen.
+// The bet and the win go through the settle step (Rewards.Bet, Rewards.Pay).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -118,11 +121,12 @@ namespace GameServer
                 s.Reply(MessageTypeID.C_HALLOWEEN_SPIN, Make<SSlot3X3HalloweenSpinResponse>("errorCode", (int)MessageErrorCode.MONEY_NOT_ENOUGH));
                 return;
             }
-            s.Player.Gold -= bet;
+            Rewards.Bet(s.Server, s.Player, bet);
             s.Player.AutoSpin = r.getOption();
             PushGold(s);
 
-            List<int> screen = state.HalloweenNext ?? HalloweenDraw(state);
+            List<int> screen = state.HalloweenNext ?? (state.Random.Next(state.Settings.HalloweenJackpotOdds) == 0
+                ? Enumerable.Repeat(3 * state.Random.Next(1, HalloweenLights + 1), 9).ToList() : HalloweenDraw(state));
             state.HalloweenNext = null;
             List<Slot3X3HalloweenLightStat> lights = HalloweenLightsOf(state, m)[betCount - 1].Select(l => new Slot3X3HalloweenLightStat { lightType = l.lightType, stat = l.stat }).ToList();
             foreach (int candy in screen.Where(x => x == HalloweenCandy))
@@ -132,11 +136,18 @@ namespace GameServer
             long lineBet = bet / HalloweenLines.Length;
             List<Slot3X3HalloweenBingoLineData> bingos = new List<Slot3X3HalloweenBingoLineData>();
             Slot3X3HalloweenOverAllData overall = null;
+            Slot3X3HalloweenJPData jackpot = null;
             List<int> plain = screen.Where(x => x != HalloweenCandy).Distinct().ToList();
             if (!screen.Contains(HalloweenCandy) && plain.Select(HalloweenGroup).Distinct().Count() == 1)
             {
                 string type = plain.Count == 1 ? plain[0].ToString() : HalloweenMix(HalloweenGroup(plain[0]));
                 overall = new Slot3X3HalloweenOverAllData { bingotype = type, icontype = type, score = (bet * (plain.Count == 1 ? 100 : 50)).ToString() };
+                if (plain.Count == 1 && plain[0] % 3 == 0)
+                {
+                    // The client shows the jackpot of this type and reads its pay from the overall's score.
+                    overall.score = (bet * state.Settings.HalloweenJackpotRate).ToString();
+                    jackpot = new Slot3X3HalloweenJPData(type, type, overall.score, 9);
+                }
             }
             else
             {
@@ -164,8 +175,8 @@ namespace GameServer
             long win = overall != null ? long.Parse(overall.score) : bingos.Sum(b => (long)b.score);
             m.Screen = screen;
             HalloweenDayHistory today = SlotDay<HalloweenDayHistory>(m.Record(bet, win, overall != null));
-            s.Player.Gold += win;
-            s.Reply(MessageTypeID.C_HALLOWEEN_SPIN, Make<SSlot3X3HalloweenSpinResponse>("errorCode", OK, "matrices", screen, "bingos", bingos, "overall", overall,
+            Rewards.Pay(s.Server, s.Player, "HALLOWEEN", m.Id, bet, win);
+            s.Reply(MessageTypeID.C_HALLOWEEN_SPIN, Make<SSlot3X3HalloweenSpinResponse>("errorCode", OK, "matrices", screen, "bingos", bingos, "jackpot", jackpot, "overall", overall,
                 "lightstats", lights.Select(l => new Slot3X3HalloweenLightStat { lightType = l.lightType, stat = l.stat }).ToList(), "score", (int)win,
                 "unOverAllCount", m.Unopen[0], "history", today));
             if (win > 0)
@@ -174,16 +185,17 @@ namespace GameServer
             }
         }
 
-        /// <summary>halloween overall: the next HALLOWEEN screen is nine of one symbol (the overall win).</summary>
+        /// <summary>halloween overall|jackpot: the next HALLOWEEN screen is nine of one symbol (the overall win), or of a
+        /// group's top symbol (the jackpot).</summary>
         private static string DebugHalloween(Session s, string[] w)
         {
-            if (w.Length < 2 || w[1] != "overall")
+            if (w.Length < 2 || w[1] != "overall" && w[1] != "jackpot")
             {
-                return "error: usage: halloween overall";
+                return "error: usage: halloween overall|jackpot";
             }
-            int symbol = s.Server.State.Random.Next(1, HalloweenCandy);
+            int symbol = w[1] == "jackpot" ? 3 * s.Server.State.Random.Next(1, HalloweenLights + 1) : s.Server.State.Random.Next(1, HalloweenCandy);
             s.Server.State.HalloweenNext = Enumerable.Repeat(symbol, 9).ToList();
-            return "halloween: next screen " + symbol;
+            return "halloween: the next spin draws the " + w[1] + " of " + symbol;
         }
     }
 }

@@ -6,7 +6,15 @@
 // first offer and discards as the server's seat does. A win's fans are those the reply class names (all chows,
 // all simples, seat and round wind, the three dragons); it pays the bet times the bet menu's tier (by
 // MGDH_Utility.CheckFangType) at the finish, after the guessing game (double or nothing, dragons x3..x5, as
-// ChallengeBoard scores them) has had its turns. No grand slam rounds.
+// ChallengeBoard scores them) has had its turns. The bet and the win go through the settle step (Rewards.Bet at the
+// start, Rewards.Pay at the finish).
+// The player's win is the jackpot at one in MgdhJackpotOdds: it pays the bet times MgdhJackpotRate (isJP), no guessing.
+// Grand slam (the machine's bonus): a hand at a bet count of 3 or more starts it at its finish at one in
+// MgdhGrandSlamOdds (isMG); its hands take no bet and pay the grand slam's share of the bet count (MGDH_BetMenu's bands:
+// 1 for 3-5, 2 for 6-9, 4 from 10) times the hall's bet money times the bet menu's grand slam tier; it goes on while
+// the player wins its hands. Debug commands: "mgdh grandslam" (the next hand's finish starts it), "mgdh jackpot" (the
+// player's next win), "mgdh deal <13 tiles> <13 tiles> [<tiles>]" (the next hand deals these to the player and the
+// server's seat, and the wall starts with the third list; tiles 0-33, comma-separated).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -18,6 +26,7 @@ namespace GameServer
     {
         private const string Mgdh = "MGDH";
         private static readonly int[] MgdhTierPay = { 1, 2, 3, 5, 8, 15, 30, 50 };     // MGDH_BetMenu.UpdateRewardText
+        private static readonly int[] MgdhSlamTierPay = { 1, 2, 3, 5, 8, 10, 15, 20 };  // the same, in grand slam
 
         static void RegisterMgdh()
         {
@@ -51,6 +60,13 @@ namespace GameServer
             On(MessageTypeID.C_GAME_DONDEN, MgdhSwap);
             On(MessageTypeID.C_GAME_PK, MgdhGuess);
             On(MessageTypeID.C_GAME_FINFISH, MgdhFinish);
+            DebugCommands["mgdh"] = DebugMgdh;
+        }
+
+        /// <summary>The grand slam's share of a bet count (MGDH_BetMenu.SetBetMoney).</summary>
+        private static int MgdhSlamCount(int betCount)
+        {
+            return betCount >= 10 ? 4 : betCount >= 6 ? 2 : betCount >= 3 ? 1 : 0;
         }
 
         private static MGDH_RowData MgdhRow(string hall)
@@ -99,6 +115,7 @@ namespace GameServer
             }
             MgdhTable t = state.MgdhTable(m);
             t.Hand = null;
+            t.GrandSlam = false;
             return Make<SMGDHGameRollBackResponse>("errorCode", OK, "nowstat", MGDH_RollBack.EServerState.STAT_END.ToString(),
                 "player", new MGDHGameRollBackData(), "robot", new MGDHGameRollBackData(),
                 "betcount", t.BetCount > 0 ? t.BetCount : MgdhRow(m.Hall).minMGbetLimit);
@@ -177,12 +194,13 @@ namespace GameServer
             return claims;
         }
 
-        /// <summary>The kongs a seat holding a drawn tile may make: four alike in hand, or a tile onto its pong.</summary>
+        /// <summary>The kongs a seat holding a drawn tile may make: four alike in hand, or the drawn tile onto its pong (the
+        /// client adds the tile just drawn).</summary>
         private static List<List<int>> MgdhKongs(MgdhHand h, int seat)
         {
             List<int> hand = h.Hands[seat];
             List<List<int>> kongs = hand.Distinct().Where(t => Count(hand, t) == 4).Select(t => new List<int> { t, t, t, t }).ToList();
-            kongs.AddRange(h.Melds[seat].Where(x => x.Type == 4 && hand.Contains(x.Tiles[0])).Select(x => new List<int> { x.Tiles[0], x.Tiles[0], x.Tiles[0], x.Tiles[0] }));
+            kongs.AddRange(h.Melds[seat].Where(x => x.Type == 4 && x.Tiles[0] == h.LastDraw && hand.Contains(h.LastDraw)).Select(x => new List<int> { x.Tiles[0], x.Tiles[0], x.Tiles[0], x.Tiles[0] }));
             return kongs;
         }
 
@@ -283,7 +301,7 @@ namespace GameServer
             {
                 error = (int)MessageErrorCode.GAME_MAX_BET_ERROR;
             }
-            else if (s.Player.Gold < (long)betCount * row.defBetMoney)
+            else if (!t.GrandSlam && s.Player.Gold < (long)betCount * row.defBetMoney)
             {
                 error = (int)MessageErrorCode.GAME_BET_MONEY_ERROR;
             }
@@ -291,8 +309,14 @@ namespace GameServer
             {
                 return Make<SMGDHGameStartResponse>("errorCode", error);
             }
-            MgdhHand h = new MgdhHand { BetCount = betCount, Bet = (long)betCount * row.defBetMoney, Dondens = row.maxDonden };
+            MgdhHand h = new MgdhHand { BetCount = betCount, Bet = (long)betCount * row.defBetMoney, Dondens = row.maxDonden, GrandSlam = t.GrandSlam };
             List<int> tiles = Enumerable.Range(0, 34 * 4).Select(i => i / 4).ToList();
+            if (state.MgdhDeal != null)
+            {
+                state.MgdhDeal.ForEach(x => tiles.Remove(x));
+                h.Wall.AddRange(state.MgdhDeal);
+                state.MgdhDeal = null;
+            }
             while (tiles.Count > 0)
             {
                 int i = state.Random.Next(tiles.Count);
@@ -308,8 +332,11 @@ namespace GameServer
             MgdhAddBao(h);
             t.Hand = h;
             t.BetCount = betCount;
-            s.Player.Gold -= h.Bet;
-            PushGold(s);
+            if (!h.GrandSlam)
+            {
+                Rewards.Bet(s.Server, s.Player, h.Bet);
+                PushGold(s);
+            }
             return Make<SMGDHGameStartResponse>("errorCode", OK, "handPai", new List<int>(h.Hands[0]), "boPai", new List<int>(h.Bao));
         }
 
@@ -536,14 +563,23 @@ namespace GameServer
             {
                 return Make<SMGDHGameHuPaiResponse>("errorCode", (int)MessageErrorCode.GAME_MGDH_CANNOTHU);
             }
+            State state = s.Server.State;
             List<int> fans = MgdhFans(hand, h.Melds[winner], winner);
-            long money = h.Bet * MgdhTierPay[MGDH_Utility.CheckFangType(fans.Count)];
+            int tier = MGDH_Utility.CheckFangType(fans.Count);
+            long money = h.GrandSlam ? (long)MgdhSlamCount(h.BetCount) * MgdhRow(s.Player.Seat.Hall).defBetMoney * MgdhSlamTierPay[tier] : h.Bet * MgdhTierPay[tier];
+            bool jackpot = winner == 0 && (state.MgdhNextJackpot || state.Random.Next(state.Settings.MgdhJackpotOdds) == 0);
+            if (jackpot)
+            {
+                state.MgdhNextJackpot = false;
+                money = h.Bet * state.Settings.MgdhJackpotRate;
+            }
             h.Hands[winner] = Without(hand, tile);
             h.Step = MgdhStep.Over;
             h.Win = winner == 0 ? money : 0;
-            h.Guessing = winner == 0;
+            h.Won = winner == 0;
+            h.Guessing = winner == 0 && !jackpot;
             return Make<SMGDHGameHuPaiResponse>("errorCode", OK, "totalmoney", money.ToString(), "hupaiId", new List<int> { tile },
-                "fanType", fans, "fan", fans.ConvertAll(f => 1), "isJP", false, "aihandPai", new List<int>(h.Hands[1]),
+                "fanType", fans, "fan", fans.ConvertAll(f => 1), "isJP", jackpot, "aihandPai", new List<int>(h.Hands[1]),
                 "pkhistory", new List<MGDHHistoryPK>(table.Guesses), "bopaiList", h.Bao.Concat(h.Dark).ToList(), "darkbopaicount", h.Dark.Count);
         }
 
@@ -636,9 +672,11 @@ namespace GameServer
             return Make<SMGDHGamePKResponse>("errorCode", OK, "isWin", win, "hasNext", h.Guessing, "totalMoney", h.Win, "paiId", tile);
         }
 
-        /// <summary>The hand's end: the win (after guessing) is paid, the machine's day counts the hand.</summary>
+        /// <summary>The hand's end: the win (after guessing) is paid, the machine's day counts the hand; the grand slam
+        /// starts (the machine's bonus) or goes on.</summary>
         private static object MgdhFinish(Session s, object o)
         {
+            State state = s.Server.State;
             MgdhTable table = MgdhTableOf(s);
             MgdhHand h = table == null ? null : table.Hand;
             if (h == null || h.Step != MgdhStep.Over && h.Step != MgdhStep.Haidi)
@@ -646,13 +684,45 @@ namespace GameServer
                 return Make<SMGDHGameFinishResponse>("errorCode", (int)MessageErrorCode.GAME_STAT_ERROR);
             }
             table.Hand = null;
-            s.Player.Seat.Record(h.Bet, h.Win, false);
+            long bet = h.GrandSlam ? 0 : h.Bet;
+            bool starts = !h.GrandSlam && (state.MgdhNextGrandSlam || MgdhSlamCount(h.BetCount) > 0 && state.Random.Next(state.Settings.MgdhGrandSlamOdds) == 0);
+            if (!h.GrandSlam)
+            {
+                state.MgdhNextGrandSlam = false;
+            }
+            table.GrandSlam = starts || h.GrandSlam && h.Won;
+            s.Player.Seat.Record(bet, h.Win, starts);
+            Rewards.Pay(s.Server, s.Player, Mgdh, s.Player.Seat.Id, bet, h.Win);
             if (h.Win > 0)
             {
-                s.Player.Gold += h.Win;
                 PushGold(s);
             }
-            return Make<SMGDHGameFinishResponse>("errorCode", OK, "isMG", false);
+            return Make<SMGDHGameFinishResponse>("errorCode", OK, "isMG", table.GrandSlam);
+        }
+
+        /// <summary>mgdh grandslam|jackpot|deal: see the top of this file.</summary>
+        private static string DebugMgdh(Session s, string[] w)
+        {
+            State state = s.Server.State;
+            if (w.Length == 2 && w[1] == "grandslam")
+            {
+                state.MgdhNextGrandSlam = true;
+                return "mgdh: the next hand's finish starts the grand slam";
+            }
+            if (w.Length == 2 && w[1] == "jackpot")
+            {
+                state.MgdhNextJackpot = true;
+                return "mgdh: the player's next win is the jackpot";
+            }
+            List<List<int>> lists = w.Skip(2).Select(x => x.Split(',').Select(t => int.TryParse(t, out int n) ? n : -1).ToList()).ToList();
+            List<int> deal = lists.SelectMany(x => x).ToList();
+            if (w.Length < 4 || w.Length > 5 || w[1] != "deal" || lists[0].Count != 13 || lists[1].Count != 13
+                || deal.Any(t => t < 0 || t > 33) || deal.GroupBy(t => t).Any(g => g.Count() > 4))
+            {
+                return "error: usage: mgdh grandslam|jackpot|deal <13 tiles> <13 tiles> [<tiles>]";
+            }
+            state.MgdhDeal = deal;
+            return "mgdh: the next hand is dealt";
         }
 
         #endregion

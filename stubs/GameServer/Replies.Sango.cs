@@ -14,7 +14,11 @@
 //   first pick) the end, which doubles the sum and ends the round;
 // - flag: up to five stages of six flags; the picked flag pays the bet times 1, 2 or 5, or wins the stage (the other
 //   flags' pay), or loses, which ends the round.
-// Every round's pay goes to the coins as it is drawn.
+// The spin that starts a round draws the whole round (what the picked stamp, box or flag turns out to be, whichever the
+// player picks, and the free spins' screens), so the machine's day and the history the spin sends hold its whole win.
+// Five of symbol 8 on the spin's only pay line win the jackpot as well, the bet times SgjsJackpotRate (winJpValue).
+// The bet and the wins go through the settle step: the spin's win at once, each pick or free spin as it is played
+// (Rewards.PayMore), the round closed by its last step (Rewards.Pay); leaving the seat mid-round pays what is left.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -90,7 +94,11 @@ namespace GameServer
             On(MessageTypeID.C_SGJS_GAME_LEAVESEAT_REQUEST, (s, o) =>
             {
                 CSgjsGameLeaveSeatRequest r = (CSgjsGameLeaveSeatRequest)o;
-                s.Server.State.SgjsRounds.Remove(s.Player);
+                SgjsRound round;
+                if (s.Server.State.SgjsRounds.TryGetValue(s.Player, out round))
+                {
+                    SgjsRoundPay(s, round, round.Won - round.Paid, true);
+                }
                 return Make<SSgjsGameLeaveSeatResult>("errorCode", Leave(s, r.getSeatid(), r.Iskeep()));
             });
             DebugCommands["sgjs"] = DebugSgjs;
@@ -137,12 +145,74 @@ namespace GameServer
         }
 
         private const int SgjsBetCost = 10;   // betCost of the config table: one line's bet
+        private const int SgjsJackpotPayout = 8 * 3 + 2;   // five of symbol 8
 
-        private static void SgjsPayout(Session s, Machine m, long win)
+        /// <summary>The bonus round a spin starts, drawn whole: its picks' outcomes in the order they are played, and its win.</summary>
+        private static SgjsRound SgjsNewRound(State state, SGBonusEventType kind, int betCount, List<int> stamps)
         {
-            s.Player.Gold += win;
-            m.Today().Payout += win;
-            if (win > 0)
+            SgjsRound round = new SgjsRound { Event = kind, BetCount = betCount, Stamps = stamps };
+            long bet = (long)betCount * state.Settings.SgjsOneBet;
+            if (kind == SGBonusEventType.EVENT_BONUS_GAME_STAMP)
+            {
+                // The picked stamp gets the first rate drawn.
+                round.Rates = stamps.Select(i => state.Random.Next(SgjsStampRates.Length)).ToList();
+                round.Screens = Enumerable.Range(0, SgjsFreeSpins).Select(i => SgjsDraw(state, false)).ToList();
+                round.Won = round.Screens.Sum(x => SgjsPay(x, betCount, SgjsStampRates[round.Rates[0]]).Sum(p => p.getScore()));
+            }
+            else if (kind == SGBonusEventType.EVENT_BONUS_GAME_BALL)
+            {
+                long sum = 0;
+                while (round.Symbols.Count < 15 && (round.Symbols.Count == 0 || round.Symbols[round.Symbols.Count - 1] != SgjsBallEnd))
+                {
+                    int symbol = round.Symbols.Count > 0 && state.Random.Next(4) == 0 ? SgjsBallEnd : state.Random.Next(SgjsBallRates.Length);
+                    sum += symbol == SgjsBallEnd ? sum : bet * SgjsBallRates[symbol];
+                    round.Symbols.Add(symbol);
+                }
+                round.Won = sum;
+            }
+            else
+            {
+                // Each stage's six flags, the picked one (whichever) first.
+                while (round.Stages.Count < SgjsFlagStages && (round.Stages.Count == 0 || round.Stages[round.Stages.Count - 1][0] != SgjsFlagLose))
+                {
+                    List<int> flags = Enumerable.Range(0, 6).Select(i => state.Random.Next(SgjsFlagRates.Length)).ToList();
+                    flags[state.Random.Next(6)] = SgjsFlagLose;
+                    int other = state.Random.Next(6);
+                    if (flags[other] != SgjsFlagLose)
+                    {
+                        flags[other] = SgjsFlagWin;
+                    }
+                    int drawn = state.Random.Next(6);
+                    flags.Insert(0, flags[drawn]);
+                    flags.RemoveAt(drawn + 1);
+                    round.Stages.Add(flags);
+                    round.Won += SgjsFlagScore(flags, 0, bet);
+                }
+            }
+            return round;
+        }
+
+        private static long SgjsFlagScore(List<int> flags, int picked, long bet)
+        {
+            return flags[picked] == SgjsFlagLose ? 0
+                : flags[picked] == SgjsFlagWin ? flags.Where(f => f < SgjsFlagWin).Sum(f => bet * SgjsFlagRates[f])
+                : bet * SgjsFlagRates[flags[picked]];
+        }
+
+        /// <summary>Pays a step of a bonus round; its last step closes the round with the settle step.</summary>
+        private static void SgjsRoundPay(Session s, SgjsRound round, long score, bool end)
+        {
+            if (end)
+            {
+                s.Server.State.SgjsRounds.Remove(s.Player);
+                Rewards.Pay(s.Server, s.Player, "SGJS", round.MachineId, round.Bet, round.Paid + score, round.Paid);
+            }
+            else
+            {
+                Rewards.PayMore(s.Server, s.Player, score);
+            }
+            round.Paid += score;
+            if (score > 0)
             {
                 PushGold(s);
             }
@@ -163,19 +233,15 @@ namespace GameServer
             List<int> screen;
             List<GotScorePayLineInfo> pays;
             int eventType = (int)SGBonusEventType.EVENT_NONE;
-            if (round != null && round.Event == SGBonusEventType.EVENT_BONUS_GAME_STAMP && round.Multiple > 0 && round.FreeSpins > 0)
+            if (round != null && round.Event == SGBonusEventType.EVENT_BONUS_GAME_STAMP && round.Multiple > 0 && round.Screens.Count > 0)
             {
                 // A free spin of the stamp round: no bet, the wins times the picked stamp's multiplier.
-                round.FreeSpins--;
-                if (round.FreeSpins == 0)
-                {
-                    state.SgjsRounds.Remove(s.Player);
-                }
-                screen = SgjsDraw(state, false);
+                screen = round.Screens[0];
+                round.Screens.RemoveAt(0);
                 pays = SgjsPay(screen, round.BetCount, round.Multiple);
                 s.Reply(MessageTypeID.C_SGJS_SPIN_REQUEST, Make<SSgjsSpinResult>("errorCode", OK, "spinResultSymbolList", screen, "wildEffectPosList", new List<int>(),
                     "payLineList", pays, "eventType", eventType, "noBonusCount", m.Unopen[0], "historyStatic", SgjsDay(m.Today()), "winJpValue", "0"));
-                SgjsPayout(s, m, pays.Sum(p => p.getScore()));
+                SgjsRoundPay(s, round, pays.Sum(p => p.getScore()), round.Screens.Count == 0);
                 return;
             }
             int betCount = r.getBetCount();
@@ -185,28 +251,44 @@ namespace GameServer
                 s.Reply(MessageTypeID.C_SGJS_SPIN_REQUEST, Make<SSgjsSpinResult>("errorCode", (int)(round != null ? MessageErrorCode.SEAT_NOT_EXIST : MessageErrorCode.MONEY_NOT_ENOUGH), "winJpValue", "0"));
                 return;
             }
-            s.Player.Gold -= bet;
+            Rewards.Bet(s.Server, s.Player, bet);
             PushGold(s);
 
             screen = state.SgjsNext ?? SgjsDraw(state);
             state.SgjsNext = null;
             pays = SgjsPay(screen, betCount, 1);
+            long jackpot = pays.Count == 1 && pays[0].getPayoutIndex() == SgjsJackpotPayout ? bet * state.Settings.SgjsJackpotRate : 0;
+            long win = pays.Sum(p => p.getScore()) + jackpot;
             foreach (int symbol in new[] { SgjsStamp, SgjsBall, SgjsFlag })
             {
                 if (screen.Count(x => x == symbol) >= 3)
                 {
                     eventType = symbol - SgjsStamp + 1;
                     List<int> stamps = Enumerable.Range(0, 15).Where(i => screen[i] == SgjsStamp).Select(i => i % 5 * 3 + i / 5).OrderBy(i => i).ToList();
-                    state.SgjsRounds[s.Player] = new SgjsRound { Event = (SGBonusEventType)eventType, BetCount = betCount, Stamps = stamps, FreeSpins = SgjsFreeSpins };
+                    round = SgjsNewRound(state, (SGBonusEventType)eventType, betCount, stamps);
+                    round.MachineId = m.Id;
+                    round.Bet = bet;
+                    round.Won += win;
+                    state.SgjsRounds[s.Player] = round;
                     break;
                 }
             }
-            long win = pays.Sum(p => p.getScore());
             m.Screen = screen;
-            Day today = m.Record(bet, 0, eventType != (int)SGBonusEventType.EVENT_NONE);
+            Day today = m.Record(bet, round == null ? win : round.Won, round != null);
             s.Reply(MessageTypeID.C_SGJS_SPIN_REQUEST, Make<SSgjsSpinResult>("errorCode", OK, "spinResultSymbolList", screen, "wildEffectPosList", new List<int>(),
-                "payLineList", pays, "eventType", eventType, "noBonusCount", m.Unopen[0], "historyStatic", SgjsDay(today), "winJpValue", "0"));
-            SgjsPayout(s, m, win);
+                "payLineList", pays, "eventType", eventType, "noBonusCount", m.Unopen[0], "historyStatic", SgjsDay(today), "winJpValue", jackpot.ToString()));
+            if (round == null)
+            {
+                Rewards.Pay(s.Server, s.Player, "SGJS", m.Id, bet, win);
+                if (win > 0)
+                {
+                    PushGold(s);
+                }
+            }
+            else
+            {
+                SgjsRoundPay(s, round, win, false);
+            }
         }
 
         /// <summary>The stamp the player picked (its cell, reel by reel): each stamp's multiplier, in the order of their cells.</summary>
@@ -217,8 +299,10 @@ namespace GameServer
             {
                 return null;
             }
-            List<int> rates = round.Stamps.Select(i => s.Server.State.Random.Next(SgjsStampRates.Length)).ToList();
+            // The picked stamp gets the rate drawn for it.
+            List<int> rates = round.Rates;
             int picked = Math.Max(0, round.Stamps.IndexOf((int)o));
+            (rates[0], rates[picked]) = (rates[picked], rates[0]);
             round.Multiple = SgjsStampRates[rates[picked]];
             return Make<SSgjsStampSelectStampResult>("multipleRateList", rates);
         }
@@ -232,8 +316,7 @@ namespace GameServer
             {
                 return null;
             }
-            round.Picks++;
-            int symbol = round.Picks > 1 && state.Random.Next(4) == 0 ? SgjsBallEnd : state.Random.Next(SgjsBallRates.Length);
+            int symbol = round.Symbols[round.Picks++];
             long score = 0;
             if (symbol == SgjsBallEnd)
             {
@@ -244,11 +327,7 @@ namespace GameServer
                 score = (long)round.BetCount * s.Server.Settings.SgjsOneBet * SgjsBallRates[symbol];
                 round.Sum += score;
             }
-            if (symbol == SgjsBallEnd || round.Picks >= 15)
-            {
-                state.SgjsRounds.Remove(s.Player);
-            }
-            SgjsPayout(s, s.Player.Seat, score);
+            SgjsRoundPay(s, round, score, round.Picks == round.Symbols.Count);
             return Make<SSgjsBallSelectResult>("index", (int)o, "symbolIndex", symbol, "score", score);
         }
 
@@ -261,36 +340,37 @@ namespace GameServer
             {
                 return null;
             }
+            // The picked flag is the one drawn for the stage.
             int picked = Math.Min(Math.Max((int)o, 0), 5);
-            List<int> flags = Enumerable.Range(0, 6).Select(i => state.Random.Next(SgjsFlagRates.Length)).ToList();
-            flags[state.Random.Next(6)] = SgjsFlagLose;
-            int other = state.Random.Next(6);
-            if (flags[other] != SgjsFlagLose)
-            {
-                flags[other] = SgjsFlagWin;
-            }
-            long bet = (long)round.BetCount * s.Server.Settings.SgjsOneBet;
-            long score = flags[picked] == SgjsFlagLose ? 0
-                : flags[picked] == SgjsFlagWin ? flags.Where(f => f < SgjsFlagWin).Sum(f => bet * SgjsFlagRates[f])
-                : bet * SgjsFlagRates[flags[picked]];
-            round.Picks++;
-            if (flags[picked] == SgjsFlagLose || round.Picks >= SgjsFlagStages)
-            {
-                state.SgjsRounds.Remove(s.Player);
-            }
-            SgjsPayout(s, s.Player.Seat, score);
+            List<int> flags = round.Stages[round.Picks++];
+            (flags[0], flags[picked]) = (flags[picked], flags[0]);
+            long score = SgjsFlagScore(flags, picked, (long)round.BetCount * s.Server.Settings.SgjsOneBet);
+            SgjsRoundPay(s, round, score, round.Picks == round.Stages.Count);
             return Make<SSgjsFlagSelectResult>("symbolIndexList", flags, "score", score);
         }
 
-        /// <summary>sgjs stamp|ball|flag: the next SGJS screen holds three of that round's symbol.</summary>
+        /// <summary>sgjs stamp|ball|flag|jackpot: the next SGJS screen holds three of that round's symbol, or five of symbol 8
+        /// on the middle line as its only pay line.</summary>
         private static string DebugSgjs(Session s, string[] w)
         {
-            int symbol = w.Length < 2 ? -1 : Array.IndexOf(new[] { "stamp", "ball", "flag" }, w[1]);
+            int symbol = w.Length < 2 ? -1 : Array.IndexOf(new[] { "stamp", "ball", "flag", "jackpot" }, w[1]);
             if (symbol < 0)
             {
-                return "error: usage: sgjs stamp|ball|flag";
+                return "error: usage: sgjs stamp|ball|flag|jackpot";
             }
             List<int> screen = SgjsDraw(s.Server.State, false);
+            if (symbol == 3)
+            {
+                do
+                {
+                    screen = SgjsDraw(s.Server.State, false);
+                    screen.RemoveRange(5, 5);
+                    screen.InsertRange(5, Enumerable.Repeat(8, 5));
+                }
+                while (SgjsPay(screen, 1, 1).Count != 1);
+                s.Server.State.SgjsNext = screen;
+                return "sgjs: the next spin wins the jackpot";
+            }
             foreach (int cell in new[] { 0, 7, 14 })
             {
                 screen[cell] = SgjsStamp + symbol;

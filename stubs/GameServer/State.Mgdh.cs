@@ -1,5 +1,6 @@
 // The mahjong tables (MGDH): a machine of a hall keeps its hand in play, the bet count its player chose last, its
-// player's auto-play and its record of the guessing game after a win. A hand is the player (seat 0) against the
+// player's auto-play, whether its next hand is one of the grand slam and its record of the guessing game after a win;
+// the jackpot's and the grand slam's odds and pay, and what the debug commands set for the next hand. A hand is the player (seat 0) against the
 // server's seat (1): the wall, both hands, melds and discards, the bao tiles, who acts next and at which step.
 using System.Collections.Generic;
 
@@ -40,6 +41,8 @@ namespace GameServer
         public int Dondens;                     // seat swaps left
         public List<int> Haidi;                 // the tiles of the last-chance pick
         public long Win;                        // what the player's win pays at the finish (the guessing may change it)
+        public bool Won;                        // the player won the hand
+        public bool GrandSlam;                  // a hand of the grand slam: no bet taken
         public bool Guessing;                   // the player won and may guess on
     }
 
@@ -48,6 +51,7 @@ namespace GameServer
         public MgdhHand Hand;
         public int BetCount;                    // the last hand's bet count (0: none yet)
         public bool AutoPlay;
+        public bool GrandSlam;                  // the next hand is one of the grand slam
         public List<MGDHHistoryPK> Guesses = new List<MGDHHistoryPK>();
     }
 
@@ -56,8 +60,18 @@ namespace GameServer
         public string MgdhHall;                 // the mahjong hall whose seat list the player looked at last
     }
 
+    public partial class Settings
+    {
+        public int MgdhJackpotOdds = 100;       // one player's win in this many is the jackpot
+        public int MgdhJackpotRate = 100;       // the jackpot pays the bet times this
+        public int MgdhGrandSlamOdds = 30;      // one hand in this many at a bet count of 3 or more starts the grand slam
+    }
+
     public partial class State
     {
+        public bool MgdhNextJackpot;            // set by "mgdh jackpot"
+        public bool MgdhNextGrandSlam;          // set by "mgdh grandslam"
+        public List<int> MgdhDeal;              // set by "mgdh deal": the player's, the server's seat's and the wall's first tiles
         private readonly Dictionary<Machine, MgdhTable> m_mgdhTables = new Dictionary<Machine, MgdhTable>();
 
         public MgdhTable MgdhTable(Machine m)

@@ -1,5 +1,5 @@
 // The server stand-in's SGJS state and settings: the bonus round a player is in (stamp, ball or flag), the next screen
-// a debug command chose, and the coins of one bet.
+// a debug command chose, the coins of one bet and the jackpot's pay.
 using System.Collections.Generic;
 
 namespace GameServer
@@ -8,9 +8,16 @@ namespace GameServer
     {
         public SGBonusEventType Event;
         public int BetCount;              // the bet count of the spin that started it
+        public long Bet;                  // its coins
+        public int MachineId;
+        public long Won;                  // the whole round's win, the spin's with it (drawn at the spin)
+        public long Paid;                 // what its steps have paid so far
         public List<int> Stamps;          // stamp round: the stamps' cells, reel by reel
+        public List<int> Rates;           // stamp round: each stamp's rate, the picked one's first until picked
+        public List<List<int>> Screens;   // stamp round: the free spins' screens still to play
         public int Multiple;              // stamp round: the picked stamp's multiplier (0 until picked)
-        public int FreeSpins;             // stamp round: free spins left
+        public List<int> Symbols = new List<int>();            // ball round: each pick's symbol in turn
+        public List<List<int>> Stages = new List<List<int>>(); // flag round: each stage's flags, the picked one's first until picked
         public int Picks;                 // ball and flag rounds: picks so far
         public long Sum;                  // ball round: its pay so far
     }
@@ -18,6 +25,7 @@ namespace GameServer
     public partial class Settings
     {
         public int SgjsOneBet = 90;   // coins of one SGJS bet: 9 lines of the config table's betCost 10 (newSangoUI prefab data says the same)
+        public int SgjsJackpotRate = 500;   // the jackpot pays the bet times this
     }
 
     public partial class State

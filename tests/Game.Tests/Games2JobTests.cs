@@ -21,6 +21,13 @@ public class Games2JobTests
         $"tap {Seats}/SeatHistory/State/EnterBtn", $"until 10 {ui}", "wait 1",
     };
 
+    // A debug command typed at the game's table; the server's answer names the jackpot.
+    static string[] Jackpot(string command) => new[]
+    {
+        $"tap {Lobby}/DebugUI", "until 5 CommandInput", $"type {Debug}/CommandInput {command}", $"tap {Debug}/Enter", "until 5 jackpot", $"tap {Lobby}/DebugUI",
+        "wait 0.5",
+    };
+
     // Auto-play of some rounds.
     static string[] AutoPlay(string button, int rounds) => new[]
     {
@@ -42,25 +49,33 @@ public class Games2JobTests
         GameServer.Character player = state.FindCharacter(c => c.Name == "Player01");
         GameServer.Machine machine = state.Machines("HALLOWEEN", null)[1];
         const string H = "Canvas/UIRoot/Layer_Last/newHalloweenUI/Menu";
+        long bet = 20 * run.Server.Settings.HalloweenOneBet;
+        long jackpot = bet * run.Server.Settings.HalloweenJackpotRate;
         var output = run.Run(PlayerRun.EnterLobby().Concat(Enter("halloween overall", "HALLOWEEN", 2, "newHalloweenUI")).Concat(new[]
         {
-            // Nine of one symbol: the overall win, collected; then a round by hand and three in auto-play.
+            // Nine of one symbol: the overall win, collected; nine of a group's top symbol: the jackpot, collected; then a
+            // round by hand and three in auto-play.
             $"tap {H}/Spin", "until 40 GetScore", "wait 1", $"tap {H}/GetScore", "wait 3", $"tree {Lobby}/GameInfoUI/Money",
+        }).Concat(Jackpot("halloween jackpot")).Concat(new[]
+        {
+            $"tap {H}/Spin", $"until 40 \"{jackpot}\"", "tree Canvas/UIRoot/Layer_Third/JPWinUI", "until 40 GetScore", "wait 1", $"tap {H}/GetScore", "wait 3",
+            $"tree {Lobby}/GameInfoUI/Money",
             $"tap {H}/Spin", "until 20 UnbonusCount \"1\"", "wait 1",
         }).Concat(AutoPlay($"{H}/AutoPlay", 3)).Concat(new[] { "until 60 UnbonusCount \"4\"", "wait 3" })
           .Concat(HistoryAndLeave($"{H}/History", "Button_Left")).ToArray());
 
-        // The overall win paid the bet (bet count 20 of HalloweenOneBet) times 100 and started a new count of spins.
-        long bet = 20 * run.Server.Settings.HalloweenOneBet;
-        Assert.Contains($"txt \"{100000 - bet + 100 * bet:N0}\"", PlayerRun.Screen(output, "Money"));
+        // The overall win paid the bet (bet count 20 of HalloweenOneBet) times 100, the jackpot times HalloweenJackpotRate
+        // (shown by the jackpot window); each started a new count of spins.
+        Assert.Contains($"Text \"{jackpot}\"", PlayerRun.Screen(output, "JPWinUI"));
+        Assert.Contains($"txt \"{100000 - 2 * bet + 100 * bet + jackpot:N0}\"", PlayerRun.Screen(output, "Money"));
         GameServer.Day today = machine.Days[0];
-        Assert.Equal(5, today.Spins);
-        Assert.Equal(1, today.Bonus);
-        Assert.Equal(5 * bet, today.Bet);
+        Assert.Equal(6, today.Spins);
+        Assert.Equal(2, today.Bonus);
+        Assert.Equal(6 * bet, today.Bet);
         Assert.Equal(run.Server.Settings.Gold - today.Bet + today.Payout, player.Gold);
         var history = PlayerRun.Screen(output, "MagicRecord");
-        Assert.Contains("Overall \"1\"", history);
-        Assert.Contains("TotalRotation \"5\"", history);
+        Assert.Contains("Overall \"2\"", history);
+        Assert.Contains("TotalRotation \"6\"", history);
         Assert.Contains($"TotalBetQuota \"{today.Bet:N0}\"", history);
         Assert.Contains($"TotalScore \"{today.Payout:N0}\"", history);
         // Kept: the seat list shows the machine kept by the player.
@@ -116,29 +131,44 @@ public class Games2JobTests
         GameServer.Character player = state.FindCharacter(c => c.Name == "Player01");
         GameServer.Machine machine = state.Machines("SGJS", null)[3];
         const string S = "Canvas/UIRoot/Layer_Last/newSangoUI";
+        long jackpot = run.Server.Settings.SgjsOneBet * run.Server.Settings.SgjsJackpotRate;
         var output = run.Run(PlayerRun.EnterLobby().Concat(Enter("sgjs ball", "SGJS", 4, "newSangoUI")).Concat(new[]
         {
-            // Three ball symbols: the ball round, its boxes picked by hand until the end comes; its pay collected.
-            $"tap {S}/Menu/Bet", $"tap {S}/Menu/Spin", "until 30 BallGame(Clone)", "wait 1",
+            // The history looked at; three ball symbols: the ball round, its boxes picked by hand until the end comes; its
+            // pay collected, and the history again.
+            $"tap {S}/Menu/Bet", $"tap {S}/Menu/History", "until 5 MagicRecord", $"tap {Record}/CloseBtn",
+            $"tap {S}/Menu/Spin", "until 30 BallGame(Clone)", "wait 1",
         }).Concat(Enumerable.Range(0, 15).SelectMany(i => new[] { $"tap {S}/BallGame(Clone)/Boxes/Box{i:00}", "wait 1" })).Concat(new[]
         {
             "until 20 GetScore", "wait 1", $"tree {S}/Menu/ScoreMoney", $"tap {S}/Menu/GetScore", "wait 3", $"tree {Lobby}/GameInfoUI/Money",
+            $"tap {S}/Menu/History", "until 5 MagicRecord", $"tree {Record}", $"tap {Record}/CloseBtn",
+        }).Concat(Jackpot("sgjs jackpot")).Concat(new[]
+        {
+            // Five of symbol 8 on the only pay line: the jackpot, collected.
+            $"tap {S}/Menu/Spin", $"until 40 \"{jackpot}\"", "tree Canvas/UIRoot/Layer_Third/JPWinUI", "until 40 GetScore", "wait 1",
+            $"tap {S}/Menu/GetScore", "wait 3", $"tree {Lobby}/GameInfoUI/Money",
             // A round by hand, then two in auto-play.
-            $"tap {S}/Menu/Spin", "until 20 UnbonusCount \"1\"", "wait 1", $"tap {S}/Menu/GetScore", "wait 2",
-        }).Concat(AutoPlay($"{S}/Menu/AutoPlay", 2)).Concat(new[] { "until 30 UnbonusCount \"3\"", "wait 4" })
+            $"tap {S}/Menu/Spin", "until 20 UnbonusCount \"2\"", "wait 1", $"tap {S}/Menu/GetScore", "wait 2",
+        }).Concat(AutoPlay($"{S}/Menu/AutoPlay", 2)).Concat(new[] { "until 30 UnbonusCount \"4\"", "wait 4" })
           .Concat(HistoryAndLeave($"{S}/Menu/History", "Button_Right")).ToArray());
 
         // The ball round's pay, shown and collected, went to the coins.
         long ball = long.Parse(System.Text.RegularExpressions.Regex.Match(output, "(^|\n)ScoreMoney \"([0-9]+)\"").Groups[2].Value);
         Assert.True(ball > 0);
-        Assert.Contains($"txt \"{run.Server.Settings.Gold - run.Server.Settings.SgjsOneBet + ball:N0}\"", PlayerRun.Screen(output, "Money"));
+        var before = output.Substring(0, output.IndexOf("\nJPWinUI\n"));
+        Assert.Contains($"txt \"{run.Server.Settings.Gold - run.Server.Settings.SgjsOneBet + ball:N0}\"", PlayerRun.Screen(before, "Money"));
+        // The history after the round holds its whole win.
+        Assert.Contains($"TotalScore \"{ball:N0}\"", PlayerRun.Screen(before, "MagicRecord"));
+        // The jackpot window showed the jackpot; it and the line's pay went to the coins.
+        Assert.Contains($"Text \"{jackpot}\"", PlayerRun.Screen(output, "JPWinUI"));
+        Assert.Contains($"txt \"{run.Server.Settings.Gold - 2 * run.Server.Settings.SgjsOneBet + ball + 200 + jackpot:N0}\"", PlayerRun.Screen(output, "Money"));
         GameServer.Day today = machine.Days[0];
-        Assert.Equal(4, today.Spins);
+        Assert.Equal(5, today.Spins);
         Assert.Equal(1, today.Bonus);
-        Assert.Equal(4 * run.Server.Settings.SgjsOneBet, today.Bet);
+        Assert.Equal(5 * run.Server.Settings.SgjsOneBet, today.Bet);
         Assert.Equal(run.Server.Settings.Gold - today.Bet + today.Payout, player.Gold);
         var history = PlayerRun.Screen(output, "MagicRecord");
-        Assert.Contains("TotalRotation \"4\"", history);
+        Assert.Contains("TotalRotation \"5\"", history);
         Assert.Contains($"TotalBetQuota \"{today.Bet:N0}\"", history);
         Assert.Contains($"TotalScore \"{today.Payout:N0}\"", history);
         Assert.Null(machine.Player);

@@ -99,6 +99,59 @@ public class TableGames2JobTests
         Assert.DoesNotContain("MGDH_UI", halls);
     }
 
+    // Debug commands typed in the lobby's debug window.
+    static string[] Debug(params string[] lines) => new[] { "tap Canvas/UIRoot/Layer_Fifth/MainStageUI/DebugUI", "until 5 CommandInput" }
+        .Concat(lines.SelectMany(l => new[] { $"type Canvas/UIRoot/Layer_Third/DebugCommandUI/CommandInput {l}", "tap Canvas/UIRoot/Layer_Third/DebugCommandUI/Enter", "wait 0.5" }))
+        .Concat(new[] { "until 5 dealt", "tap Canvas/UIRoot/Layer_Fifth/MainStageUI/DebugUI", "wait 0.5" }).ToArray();
+
+    [Fact]
+    public void PlayMahjongPongJackpotAndGrandSlam()
+    {
+        using var run = new PlayerRun();
+        GameServer.State state = run.Server.State;
+        GameServer.Machine machine = state.Machines("MGDH", "NORMAL")[1];
+        GameServer.Character player = state.FindCharacter(c => c.Name == "Player01");
+        string Tile(int id) => $"tap {Panel}/PlayerSide/Mahjong_Player(Clone)_{id}/buttonObj";
+        var output = run.Run(PlayerRun.EnterLobby().Concat(Debug("mgdh jackpot", "mgdh grandslam",
+            // The player holds three 13s and a 29; the server's seat four triplets and a 13, which it lets go after its draw.
+            "mgdh deal 13,13,13,14,15,0,1,2,18,19,20,29,33 4,4,4,7,7,7,22,22,22,27,27,27,13 32,4,33,29")).Concat(SitAtMahjong).Concat(new[]
+        {
+            $"tap {Mgdh}/BetMenu/BetBtn", $"tap {Mgdh}/BetMenu/StartBtn", "until 15 EnterTile", $"tap {Panel}/PlayerSide_front/EnterTile", "wait 3",
+            // The player draws 32 and lets 33 go; it pongs the server's 13 and lets 32 go; then it draws the second 29, which
+            // wins: the jackpot.
+            Tile(33), "until 10 Kong", "wait 1", $"tap {Panel}/ChowPongBar/Bar/Pong", "wait 3", Tile(32), "wait 8", $"tree {Panel}/ChowPongBar",
+            $"tap {Panel}/ChowPongBar/Bar/Win", "until 20 \"30000\"", "tree Canvas/UIRoot/Layer_Third/JPWinUI",
+            // The grand slam follows: its hand is dealt so that the server's seat wins on its first draw, which ends it.
+            "until 40 GrandSlamBG", $"tree {Mgdh}/BetMenu",
+        }).Concat(Debug("mgdh deal 0,2,4,6,8,9,11,13,15,17,18,20,22 27,27,27,28,28,28,30,30,30,31,31,31,33 24,33")).Concat(new[]
+        {
+            "until 20 Mahjong_Player(Clone)_24", "wait 1", Tile(24), "until 30 StartBtn", "wait 1", "tree",
+        }).ToArray());
+
+        // Drawing 29 after the pong of 13, with a 13 still held, offers the win and no kong (the client adds only the tile
+        // just drawn to a pong).
+        var bar = PlayerRun.Screen(output, "ChowPongBar");
+        Assert.Contains("Win\n", bar);
+        Assert.DoesNotContain("Kong", bar);
+        // The win was the jackpot: 100 times the bet of 300, shown by the jackpot window and paid.
+        Assert.Contains("Text \"30000\"", PlayerRun.Screen(output, "JPWinUI"));
+        // The grand slam's table of pays (bet count 3: one grand slam share of 100) while its hand is played.
+        var slam = PlayerRun.Screen(output, "BetMenu");
+        Assert.Contains("GrandSlamBG", slam);
+        Assert.Contains("8 \"2000\"", slam);
+        // Its hand took no bet; the server's seat won it, which ended it: the bet menu is back to a normal hand.
+        GameServer.Day today = machine.Days[0];
+        Assert.Equal(2, today.Spins);
+        Assert.Equal(1, today.Bonus);
+        Assert.Equal(300, today.Bet);
+        Assert.Equal(30000, today.Payout);
+        Assert.Equal(run.Server.Settings.Gold - 300 + 30000, player.Gold);
+        var screen = PlayerRun.LastScreen(output);
+        Assert.DoesNotContain("GrandSlamBG", screen);
+        Assert.Equal($"{player.Gold:N0}", Text(screen, "txt"));
+        Assert.False(state.MgdhTable(machine).GrandSlam);
+    }
+
     [Fact]
     public void KeptMahjongSeatIsOfferedAtTheNextLoginAndResumesThroughTheRollback()
     {

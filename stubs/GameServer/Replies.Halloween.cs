@@ -193,7 +193,9 @@ namespace GameServer
             {
                 return "error: usage: halloween overall|jackpot";
             }
-            int symbol = w[1] == "jackpot" ? 3 * s.Server.State.Random.Next(1, HalloweenLights + 1) : s.Server.State.Random.Next(1, HalloweenCandy);
+            // The overall's symbol is one of the eight that are no group's top symbol.
+            int symbol = w[1] == "jackpot" ? 3 * s.Server.State.Random.Next(1, HalloweenLights + 1) : s.Server.State.Random.Next(1, 9);
+            symbol += w[1] == "jackpot" ? 0 : (symbol - 1) / 2;
             s.Server.State.HalloweenNext = Enumerable.Repeat(symbol, 9).ToList();
             return "halloween: the next spin draws the " + w[1] + " of " + symbol;
         }

@@ -100,7 +100,8 @@ namespace GameServer
         }
 
         /// <summary>Sits at the named seat of the hall the player keeps a seat in or looked at last (no seat: any free one),
-        /// and answers with what there is to resume: a hand broken off is given up, so only the bet count carries on.</summary>
+        /// and answers with what there is to resume: a hand (or a grand slam) broken off is given up, so only the bet count
+        /// carries on.</summary>
         private static object MgdhSit(Session s, object o)
         {
             State state = s.Server.State;

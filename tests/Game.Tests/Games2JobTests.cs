@@ -21,12 +21,8 @@ public class Games2JobTests
         $"tap {Seats}/SeatHistory/State/EnterBtn", $"until 10 {ui}", "wait 1",
     };
 
-    // A debug command typed at the game's table; the server's answer names the jackpot.
-    static string[] Jackpot(string command) => new[]
-    {
-        $"tap {Lobby}/DebugUI", "until 5 CommandInput", $"type {Debug}/CommandInput {command}", $"tap {Debug}/Enter", "until 5 jackpot", $"tap {Lobby}/DebugUI",
-        "wait 0.5",
-    };
+    // A debug command typed at the game's table into the debug window that Enter left open.
+    static string[] Jackpot(string command) => new[] { $"type {Debug}/CommandInput {command}", $"tap {Debug}/Enter", "wait 1" };
 
     // Auto-play of some rounds.
     static string[] AutoPlay(string button, int rounds) => new[]
@@ -58,7 +54,7 @@ public class Games2JobTests
             $"tap {H}/Spin", "until 40 GetScore", "wait 1", $"tap {H}/GetScore", "wait 3", $"tree {Lobby}/GameInfoUI/Money",
         }).Concat(Jackpot("halloween jackpot")).Concat(new[]
         {
-            $"tap {H}/Spin", $"until 40 \"{jackpot}\"", "tree Canvas/UIRoot/Layer_Third/JPWinUI", "until 40 GetScore", "wait 1", $"tap {H}/GetScore", "wait 3",
+            $"tap {H}/Spin", "until 40 JPWinUI", "tree Canvas/UIRoot/Layer_Third/JPWinUI", "until 40 GetScore", "wait 1", $"tap {H}/GetScore", "wait 3",
             $"tree {Lobby}/GameInfoUI/Money",
             $"tap {H}/Spin", "until 20 UnbonusCount \"1\"", "wait 1",
         }).Concat(AutoPlay($"{H}/AutoPlay", 3)).Concat(new[] { "until 60 UnbonusCount \"4\"", "wait 3" })
@@ -145,7 +141,7 @@ public class Games2JobTests
         }).Concat(Jackpot("sgjs jackpot")).Concat(new[]
         {
             // Five of symbol 8 on the only pay line: the jackpot, collected.
-            $"tap {S}/Menu/Spin", $"until 40 \"{jackpot}\"", "tree Canvas/UIRoot/Layer_Third/JPWinUI", "until 40 GetScore", "wait 1",
+            $"tap {S}/Menu/Spin", "until 40 JPWinUI", "tree Canvas/UIRoot/Layer_Third/JPWinUI", "until 40 GetScore", "wait 1",
             $"tap {S}/Menu/GetScore", "wait 3", $"tree {Lobby}/GameInfoUI/Money",
             // A round by hand, then two in auto-play.
             $"tap {S}/Menu/Spin", "until 20 UnbonusCount \"2\"", "wait 1", $"tap {S}/Menu/GetScore", "wait 2",

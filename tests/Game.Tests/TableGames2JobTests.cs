@@ -120,18 +120,18 @@ public class TableGames2JobTests
             // The player draws 32 and lets 33 go; it pongs the server's 13 and lets 32 go; then it draws the second 29, which
             // wins: the jackpot.
             Tile(33), "until 10 Kong", "wait 1", $"tap {Panel}/ChowPongBar/Bar/Pong", "wait 3", Tile(32), "wait 8", $"tree {Panel}/ChowPongBar",
-            $"tap {Panel}/ChowPongBar/Bar/Win", "until 20 \"30000\"", "tree Canvas/UIRoot/Layer_Third/JPWinUI",
+            $"tap {Panel}/ChowPongBar/Bar/Win", "until 20 JPWinUI", "tree Canvas/UIRoot/Layer_Third/JPWinUI",
             // The grand slam follows: its hand is dealt so that the server's seat wins on its first draw, which ends it.
-            "until 40 GrandSlamBG", $"tree {Mgdh}/BetMenu",
+            "until 40 GrandSlamBG",
         }).Concat(Debug("mgdh deal 0,2,4,6,8,9,11,13,15,17,18,20,22 27,27,27,28,28,28,30,30,30,31,31,31,33 24,33")).Concat(new[]
         {
-            "until 20 Mahjong_Player(Clone)_24", "wait 1", Tile(24), "until 30 StartBtn", "wait 1", "tree",
+            $"tree {Mgdh}/BetMenu", "until 20 Mahjong_Player(Clone)_24", "wait 1", Tile(24), "until 30 StartBtn", "wait 1", "tree",
         }).ToArray());
 
         // Drawing 29 after the pong of 13, with a 13 still held, offers the win and no kong (the client adds only the tile
         // just drawn to a pong).
         var bar = PlayerRun.Screen(output, "ChowPongBar");
-        Assert.Contains("Win\n", bar);
+        Assert.Contains("Bar\n    Win", bar);
         Assert.DoesNotContain("Kong", bar);
         // The win was the jackpot: 100 times the bet of 300, shown by the jackpot window and paid.
         Assert.Contains("Text \"30000\"", PlayerRun.Screen(output, "JPWinUI"));

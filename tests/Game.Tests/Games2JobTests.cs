@@ -69,6 +69,9 @@ public class Games2JobTests
         Assert.Equal(2, today.Bonus);
         Assert.Equal(6 * bet, today.Bet);
         Assert.Equal(run.Server.Settings.Gold - today.Bet + today.Payout, player.Gold);
+        // Each round went through the settle step: the player's game records and the rank lists' wins count it.
+        Assert.Equal(6, player.GameLogs.Count(g => g.gameName == "HALLOWEEN"));
+        Assert.Equal(today.Payout, player.Wins);
         var history = PlayerRun.Screen(output, "MagicRecord");
         Assert.Contains("Overall \"2\"", history);
         Assert.Contains("TotalRotation \"6\"", history);
@@ -163,6 +166,9 @@ public class Games2JobTests
         Assert.Equal(1, today.Bonus);
         Assert.Equal(5 * run.Server.Settings.SgjsOneBet, today.Bet);
         Assert.Equal(run.Server.Settings.Gold - today.Bet + today.Payout, player.Gold);
+        // Each round (the ball round with its spin) went through the settle step: game records and the rank lists' wins.
+        Assert.Equal(5, player.GameLogs.Count(g => g.gameName == "SGJS"));
+        Assert.Equal(today.Payout, player.Wins);
         var history = PlayerRun.Screen(output, "MagicRecord");
         Assert.Contains("TotalRotation \"5\"", history);
         Assert.Contains($"TotalBetQuota \"{today.Bet:N0}\"", history);

@@ -146,6 +146,8 @@ public class TableGames2JobTests
         Assert.Equal(300, today.Bet);
         Assert.Equal(30000, today.Payout);
         Assert.Equal(run.Server.Settings.Gold - 300 + 30000, player.Gold);
+        Assert.Equal(2, player.GameLogs.Count(g => g.gameName == "MGDH"));
+        Assert.Equal(30000, player.Wins);
         var screen = PlayerRun.LastScreen(output);
         Assert.DoesNotContain("GrandSlamBG", screen);
         Assert.Equal($"{player.Gold:N0}", Text(screen, "txt"));

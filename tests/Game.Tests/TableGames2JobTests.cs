@@ -119,7 +119,7 @@ public class TableGames2JobTests
             $"tap {Mgdh}/BetMenu/BetBtn", $"tap {Mgdh}/BetMenu/StartBtn", "until 15 EnterTile", $"tap {Panel}/PlayerSide_front/EnterTile", "wait 3",
             // The player draws 32 and lets 33 go; it pongs the server's 13 and lets 32 go; then it draws the second 29, which
             // wins: the jackpot.
-            Tile(33), "until 10 Kong", "wait 1", $"tap {Panel}/ChowPongBar/Bar/Pong", "wait 3", Tile(32), "wait 8", $"tree {Panel}/ChowPongBar",
+            Tile(33), "until 10 Kong", "wait 1", $"tap {Panel}/ChowPongBar/Bar/Pong", "wait 3", Tile(32), "wait 10", $"tree {Panel}/ChowPongBar",
             $"tap {Panel}/ChowPongBar/Bar/Win", "until 20 JPWinUI", "tree Canvas/UIRoot/Layer_Third/JPWinUI",
             // The grand slam follows: its hand is dealt so that the server's seat wins on its first draw, which ends it.
             "until 40 GrandSlamBG",

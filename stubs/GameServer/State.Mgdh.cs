@@ -1,7 +1,8 @@
 // The mahjong tables (MGDH): a machine of a hall keeps its hand in play, the bet count its player chose last, its
-// player's auto-play, whether its next hand is one of the grand slam and its record of the guessing game after a win;
-// the jackpot's and the grand slam's odds and pay, and what the debug commands set for the next hand. A hand is the player (seat 0) against the
-// server's seat (1): the wall, both hands, melds and discards, the bao tiles, who acts next and at which step.
+// player's auto-play, whether its next hand is one of the grand slam and its record of the guessing game after a win.
+// A hand is the player (seat 0) against the server's seat (1): the wall, both hands, melds and discards, the bao tiles,
+// who acts next and at which step. Also the jackpot's and the grand slam's odds and pay, and what the debug commands
+// set for the next hand.
 using System.Collections.Generic;
 
 namespace GameServer

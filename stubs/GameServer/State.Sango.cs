@@ -1,5 +1,5 @@
-// The server stand-in's SGJS state and settings: the bonus round a player is in (stamp, ball or flag), the next screen
-// a debug command chose, the coins of one bet and the jackpot's pay.
+// The server stand-in's SGJS state and settings: the bonus round a player is in (stamp, ball or flag, drawn whole at its
+// spin, and what it has paid), the next screen a debug command chose, the coins of one bet and the jackpot's pay.
 using System.Collections.Generic;
 
 namespace GameServer

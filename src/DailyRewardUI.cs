@@ -74,7 +74,7 @@ public class DailyRewardUI : UIBase
    // separate bar progress.
    Accountkey = PlayerPrefs.GetString("AccountKey");
      
-        this._model.btnClose.onClick.AddListener(base.hideUI);
+        this._model.btnClose.onClick.AddListener(hideUI);
         this._model.Blackmask.onClick.AddListener(hideUI);
         this.ButtonInit();
         this.hideUI();

@@ -182,16 +182,8 @@ public class GameMain: MonoBehaviour
 				debugUIBtn.SetActive(!debugUIBtn.activeSelf);
 			}
 		}
-		// Escape acts as the back key, but only while the main stage UI is shown and allows a
-		// return.
-		if(Input.GetKeyDown(KeyCode.Escape) && UIManager.instance.IsUIExistAndActive<MainStageUI>())
-		{
-			var	mainStageUI = UIManager.instance.GetUI<MainStageUI>();
-			if(mainStageUI.LobbyReturnIsEnable)
-			{
-				mainStageUI.BackLastStep(null);
-			}
-		}
+		// The shortcut keys; Escape's back step in the lobby is taken there, once a press.
+		HotKeyManager.KeyUpdate();
 		if(Input.GetKeyDown(KeyCode.F11))
 		{
 			User.instance.Setting_ScreenSize(true);

@@ -103,6 +103,7 @@ public class MessageBoxUI : UIBase
         // This resets the single-window guard, so the next Show* call is accepted.
         isWindowShow = false;
         m_goSystemWindow.SetActive(false);
+        m_goCreateBankPassword.SetActive(false);
         HotKeyManager.MsgEsc = false;
     }
 

@@ -368,13 +368,13 @@ public class MessageHandler : MonoBehaviour
     /// <summary>
     /// send 依照訊息類型auto取得MODULE ID
     /// </summary>
-    /// <param name="msgTypeIDSend"></param>
-    /// <param name="msgTypeIDReceive"></param>
-    /// <param name="message"></param>
-    /// <param name="ReceiveCallback"></param>
-    /// <param name="TimeoutCallback"></param>
-    /// <param name="needShowWaitUI"></param>
-    /// <param name="gameTypeMID">Broadcast不需要，送GameType時需設置gametypeMid(GameMid)</param>
+    /// <param name="messageTypeID"></param>
+    /// <param name="interceptID"></param>
+    /// <param name="data"></param>
+    /// <param name="responseDelegate"></param>
+    /// <param name="timeoutDelegate"></param>
+    /// <param name="needWaiting"></param>
+    /// <param name="mess">Broadcast不需要，送GameType時需設置gametypeMid(GameMid)</param>
     public bool send(MessageTypeID messageTypeID, MessageTypeID interceptID, object data, VoidDelegate responseDelegate = null, VoidDelegate timeoutDelegate = null, bool needWaiting = false, ModuleIDType moduleID = ModuleIDType.DYNAMIC, string mess = "", TimeoutState timeoutState = TimeoutState.TIMEOUT_NONE, float serverCheckTime = 0f)
     {
         if (MessageAction.IsConnected() && MessageAction.IsKeyChangeCompleted())

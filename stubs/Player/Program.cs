@@ -4,6 +4,7 @@
 //   tap <path>         a finger tap on the object at that path (as `tree` prints it; the path runs to the line's end;
 //                      Name#n is the n-th of that name)
 //   type <path> <text> types the text into the input field at that path
+//   drag <path> <dx> <dy>  a finger drag from the object at that path, moved by dx, dy screen pixels (y up)
 //   key <KeyCode>      presses a key (Escape, F6, F11...)
 //   wait <seconds>     lets the game run for that long
 //   until <seconds> <text>  lets the game run until the screen (`tree`) shows the text, at most that long
@@ -72,6 +73,10 @@ public static class Program
                 var field = Find(w[1]);
                 if (field != null && !Finger.Type(field, w.Length > 2 ? w[2] : "")) Console.WriteLine("not an input field: " + w[1]);
                 return 0;
+            case "drag" when DragOf(line.Trim(), out string path, out Vector2 delta):
+                var dragged = Find(path);
+                if (dragged != null && !Finger.Drag(dragged, delta)) Console.WriteLine("not draggable: " + path);
+                return 0;
             case "key" when w.Length > 1 && Enum.TryParse(w[1], true, out KeyCode k):
                 Input.PressKey(k);
                 return 0;
@@ -86,6 +91,19 @@ public static class Program
         }
         Console.WriteLine("unknown command: " + line.Trim());
         return 0;
+    }
+
+    // "drag <path> <dx> <dy>": the path (names may hold spaces) and the two numbers after it.
+    static bool DragOf(string line, out string path, out Vector2 delta)
+    {
+        string[] w = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+        var f = System.Globalization.CultureInfo.InvariantCulture;
+        path = string.Join(" ", w, 1, Math.Max(0, w.Length - 3));
+        delta = default;
+        if (w.Length < 4 || !float.TryParse(w[^2], System.Globalization.NumberStyles.Float, f, out float dx)
+            || !float.TryParse(w[^1], System.Globalization.NumberStyles.Float, f, out float dy)) return false;
+        delta = new Vector2(dx, dy);
+        return true;
     }
 
     // A path to the end of the line (names may hold spaces: "Tag (1)").

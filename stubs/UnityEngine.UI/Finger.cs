@@ -1,5 +1,5 @@
 // Stand-in for the player's finger on the touch screen (the engine's input module, which Unity drives from the
-// device): a tap and typing into an input field, sent through the EventSystem as a touch would be.
+// device): a tap, a drag and typing into an input field, sent through the EventSystem as a touch would be.
 using UnityEngine.UI;
 
 namespace UnityEngine.EventSystems
@@ -25,6 +25,26 @@ namespace UnityEngine.EventSystems
             var press = ExecuteEvents.ExecuteHierarchy(go, e, ExecuteEvents.pointerDownHandler) ?? ExecuteEvents.GetEventHandler<IPointerClickHandler>(go);
             ExecuteEvents.Execute(press, e, ExecuteEvents.pointerUpHandler);
             if (press != null && press == ExecuteEvents.GetEventHandler<IPointerClickHandler>(go)) ExecuteEvents.Execute(press, e, ExecuteEvents.pointerClickHandler);
+            ExecuteEvents.ExecuteHierarchy(go, e, ExecuteEvents.pointerExitHandler);
+            return true;
+        }
+
+        // A finger put down on go and moved by delta (screen pixels, y up) before it is lifted: enter, down, then begin
+        // drag, drag and end drag on the first object from go upward that handles a drag, up on the pressed object (no
+        // click, as the pointer moved), then exit. False when nothing there handles a drag.
+        public static bool Drag(GameObject go, Vector2 delta)
+        {
+            var drag = ExecuteEvents.GetEventHandler<IDragHandler>(go);
+            if (!Usable(go) || drag == null) return false;
+            var es = EventSystem.current;
+            var e = new PointerEventData(es);
+            for (var t = go.transform; t != null; t = t.parent) ExecuteEvents.Execute(t.gameObject, e, ExecuteEvents.pointerEnterHandler);
+            var press = ExecuteEvents.ExecuteHierarchy(go, e, ExecuteEvents.pointerDownHandler);
+            ExecuteEvents.Execute(drag, e, ExecuteEvents.beginDragHandler);
+            e.delta = delta;
+            ExecuteEvents.Execute(drag, e, ExecuteEvents.dragHandler);
+            ExecuteEvents.Execute(press, e, ExecuteEvents.pointerUpHandler);
+            ExecuteEvents.Execute(drag, e, ExecuteEvents.endDragHandler);
             ExecuteEvents.ExecuteHierarchy(go, e, ExecuteEvents.pointerExitHandler);
             return true;
         }

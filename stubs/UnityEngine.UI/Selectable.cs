@@ -1,8 +1,9 @@
 // Stand-in for UnityEngine.UI's selectables (the Unity engine can't be had here): Selectable, Button, Toggle,
 // ToggleGroup, InputField, Dropdown, Scrollbar and ScrollRect. They keep the values the game sets and
-// reads, raise their events as the engine does, and react to the pointer events Finger sends. Parts a prefab
-// would wire (target graphic, text of an input field, content of a scroll view...) are found by their default
-// names when not set, so blank placeholder objects answer with blank parts.
+// reads, raise their events as the engine does, and react to the pointer events Finger sends (a scroll view's
+// content follows a drag). Parts a prefab would wire (target graphic, text of an input field, content of a
+// scroll view...) are found by their default names when not set, so blank placeholder objects answer with
+// blank parts.
 using System;
 using System.Collections.Generic;
 using UnityEngine.Events;
@@ -295,7 +296,8 @@ namespace UnityEngine.UI
         public float verticalNormalizedPosition { get => m_Position.y; set => normalizedPosition = new Vector2(m_Position.x, value); }
 
         public virtual void OnBeginDrag(PointerEventData eventData) { }
-        public virtual void OnDrag(PointerEventData eventData) { }
+        // The content follows the finger.
+        public virtual void OnDrag(PointerEventData eventData) => content.anchoredPosition += eventData.delta;
         public virtual void OnEndDrag(PointerEventData eventData) { }
     }
 }

@@ -21,15 +21,18 @@ public class LobbyViewJobTests
     static string[] Debugging(params string[] lines) => new[] { $"tap {Lobby}/DebugUI", "until 5 CommandInput" }
         .Concat(lines.SelectMany(l => new[] { $"type {Debug}/CommandInput {l}", $"tap {Debug}/Enter", "wait 0.5" })).ToArray();
 
+    // The game picker's list is dragged up by one row (50 px), from the first game (BALL) to the second (BOXING).
     [Fact]
     public void PlayerInfoShowsTheServersRecordsOfADayAndChangesTheHeadIcon()
     {
         using var run = new PlayerRun();
         var player = run.Server.State.FindCharacter(c => c.Name == "Player01");
-        player.LogGame("BALL", 3, 500, 1200, run.Server.State.Now());
-        player.LogGame("BALL", 3, 800, 0, run.Server.State.Now());
+        player.LogGame("BOXING", 3, 500, 1200, run.Server.State.Now());
+        player.LogGame("BOXING", 3, 800, 0, run.Server.State.Now());
+        player.LogGame("BALL", 3, 700, 0, run.Server.State.Now());
         var output = run.Run(InLobby($"tap {Lobby}/GameInfoUI/Head", "until 5 ResetHeadIconBtn", "tree",
-            $"tap {Info}/Tabs/0", $"tap {Info}/RecordPage/GameList/SelectGame", $"tap {Info}/SelectGameUI/ConfirmBtn",
+            $"tap {Info}/Tabs/0", $"tap {Info}/RecordPage/GameList/SelectGame", $"drag {Info}/SelectGameUI/GridsScrollRect/Viewport/Content 0 50",
+            "wait 0.3", $"tap {Info}/SelectGameUI/ConfirmBtn",
             $"tap {Info}/RecordPage/SearchDate", "until 5 CalendarDate", $"tap {Info}/CalendarUI/ConfirmBtn",
             $"tap {Info}/RecordPage/SearchBtn", "until 5 RoundNum \"2\"", "tree",
             $"tap {Info}/ResetHeadIconBtn", "until 5 PhotoTakerUI", "tap Canvas/UIRoot/Layer_Third/PhotoTakerUI/m_DefaultIconRoot/Icon3",
@@ -38,10 +41,11 @@ public class LobbyViewJobTests
         Assert.Contains("Player01", first);
         Assert.Contains("Coins 100000", first);
         var records = Flat(PlayerRun.LastScreen(output));
-        Assert.Contains("SelectGame|Text \"Ball\"", records);
+        Assert.Contains("SelectGame|Text \"Boxing\"", records);
         Assert.Contains("Bet \"500", records);
         Assert.Contains("Score \"1200", records);
         Assert.Contains("Bet \"800", records);
+        Assert.DoesNotContain("Bet \"700", records);
         Assert.Equal("head3", player.Facephoto);
     }
 

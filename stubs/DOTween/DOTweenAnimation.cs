@@ -28,6 +28,8 @@ namespace DG.Tweening
 
         public void DOPlay() => m_Tween.Play();
 
+        public void DORestart() => m_Tween.Restart(true, -1);
+
         public void DORewind() => m_Tween.Rewind();
     }
 }

@@ -5,7 +5,8 @@ using UnityEngine;
 /// <summary>
 /// Loads each screen from the prefab named after its UIBase type (through ResourceCenter), keeps
 /// one instance per type, runs its init once and ticks its Update every frame. A new screen is
-/// named after its type, placed in its Layer by DepthManager and starts hidden until shown.
+/// named after its type, placed in its Layer by DepthManager and starts hidden until shown; one
+/// that AsyShowUI shows is active when its showUI runs.
 /// </summary>
 public class UIManager
 {
@@ -117,6 +118,10 @@ public class UIManager
 
     void ShowAndCall<T>(Action<UIBase> callback, object[] args) where T : UIBase, new()
     {
+        // A screen loaded from its bundle is active when its showUI runs, as the engine instantiates it (a game's showUI
+        // sets its reels from the seat's data before base.showUI); ShowUI leaves a screen as it is (a red envelope shows
+        // itself only while hidden).
+        GetUI<T>().UIGameObject.SetActive(true);
         T ui = ShowUI<T>(args);
         if (callback != null)
         {

@@ -35,13 +35,12 @@ public class XmasUI : GameUI,MainStageUI.MainStageInterface,ItemCardInterface{
 		// Registers this screen as the main stage game interface; hideUI clears it back to null.
 		MainStageUI.GameInterface = this;
 		m_ItemCardInterface = this;
-		// Shown first: SetSeatData finds the reels' images among the active objects.
-		base.showUI();
 		gameMain = UIGameObject.GetComponent<XmasGameMain>();
 		gameMain.SetSeatData(User.instance.seatData.CurrentSeatData.getMachineid(),args[0]);
 		SXMASDoSeatVerifyResponse seatCheck_Response = args[0] as SXMASDoSeatVerifyResponse;
 		ItemBoxController.Instance.SetNowBuffType (seatCheck_Response.getUseItemId ());
 		UIManager.instance.GetUI<MainStageUI>(true).isGameInfoUIBtnOpen(true, true);
+		base.showUI();
 	}
 	
 	/// <summary>

@@ -214,7 +214,7 @@ namespace GameServer
                 s.Reply(MessageTypeID.C_DOGGY_SLOT_SPIN, Make<SDOGGYSpinResponse>("errorCode", (int)MessageErrorCode.MONEY_NOT_ENOUGH));
                 return;
             }
-            s.Player.ChangeGold(-bet, (int)DailyRevExpChangeWayType.SUB_BET, state.Now());
+            Rewards.Bet(s.Server, s.Player, bet);
             s.Player.AutoSpin = r.getOption();
             PushGold(s);
 
@@ -236,11 +236,7 @@ namespace GameServer
                 "wayResult", ways, "bouns", bonus, "score", win.ToString());
             reply.setHistory(SlotDay<DOGGYDayHistory>(m.Record(bet, win, bonus != null)));
             reply.setUnfullCount(m.Unopen[0]);
-            if (win > 0)
-            {
-                s.Player.ChangeGold(win, (int)DailyRevExpChangeWayType.ADD_SCORE, state.Now());
-            }
-            s.Player.LogGame("DOGGY", m.Id, bet, win, state.Now());
+            Rewards.Pay(s.Server, s.Player, "DOGGY", m.Id, bet, win);
             s.Reply(MessageTypeID.C_DOGGY_SLOT_SPIN, reply);
             if (win > 0)
             {

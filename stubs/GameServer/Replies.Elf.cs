@@ -92,7 +92,7 @@ namespace GameServer
                 s.Reply(MessageTypeID.C_ELF_SLOT_SPIN, Make<SELFSpinResponse>("errorCode", (int)MessageErrorCode.MONEY_NOT_ENOUGH));
                 return;
             }
-            s.Player.ChangeGold(-bet, (int)DailyRevExpChangeWayType.SUB_BET, state.Now());
+            Rewards.Bet(s.Server, s.Player, bet);
             s.Player.AutoSpin = r.getOption();
             PushGold(s);
 
@@ -128,12 +128,7 @@ namespace GameServer
             long win = line.totalscore + (bonus == null ? 0 : trigger.score + bonus.totalscore);
             m.Screen = screen;
             Day today = m.Record(bet, win, bonus != null);
-            if (win > 0)
-            {
-                s.Player.ChangeGold(win, (int)DailyRevExpChangeWayType.ADD_SCORE, state.Now());
-            }
-            s.Player.LogGame("ELF", m.Id, bet, win, state.Now());
-            Rewards.Play(s, "ELF", win);
+            Rewards.Pay(s.Server, s.Player, "ELF", m.Id, bet, win);
             s.Reply(MessageTypeID.C_ELF_SLOT_SPIN, Make<SELFSpinResponse>("errorCode", OK, "screensymbol", screen, "line", line, "bonus", bonus,
                 "score", win.ToString(), "unfullCount", m.Unopen[0], "history", SlotDay<ELFDayHistory>(today)));
             if (win > 0)

@@ -82,7 +82,7 @@ namespace GameServer
                 s.Reply(MessageTypeID.C_FARM_SLOT_SPIN, Make<SFARMSpinResponse>("errorCode", (int)MessageErrorCode.FARM_MONEY_NOENOUGH));
                 return;
             }
-            s.Player.ChangeGold(-bet, (int)DailyRevExpChangeWayType.SUB_BET, state.Now());
+            Rewards.Bet(s.Server, s.Player, bet);
             s.Player.AutoSpin = r.getOption();
             PushGold(s);
 
@@ -108,14 +108,13 @@ namespace GameServer
             }
             m.Screen = stages[stages.Count - 1].screensymbol;
             Day today = m.Record(bet, win, free != null);
-            if (win > 0)
-            {
-                s.Player.ChangeGold(win, (int)DailyRevExpChangeWayType.ADD_SCORE, state.Now());
-            }
             if (free == null)
             {
-                Rewards.Play(s, "FARM", win);
-                s.Player.LogGame("FARM", m.Id, bet, win, state.Now());
+                Rewards.Pay(s.Server, s.Player, "FARM", m.Id, bet, win);
+            }
+            else
+            {
+                Rewards.PayMore(s.Server, s.Player, win);
             }
             s.Reply(MessageTypeID.C_FARM_SLOT_SPIN, Make<SFARMSpinResponse>("errorCode", OK, "stages", stages, "freeStages", free, "orderId", order,
                 "freegameMin", state.Settings.FarmFreeStages[0], "freegameMax", state.Settings.FarmFreeStages[1], "unfullCount", m.Unopen[0],
@@ -142,12 +141,7 @@ namespace GameServer
             int played = Math.Clamp(r.stages, state.Settings.FarmFreeStages[0], state.Settings.FarmFreeStages[1]);
             long score = free.Stages.Take(played).Sum(x => x.ways.Sum(w => (long)w.score));
             free.Machine.Today().Payout += score;
-            if (score > 0)
-            {
-                s.Player.ChangeGold(score, (int)DailyRevExpChangeWayType.ADD_SCORE, state.Now());
-            }
-            Rewards.Play(s, "FARM", free.Won + score);
-            s.Player.LogGame("FARM", free.Machine.Id, free.Bet, free.Won + score, state.Now());
+            Rewards.Pay(s.Server, s.Player, "FARM", free.Machine.Id, free.Bet, free.Won + score, free.Won);
             s.Reply(MessageTypeID.C_FARM_FREE_SPIN_REQUEST, Make<SFARMFreeSpinResponse>("processStages", played, "freeSpinScore", score, "fullScore", free.Won + score));
             if (score > 0)
             {

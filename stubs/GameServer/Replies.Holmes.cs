@@ -209,7 +209,7 @@ namespace GameServer
                 s.Reply(MessageTypeID.C_HOLMES_SLOT_SPIN, Make<SHOLMESSpinResponse>("errorCode", (int)MessageErrorCode.MONEY_NOT_ENOUGH));
                 return;
             }
-            s.Player.ChangeGold(-bet, (int)DailyRevExpChangeWayType.SUB_BET, state.Now());
+            Rewards.Bet(s.Server, s.Player, bet);
             s.Player.AutoSpin = r.getOption();
             PushGold(s);
 
@@ -228,12 +228,7 @@ namespace GameServer
             long win = line.totalscore + (bonus == null ? 0 : bonus.totalscore);
             m.Screen = screen;
             Day today = m.Record(bet, win, bonus != null);
-            if (win > 0)
-            {
-                s.Player.ChangeGold(win, (int)DailyRevExpChangeWayType.ADD_SCORE, state.Now());
-            }
-            s.Player.LogGame("HOLMES", m.Id, bet, win, state.Now());
-            Rewards.Play(s, "HOLMES", win);
+            Rewards.Pay(s.Server, s.Player, "HOLMES", m.Id, bet, win);
             s.Reply(MessageTypeID.C_HOLMES_SLOT_SPIN, Make<SHOLMESSpinResponse>("errorCode", OK, "screensymbol", screen, "line", line, "bouns", bonus,
                 "score", win.ToString(), "unfullCount", m.Unopen[0], "history", SlotDay<HOLMESDayHistory>(today)));
             if (win > 0)

@@ -85,7 +85,7 @@ namespace GameServer
                 s.Reply(MessageTypeID.C_HUNTER_SLOT_SPIN, Make<SHUNTERSpinResponse>("errorCode", (int)MessageErrorCode.MONEY_NOT_ENOUGH));
                 return;
             }
-            s.Player.Gold -= bet;
+            Rewards.Bet(s.Server, s.Player, bet);
             s.Player.AutoSpin = RequestField<object>(r, "option");
             PushGold(s);
 
@@ -136,9 +136,7 @@ namespace GameServer
             reply.setScore(win.ToString());
             reply.setHistory(SlotDay<HUNTERDayHistory>(m.Record(bet, win, bonus)));
             reply.setUnfullCount(m.Unopen[0]);
-            s.Player.Gold += win;
-            s.Player.LogGame("HUNTER", m.Id, bet, win, state.Now());
-            Rewards.Play(s, "HUNTER", win);
+            Rewards.Pay(s.Server, s.Player, "HUNTER", m.Id, bet, win);
             PushUnopen(s, m, typeof(SHUNTERAsyncSimpeHistoryResponse), MessageTypeID.SDM_HUNTER_ASYNC_HISTORYDATA);
             s.Reply(MessageTypeID.C_HUNTER_SLOT_SPIN, reply);
             if (win > 0)

@@ -119,7 +119,7 @@ namespace GameServer
                 s.Reply(MessageTypeID.C_MAGIC_SLOT_SPIN, Make<SMAGICSpinResponse>("errorCode", (int)MessageErrorCode.MONEY_NOT_ENOUGH));
                 return;
             }
-            s.Player.Gold -= bet;
+            Rewards.Bet(s.Server, s.Player, bet);
             s.Player.AutoSpin = r.getOption();
             PushGold(s);
 
@@ -174,9 +174,7 @@ namespace GameServer
             }
             m.Screen = screen;
             Day today = m.Record(bet, win, bonus != null);
-            s.Player.Gold += win;
-            Rewards.Play(s, "MAGIC", win);
-            s.Player.LogGame("MAGIC", m.Id, bet, win, state.Now());
+            Rewards.Pay(s.Server, s.Player, "MAGIC", m.Id, bet, win);
             s.Reply(MessageTypeID.C_MAGIC_SLOT_SPIN, Make<SMAGICSpinResponse>("errorCode", OK, "screensymbol", screen, "line", lines, "bouns", bonus,
                 "score", win.ToString(), "unfullCount", m.Unopen[0], "history", SlotDay<MAGICDayHistory>(today)));
             if (win > 0)

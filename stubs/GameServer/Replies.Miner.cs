@@ -83,7 +83,7 @@ namespace GameServer
                 s.Reply(MessageTypeID.C_MINER_SLOT_SPIN, Make<SMINERSpinResponse>("errorCode", (int)MessageErrorCode.MONEY_NOT_ENOUGH));
                 return;
             }
-            s.Player.ChangeGold(-bet, (int)DailyRevExpChangeWayType.SUB_BET, state.Now());
+            Rewards.Bet(s.Server, s.Player, bet);
             s.Player.AutoSpin = r.getOption();
             PushGold(s);
 
@@ -112,13 +112,13 @@ namespace GameServer
             SMINERSpinResponse reply = Make<SMINERSpinResponse>("errorCode", OK, "stages", stages, "freeStages", order == null ? null : order.Stages,
                 "orderId", order == null ? null : order.Id, "freegameMin", free ? state.Settings.MinerFreeMin : 0, "freegameMax", free ? state.Settings.MinerFreeMax : 0,
                 "score", win.ToString(), "unfullCount", m.Unopen[0], "history", day);
-            if (win > 0)
+            if (free)
             {
-                s.Player.ChangeGold(win, (int)DailyRevExpChangeWayType.ADD_SCORE, state.Now());
+                Rewards.PayMore(s.Server, s.Player, win);
             }
-            if (!free)
+            else
             {
-                s.Player.LogGame("MINER", m.Id, bet, win, state.Now());
+                Rewards.Pay(s.Server, s.Player, "MINER", m.Id, bet, win);
             }
             s.Reply(MessageTypeID.C_MINER_SLOT_SPIN, reply);
             if (win > 0)
@@ -142,12 +142,11 @@ namespace GameServer
             long free = order.Stages.Take(count).Sum(x => x.totalscore);
             Day day = order.Machine.Days[0];
             day.Payout += free;
+            Rewards.Pay(s.Server, s.Player, "MINER", order.Machine.Id, order.Bet, order.Win + free, order.Win);
             if (free > 0)
             {
-                s.Player.ChangeGold(free, (int)DailyRevExpChangeWayType.ADD_SCORE, state.Now());
                 PushGold(s);
             }
-            s.Player.LogGame("MINER", order.Machine.Id, order.Bet, order.Win + free, state.Now());
             SMINERFreeSpinResponse reply = Make<SMINERFreeSpinResponse>("errorCode", OK, "processStages", count, "freeSpinScore", free, "fullScore", order.Win + free);
             reply.history = SlotDay<MINERDayHistory>(day);
             return reply;

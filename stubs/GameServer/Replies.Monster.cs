@@ -65,7 +65,7 @@ namespace GameServer
                 s.Reply(MessageTypeID.C_MONSTER_SLOT_SPIN, Make<SMONSTERSpinResponse>("errorCode", (int)MessageErrorCode.MONEY_NOT_ENOUGH));
                 return;
             }
-            s.Player.Gold -= bet;
+            Rewards.Bet(s.Server, s.Player, bet);
             s.Player.AutoSpin = RequestField<object>(r, "option");
             PushGold(s);
 
@@ -88,9 +88,7 @@ namespace GameServer
             m.Screen = screen;
             SMONSTERSpinResponse reply = Make<SMONSTERSpinResponse>("errorCode", OK, "screensymbol", screen, "lineResult", lines, "scatter", scatter, "bouns", bonus,
                 "score", win.ToString(), "history", SlotDay<MONSTERDayHistory>(m.Record(bet, win, bonus != null)), "unfullCount", m.Unopen[0]);
-            s.Player.Gold += win;
-            s.Player.LogGame("MONSTER", m.Id, bet, win, state.Now());
-            Rewards.Play(s, "MONSTER", win);
+            Rewards.Pay(s.Server, s.Player, "MONSTER", m.Id, bet, win);
             PushUnopen(s, m, typeof(SMONSTERAsyncSimpeHistoryResponse), MessageTypeID.SDM_MONSTER_ASYNC_HISTORYDATA);
             s.Reply(MessageTypeID.C_MONSTER_SLOT_SPIN, reply);
             if (win > 0)

@@ -3,9 +3,9 @@
 // keys of a bet-way bonus game (C_PACHISLOT_BONUS_BINGO_KEY_REQUEST), and the debug command "pachislot rb|bb".
 // A spin takes its bet and draws its result from the seeded random source as the client's own local model
 // (PachinSlotRules.TestSpin) does: 7 in 10 no win ("0x0"), else one of its keys, paying its coins (for the bet of 3):
-// 1x3 to 5x3 10, 6x3 5, 7x3 3, 5x1 2, 5x2 4, 5x3 6; the client's reels then stop on what the key says. The win is paid
-// when the screen the reels stand on is verified (before that reply, as the client counts the win in and then applies
-// the coins). Rules the client implies, kept plain: 7x3 is the replay (it pays nothing and the next spin is free, as
+// 1x3 to 5x3 10, 6x3 5, 7x3 3, 5x1 2, 5x2 4, 5x3 6; the client's reels then stop on what the key says. The round is
+// closed and its win paid when the screen the reels stand on is verified (before that reply, as the client counts the
+// win in and then applies the coins), or else as the next spin starts. Rules the client implies, kept plain: 7x3 is the replay (it pays nothing and the next spin is free, as
 // IsReplay skips the coin check and the bet); in the normal scene a line of the bonus symbols (1x3 or 2x3 for a big
 // bonus BB, 3x3 for a regular bonus RB) is the bonus's flag instead of a win, and the machine goes to the lock scene,
 // where each spin lines the flagged bonus up by the same 3 in 10 chance (paying its coins). A regular bonus then plays
@@ -137,7 +137,7 @@ namespace GameServer
             {
                 return Make<SPACHISLOTSpinResponse>("errorCode", (int)MessageErrorCode.PACHISLOT_WRONG_BONUS_TYPE);
             }
-            PachislotPay(s, p);
+            PachislotPay(s, m, p);
             long bet = betWay ? p.BetTaken : p.Replay ? 0 : settings.PachislotBet;
             if (!betWay && bet > s.Player.Gold)
             {
@@ -145,7 +145,7 @@ namespace GameServer
             }
             if (!betWay && bet > 0)
             {
-                s.Player.Gold -= bet;
+                Rewards.Bet(s.Server, s.Player, bet);
                 PushGold(s);
             }
             p.BetTaken = 0;
@@ -226,10 +226,9 @@ namespace GameServer
             {
                 PachislotCount(p, bonus.Type, m.Unopen[1]);
             }
+            p.Bet = bet;
             p.Win = win;
             p.Winner = s.Player;
-            Rewards.Play(s, "PACHISLOT", win);
-            s.Player.LogGame("PACHISLOT", m.Id, bet, win, state.Now());
             SPACHISLOTSpinResponse reply = Make<SPACHISLOTSpinResponse>("errorCode", OK, "orderID", p.Order, "bingoKey", result.Key, "currentShow", 0,
                 "currentScene", scene, "nextScene", next, "score", win.ToString(), "nextSpinBetCount", p.Replay ? 0 : settings.PachislotBet,
                 "unfullCount", m.Unopen[0], "bonus", PachislotBonusData(bonus, final), "rbHistory", PachislotHistory(p));
@@ -253,18 +252,19 @@ namespace GameServer
             }
         }
 
-        /// <summary>Pays a spin's win to its player (before the reply that shows it, which applies the coins after the win's count).</summary>
-        private static void PachislotPay(Session s, PachislotMachine p)
+        /// <summary>Closes a spin's round, paying its win to its player (before the reply that shows it, which applies the coins after the win's count).</summary>
+        private static void PachislotPay(Session s, Machine m, PachislotMachine p)
         {
-            if (p.Win > 0)
+            if (p.Winner != null)
             {
-                p.Winner.Gold += p.Win;
-                if (p.Winner == s.Player)
+                Rewards.Pay(s.Server, p.Winner, "PACHISLOT", m.Id, p.Bet, p.Win);
+                if (p.Win > 0 && p.Winner == s.Player)
                 {
                     PushGold(s);
                 }
             }
             p.Win = 0;
+            p.Winner = null;
         }
 
         /// <summary>The screen the reels stand on, after a spin: it must be the spin's and one the reels can show.</summary>
@@ -293,7 +293,7 @@ namespace GameServer
             }
             m.Screen = screen;
             p.Order = "";
-            PachislotPay(s, p);
+            PachislotPay(s, m, p);
             return Make<SPACHISLOTScreenVerifyResponse>("errorCode", OK);
         }
 
@@ -314,7 +314,7 @@ namespace GameServer
             }
             if (bet > 0)
             {
-                s.Player.Gold -= bet;
+                Rewards.Bet(s.Server, s.Player, bet);
                 p.BetTaken = bet;
                 PushGold(s);
             }

@@ -145,7 +145,7 @@ namespace GameServer
                 Console.WriteLine("GameServer: WUKONG spin refused (seat {0}, bet {1}, coins {2})", r.getSeatid(), bet, s.Player.Gold);
                 return;
             }
-            s.Player.ChangeGold(-bet, (int)DailyRevExpChangeWayType.SUB_BET, state.Now());
+            Rewards.Bet(s.Server, s.Player, bet);
             s.Player.AutoSpin = r.getOption();
             PushGold(s);
 
@@ -169,12 +169,7 @@ namespace GameServer
             }
             m.Screen = screen;
             Day today = m.Record(bet, win, bonus != null);
-            if (win > 0)
-            {
-                s.Player.ChangeGold(win, (int)DailyRevExpChangeWayType.ADD_SCORE, state.Now());
-            }
-            Rewards.Play(s, "WUKONG", win);
-            s.Player.LogGame("WUKONG", m.Id, bet, win, state.Now());
+            Rewards.Pay(s.Server, s.Player, "WUKONG", m.Id, bet, win);
             s.Reply(MessageTypeID.C_WUKONG_SLOT_SPIN, Make<SWUKONGSpinResponse>("screensymbol", screen, "lineResult", lines, "scatter", scatter, "bonus", bonus,
                 "score", win.ToString(), "unfullCount", m.Unopen[0], "history", SlotDay<WUKONGDayHistory>(today)));
             if (win > 0)

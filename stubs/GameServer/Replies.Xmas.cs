@@ -87,7 +87,7 @@ namespace GameServer
                 s.Reply(MessageTypeID.C_XMAS_SLOT_SPIN, Make<SXMASSpinResponse>("errorCode", (int)MessageErrorCode.MONEY_NOT_ENOUGH));
                 return;
             }
-            s.Player.Gold -= bet;
+            Rewards.Bet(s.Server, s.Player, bet);
             s.Player.AutoSpin = RequestField<object>(r, "option");
             PushGold(s);
 
@@ -123,9 +123,7 @@ namespace GameServer
             m.Screen = screen;
             SXMASSpinResponse reply = Make<SXMASSpinResponse>("errorCode", OK, "screensymbol", screen, "wayResult", ways, "bouns", bonus, "show", show,
                 "wholeWheelWild", wheels, "score", win.ToString(), "history", SlotDay<XMASDayHistory>(m.Record(bet, win, bonus != null)), "unfullCount", m.Unopen[0]);
-            s.Player.Gold += win;
-            s.Player.LogGame("XMAS", m.Id, bet, win, state.Now());
-            Rewards.Play(s, "XMAS", win);
+            Rewards.Pay(s.Server, s.Player, "XMAS", m.Id, bet, win);
             PushUnopen(s, m, typeof(SXMASAsyncSimpeHistoryResponse), MessageTypeID.SDM_XMAS_ASYNC_HISTORYDATA);
             s.Reply(MessageTypeID.C_XMAS_SLOT_SPIN, reply);
             if (win > 0)

@@ -132,7 +132,7 @@ namespace GameServer
                 s.Reply(MessageTypeID.C_YZWZ_SLOT_SPIN, Make<SYZWZSpinResponse>("errorCode", (int)MessageErrorCode.MONEY_NOT_ENOUGH));
                 return;
             }
-            s.Player.Gold -= bet;
+            Rewards.Bet(s.Server, s.Player, bet);
             s.Player.AutoSpin = Field<YZWZOption>(o, "option");
             PushGold(s);
 
@@ -172,9 +172,7 @@ namespace GameServer
             }
             m.Screen = screen;
             Day today = m.Record(bet, win, bonus != null);
-            s.Player.Gold += win;
-            Rewards.Play(s, "YZWZ", win);
-            s.Player.LogGame("YZWZ", m.Id, bet, win, state.Now());
+            Rewards.Pay(s.Server, s.Player, "YZWZ", m.Id, bet, win);
             s.Reply(MessageTypeID.C_YZWZ_SLOT_SPIN, Make<SYZWZSpinResponse>("errorCode", OK, "screensymbol", screen, "line", lines, "bouns", bonus,
                 "score", win.ToString(), "unfullCount", m.Unopen[0], "history", SlotDay<YZWZDayHistory>(today)));
             if (win > 0)

@@ -13,8 +13,9 @@ namespace GameServer
         public PachislotBonus Bonus;     // the bonus being played (its games left), null outside one
         public string Order = "";        // the order of the last spin, which the screen verify names
         public bool Replay;              // the last spin was a replay: the next one costs nothing
-        public long Win;                 // the last spin's win, paid once its screen is verified
-        public Character Winner;         // who it is paid to
+        public long Bet;                 // the last spin's bet and win, its round closed once its screen is verified
+        public long Win;
+        public Character Winner;         // who it is paid to (null once closed)
         public long BetTaken;            // the bet of a bet-way game, taken when it asks its bingo keys
         public string SuccessKey;        // the bingo keys drawn for the coming bet-way game
         public string FailKey;

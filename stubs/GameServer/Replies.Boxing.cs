@@ -8,7 +8,8 @@
 //   a line of 3 or more equal symbols from the left pays its count less 2 times the bet;
 // - bonus: a scatter on each of reels 3, 4 and 5 starts 5 free spins, in which a wild reel walks from the last reel
 //   to the first (wildWheel 0 to 4); the free spins' screens, mysteries and lines are in the bonus reply's
-//   order (the last reel first), as BOXINGBonusData turns them round.
+//   order (the last reel first), as BOXINGBonusData turns them round;
+// - big win: the shared rule of Replies.SlotGames.cs (its lines pay as many times as the big win needs).
 // The win goes to the player's coins; the round goes to the machine's days and the player's game records.
 using System;
 using System.Collections.Generic;
@@ -165,6 +166,7 @@ namespace GameServer
             List<int> screen, bombs, mystery, shown;
             BOXINGBonusResult bonus;
             int draws = 0;
+            int big = BigWinDraw(s);
             do
             {
                 bombs = new List<int>();
@@ -176,8 +178,9 @@ namespace GameServer
                 mystery = BoxingMysteries(state, screen, out shown);
                 bonus = BoxingBonus(state, screen, bombs, (int)bet);
             }
-            while (DrawAgain(s, bonus == null ? null : "free", ref draws));
+            while (BigWinAgain(big, BoxingLineWins(shown, -1, (int)bet).totalscore, ref draws) || DrawAgain(s, bonus == null ? null : "free", ref draws));
             BOXINGLineResult lines = BoxingLineWins(shown, -1, (int)bet);
+            lines = BoxingLineWins(shown, -1, (int)bet * BigWinPays(big, bet, lines.totalscore, bonus == null ? 0 : bonus.totalscore));
             long win = lines.totalscore + (bonus == null ? 0 : bonus.totalscore);
             m.Screen = screen;
             SBOXINGSpinResponse reply = Make<SBOXINGSpinResponse>("errorCode", OK, "screensymbol", screen, "bombScreen", bombs, "mysteryScreen", mystery,

@@ -221,6 +221,7 @@ namespace GameServer
             List<int> screen, walked, walk;
             DOGGYBonusResult bonus;
             int draws = 0;
+            int big = BigWinDraw(s);
             do
             {
                 screen = DoggyDraw(state);
@@ -228,8 +229,10 @@ namespace GameServer
                 walk = DoggyWalk(state, walked);
                 bonus = DoggyBonus(state, screen, (int)bet);
             }
-            while (DrawAgain(s, bonus == null ? null : bonus.freeGame != null ? "free" : bonus.digGame != null ? "dig" : "coins", ref draws));
+            while (BigWinAgain(big, DoggyWays(walked, (int)bet).totalscore, ref draws)
+                || DrawAgain(s, bonus == null ? null : bonus.freeGame != null ? "free" : bonus.digGame != null ? "dig" : "coins", ref draws));
             DOGGYWayResult ways = DoggyWays(walked, (int)bet);
+            ways = DoggyWays(walked, (int)bet * BigWinPays(big, bet, ways.totalscore, bonus == null ? 0 : bonus.totalScore));
             long win = ways.totalscore + (bonus == null ? 0 : bonus.totalScore);
             m.Screen = walked;
             SDOGGYSpinResponse reply = Make<SDOGGYSpinResponse>("errorCode", OK, "screenSymbol", screen, "walkGameScreen", walk ?? new List<int>(new int[20]),

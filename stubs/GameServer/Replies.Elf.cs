@@ -100,12 +100,13 @@ namespace GameServer
             List<int> screen;
             ELFScatter trigger;
             int draws = 0;
+            int big = BigWinDraw(s);
             do
             {
                 screen = ElfDraw(state);
                 trigger = ElfScatters(screen, (int)bet, rounds);
             }
-            while (DrawAgain(s, trigger.rounds > 0 ? "free" : null, ref draws));
+            while (BigWinAgain(big, ElfLineWins(screen, (int)bet).totalscore, ref draws) || DrawAgain(s, trigger.rounds > 0 ? "free" : null, ref draws));
             ELFLineResult line = ElfLineWins(screen, (int)bet);
             ELFBonusResult bonus = null;
             if (trigger.rounds > 0)
@@ -125,6 +126,7 @@ namespace GameServer
                     bonus.totalscore += game.line.totalscore + game.scatter.score + game.superSymbolResult.score;
                 }
             }
+            line = ElfLineWins(screen, (int)bet * BigWinPays(big, bet, line.totalscore, bonus == null ? 0 : trigger.score + bonus.totalscore));
             long win = line.totalscore + (bonus == null ? 0 : trigger.score + bonus.totalscore);
             m.Screen = screen;
             Day today = m.Record(bet, win, bonus != null);

@@ -88,6 +88,7 @@ namespace GameServer
 
             List<FARMBingoScoreInfo> stages;
             int draws = 0;
+            int big = BigWinDraw(s);
             do
             {
                 stages = new List<FARMBingoScoreInfo> { FarmStage(state, 0, (int)bet) };
@@ -96,7 +97,9 @@ namespace GameServer
                     stages.Add(FarmStage(state, stages.Count, (int)bet));
                 }
             }
-            while (DrawAgain(s, stages[stages.Count - 1].ways.Count > 0 ? "free" : null, ref draws));
+            while (BigWinAgain(big, stages[stages.Count - 1].ways.Count > 0 && s.Player.NextBonus == null ? 0 : stages[0].ways.Count, ref draws) || DrawAgain(s, stages[stages.Count - 1].ways.Count > 0 ? "free" : null, ref draws));
+            int pays = BigWinPays(big, bet, stages.Sum(x => x.ways.Sum(w => (long)w.score)));
+            stages.ForEach(x => x.ways = FarmWays(x.screensymbol, (int)bet * pays));
             long win = stages.Sum(x => x.ways.Sum(w => (long)w.score));
             List<FARMBingoScoreInfo> free = null;
             string order = null;

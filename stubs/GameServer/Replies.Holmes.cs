@@ -217,14 +217,17 @@ namespace GameServer
             List<int> screen;
             int landing;
             int draws = 0;
+            int big = BigWinDraw(s);
             do
             {
                 screen = HolmesDraw(state);
                 landing = Enumerable.Range(0, 3).All(pair => screen.Skip(pair * 12).Take(6).Contains(HolmesBonus)) ? state.Random.Next(16) : -1;
             }
-            while (DrawAgain(s, landing < 0 ? null : landing % 8 == 0 ? "vault" : landing % 4 == 0 ? "free" : "coins", ref draws));
+            while (BigWinAgain(big, HolmesLineWins(screen, (int)bet, 1).totalscore, ref draws)
+                || DrawAgain(s, landing < 0 ? null : landing % 8 == 0 ? "vault" : landing % 4 == 0 ? "free" : "coins", ref draws));
             HOLMESLineResult line = HolmesLineWins(screen, (int)bet, 1);
             HOLMESBonusResult bonus = landing < 0 ? null : HolmesRoulette(state, (int)bet, landing);
+            line = HolmesLineWins(screen, (int)bet, BigWinPays(big, bet, line.totalscore, bonus == null ? 0 : bonus.totalscore));
             long win = line.totalscore + (bonus == null ? 0 : bonus.totalscore);
             m.Screen = screen;
             Day today = m.Record(bet, win, bonus != null);

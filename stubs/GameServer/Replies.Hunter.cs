@@ -90,6 +90,7 @@ namespace GameServer
             PushGold(s);
 
             List<int> screen;
+            int big = wheel >= 0 ? 0 : BigWinDraw(s);
             if (wheel >= 0)
             {
                 screen = new List<int>(m.Screen);
@@ -101,7 +102,12 @@ namespace GameServer
             }
             else
             {
-                screen = HunterDraw(state, HunterWheels * 3);
+                int draws = 0;
+                do
+                {
+                    screen = HunterDraw(state, HunterWheels * 3);
+                }
+                while (BigWinAgain(big, HunterWays(screen, unit, 1).totalscore, ref draws));
             }
             if (s.Player.HunterBonus)
             {
@@ -128,6 +134,9 @@ namespace GameServer
                 reply.setBouns(HunterFreeGames(state, unit));
                 win += reply.getBouns().totalScore;
             }
+            win -= reply.getWay().totalscore;
+            reply.setWay(HunterWays(screen, unit, BigWinPays(big, bet, reply.getWay().totalscore, win)));
+            win += reply.getWay().totalscore;
             bool bonus = reply.getBouns() != null;
             h.BetCount = betcount;
             h.Offer = bonus ? null : Enumerable.Repeat(unit, HunterWheels).ToList();

@@ -123,7 +123,14 @@ namespace GameServer
             s.Player.AutoSpin = r.getOption();
             PushGold(s);
 
-            List<int> screen = MagicDraw(state);
+            List<int> screen;
+            int big = BigWinDraw(s);
+            int draws = 0;
+            do
+            {
+                screen = MagicDraw(state);
+            }
+            while (BigWinAgain(big, MagicLinesOf(screen, MagicWilds(screen, new int[0]), bet).totalscore, ref draws));
             char forced = s.Player.MagicBonus;
             s.Player.MagicBonus = '\0';
             // A forced round puts its symbols on the screen: a staff on each even reel, or a witch on each middle reel.
@@ -172,6 +179,8 @@ namespace GameServer
                 }
                 win += bonus.totalscore;
             }
+            lines = MagicLinesOf(screen, MagicWilds(screen, new int[0]), bet * BigWinPays(big, bet, lines.totalscore, win - lines.totalscore));
+            win = lines.totalscore + (bonus == null ? 0 : bonus.totalscore);
             m.Screen = screen;
             Day today = m.Record(bet, win, bonus != null);
             Rewards.Pay(s.Server, s.Player, "MAGIC", m.Id, bet, win);

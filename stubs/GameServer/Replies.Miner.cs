@@ -89,6 +89,7 @@ namespace GameServer
 
             List<MINERBingoScoreInfo> stages;
             int draws = 0;
+            int big = BigWinDraw(s);
             do
             {
                 stages = new List<MINERBingoScoreInfo> { MinerStage(state, 0, (int)bet) };
@@ -97,7 +98,14 @@ namespace GameServer
                     stages.Add(MinerStage(state, stages.Count, (int)bet));
                 }
             }
-            while (DrawAgain(s, stages.Count > MinerFreeStage ? "free" : null, ref draws));
+            while (BigWinAgain(big, stages.Count > MinerFreeStage && s.Player.NextBonus == null ? 0 : stages[0].totalscore, ref draws) || DrawAgain(s, stages.Count > MinerFreeStage ? "free" : null, ref draws));
+            int pays = BigWinPays(big, bet, stages.Sum(x => x.totalscore));
+            foreach (MINERBingoScoreInfo stage in stages)
+            {
+                stage.way.way.ForEach(w => w.score *= pays);
+                stage.way.totalscore *= pays;
+                stage.totalscore = stage.way.totalscore;
+            }
             bool free = stages.Count > MinerFreeStage;
             long win = stages.Sum(x => x.totalscore);
             m.Screen = ((IMinerStage)stages.Last()).getScreenList();   // in the order the seat verify shows it (MinerGameMain.SetSeatData)

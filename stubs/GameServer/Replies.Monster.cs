@@ -69,7 +69,14 @@ namespace GameServer
             s.Player.AutoSpin = RequestField<object>(r, "option");
             PushGold(s);
 
-            List<int> screen = MonsterDraw(state);
+            List<int> screen;
+            int big = BigWinDraw(s);
+            int draws = 0;
+            do
+            {
+                screen = MonsterDraw(state);
+            }
+            while (BigWinAgain(big, MonsterLines(screen, bet) == null ? 0 : 1, ref draws));
             if (s.Player.MonsterBonus)
             {
                 s.Player.MonsterBonus = false;
@@ -84,6 +91,7 @@ namespace GameServer
             MONSTERLineResult lines = MonsterLines(screen, bet);
             MONSTERScatter scatter = MonsterScatters(screen, bet, 0);
             MONSTERBonusResult bonus = scatter == null ? null : MonsterFreeGames(state, bet);
+            lines = MonsterLines(screen, bet * BigWinPays(big, bet, lines == null ? 0 : lines.totalscore, (scatter == null ? 0 : scatter.score) + (bonus == null ? 0 : bonus.totalscore)));
             int win = (lines == null ? 0 : lines.totalscore) + (scatter == null ? 0 : scatter.score) + (bonus == null ? 0 : bonus.totalscore);
             m.Screen = screen;
             SMONSTERSpinResponse reply = Make<SMONSTERSpinResponse>("errorCode", OK, "screensymbol", screen, "lineResult", lines, "scatter", scatter, "bouns", bonus,

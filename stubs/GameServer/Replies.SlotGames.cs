@@ -7,6 +7,13 @@
 // that kind: BOXING's, MINER's, WUKONG's, FARM's and ELF's free games are "free"; DOGGY's turntable gives "coins", "free"
 // or "dig"; HOLMES's roulette "coins", "free" or "vault"). A kind the game never starts gives up after DrawLimit draws
 // and plays the last one.
+// The big win that the games showing JPWinUI's banner share (SlotMenu's BOXING, DOGGY, MINER, ELF, HOLMES, WUKONG, FARM,
+// HUNTER, MONSTER, XMAS, and MAGIC): the banner shows a round's win of 50, 80, 120 or 150 times the bet (mega, super,
+// epic, rainbow), which the plain pay rules hardly reach. One spin in BigWinOdds, drawn from the seeded random source,
+// is a big win of one of the four, drawn too; the "bigwin [mega|super|epic|rainbow]" debug command makes the player's
+// next spin one (mega if none is named). A big win's screen is drawn again until its lines (or ways) win something
+// (in MINER and FARM, until its stages also stop short of the free game, unless "bonus" asked for it), and they pay as
+// many times their coins as its win needs to reach that multiple of the bet.
 using System;
 using System.Collections.Generic;
 
@@ -16,6 +23,8 @@ namespace GameServer
     {
         private const int DrawLimit = 10000;
         private static readonly string[] BonusKinds = { "", "free", "dig", "coins", "vault" };
+        private static readonly string[] BigWinKinds = { "mega", "super", "epic", "rainbow" };
+        private static readonly int[] BigWinTimes = { 50, 80, 120, 150 };   // JPWinUI.GetBigWinType's multiples of the bet
 
         private static void RegisterSlotGames()
         {
@@ -29,6 +38,16 @@ namespace GameServer
                 }
                 s.Player.NextBonus = kind;
                 return "bonus: the next spin starts a bonus round " + kind;
+            };
+            DebugCommands["bigwin"] = (s, w) =>
+            {
+                int kind = w.Length > 1 ? System.Array.IndexOf(BigWinKinds, w[1].ToLowerInvariant()) : 0;
+                if (kind < 0)
+                {
+                    return "error: usage: bigwin [mega|super|epic|rainbow]";
+                }
+                s.Player.NextBigWin = BigWinTimes[kind];
+                return "bigwin: the next spin wins " + BigWinKinds[kind];
             };
         }
 
@@ -80,6 +99,33 @@ namespace GameServer
                 return false;
             }
             return true;
+        }
+
+        /// <summary>The big win a spin draws, as the multiple of the bet its win reaches (0 for none): the one "bigwin" asked
+        /// for, else one of the four in one spin of BigWinOdds.</summary>
+        private static int BigWinDraw(Session s)
+        {
+            State state = s.Server.State;
+            int times = s.Player.NextBigWin;
+            s.Player.NextBigWin = 0;
+            if (times == 0 && state.Random.Next(state.Settings.BigWinOdds) == 0)
+            {
+                times = BigWinTimes[state.Random.Next(BigWinTimes.Length)];
+            }
+            return times;
+        }
+
+        /// <summary>Whether a big win's spin draws again: its lines won nothing (at most DrawLimit draws).</summary>
+        private static bool BigWinAgain(int times, long won, ref int draws)
+        {
+            return times > 0 && won == 0 && ++draws < DrawLimit;
+        }
+
+        /// <summary>How many times a big win's lines pay: enough that what they won at the bet, with the round's other wins
+        /// (besides), reaches its multiple of the bet; 1 outside a big win.</summary>
+        private static int BigWinPays(int times, long bet, long won, long besides = 0)
+        {
+            return times == 0 || won <= 0 ? 1 : (int)Math.Max(1, (times * bet - besides + won - 1) / won);
         }
     }
 }

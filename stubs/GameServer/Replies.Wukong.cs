@@ -151,11 +151,13 @@ namespace GameServer
 
             List<int> screen;
             int draws = 0;
+            int big = BigWinDraw(s);
             do
             {
                 screen = WukongDraw(state, true);
             }
-            while (DrawAgain(s, screen.Count(x => x == WukongScatter) >= 3 ? "free" : null, ref draws));
+            while (BigWinAgain(big, WukongLineWins(screen, null, (int)bet, 1).lines.Count, ref draws)
+                || DrawAgain(s, screen.Count(x => x == WukongScatter) >= 3 ? "free" : null, ref draws));
             WUKONGLineResult lines = WukongLineWins(screen, null, (int)bet, 1);
             long win = lines.lines.Sum(l => l.score);
             WUKONGScatter scatter = null;
@@ -167,6 +169,8 @@ namespace GameServer
                 s.Player.WukongDoors = null;
                 win += bonus.totalscore;
             }
+            lines = WukongLineWins(screen, null, (int)bet, BigWinPays(big, bet, lines.lines.Sum(l => l.score), bonus == null ? 0 : bonus.totalscore));
+            win = lines.lines.Sum(l => l.score) + (bonus == null ? 0 : bonus.totalscore);
             m.Screen = screen;
             Day today = m.Record(bet, win, bonus != null);
             Rewards.Pay(s.Server, s.Player, "WUKONG", m.Id, bet, win);

@@ -93,7 +93,14 @@ namespace GameServer
 
             bool forced = s.Player.XmasBonus;
             s.Player.XmasBonus = false;
-            List<int> screen = XmasDraw(state, forced ? 3 : 0);
+            List<int> screen;
+            int big = BigWinDraw(s);
+            int draws = 0;
+            do
+            {
+                screen = XmasDraw(state, forced ? 3 : 0);
+            }
+            while (BigWinAgain(big, XmasWays(screen, bet, new List<int>()).totalscore, ref draws));
             List<int> wheels = new List<int>();
             bool show = state.Random.Next(100) < state.Settings.XmasSledPercent;
             if (show)
@@ -116,6 +123,8 @@ namespace GameServer
             int scatters = XmasScatters(screen);
             int win = ways.totalscore << scatters;
             XMASBonusResult bonus = scatters >= 3 ? XmasFreeGames(state, bet) : null;
+            ways = XmasWays(counted, bet * BigWinPays(big, bet, win, bonus == null ? 0 : bonus.totalscore), new List<int>());
+            win = ways.totalscore << scatters;
             if (bonus != null)
             {
                 win += bonus.totalscore;

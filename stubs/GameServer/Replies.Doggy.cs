@@ -13,6 +13,7 @@
 //   above); the dig gives three dogs some coins each and lets them dig the nine holes in turn (coins, x2, or the end
 //   of the dog) until no dog is left or no hole; its score is what the dogs hold at the end.
 // The win goes to the player's coins; the round goes to the machine's days and the player's game records.
+// A spin may be a big win (the shared rule and the "bigwin" debug command of Replies.SlotGames.cs).
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -7,6 +7,7 @@
 // count and start ElfFreeGames free games with a super symbol (1 to 9, as Elf_SuperSymbol draws). In a free game the
 // lines pay as above, 3 or more scatters pay again and add ElfFreeGames games, and the super symbol, on 2 or more
 // reels, covers those reels and pays every line the bet times their number. The win goes to the player's coins.
+// A spin may be a big win (the shared rule and the "bigwin" debug command of Replies.SlotGames.cs).
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -9,6 +9,7 @@
 // of them play, at least FarmFreeStages[0] (3 and 20, as in FarmGameMain's own test reply). The stages' ways go to the
 // coins with the spin, the free stages' with the tree's reply. The shared "bonus" debug command (Replies.SlotGames.cs)
 // makes the next spin draw its stages again until they reach the free game.
+// A spin may be a big win (the shared rule and the "bigwin" debug command of Replies.SlotGames.cs).
 using System;
 using System.Collections.Generic;
 using System.Linq;

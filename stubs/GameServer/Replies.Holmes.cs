@@ -12,6 +12,7 @@
 // clues found so far. The vault has 5 rounds of 9 boxes (a key, which ends the round, 2 alarms, an alarm clear and
 // coins of the bet times 1 to 5), opened in order; 3 alarms end it with the coins found, 5 keys lead to 3 doors of
 // 2, 3 and 5 times them. The win goes to the player's coins.
+// A spin may be a big win (the shared rule and the "bigwin" debug command of Replies.SlotGames.cs).
 using System;
 using System.Collections.Generic;
 using System.Linq;

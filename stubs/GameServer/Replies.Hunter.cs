@@ -9,6 +9,7 @@
 // HunterFreeGames more (up to HunterMaxFreeGames in all). After a spin without free games each wheel may be spun again
 // for the bet. The debug command "hunter bonus" puts three scatters on the player's next HUNTER screen.
 // After a spin the other players in the lobby hear of the machine's spins since its last bonus (SDM_HUNTER_ASYNC_HISTORYDATA).
+// A spin may be a big win (the shared rule and the "bigwin" debug command of Replies.SlotGames.cs).
 using System.Collections.Generic;
 using System.Linq;
 

@@ -8,6 +8,7 @@
 // reels 1 and 3 (without those staffs) the wand round A, each with the data its client class plays; every amount is a
 // number of one-bets (MagicOneBet) drawn from the seeded random source, as set out at each round. "magic bonus A|B|C|D"
 // (a debug command) makes the player's next MAGIC spin start that round.
+// A spin may be a big win (the shared rule and the "bigwin" debug command of Replies.SlotGames.cs).
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -9,6 +9,7 @@
 // Reaching stage 3 starts the free game: MinerFreeMax free stages are drawn with the spin and kept under the spin's
 // order; the free-game request plays a number of them between MinerFreeMin and MinerFreeMax, drawn then, and pays them.
 // Wins go to the player's coins; the round (with its free game) goes to the machine's days and the player's game records.
+// A spin may be a big win (the shared rule and the "bigwin" debug command of Replies.SlotGames.cs).
 using System;
 using System.Collections.Generic;
 using System.Linq;

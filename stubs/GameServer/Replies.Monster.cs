@@ -10,6 +10,7 @@
 // multiplied by it into the bonus total; 3 or more scatters in a free game add MonsterFreeGames more (up to
 // MonsterMaxFreeGames in all). The debug command "monster bonus" puts three scatters on the player's next MONSTER screen.
 // After a spin the other players in the lobby hear of the machine's spins since its last bonus (SDM_MONSTER_ASYNC_HISTORYDATA).
+// A spin may be a big win (the shared rule and the "bigwin" debug command of Replies.SlotGames.cs).
 using System.Collections.Generic;
 using System.Linq;
 

@@ -10,6 +10,7 @@
 // spin, BODHI makes the middle reel wild (its one wild frame). The free spins' lines make the bonus's score; the
 // spin's win (its lines and the bonus) goes to the coins. The shared "bonus" debug command (Replies.SlotGames.cs) makes
 // the next spin land three scatters; "wukong doors" makes the next bonus's doors reveal the types named (else drawn).
+// A spin may be a big win (the shared rule and the "bigwin" debug command of Replies.SlotGames.cs).
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -11,6 +11,7 @@
 // the free games of freeSpinCount (2, 3 or 5 each). The bonus total is the free games' wins. The debug command
 // "xmas bonus" puts three scatters on the player's next XMAS screen.
 // After a spin the other players in the lobby hear of the machine's spins since its last bonus (SDM_XMAS_ASYNC_HISTORYDATA).
+// A spin may be a big win (the shared rule and the "bigwin" debug command of Replies.SlotGames.cs).
 using System.Collections.Generic;
 using System.Linq;
 

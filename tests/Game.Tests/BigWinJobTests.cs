@@ -5,7 +5,8 @@ using Xunit;
 // The big win of the games that show JPWinUI's banner (SlotMenu's games, HOLMES, MAGIC): the "bigwin" debug command
 // makes the next spin win at least the asked multiple of the bet; the banner shows that win, and once it is taken the
 // coins shown are the server's. A run plays several games one after another, a big win in each (the last is not left);
-// DOGGY shows no banner (its big win only lengthens the wait), its win and coins are checked all the same.
+// DOGGY shows no banner (its big win only lengthens the wait), its win and coins are checked all the same. Each round
+// is in the player's records and coin log and counts for the rank lists' wins.
 public class BigWinJobTests
 {
     const string Lobby = "Canvas/UIRoot/Layer_Fifth/MainStageUI";
@@ -71,7 +72,11 @@ public class BigWinJobTests
                 Assert.Contains($"Text \"{round.score}\"", PlayerRun.Screen(parts[i], "JPWinUI"));
             }
             Assert.Contains($"txt \"{long.Parse(round.lastplayerMoney):N0}\"", PlayerRun.Screen(parts[i], "Money"));
+            // The win went through the coin log.
+            Assert.Contains(player.CoinLog, x => x.changeWay == (int)DailyRevExpChangeWayType.ADD_SCORE && x.goldAfterChange == round.lastplayerMoney);
         }
+        // Every round counts for the rank lists' wins.
+        Assert.Equal(player.GameLogs.Sum(l => long.Parse(l.score)), player.Wins);
     }
 
     [Fact]

@@ -14,22 +14,20 @@ public class BigWinJobTests
     const string Debug = "Canvas/UIRoot/Layer_Third/DebugCommandUI";
     const string Box = "Canvas/UIRoot/Layer_MessageBox/MessageBoxUI/TransformPanel/SystemWindow/MessageWindow";
 
-    // A game: its screen, its buttons, the spin and take buttons, what shows once the win can be taken (MAGIC's take
-    // button shows no text of its own: the banner's time), and whether its coins bar is hidden in the game (the marquee's
-    // button opens it).
-    record Game(string Name, string Ui, string Buttons, string Spin, string Take, string Ready, bool Bar);
+    // A game: its screen, its buttons, and whether its coins bar is hidden in the game (the marquee's button opens it).
+    record Game(string Name, string Ui, string Buttons, bool Bar);
 
-    static readonly Game Boxing = new("BOXING", "BoxingUI", "BoxingUI/Menu/Buttons", "Spin", "GetScore", "GetScore", false);
-    static readonly Game Doggy = new("DOGGY", "DoggyUI", "DoggyUI(Clone)/Menu/Buttons", "Spin", "GetScore", "GetScore", false);
-    static readonly Game Miner = new("MINER", "MinerUI", "MinerUI/FarmNormalGame/Menu/Buttons", "Spin", "GetScore", "GetScore", true);
-    static readonly Game Elf = new("ELF", "ElfUI", "ElfUI/SlotMenu/Buttons", "Spin", "GetScore", "GetScore", false);
-    static readonly Game Holmes = new("HOLMES", "HolmesUI", "HolmesUI/SlotMenu/Buttons", "Spin", "GetScore", "GetScore", false);
-    static readonly Game Wukong = new("WUKONG", "WukongUI", "WukongUI/Buttons", "Spin", "GetScore", "GetScore", true);
-    static readonly Game Farm = new("FARM", "FarmUI", "FarmUI/Buttons", "Spin", "GetScore", "GetScore", true);
-    static readonly Game Hunter = new("HUNTER", "HunterUI", "HunterUI/Buttons", "Spin", "GetScore", "GetScore", false);
-    static readonly Game Monster = new("MONSTER", "MonsterUI", "MonsterUI/Buttons", "Spin", "GetScore", "GetScore", false);
-    static readonly Game Xmas = new("XMAS", "XmasUI", "XmasUI/Buttons", "Spin", "GetScore", "GetScore", true);
-    static readonly Game Magic = new("MAGIC", "MagicUI", "MagicUI/Menu/Buttons", "Start/Spin", "Start/Score", null, false);
+    static readonly Game Boxing = new("BOXING", "BoxingUI", "BoxingUI/Menu/Buttons", false);
+    static readonly Game Doggy = new("DOGGY", "DoggyUI", "DoggyUI(Clone)/Menu/Buttons", false);
+    static readonly Game Miner = new("MINER", "MinerUI", "MinerUI/FarmNormalGame/Menu/Buttons", true);
+    static readonly Game Elf = new("ELF", "ElfUI", "ElfUI/SlotMenu/Buttons", false);
+    static readonly Game Holmes = new("HOLMES", "HolmesUI", "HolmesUI/SlotMenu/Buttons", false);
+    static readonly Game Wukong = new("WUKONG", "WukongUI", "WukongUI/Buttons", true);
+    static readonly Game Farm = new("FARM", "FarmUI", "FarmUI/Buttons", true);
+    static readonly Game Hunter = new("HUNTER", "HunterUI", "HunterUI/Buttons", false);
+    static readonly Game Monster = new("MONSTER", "MonsterUI", "MonsterUI/Buttons", false);
+    static readonly Game Xmas = new("XMAS", "XmasUI", "XmasUI/Buttons", true);
+    static readonly Game Magic = new("MAGIC", "MagicUI", "MagicUI/Menu/Buttons", false);
 
     // Into the game's first machine, the command, a spin, the banner, the win taken and the coins; then out to the lobby.
     static string[] Play(Game g, string tier, bool last)
@@ -40,10 +38,11 @@ public class BigWinJobTests
             $"tap {Lobby}/Grid/{g.Name}/Game", "until 10 SeatListEntry", $"tap {Seats}/Seats/Content/SeatListEntry(Clone)#1",
             $"tap {Seats}/SeatHistory/State/EnterBtn", $"until 15 {g.Ui}", "wait 1",
             $"tap {Lobby}/DebugUI", "until 5 CommandInput", $"type {Debug}/CommandInput bigwin {tier}", $"tap {Debug}/Enter", "until 5 bigwin:",
-            $"tree {Debug}", $"tap {Lobby}/DebugUI", $"tap {buttons}/Bet", $"tap {buttons}/{g.Spin}",
+            $"tree {Debug}", $"tap {Lobby}/DebugUI", $"tap {buttons}/Bet", $"tap {buttons}/{(g == Magic ? "Start/Spin" : "Spin")}",
         }.Concat(g == Doggy ? new string[0] : new[] { "until 60 JPWinUI", "tree Canvas/UIRoot/Layer_Third/JPWinUI" }).Concat(new[]
         {
-            g.Ready == null ? "wait 7" : $"until 30 {g.Ready}", $"tap {buttons}/{g.Take}", "wait 3",
+            // (MAGIC's take button shows no text of its own: the banner's time.)
+            g == Magic ? "wait 7" : "until 30 GetScore", $"tap {buttons}/{(g == Magic ? "Start/Score" : "GetScore")}", "wait 3",
         }).Concat(g.Bar ? new[] { "tap Canvas/UIRoot/Layer_Fifth/MarqueeUI/HideTopGroup/Hide&Open", "wait 1" } : new string[0])
           .Append($"tree {Lobby}/GameInfoUI/Money");
         return last ? play.ToArray() : play.Concat(new[]

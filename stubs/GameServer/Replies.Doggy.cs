@@ -13,6 +13,7 @@
 //   above); the dig gives three dogs some coins each and lets them dig the nine holes in turn (coins, x2, or the end
 //   of the dog) until no dog is left or no hole; its score is what the dogs hold at the end.
 // The win goes to the player's coins; the round goes to the machine's days and the player's game records.
+// A spin may be a big win (the shared rule and the "bigwin" debug command of Replies.SlotGames.cs).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -214,13 +215,14 @@ namespace GameServer
                 s.Reply(MessageTypeID.C_DOGGY_SLOT_SPIN, Make<SDOGGYSpinResponse>("errorCode", (int)MessageErrorCode.MONEY_NOT_ENOUGH));
                 return;
             }
-            s.Player.ChangeGold(-bet, (int)DailyRevExpChangeWayType.SUB_BET, state.Now());
+            Rewards.Bet(s.Server, s.Player, bet);
             s.Player.AutoSpin = r.getOption();
             PushGold(s);
 
             List<int> screen, walked, walk;
             DOGGYBonusResult bonus;
             int draws = 0;
+            int big = BigWinDraw(s);
             do
             {
                 screen = DoggyDraw(state);
@@ -228,19 +230,17 @@ namespace GameServer
                 walk = DoggyWalk(state, walked);
                 bonus = DoggyBonus(state, screen, (int)bet);
             }
-            while (DrawAgain(s, bonus == null ? null : bonus.freeGame != null ? "free" : bonus.digGame != null ? "dig" : "coins", ref draws));
+            while (BigWinAgain(big, DoggyWays(walked, (int)bet).totalscore, ref draws)
+                || DrawAgain(s, bonus == null ? null : bonus.freeGame != null ? "free" : bonus.digGame != null ? "dig" : "coins", ref draws));
             DOGGYWayResult ways = DoggyWays(walked, (int)bet);
+            ways = DoggyWays(walked, (int)bet * BigWinPays(big, bet, ways.totalscore, bonus == null ? 0 : bonus.totalScore));
             long win = ways.totalscore + (bonus == null ? 0 : bonus.totalScore);
             m.Screen = walked;
             SDOGGYSpinResponse reply = Make<SDOGGYSpinResponse>("errorCode", OK, "screenSymbol", screen, "walkGameScreen", walk ?? new List<int>(new int[20]),
                 "wayResult", ways, "bouns", bonus, "score", win.ToString());
             reply.setHistory(SlotDay<DOGGYDayHistory>(m.Record(bet, win, bonus != null)));
             reply.setUnfullCount(m.Unopen[0]);
-            if (win > 0)
-            {
-                s.Player.ChangeGold(win, (int)DailyRevExpChangeWayType.ADD_SCORE, state.Now());
-            }
-            s.Player.LogGame("DOGGY", m.Id, bet, win, state.Now());
+            Rewards.Pay(s.Server, s.Player, "DOGGY", m.Id, bet, win);
             s.Reply(MessageTypeID.C_DOGGY_SLOT_SPIN, reply);
             if (win > 0)
             {

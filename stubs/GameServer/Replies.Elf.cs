@@ -7,6 +7,7 @@
 // count and start ElfFreeGames free games with a super symbol (1 to 9, as Elf_SuperSymbol draws). In a free game the
 // lines pay as above, 3 or more scatters pay again and add ElfFreeGames games, and the super symbol, on 2 or more
 // reels, covers those reels and pays every line the bet times their number. The win goes to the player's coins.
+// A spin may be a big win (the shared rule and the "bigwin" debug command of Replies.SlotGames.cs).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -92,7 +93,7 @@ namespace GameServer
                 s.Reply(MessageTypeID.C_ELF_SLOT_SPIN, Make<SELFSpinResponse>("errorCode", (int)MessageErrorCode.MONEY_NOT_ENOUGH));
                 return;
             }
-            s.Player.ChangeGold(-bet, (int)DailyRevExpChangeWayType.SUB_BET, state.Now());
+            Rewards.Bet(s.Server, s.Player, bet);
             s.Player.AutoSpin = r.getOption();
             PushGold(s);
 
@@ -100,12 +101,13 @@ namespace GameServer
             List<int> screen;
             ELFScatter trigger;
             int draws = 0;
+            int big = BigWinDraw(s);
             do
             {
                 screen = ElfDraw(state);
                 trigger = ElfScatters(screen, (int)bet, rounds);
             }
-            while (DrawAgain(s, trigger.rounds > 0 ? "free" : null, ref draws));
+            while (BigWinAgain(big, ElfLineWins(screen, (int)bet).totalscore, ref draws) || DrawAgain(s, trigger.rounds > 0 ? "free" : null, ref draws));
             ELFLineResult line = ElfLineWins(screen, (int)bet);
             ELFBonusResult bonus = null;
             if (trigger.rounds > 0)
@@ -125,15 +127,11 @@ namespace GameServer
                     bonus.totalscore += game.line.totalscore + game.scatter.score + game.superSymbolResult.score;
                 }
             }
+            line = ElfLineWins(screen, (int)bet * BigWinPays(big, bet, line.totalscore, bonus == null ? 0 : trigger.score + bonus.totalscore));
             long win = line.totalscore + (bonus == null ? 0 : trigger.score + bonus.totalscore);
             m.Screen = screen;
             Day today = m.Record(bet, win, bonus != null);
-            if (win > 0)
-            {
-                s.Player.ChangeGold(win, (int)DailyRevExpChangeWayType.ADD_SCORE, state.Now());
-            }
-            s.Player.LogGame("ELF", m.Id, bet, win, state.Now());
-            Rewards.Play(s, "ELF", win);
+            Rewards.Pay(s.Server, s.Player, "ELF", m.Id, bet, win);
             s.Reply(MessageTypeID.C_ELF_SLOT_SPIN, Make<SELFSpinResponse>("errorCode", OK, "screensymbol", screen, "line", line, "bonus", bonus,
                 "score", win.ToString(), "unfullCount", m.Unopen[0], "history", SlotDay<ELFDayHistory>(today)));
             if (win > 0)

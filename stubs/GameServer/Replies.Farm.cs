@@ -9,6 +9,7 @@
 // of them play, at least FarmFreeStages[0] (3 and 20, as in FarmGameMain's own test reply). The stages' ways go to the
 // coins with the spin, the free stages' with the tree's reply. The shared "bonus" debug command (Replies.SlotGames.cs)
 // makes the next spin draw its stages again until they reach the free game.
+// A spin may be a big win (the shared rule and the "bigwin" debug command of Replies.SlotGames.cs).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -82,12 +83,13 @@ namespace GameServer
                 s.Reply(MessageTypeID.C_FARM_SLOT_SPIN, Make<SFARMSpinResponse>("errorCode", (int)MessageErrorCode.FARM_MONEY_NOENOUGH));
                 return;
             }
-            s.Player.ChangeGold(-bet, (int)DailyRevExpChangeWayType.SUB_BET, state.Now());
+            Rewards.Bet(s.Server, s.Player, bet);
             s.Player.AutoSpin = r.getOption();
             PushGold(s);
 
             List<FARMBingoScoreInfo> stages;
             int draws = 0;
+            int big = BigWinDraw(s);
             do
             {
                 stages = new List<FARMBingoScoreInfo> { FarmStage(state, 0, (int)bet) };
@@ -96,7 +98,9 @@ namespace GameServer
                     stages.Add(FarmStage(state, stages.Count, (int)bet));
                 }
             }
-            while (DrawAgain(s, stages[stages.Count - 1].ways.Count > 0 ? "free" : null, ref draws));
+            while (BigWinAgain(big, stages[stages.Count - 1].ways.Count > 0 && s.Player.NextBonus == null ? 0 : stages[0].ways.Count, ref draws) || DrawAgain(s, stages[stages.Count - 1].ways.Count > 0 ? "free" : null, ref draws));
+            int pays = BigWinPays(big, bet, stages.Sum(x => x.ways.Sum(w => (long)w.score)));
+            stages.ForEach(x => x.ways = FarmWays(x.screensymbol, (int)bet * pays));
             long win = stages.Sum(x => x.ways.Sum(w => (long)w.score));
             List<FARMBingoScoreInfo> free = null;
             string order = null;
@@ -108,14 +112,13 @@ namespace GameServer
             }
             m.Screen = stages[stages.Count - 1].screensymbol;
             Day today = m.Record(bet, win, free != null);
-            if (win > 0)
-            {
-                s.Player.ChangeGold(win, (int)DailyRevExpChangeWayType.ADD_SCORE, state.Now());
-            }
             if (free == null)
             {
-                Rewards.Play(s, "FARM", win);
-                s.Player.LogGame("FARM", m.Id, bet, win, state.Now());
+                Rewards.Pay(s.Server, s.Player, "FARM", m.Id, bet, win);
+            }
+            else
+            {
+                Rewards.PayMore(s.Server, s.Player, win);
             }
             s.Reply(MessageTypeID.C_FARM_SLOT_SPIN, Make<SFARMSpinResponse>("errorCode", OK, "stages", stages, "freeStages", free, "orderId", order,
                 "freegameMin", state.Settings.FarmFreeStages[0], "freegameMax", state.Settings.FarmFreeStages[1], "unfullCount", m.Unopen[0],
@@ -142,12 +145,7 @@ namespace GameServer
             int played = Math.Clamp(r.stages, state.Settings.FarmFreeStages[0], state.Settings.FarmFreeStages[1]);
             long score = free.Stages.Take(played).Sum(x => x.ways.Sum(w => (long)w.score));
             free.Machine.Today().Payout += score;
-            if (score > 0)
-            {
-                s.Player.ChangeGold(score, (int)DailyRevExpChangeWayType.ADD_SCORE, state.Now());
-            }
-            Rewards.Play(s, "FARM", free.Won + score);
-            s.Player.LogGame("FARM", free.Machine.Id, free.Bet, free.Won + score, state.Now());
+            Rewards.Pay(s.Server, s.Player, "FARM", free.Machine.Id, free.Bet, free.Won + score, free.Won);
             s.Reply(MessageTypeID.C_FARM_FREE_SPIN_REQUEST, Make<SFARMFreeSpinResponse>("processStages", played, "freeSpinScore", score, "fullScore", free.Won + score));
             if (score > 0)
             {

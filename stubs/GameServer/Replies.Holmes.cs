@@ -12,6 +12,7 @@
 // clues found so far. The vault has 5 rounds of 9 boxes (a key, which ends the round, 2 alarms, an alarm clear and
 // coins of the bet times 1 to 5), opened in order; 3 alarms end it with the coins found, 5 keys lead to 3 doors of
 // 2, 3 and 5 times them. The win goes to the player's coins.
+// A spin may be a big win (the shared rule and the "bigwin" debug command of Replies.SlotGames.cs).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -209,7 +210,7 @@ namespace GameServer
                 s.Reply(MessageTypeID.C_HOLMES_SLOT_SPIN, Make<SHOLMESSpinResponse>("errorCode", (int)MessageErrorCode.MONEY_NOT_ENOUGH));
                 return;
             }
-            s.Player.ChangeGold(-bet, (int)DailyRevExpChangeWayType.SUB_BET, state.Now());
+            Rewards.Bet(s.Server, s.Player, bet);
             s.Player.AutoSpin = r.getOption();
             PushGold(s);
 
@@ -217,23 +218,21 @@ namespace GameServer
             List<int> screen;
             int landing;
             int draws = 0;
+            int big = BigWinDraw(s);
             do
             {
                 screen = HolmesDraw(state);
                 landing = Enumerable.Range(0, 3).All(pair => screen.Skip(pair * 12).Take(6).Contains(HolmesBonus)) ? state.Random.Next(16) : -1;
             }
-            while (DrawAgain(s, landing < 0 ? null : landing % 8 == 0 ? "vault" : landing % 4 == 0 ? "free" : "coins", ref draws));
+            while (BigWinAgain(big, HolmesLineWins(screen, (int)bet, 1).totalscore, ref draws)
+                || DrawAgain(s, landing < 0 ? null : landing % 8 == 0 ? "vault" : landing % 4 == 0 ? "free" : "coins", ref draws));
             HOLMESLineResult line = HolmesLineWins(screen, (int)bet, 1);
             HOLMESBonusResult bonus = landing < 0 ? null : HolmesRoulette(state, (int)bet, landing);
+            line = HolmesLineWins(screen, (int)bet, BigWinPays(big, bet, line.totalscore, bonus == null ? 0 : bonus.totalscore));
             long win = line.totalscore + (bonus == null ? 0 : bonus.totalscore);
             m.Screen = screen;
             Day today = m.Record(bet, win, bonus != null);
-            if (win > 0)
-            {
-                s.Player.ChangeGold(win, (int)DailyRevExpChangeWayType.ADD_SCORE, state.Now());
-            }
-            s.Player.LogGame("HOLMES", m.Id, bet, win, state.Now());
-            Rewards.Play(s, "HOLMES", win);
+            Rewards.Pay(s.Server, s.Player, "HOLMES", m.Id, bet, win);
             s.Reply(MessageTypeID.C_HOLMES_SLOT_SPIN, Make<SHOLMESSpinResponse>("errorCode", OK, "screensymbol", screen, "line", line, "bouns", bonus,
                 "score", win.ToString(), "unfullCount", m.Unopen[0], "history", SlotDay<HOLMESDayHistory>(today)));
             if (win > 0)

@@ -9,6 +9,7 @@
 // HunterFreeGames more (up to HunterMaxFreeGames in all). After a spin without free games each wheel may be spun again
 // for the bet. The debug command "hunter bonus" puts three scatters on the player's next HUNTER screen.
 // After a spin the other players in the lobby hear of the machine's spins since its last bonus (SDM_HUNTER_ASYNC_HISTORYDATA).
+// A spin may be a big win (the shared rule and the "bigwin" debug command of Replies.SlotGames.cs).
 using System.Collections.Generic;
 using System.Linq;
 
@@ -85,11 +86,12 @@ namespace GameServer
                 s.Reply(MessageTypeID.C_HUNTER_SLOT_SPIN, Make<SHUNTERSpinResponse>("errorCode", (int)MessageErrorCode.MONEY_NOT_ENOUGH));
                 return;
             }
-            s.Player.Gold -= bet;
+            Rewards.Bet(s.Server, s.Player, bet);
             s.Player.AutoSpin = RequestField<object>(r, "option");
             PushGold(s);
 
             List<int> screen;
+            int big = wheel >= 0 ? 0 : BigWinDraw(s);
             if (wheel >= 0)
             {
                 screen = new List<int>(m.Screen);
@@ -101,7 +103,12 @@ namespace GameServer
             }
             else
             {
-                screen = HunterDraw(state, HunterWheels * 3);
+                int draws = 0;
+                do
+                {
+                    screen = HunterDraw(state, HunterWheels * 3);
+                }
+                while (BigWinAgain(big, HunterWays(screen, unit, 1).totalscore, ref draws));
             }
             if (s.Player.HunterBonus)
             {
@@ -128,6 +135,9 @@ namespace GameServer
                 reply.setBouns(HunterFreeGames(state, unit));
                 win += reply.getBouns().totalScore;
             }
+            win -= reply.getWay().totalscore;
+            reply.setWay(HunterWays(screen, unit, BigWinPays(big, bet, reply.getWay().totalscore, win)));
+            win += reply.getWay().totalscore;
             bool bonus = reply.getBouns() != null;
             h.BetCount = betcount;
             h.Offer = bonus ? null : Enumerable.Repeat(unit, HunterWheels).ToList();
@@ -136,9 +146,7 @@ namespace GameServer
             reply.setScore(win.ToString());
             reply.setHistory(SlotDay<HUNTERDayHistory>(m.Record(bet, win, bonus)));
             reply.setUnfullCount(m.Unopen[0]);
-            s.Player.Gold += win;
-            s.Player.LogGame("HUNTER", m.Id, bet, win, state.Now());
-            Rewards.Play(s, "HUNTER", win);
+            Rewards.Pay(s.Server, s.Player, "HUNTER", m.Id, bet, win);
             PushUnopen(s, m, typeof(SHUNTERAsyncSimpeHistoryResponse), MessageTypeID.SDM_HUNTER_ASYNC_HISTORYDATA);
             s.Reply(MessageTypeID.C_HUNTER_SLOT_SPIN, reply);
             if (win > 0)

@@ -8,6 +8,7 @@
 // reels 1 and 3 (without those staffs) the wand round A, each with the data its client class plays; every amount is a
 // number of one-bets (MagicOneBet) drawn from the seeded random source, as set out at each round. "magic bonus A|B|C|D"
 // (a debug command) makes the player's next MAGIC spin start that round.
+// A spin may be a big win (the shared rule and the "bigwin" debug command of Replies.SlotGames.cs).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -119,11 +120,18 @@ namespace GameServer
                 s.Reply(MessageTypeID.C_MAGIC_SLOT_SPIN, Make<SMAGICSpinResponse>("errorCode", (int)MessageErrorCode.MONEY_NOT_ENOUGH));
                 return;
             }
-            s.Player.Gold -= bet;
+            Rewards.Bet(s.Server, s.Player, bet);
             s.Player.AutoSpin = r.getOption();
             PushGold(s);
 
-            List<int> screen = MagicDraw(state);
+            List<int> screen;
+            int big = BigWinDraw(s);
+            int draws = 0;
+            do
+            {
+                screen = MagicDraw(state);
+            }
+            while (BigWinAgain(big, MagicLinesOf(screen, MagicWilds(screen, new int[0]), bet).totalscore, ref draws));
             char forced = s.Player.MagicBonus;
             s.Player.MagicBonus = '\0';
             // A forced round puts its symbols on the screen: a staff on each even reel, or a witch on each middle reel.
@@ -172,11 +180,11 @@ namespace GameServer
                 }
                 win += bonus.totalscore;
             }
+            lines = MagicLinesOf(screen, MagicWilds(screen, new int[0]), bet * BigWinPays(big, bet, lines.totalscore, win - lines.totalscore));
+            win = lines.totalscore + (bonus == null ? 0 : bonus.totalscore);
             m.Screen = screen;
             Day today = m.Record(bet, win, bonus != null);
-            s.Player.Gold += win;
-            Rewards.Play(s, "MAGIC", win);
-            s.Player.LogGame("MAGIC", m.Id, bet, win, state.Now());
+            Rewards.Pay(s.Server, s.Player, "MAGIC", m.Id, bet, win);
             s.Reply(MessageTypeID.C_MAGIC_SLOT_SPIN, Make<SMAGICSpinResponse>("errorCode", OK, "screensymbol", screen, "line", lines, "bouns", bonus,
                 "score", win.ToString(), "unfullCount", m.Unopen[0], "history", SlotDay<MAGICDayHistory>(today)));
             if (win > 0)

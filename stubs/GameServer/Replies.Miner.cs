@@ -9,6 +9,7 @@
 // Reaching stage 3 starts the free game: MinerFreeMax free stages are drawn with the spin and kept under the spin's
 // order; the free-game request plays a number of them between MinerFreeMin and MinerFreeMax, drawn then, and pays them.
 // Wins go to the player's coins; the round (with its free game) goes to the machine's days and the player's game records.
+// A spin may be a big win (the shared rule and the "bigwin" debug command of Replies.SlotGames.cs).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -83,12 +84,13 @@ namespace GameServer
                 s.Reply(MessageTypeID.C_MINER_SLOT_SPIN, Make<SMINERSpinResponse>("errorCode", (int)MessageErrorCode.MONEY_NOT_ENOUGH));
                 return;
             }
-            s.Player.ChangeGold(-bet, (int)DailyRevExpChangeWayType.SUB_BET, state.Now());
+            Rewards.Bet(s.Server, s.Player, bet);
             s.Player.AutoSpin = r.getOption();
             PushGold(s);
 
             List<MINERBingoScoreInfo> stages;
             int draws = 0;
+            int big = BigWinDraw(s);
             do
             {
                 stages = new List<MINERBingoScoreInfo> { MinerStage(state, 0, (int)bet) };
@@ -97,7 +99,14 @@ namespace GameServer
                     stages.Add(MinerStage(state, stages.Count, (int)bet));
                 }
             }
-            while (DrawAgain(s, stages.Count > MinerFreeStage ? "free" : null, ref draws));
+            while (BigWinAgain(big, stages.Count > MinerFreeStage && s.Player.NextBonus == null ? 0 : stages[0].totalscore, ref draws) || DrawAgain(s, stages.Count > MinerFreeStage ? "free" : null, ref draws));
+            int pays = BigWinPays(big, bet, stages.Sum(x => x.totalscore));
+            foreach (MINERBingoScoreInfo stage in stages)
+            {
+                stage.way.way.ForEach(w => w.score *= pays);
+                stage.way.totalscore *= pays;
+                stage.totalscore = stage.way.totalscore;
+            }
             bool free = stages.Count > MinerFreeStage;
             long win = stages.Sum(x => x.totalscore);
             m.Screen = ((IMinerStage)stages.Last()).getScreenList();   // in the order the seat verify shows it (MinerGameMain.SetSeatData)
@@ -112,13 +121,13 @@ namespace GameServer
             SMINERSpinResponse reply = Make<SMINERSpinResponse>("errorCode", OK, "stages", stages, "freeStages", order == null ? null : order.Stages,
                 "orderId", order == null ? null : order.Id, "freegameMin", free ? state.Settings.MinerFreeMin : 0, "freegameMax", free ? state.Settings.MinerFreeMax : 0,
                 "score", win.ToString(), "unfullCount", m.Unopen[0], "history", day);
-            if (win > 0)
+            if (free)
             {
-                s.Player.ChangeGold(win, (int)DailyRevExpChangeWayType.ADD_SCORE, state.Now());
+                Rewards.PayMore(s.Server, s.Player, win);
             }
-            if (!free)
+            else
             {
-                s.Player.LogGame("MINER", m.Id, bet, win, state.Now());
+                Rewards.Pay(s.Server, s.Player, "MINER", m.Id, bet, win);
             }
             s.Reply(MessageTypeID.C_MINER_SLOT_SPIN, reply);
             if (win > 0)
@@ -142,12 +151,11 @@ namespace GameServer
             long free = order.Stages.Take(count).Sum(x => x.totalscore);
             Day day = order.Machine.Days[0];
             day.Payout += free;
+            Rewards.Pay(s.Server, s.Player, "MINER", order.Machine.Id, order.Bet, order.Win + free, order.Win);
             if (free > 0)
             {
-                s.Player.ChangeGold(free, (int)DailyRevExpChangeWayType.ADD_SCORE, state.Now());
                 PushGold(s);
             }
-            s.Player.LogGame("MINER", order.Machine.Id, order.Bet, order.Win + free, state.Now());
             SMINERFreeSpinResponse reply = Make<SMINERFreeSpinResponse>("errorCode", OK, "processStages", count, "freeSpinScore", free, "fullScore", order.Win + free);
             reply.history = SlotDay<MINERDayHistory>(day);
             return reply;

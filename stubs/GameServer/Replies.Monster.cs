@@ -10,6 +10,7 @@
 // multiplied by it into the bonus total; 3 or more scatters in a free game add MonsterFreeGames more (up to
 // MonsterMaxFreeGames in all). The debug command "monster bonus" puts three scatters on the player's next MONSTER screen.
 // After a spin the other players in the lobby hear of the machine's spins since its last bonus (SDM_MONSTER_ASYNC_HISTORYDATA).
+// A spin may be a big win (the shared rule and the "bigwin" debug command of Replies.SlotGames.cs).
 using System.Collections.Generic;
 using System.Linq;
 
@@ -65,11 +66,18 @@ namespace GameServer
                 s.Reply(MessageTypeID.C_MONSTER_SLOT_SPIN, Make<SMONSTERSpinResponse>("errorCode", (int)MessageErrorCode.MONEY_NOT_ENOUGH));
                 return;
             }
-            s.Player.Gold -= bet;
+            Rewards.Bet(s.Server, s.Player, bet);
             s.Player.AutoSpin = RequestField<object>(r, "option");
             PushGold(s);
 
-            List<int> screen = MonsterDraw(state);
+            List<int> screen;
+            int big = BigWinDraw(s);
+            int draws = 0;
+            do
+            {
+                screen = MonsterDraw(state);
+            }
+            while (BigWinAgain(big, MonsterLines(screen, bet) == null ? 0 : 1, ref draws));
             if (s.Player.MonsterBonus)
             {
                 s.Player.MonsterBonus = false;
@@ -84,13 +92,12 @@ namespace GameServer
             MONSTERLineResult lines = MonsterLines(screen, bet);
             MONSTERScatter scatter = MonsterScatters(screen, bet, 0);
             MONSTERBonusResult bonus = scatter == null ? null : MonsterFreeGames(state, bet);
+            lines = MonsterLines(screen, bet * BigWinPays(big, bet, lines == null ? 0 : lines.totalscore, (scatter == null ? 0 : scatter.score) + (bonus == null ? 0 : bonus.totalscore)));
             int win = (lines == null ? 0 : lines.totalscore) + (scatter == null ? 0 : scatter.score) + (bonus == null ? 0 : bonus.totalscore);
             m.Screen = screen;
             SMONSTERSpinResponse reply = Make<SMONSTERSpinResponse>("errorCode", OK, "screensymbol", screen, "lineResult", lines, "scatter", scatter, "bouns", bonus,
                 "score", win.ToString(), "history", SlotDay<MONSTERDayHistory>(m.Record(bet, win, bonus != null)), "unfullCount", m.Unopen[0]);
-            s.Player.Gold += win;
-            s.Player.LogGame("MONSTER", m.Id, bet, win, state.Now());
-            Rewards.Play(s, "MONSTER", win);
+            Rewards.Pay(s.Server, s.Player, "MONSTER", m.Id, bet, win);
             PushUnopen(s, m, typeof(SMONSTERAsyncSimpeHistoryResponse), MessageTypeID.SDM_MONSTER_ASYNC_HISTORYDATA);
             s.Reply(MessageTypeID.C_MONSTER_SLOT_SPIN, reply);
             if (win > 0)

@@ -10,6 +10,7 @@
 // spin, BODHI makes the middle reel wild (its one wild frame). The free spins' lines make the bonus's score; the
 // spin's win (its lines and the bonus) goes to the coins. The shared "bonus" debug command (Replies.SlotGames.cs) makes
 // the next spin land three scatters; "wukong doors" makes the next bonus's doors reveal the types named (else drawn).
+// A spin may be a big win (the shared rule and the "bigwin" debug command of Replies.SlotGames.cs).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -145,17 +146,19 @@ namespace GameServer
                 Console.WriteLine("GameServer: WUKONG spin refused (seat {0}, bet {1}, coins {2})", r.getSeatid(), bet, s.Player.Gold);
                 return;
             }
-            s.Player.ChangeGold(-bet, (int)DailyRevExpChangeWayType.SUB_BET, state.Now());
+            Rewards.Bet(s.Server, s.Player, bet);
             s.Player.AutoSpin = r.getOption();
             PushGold(s);
 
             List<int> screen;
             int draws = 0;
+            int big = BigWinDraw(s);
             do
             {
                 screen = WukongDraw(state, true);
             }
-            while (DrawAgain(s, screen.Count(x => x == WukongScatter) >= 3 ? "free" : null, ref draws));
+            while (BigWinAgain(big, WukongLineWins(screen, null, (int)bet, 1).lines.Count, ref draws)
+                || DrawAgain(s, screen.Count(x => x == WukongScatter) >= 3 ? "free" : null, ref draws));
             WUKONGLineResult lines = WukongLineWins(screen, null, (int)bet, 1);
             long win = lines.lines.Sum(l => l.score);
             WUKONGScatter scatter = null;
@@ -167,14 +170,11 @@ namespace GameServer
                 s.Player.WukongDoors = null;
                 win += bonus.totalscore;
             }
+            lines = WukongLineWins(screen, null, (int)bet, BigWinPays(big, bet, lines.lines.Sum(l => l.score), bonus == null ? 0 : bonus.totalscore));
+            win = lines.lines.Sum(l => l.score) + (bonus == null ? 0 : bonus.totalscore);
             m.Screen = screen;
             Day today = m.Record(bet, win, bonus != null);
-            if (win > 0)
-            {
-                s.Player.ChangeGold(win, (int)DailyRevExpChangeWayType.ADD_SCORE, state.Now());
-            }
-            Rewards.Play(s, "WUKONG", win);
-            s.Player.LogGame("WUKONG", m.Id, bet, win, state.Now());
+            Rewards.Pay(s.Server, s.Player, "WUKONG", m.Id, bet, win);
             s.Reply(MessageTypeID.C_WUKONG_SLOT_SPIN, Make<SWUKONGSpinResponse>("screensymbol", screen, "lineResult", lines, "scatter", scatter, "bonus", bonus,
                 "score", win.ToString(), "unfullCount", m.Unopen[0], "history", SlotDay<WUKONGDayHistory>(today)));
             if (win > 0)

@@ -11,6 +11,7 @@
 // the free games of freeSpinCount (2, 3 or 5 each). The bonus total is the free games' wins. The debug command
 // "xmas bonus" puts three scatters on the player's next XMAS screen.
 // After a spin the other players in the lobby hear of the machine's spins since its last bonus (SDM_XMAS_ASYNC_HISTORYDATA).
+// A spin may be a big win (the shared rule and the "bigwin" debug command of Replies.SlotGames.cs).
 using System.Collections.Generic;
 using System.Linq;
 
@@ -87,13 +88,20 @@ namespace GameServer
                 s.Reply(MessageTypeID.C_XMAS_SLOT_SPIN, Make<SXMASSpinResponse>("errorCode", (int)MessageErrorCode.MONEY_NOT_ENOUGH));
                 return;
             }
-            s.Player.Gold -= bet;
+            Rewards.Bet(s.Server, s.Player, bet);
             s.Player.AutoSpin = RequestField<object>(r, "option");
             PushGold(s);
 
             bool forced = s.Player.XmasBonus;
             s.Player.XmasBonus = false;
-            List<int> screen = XmasDraw(state, forced ? 3 : 0);
+            List<int> screen;
+            int big = BigWinDraw(s);
+            int draws = 0;
+            do
+            {
+                screen = XmasDraw(state, forced ? 3 : 0);
+            }
+            while (BigWinAgain(big, XmasWays(screen, bet, new List<int>()).totalscore, ref draws));
             List<int> wheels = new List<int>();
             bool show = state.Random.Next(100) < state.Settings.XmasSledPercent;
             if (show)
@@ -116,6 +124,8 @@ namespace GameServer
             int scatters = XmasScatters(screen);
             int win = ways.totalscore << scatters;
             XMASBonusResult bonus = scatters >= 3 ? XmasFreeGames(state, bet) : null;
+            ways = XmasWays(counted, bet * BigWinPays(big, bet, win, bonus == null ? 0 : bonus.totalscore), new List<int>());
+            win = ways.totalscore << scatters;
             if (bonus != null)
             {
                 win += bonus.totalscore;
@@ -123,9 +133,7 @@ namespace GameServer
             m.Screen = screen;
             SXMASSpinResponse reply = Make<SXMASSpinResponse>("errorCode", OK, "screensymbol", screen, "wayResult", ways, "bouns", bonus, "show", show,
                 "wholeWheelWild", wheels, "score", win.ToString(), "history", SlotDay<XMASDayHistory>(m.Record(bet, win, bonus != null)), "unfullCount", m.Unopen[0]);
-            s.Player.Gold += win;
-            s.Player.LogGame("XMAS", m.Id, bet, win, state.Now());
-            Rewards.Play(s, "XMAS", win);
+            Rewards.Pay(s.Server, s.Player, "XMAS", m.Id, bet, win);
             PushUnopen(s, m, typeof(SXMASAsyncSimpeHistoryResponse), MessageTypeID.SDM_XMAS_ASYNC_HISTORYDATA);
             s.Reply(MessageTypeID.C_XMAS_SLOT_SPIN, reply);
             if (win > 0)

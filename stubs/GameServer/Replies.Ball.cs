@@ -5,7 +5,7 @@
 // path that explodes; the cells above fall, new symbols drop in, and the new screen is looked at again. Each path
 // pays the bet times the step's multiplier (the step number, at most 5, as the multiplier title of the screen
 // moves); after a cascade, 3, 4 or 5 and more scatters (11) on the last screen pay 5, 10 or 15 bets, as
-// Ball_GameMain.CheckScatter adds them. The win goes to the player's coins.
+// Ball_GameMain.CheckScatter adds them. The bet and the win go through the settle step (Rewards.Bet, Rewards.Pay).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -50,7 +50,7 @@ namespace GameServer
                 s.Reply(MessageTypeID.C_BALL_SLOT_SPIN, new SBALLSpinResponse { errorCode = (int)MessageErrorCode.MONEY_NOT_ENOUGH });
                 return;
             }
-            s.Player.Gold -= bet;
+            Rewards.Bet(s.Server, s.Player, bet);
             s.Player.AutoSpin = r.option;
             PushGold(s);
 
@@ -88,7 +88,7 @@ namespace GameServer
             reply.score = win.ToString();
             reply.history = SlotDay<BALLDayHistory>(m.Record(bet, win, false));
             reply.unfullCount = m.Unopen[0];
-            s.Player.Gold += win;
+            Rewards.Pay(s.Server, s.Player, "BALL", m.Id, bet, win);
             s.Reply(MessageTypeID.C_BALL_SLOT_SPIN, reply);
             if (win > 0)
             {

@@ -1,12 +1,19 @@
 // The server stand-in's FRUIT replies: sitting down with the game's own message (C_SLOT_FRUIT_DO_SEAT, the chosen seat),
 // the spin (C_FRUIT_SPIN) with its free game, the machine's history (C_FRUIT_HISTORY_DATA) and leaving or keeping the
-// seat (C_FRUIT_LEAVE); the debug command "bonus" (Replies.SlotGames.cs) makes the next spin start the free game.
+// seat (C_FRUIT_LEAVE); the debug command "bonus" (Replies.SlotGames.cs) makes the next spin start the free game, and
+// "fruit bell|jackpot|single|full" the next spin draw that win.
 // A spin takes the stake the client shows, the bet times 10 on each of the 8 lines, and draws 9 symbols (1 to 9, row
-// by row). The game's code gives no pay values, so the rules are plain: each of the client's 8 lines (rows, columns,
-// diagonals) showing three alike pays its stake three times. Every cherry (1) shown counts down the machine's cherries
-// for that bet (FruitCherries); at none the free game starts (and the count starts again): FruitFreeGames spins whose
-// lines pay FruitFreeMul times. The bell count stays as it is, and the bell and jackpot wins are left out: the code
-// does not tell what brings them. The win goes to the player's coins.
+// by row). The game's code gives no pay values, so the rules are plain (the line bet is the bet times 10):
+// - lines: each of the client's 8 lines (rows, columns, diagonals) showing three alike pays three line bets;
+// - single fruit: five to eight cells of one symbol pay a line bet each (the granule, score type 3);
+// - full board: at 1 in FruitFullBoard spins the board is drawn as nine of one symbol, which pays its lines and the
+//   stake times FruitFullMul (score type 4); nine sevens (7) are the jackpot instead, the stake times FruitJackpotMul
+//   and nothing else (score type 1);
+// - cherries and bells: every cherry (1) shown counts down the machine's cherries for that bet (FruitCherries), every
+//   bell (2) its bells (FruitBells). At no cherries the free game starts: FruitFreeGames spins whose lines pay
+//   FruitFreeMul times; at no bells the bell prize pays, FruitBellMul line bets (the minJP the client shows, and
+//   shows beforehand as the machine's bonus). Each count then starts again.
+// The stake and the win go through the settle step (Rewards.Bet, Rewards.Pay).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -16,7 +23,15 @@ namespace GameServer
     public static partial class Replies
     {
         private const int FruitCherry = 1;
-        private const int FruitLineWin = 2;   // the score type of a spin with line wins (1 is the jackpot, 4 and 5 the full board)
+        private const int FruitBell = 2;
+        private const int FruitSeven = 7;
+        // The score types of a spin (the client reads 1 and 4 or 5 for the full board; any type makes it show the win).
+        private const int FruitJackpot = 1;
+        private const int FruitLineWin = 2;
+        private const int FruitSingle = 3;
+        private const int FruitFull = 4;
+        private const int FruitBellWin = 6;
+        private static readonly string[] FruitWins = { "bell", "jackpot", "single", "full" };
 
         /// <summary>The client's 8 lines: rows, columns, diagonals.</summary>
         private static readonly int[][] FruitLines =
@@ -38,7 +53,8 @@ namespace GameServer
                 }
                 m.Screen ??= FruitDraw(s.Server.State);
                 return New(typeof(SFruitDoSeatVerifyResponse), "errorCode", OK, "symbol", m.Screen, "unfull", m.Unopen[0], "useItemId", "",
-                    "bellline", FruitCounts(s.Server.Settings.FruitBells), "cherryline", s.Server.State.FruitCherries(m).Select(c => c.ToString()).ToList(), "machineJp", 0);
+                    "bellline", s.Server.State.FruitBells(m).Select(c => c.ToString()).ToList(), "cherryline", s.Server.State.FruitCherries(m).Select(c => c.ToString()).ToList(),
+                    "machineJp", FruitBellPrize(s.Server.Settings, Math.Clamp(s.Player.Level, 1, 20)));
             });
             On(MessageTypeID.C_FRUIT_LEAVE, (s, o) =>
             {
@@ -46,6 +62,7 @@ namespace GameServer
                 return New(typeof(SFruitLeaveResponse), "errorCode", Leave(s, r.getSeatid(), r.Iskeep()), "halltype", r.getHalltype());
             });
             Handlers[MessageTypeID.C_FRUIT_SPIN] = FruitSpin;
+            DebugCommands["fruit"] = DebugFruit;
             On(MessageTypeID.C_FRUIT_HISTORY_DATA, (s, o) =>
             {
                 SFruitHistoryDataRequest r = (SFruitHistoryDataRequest)o;
@@ -69,9 +86,48 @@ namespace GameServer
             return Enumerable.Range(0, 9).Select(i => state.Random.Next(1, 10)).ToList();
         }
 
-        private static List<string> FruitCounts(int count)
+        /// <summary>The board of a spin: nine of one symbol at 1 in FruitFullBoard spins or when asked (full: not sevens,
+        /// jackpot: sevens), five of one symbol when asked (single), else drawn cell by cell.</summary>
+        private static List<int> FruitBoard(State state, string want)
         {
-            return Enumerable.Repeat(count.ToString(), 20).ToList();
+            if (want == "single")
+            {
+                List<int> board;
+                do
+                {
+                    board = FruitDraw(state);
+                    int symbol = state.Random.Next(1, 10);
+                    foreach (int cell in Enumerable.Range(0, 9).OrderBy(i => state.Random.Next()).Take(5))
+                    {
+                        board[cell] = symbol;
+                    }
+                }
+                while (board.Distinct().Count() == 1);
+                return board;
+            }
+            if (want == "jackpot" || want == "full" || state.Random.Next(state.Settings.FruitFullBoard) == 0)
+            {
+                int symbol = want == "jackpot" ? FruitSeven : state.Random.Next(1, 10);
+                while (want == "full" && symbol == FruitSeven)
+                {
+                    symbol = state.Random.Next(1, 10);
+                }
+                return Enumerable.Repeat(symbol, 9).ToList();
+            }
+            return FruitDraw(state);
+        }
+
+        /// <summary>The bell prize at a bet: FruitBellMul line bets.</summary>
+        private static int FruitBellPrize(Settings settings, int bet)
+        {
+            return bet * 10 * settings.FruitBellMul;
+        }
+
+        /// <summary>A board's single fruit: the cells of a symbol shown five to eight times, a line bet each (none or one).</summary>
+        private static List<FruitGranuleInfo> FruitSingles(List<int> screen, int bet)
+        {
+            return screen.GroupBy(x => x).Where(g => g.Count() >= 5 && g.Count() < 9)
+                .Select(g => new FruitGranuleInfo { idx = Enumerable.Range(0, 9).Where(i => screen[i] == g.Key).ToList(), socre = bet * 10 * g.Count() }).ToList();
         }
 
         /// <summary>A screen's lines of three alike, each paying the line's stake (bet times 10) three times mul.</summary>
@@ -89,7 +145,7 @@ namespace GameServer
             return lines;
         }
 
-        /// <summary>A screen's results (and the other fields given: counts, free game).</summary>
+        /// <summary>A screen's line results (and the other fields given: counts, free game, the other wins and their score types).</summary>
         private static FruitSpinScoreData FruitScore(List<int> screen, List<FruitLineInfo> lines, params object[] more)
         {
             return (FruitSpinScoreData)New(typeof(FruitSpinScoreData), new object[] { "symbol", screen, "line", lines, "granule", new List<FruitGranuleInfo>(),
@@ -113,16 +169,55 @@ namespace GameServer
                 s.Reply(MessageTypeID.C_FRUIT_SPIN, Make<SFruitSpinResponse>("errorCode", (int)MessageErrorCode.MONEY_NOT_ENOUGH));
                 return;
             }
-            s.Player.ChangeGold(-stake, (int)DailyRevExpChangeWayType.SUB_BET, state.Now());
+            Rewards.Bet(s.Server, s.Player, stake);
             s.Player.AutoSpin = r.getOption();
             PushGold(s);
 
             Settings settings = s.Server.Settings;
-            List<int> screen = FruitDraw(state);
-            List<FruitLineInfo> lines = FruitLineWins(screen, r.getBetcount(), 1);
-            long win = lines.Sum(x => x.socre);
+            int bet = r.getBetcount();
+            string want = state.FruitNext;
+            state.FruitNext = null;
+            List<int> screen = FruitBoard(state, want);
+            bool jackpot = screen.All(x => x == FruitSeven);
+            bool full = !jackpot && screen.Distinct().Count() == 1;
+            List<FruitLineInfo> lines = jackpot ? new List<FruitLineInfo>() : FruitLineWins(screen, bet, 1);
+            List<FruitGranuleInfo> singles = FruitSingles(screen, bet);
+            List<int> types = new List<int>();
+            long score = lines.Sum(x => x.socre) + singles.Sum(x => x.socre);
+            if (lines.Count > 0)
+            {
+                types.Add(FruitLineWin);
+            }
+            if (singles.Count > 0)
+            {
+                types.Add(FruitSingle);
+            }
+            FruitGranuleInfo board = null;
+            if (full)
+            {
+                board = new FruitGranuleInfo { idx = Enumerable.Range(0, 9).ToList(), socre = (int)stake * settings.FruitFullMul };
+                types.Add(FruitFull);
+                score += board.socre;
+            }
+            if (jackpot)
+            {
+                types.Add(FruitJackpot);
+                score += stake * settings.FruitJackpotMul;
+            }
+            int[] bells = state.FruitBells(m);
+            int bellsLeft = bells[bet - 1] - screen.Count(x => x == FruitBell);
+            FruitMinJPInfo bellPrize = null;
+            if (bellsLeft <= 0 || want == "bell")
+            {
+                bellsLeft = settings.FruitBells;
+                bellPrize = new FruitMinJPInfo { jpmoney = FruitBellPrize(settings, bet).ToString() };
+                types.Add(FruitBellWin);
+                score += FruitBellPrize(settings, bet);
+            }
+            bells[bet - 1] = bellsLeft;
+            long win = score;
             int[] cherries = state.FruitCherries(m);
-            int left = cherries[r.getBetcount() - 1] - screen.Count(x => x == FruitCherry);
+            int left = cherries[bet - 1] - screen.Count(x => x == FruitCherry);
             // A bonus asked for by the debug command comes with this spin, whatever the cherries still to come.
             bool free = left <= 0 || s.Player.NextBonus != null;
             s.Player.NextBonus = null;
@@ -134,23 +229,20 @@ namespace GameServer
                 for (int i = 0; i < settings.FruitFreeGames; i++)
                 {
                     List<int> freeScreen = FruitDraw(state);
-                    games.Add(new FruitFeverGameList { scoredata = FruitScore(freeScreen, FruitLineWins(freeScreen, r.getBetcount(), settings.FruitFreeMul), "bell", settings.FruitBells, "cherry", left) });
+                    games.Add(new FruitFeverGameList { scoredata = FruitScore(freeScreen, FruitLineWins(freeScreen, bet, settings.FruitFreeMul), "bell", bellsLeft, "cherry", left,
+                        "minjpmoney", FruitBellPrize(settings, bet)) });
                 }
                 long total = games.Sum(g => long.Parse(g.scoredata.getScore()));
                 freeGame = (FruitFreeSpinResult)New(typeof(FruitFreeSpinResult), "count", settings.FruitFreeGames, "mul", settings.FruitFreeMul, "totalscore", total.ToString(), "spinlist", games);
                 win += total;
             }
-            cherries[r.getBetcount() - 1] = left;
+            cherries[bet - 1] = left;
             m.Screen = screen;
             Day today = m.Record(stake, win, free);
-            FruitSpinScoreData result = FruitScore(screen, lines, "freespin", freeGame, "bell", settings.FruitBells, "cherry", left, "belllist", FruitCounts(settings.FruitBells),
-                "cherrylist", cherries.Select(c => c.ToString()).ToList(), "unfullCount", m.Unopen[0]);
-            if (win > 0)
-            {
-                s.Player.ChangeGold(win, (int)DailyRevExpChangeWayType.ADD_SCORE, state.Now());
-            }
-            s.Player.LogGame("FRUIT", m.Id, stake, win, state.Now());
-            Rewards.Play(s, "FRUIT", win);
+            FruitSpinScoreData result = FruitScore(screen, lines, "granule", singles, "full", board, "minJP", bellPrize, "minjpmoney", FruitBellPrize(settings, bet),
+                "scoretype", types, "score", score.ToString(), "freespin", freeGame, "bell", bellsLeft, "cherry", left,
+                "belllist", bells.Select(c => c.ToString()).ToList(), "cherrylist", cherries.Select(c => c.ToString()).ToList(), "unfullCount", m.Unopen[0]);
+            Rewards.Pay(s.Server, s.Player, "FRUIT", m.Id, stake, win);
             s.Reply(MessageTypeID.C_FRUIT_SPIN, Make<SFruitSpinResponse>("errorCode", OK, "result", result, "history", SlotDay<SimpleHistoryData>(today)));
             // The client collects a win or a free game (even one that won nothing) with the coins pushed after the result.
             if (win > 0 || free)
@@ -158,12 +250,28 @@ namespace GameServer
                 PushGold(s);
             }
         }
+
+        /// <summary>fruit bell|jackpot|single|full: the next FRUIT spin pays the bell prize, is the jackpot, shows a single
+        /// fruit or a full board.</summary>
+        private static string DebugFruit(Session s, string[] w)
+        {
+            if (w.Length < 2 || Array.IndexOf(FruitWins, w[1]) < 0)
+            {
+                return "error: usage: fruit bell|jackpot|single|full";
+            }
+            s.Server.State.FruitNext = w[1];
+            return "fruit: the next spin draws " + w[1];
+        }
     }
 
     public partial class Settings
     {
         public int FruitCherries = 20;    // cherries that start the free game (for each bet, counted down)
-        public int FruitBells = 20;       // the bell count shown for each bet
+        public int FruitBells = 50;       // bells that pay the bell prize (for each bet, counted down)
+        public int FruitBellMul = 20;     // line bets the bell prize pays
+        public int FruitFullBoard = 500;  // 1 in this many boards is nine of one symbol
+        public int FruitFullMul = 10;     // times the stake a full board pays (besides its lines)
+        public int FruitJackpotMul = 100; // times the stake the jackpot (nine sevens) pays
         public int FruitFreeGames = 5;    // spins of a free game
         public int FruitFreeMul = 2;      // times the free game's lines pay
     }

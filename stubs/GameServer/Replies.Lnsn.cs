@@ -93,7 +93,7 @@ namespace GameServer
                 s.Reply(MessageTypeID.C_LNSN_SLOT_SPIN, Make<SLNSNSpinResponse>("errorCode", (int)MessageErrorCode.MONEY_NOT_ENOUGH));
                 return;
             }
-            s.Player.Gold -= bet;
+            Rewards.Bet(s.Server, s.Player, bet);
             s.Player.AutoSpin = r.getOption();
             PushGold(s);
 
@@ -119,7 +119,7 @@ namespace GameServer
             long win = way.totalscore + (bonus == null ? 0 : bonus.totalscore);
             m.Screen = screen;
             LNSNDayHistory today = SlotDay<LNSNDayHistory>(m.Record(bet, win, bonus != null));
-            s.Player.Gold += win;
+            Rewards.Pay(s.Server, s.Player, "LNSN", m.Id, bet, win);
             s.Reply(MessageTypeID.C_LNSN_SLOT_SPIN, Make<SLNSNSpinResponse>("errorCode", OK, "screensymbol", screen, "way", way, "bouns", bonus, "jackpot", null,
                 "dragon", LnsnDragons(), "score", win.ToString(), "unfullCount", m.Unopen[0], "history", today));
             if (win > 0)

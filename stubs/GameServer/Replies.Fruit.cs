@@ -11,8 +11,9 @@
 //   and nothing else (score type 1);
 // - cherries and bells: every cherry (1) shown counts down the machine's cherries for that bet (FruitCherries), every
 //   bell (2) its bells (FruitBells). At no cherries the free game starts: FruitFreeGames spins whose lines pay
-//   FruitFreeMul times; at no bells the bell prize pays, FruitBellMul line bets (the minJP the client shows, and
-//   shows beforehand as the machine's bonus). Each count then starts again.
+//   FruitFreeMul times; at no bells the bell prize pays, FruitBellMul line bets (the minJP the client shows; its bonus
+//   shows the prize at the bet, on sitting down at the client's first bet, the player's level). Each count then
+//   starts again.
 // The stake and the win go through the settle step (Rewards.Bet, Rewards.Pay).
 using System;
 using System.Collections.Generic;
@@ -54,7 +55,7 @@ namespace GameServer
                 m.Screen ??= FruitDraw(s.Server.State);
                 return New(typeof(SFruitDoSeatVerifyResponse), "errorCode", OK, "symbol", m.Screen, "unfull", m.Unopen[0], "useItemId", "",
                     "bellline", s.Server.State.FruitBells(m).Select(c => c.ToString()).ToList(), "cherryline", s.Server.State.FruitCherries(m).Select(c => c.ToString()).ToList(),
-                    "machineJp", FruitBellPrize(s.Server.Settings, Math.Clamp(s.Player.Level, 1, 20)));
+                    "machineJp", FruitBellPrize(s.Server.Settings, Math.Clamp(s.Player.Distributor != null ? s.Player.Distributor.Level : s.Player.Level, 1, 20)));
             });
             On(MessageTypeID.C_FRUIT_LEAVE, (s, o) =>
             {

@@ -6,7 +6,11 @@
 // shows 3, 4, 5, 4 and 3 rows. Every way (a symbol of the first reel carried on by the same symbol or a wild through three
 // or more reels from the left) pays the bet count times 10 for each reel past the second. Jaspers on three or more
 // reels start the bonus, the machine's bonus round: five free games on a smaller screen (3-3-3-3-3 rows for three
-// reels, 3-4-3-4-3 for four, 3-4-5-4-3 for five), each paying its ways as above. The dragon feature is not drawn.
+// reels, 3-4-3-4-3 for four, 3-4-5-4-3 for five), each paying its ways as above.
+// The dragon (the game's code gives no rule for it, so the stand-in's is plain): at 1 in LnsnDragon spins (or the next
+// spin after "lnsn dragon") a dragon comes to one reel drawn: the middle reel turns wild whole (showild), another
+// grows to five rows (addsize); the ways and jaspers of that spin read the reels so. The free games draw no dragon.
+// The bet and the win go through the settle step (Rewards.Bet, Rewards.Pay).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -46,14 +50,14 @@ namespace GameServer
             return Enumerable.Range(0, 25).Select(i => state.Random.Next(1, LnsnJasper + 1)).ToList();
         }
 
-        /// <summary>No dragon: each reel as it is.</summary>
-        private static List<LNSNDragonInfo> LnsnDragons()
+        /// <summary>Each reel as it is, but the dragon's reel (-1: none): the middle one wild, another grown to five rows.</summary>
+        private static List<LNSNDragonInfo> LnsnDragons(int reel = -1)
         {
-            return Enumerable.Range(0, 5).Select(i => new LNSNDragonInfo { wheelidx = i }).ToList();
+            return Enumerable.Range(0, 5).Select(i => new LNSNDragonInfo { wheelidx = i, showild = i == reel && i == 2, addsize = i == reel && i != 2 ? 5 - LnsnRows[i] : 0 }).ToList();
         }
 
-        /// <summary>The ways of a screen whose reels show rows[r] rows.</summary>
-        private static List<LNSNBingoWay> LnsnWays(List<int> screen, int[] rows, int betCount)
+        /// <summary>The ways of a screen whose reels show rows[r] rows; the cells of the wild reel (-1: none) match any symbol.</summary>
+        private static List<LNSNBingoWay> LnsnWays(List<int> screen, int[] rows, int betCount, int wildReel = -1)
         {
             List<LNSNBingoWay> ways = new List<LNSNBingoWay>();
             foreach (int symbol in Enumerable.Range(0, rows[0]).Select(i => screen[i]).Where(x => x != LnsnWild && x != LnsnJasper).Distinct())
@@ -61,7 +65,7 @@ namespace GameServer
                 List<List<int>> paths = Enumerable.Range(0, rows[0]).Where(i => screen[i] == symbol).Select(i => new List<int> { i }).ToList();
                 for (int reel = 1; reel < 5; reel++)
                 {
-                    List<int> cells = Enumerable.Range(reel * 5, rows[reel]).Where(i => screen[i] == symbol || screen[i] == LnsnWild).ToList();
+                    List<int> cells = Enumerable.Range(reel * 5, rows[reel]).Where(i => reel == wildReel || screen[i] == symbol || screen[i] == LnsnWild).ToList();
                     if (cells.Count == 0)
                     {
                         break;
@@ -99,9 +103,13 @@ namespace GameServer
 
             List<int> screen = state.LnsnNext ?? LnsnDraw(state);
             state.LnsnNext = null;
-            List<LNSNBingoWay> ways = LnsnWays(screen, LnsnRows, betCount);
+            int dragon = state.LnsnDragon || state.Random.Next(state.Settings.LnsnDragon) == 0 ? state.Random.Next(5) : -1;
+            state.LnsnDragon = false;
+            int wild = dragon == 2 ? 2 : -1;
+            int[] shown = LnsnRows.Select((n, i) => i == dragon ? 5 : n).ToArray();
+            List<LNSNBingoWay> ways = LnsnWays(screen, shown, betCount, wild);
             LNSNWayResult way = new LNSNWayResult { way = ways, totalscore = ways.Sum(w => w.score) };
-            List<int> jaspers = Enumerable.Range(0, 25).Where(i => screen[i] == LnsnJasper && i % 5 < LnsnRows[i / 5]).ToList();
+            List<int> jaspers = Enumerable.Range(0, 25).Where(i => screen[i] == LnsnJasper && i % 5 < shown[i / 5] && i / 5 != wild).ToList();
             int reels = jaspers.Select(i => i / 5).Distinct().Count();
             LNSNBounsResult bonus = null;
             if (reels >= 3)
@@ -121,19 +129,25 @@ namespace GameServer
             LNSNDayHistory today = SlotDay<LNSNDayHistory>(m.Record(bet, win, bonus != null));
             Rewards.Pay(s.Server, s.Player, "LNSN", m.Id, bet, win);
             s.Reply(MessageTypeID.C_LNSN_SLOT_SPIN, Make<SLNSNSpinResponse>("errorCode", OK, "screensymbol", screen, "way", way, "bouns", bonus, "jackpot", null,
-                "dragon", LnsnDragons(), "score", win.ToString(), "unfullCount", m.Unopen[0], "history", today));
+                "dragon", LnsnDragons(dragon), "score", win.ToString(), "unfullCount", m.Unopen[0], "history", today));
             if (win > 0)
             {
                 PushGold(s);
             }
         }
 
-        /// <summary>lnsn bonus: the next LNSN screen holds jaspers on the first three reels (the bonus starts).</summary>
+        /// <summary>lnsn bonus: the next LNSN screen holds jaspers on the first three reels (the bonus starts); lnsn dragon:
+        /// a dragon comes with the next spin.</summary>
         private static string DebugLnsn(Session s, string[] w)
         {
-            if (w.Length < 2 || w[1] != "bonus")
+            if (w.Length < 2 || (w[1] != "bonus" && w[1] != "dragon"))
             {
-                return "error: usage: lnsn bonus";
+                return "error: usage: lnsn bonus|dragon";
+            }
+            if (w[1] == "dragon")
+            {
+                s.Server.State.LnsnDragon = true;
+                return "lnsn: a dragon comes with the next spin";
             }
             List<int> screen = LnsnDraw(s.Server.State);
             for (int reel = 0; reel < 3; reel++)

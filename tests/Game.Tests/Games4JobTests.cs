@@ -2,7 +2,8 @@ using System.Linq;
 using Xunit;
 
 // Playing ELF, HOLMES and FRUIT from their lobby tiles: sitting down, spins with the bet, a bonus round (started by the
-// server's debug command "bonus"), auto-play, the machine's history, leaving or keeping the seat.
+// server's debug command "bonus"; FRUIT's jackpot by "fruit jackpot"), auto-play, the machine's history, leaving or
+// keeping the seat.
 public class Games4JobTests
 {
     const string Seats = "Canvas/UIRoot/Layer_Last/SeatListUI";
@@ -151,13 +152,17 @@ public class Games4JobTests
             .Append($"tree {Fruit}").Concat(DebugCommand("bonus")).Concat(new[]
         {
             $"tap {Fruit}/StateBtnSpin/BtnStart", "wait 4", $"tree {Fruit}", "until 40 BtnScore", $"tap {Fruit}/StateBtnSpin/BtnScore", "wait 2",
-            $"tap {Fruit}/StateBtnAutoPlay/BtnAutoPlay", $"type {Auto}/AutoRound/InputField 5", $"tap {Auto}/StartBtn", "until 30 UnbonusCount \"1\"",
+        }).Concat(DebugCommand("fruit jackpot")).Concat(new[]
+        {
+            // Nine sevens: the jackpot's banner, the score collected once it has gone.
+            $"tap {Fruit}/StateBtnSpin/BtnStart", "until 20 JPWinUI", "tree Canvas/UIRoot/Layer_Third/JPWinUI", $"tree {Fruit}/TextScore", "wait 5", $"tap {Fruit}/StateBtnSpin/BtnScore", "wait 2",
+            $"tap {Fruit}/StateBtnAutoPlay/BtnAutoPlay", $"type {Auto}/AutoRound/InputField 5", $"tap {Auto}/StartBtn", "until 30 UnbonusCount \"2\"",
             $"tap {Fruit}/StateBtnAutoPlay/BtnAutoPlayStop",
         }).ToArray(), _ =>
         {
             lock (state)
             {
-                if (machine.Days.Count == 0 || machine.Days[0].Spins < 2 || player.AutoSpin != null) return null;
+                if (machine.Days.Count == 0 || machine.Days[0].Spins < 3 || player.AutoSpin != null) return null;
                 return new[]
                 {
                     $"until 30 txt \"{player.Gold:N0}\"", "wait 1", $"tree {Money}", $"tap {Fruit}/BtnRecord", "until 5 MagicRecord", $"tree {Record}",
@@ -167,11 +172,13 @@ public class Games4JobTests
         });
 
         // The bet is the player's highest (its level's), the stake ten coins on each of 8 lines a bet; the free game
-        // showed; the coins and the history follow the server.
+        // showed, and the jackpot with its score; the coins and the history follow the server.
         int bet = (int)(machine.Days[0].Bet / machine.Days[0].Spins / 80);
         var game = PlayerRun.Screen(output, "FruitTrayUI");
         Assert.Contains($"TextBet \"{bet * 80}\"", game);
         Assert.Contains("\n  FreeGame\n", game);
+        Assert.Contains("\nJPWinUI", output);
+        Assert.Contains($"\nTextScore \"{bet * 80 * run.Server.Settings.FruitJackpotMul}\"", output);
         GameServer.Day today = machine.Days[0];
         Assert.Equal(1, today.Bonus);
         Assert.Equal(today.Spins * bet * 80, today.Bet);

@@ -200,5 +200,4 @@ namespace GameServer
         public int BallJackpot = 1000; // 1 in this many spins is the jackpot
         public int BallFreeGames = 10; // free spins of the free game (the client shows 10, 15, 20 or 25)
     }
-
 }

@@ -9,7 +9,8 @@
 // reels, 3-4-3-4-3 for four, 3-4-5-4-3 for five), each paying its ways as above.
 // The dragon (the game's code gives no rule for it, so the stand-in's is plain): at 1 in LnsnDragon spins (or the next
 // spin after "lnsn dragon") a dragon comes to one reel drawn: the middle reel turns wild whole (showild), another
-// grows to five rows (addsize); the ways and jaspers of that spin read the reels so. The free games draw no dragon.
+// grows to five rows (addsize); the ways of that spin read the reels so (the wild reel's cells match any symbol), and
+// its jaspers the grown reel. The free games draw no dragon.
 // The bet and the win go through the settle step (Rewards.Bet, Rewards.Pay).
 using System;
 using System.Collections.Generic;
@@ -109,7 +110,7 @@ namespace GameServer
             int[] shown = LnsnRows.Select((n, i) => i == dragon ? 5 : n).ToArray();
             List<LNSNBingoWay> ways = LnsnWays(screen, shown, betCount, wild);
             LNSNWayResult way = new LNSNWayResult { way = ways, totalscore = ways.Sum(w => w.score) };
-            List<int> jaspers = Enumerable.Range(0, 25).Where(i => screen[i] == LnsnJasper && i % 5 < shown[i / 5] && i / 5 != wild).ToList();
+            List<int> jaspers = Enumerable.Range(0, 25).Where(i => screen[i] == LnsnJasper && i % 5 < shown[i / 5]).ToList();
             int reels = jaspers.Select(i => i / 5).Distinct().Count();
             LNSNBounsResult bonus = null;
             if (reels >= 3)

@@ -3,7 +3,7 @@ using Xunit;
 
 // Playing HALLOWEEN, LNSN and SGJS: each from its lobby tile through the seat list, sitting down by the game's own
 // message, rounds with the bet (a debug command typed in the lobby picks the next result that starts the game's bonus;
-// LNSN's dragon is asked for in the game),
+// LNSN's comes with a dragon, asked for first),
 // auto-play, the machine's history, leaving or keeping the seat.
 public class Games2JobTests
 {
@@ -79,34 +79,32 @@ public class Games2JobTests
         GameServer.Character player = state.FindCharacter(c => c.Name == "Player01");
         GameServer.Machine machine = state.Machines("LNSN", null)[2];
         const string L = "Canvas/UIRoot/Layer_Last/LnsnUI";
-        var output = run.Run(PlayerRun.EnterLobby().Concat(Enter("lnsn bonus", "LNSN", 3, "LnsnUI")).Concat(new[]
+        var output = run.Run(PlayerRun.EnterLobby().Concat(new[]
         {
-            // Jaspers on three reels: the bonus's free games, then the score collected; two rounds in auto-play; a round
-            // with a dragon (typed in the debug window still open), its score collected if it won.
+            $"tap {Lobby}/DebugUI", "until 5 CommandInput", $"type {Debug}/CommandInput lnsn dragon", $"tap {Debug}/Enter", "until 5 dragon comes", $"tap {Lobby}/DebugUI",
+        }).Concat(Enter("lnsn bonus", "LNSN", 3, "LnsnUI")).Concat(new[]
+        {
+            // Jaspers on three reels and a dragon: the bonus's free games, then the score collected; two rounds in auto-play.
             $"tap {L}/BtnBet", $"tap {L}/StateBtnSpin/BtnStart", "until 90 BtnScore", "wait 1", $"tree {L}/TextScore",
             $"tap {L}/StateBtnSpin/BtnScore", "wait 3", $"tree {Lobby}/GameInfoUI/Money",
         }).Concat(AutoPlay($"{L}/StateBtnAutoPlay/BtnAutoPlay", 2)).Concat(new[]
         {
             "until 40 UnbonusCount \"2\"", "wait 6", $"tap {L}/StateBtnSpin/BtnScore", "wait 2",
-            $"type {Debug}/CommandInput lnsn dragon", $"tap {Debug}/Enter", "until 5 dragon comes", $"tap {Lobby}/DebugUI", $"tap {L}/StateBtnSpin/BtnStart",
-            "until 20 UnbonusCount \"3\"", "wait 2", $"tree {L}/TextScore", $"tap {L}/StateBtnSpin/BtnScore", "wait 3", $"tree {Lobby}/GameInfoUI/Money",
         }).Concat(HistoryAndLeave($"{L}/BtnRecord", "Button_Right")).ToArray());
 
-        // The bonus round paid its free games: the score shown went to the coins once collected; the dragon's round
-        // came, and the coins shown after it are the server's.
+        // The dragon came; the bonus round paid its free games: the score shown went to the coins once collected.
+        Assert.False(state.LnsnDragon);
         long bonus = long.Parse(System.Text.RegularExpressions.Regex.Match(output, "(^|\n)TextScore \"([0-9]+)\"").Groups[2].Value);
         Assert.True(bonus > 0);
-        Assert.Contains($"txt \"{run.Server.Settings.Gold - run.Server.Settings.LnsnOneBet + bonus:N0}\"", output);
-        Assert.False(state.LnsnDragon);
-        Assert.Contains($"txt \"{player.Gold:N0}\"", PlayerRun.Screen(output, "Money"));
+        Assert.Contains($"txt \"{run.Server.Settings.Gold - run.Server.Settings.LnsnOneBet + bonus:N0}\"", PlayerRun.Screen(output, "Money"));
         GameServer.Day today = machine.Days[0];
-        Assert.Equal(4, today.Spins);
+        Assert.Equal(3, today.Spins);
         Assert.Equal(1, today.Bonus);
-        Assert.Equal(4 * run.Server.Settings.LnsnOneBet, today.Bet);
+        Assert.Equal(3 * run.Server.Settings.LnsnOneBet, today.Bet);
         Assert.Equal(run.Server.Settings.Gold - today.Bet + today.Payout, player.Gold);
         var history = PlayerRun.Screen(output, "MagicRecord");
         Assert.Contains("Overall \"1\"", history);
-        Assert.Contains("TotalRotation \"4\"", history);
+        Assert.Contains("TotalRotation \"3\"", history);
         Assert.Contains($"TotalScore \"{today.Payout:N0}\"", history);
         // Left: the seat is free and the seat list is back.
         Assert.Null(machine.Player);

@@ -2,7 +2,8 @@ using System.Linq;
 using Xunit;
 
 // Playing HALLOWEEN, LNSN and SGJS: each from its lobby tile through the seat list, sitting down by the game's own
-// message, rounds with the bet (a debug command typed in the lobby picks the next result that starts the game's bonus),
+// message, rounds with the bet (a debug command typed in the lobby picks the next result that starts the game's bonus;
+// LNSN's comes with a dragon, asked for first),
 // auto-play, the machine's history, leaving or keeping the seat.
 public class Games2JobTests
 {
@@ -92,9 +93,12 @@ public class Games2JobTests
         GameServer.Character player = state.FindCharacter(c => c.Name == "Player01");
         GameServer.Machine machine = state.Machines("LNSN", null)[2];
         const string L = "Canvas/UIRoot/Layer_Last/LnsnUI";
-        var output = run.Run(PlayerRun.EnterLobby().Concat(Enter("lnsn bonus", "LNSN", 3, "LnsnUI")).Concat(new[]
+        var output = run.Run(PlayerRun.EnterLobby().Concat(new[]
         {
-            // Jaspers on three reels: the bonus's free games, then the score collected; two rounds in auto-play.
+            $"tap {Lobby}/DebugUI", "until 5 CommandInput", $"type {Debug}/CommandInput lnsn dragon", $"tap {Debug}/Enter", "until 5 dragon comes", $"tap {Lobby}/DebugUI",
+        }).Concat(Enter("lnsn bonus", "LNSN", 3, "LnsnUI")).Concat(new[]
+        {
+            // Jaspers on three reels and a dragon: the bonus's free games, then the score collected; two rounds in auto-play.
             $"tap {L}/BtnBet", $"tap {L}/StateBtnSpin/BtnStart", "until 90 BtnScore", "wait 1", $"tree {L}/TextScore",
             $"tap {L}/StateBtnSpin/BtnScore", "wait 3", $"tree {Lobby}/GameInfoUI/Money",
         }).Concat(AutoPlay($"{L}/StateBtnAutoPlay/BtnAutoPlay", 2)).Concat(new[]
@@ -102,7 +106,8 @@ public class Games2JobTests
             "until 40 UnbonusCount \"2\"", "wait 6", $"tap {L}/StateBtnSpin/BtnScore", "wait 2",
         }).Concat(HistoryAndLeave($"{L}/BtnRecord", "Button_Right")).ToArray());
 
-        // The bonus round paid its free games: the score shown went to the coins once collected.
+        // The dragon came; the bonus round paid its free games: the score shown went to the coins once collected.
+        Assert.False(state.LnsnDragon);
         long bonus = long.Parse(System.Text.RegularExpressions.Regex.Match(output, "(^|\n)TextScore \"([0-9]+)\"").Groups[2].Value);
         Assert.True(bonus > 0);
         Assert.Contains($"txt \"{run.Server.Settings.Gold - run.Server.Settings.LnsnOneBet + bonus:N0}\"", PlayerRun.Screen(output, "Money"));

@@ -374,7 +374,7 @@ public class MessageHandler : MonoBehaviour
     /// <param name="responseDelegate"></param>
     /// <param name="timeoutDelegate"></param>
     /// <param name="needWaiting"></param>
-    /// <param name="mess">Broadcast不需要，送GameType時需設置gametypeMid(GameMid)</param>
+    /// <param name="moduleID">Broadcast不需要，送GameType時需設置gametypeMid(GameMid)</param>
     public bool send(MessageTypeID messageTypeID, MessageTypeID interceptID, object data, VoidDelegate responseDelegate = null, VoidDelegate timeoutDelegate = null, bool needWaiting = false, ModuleIDType moduleID = ModuleIDType.DYNAMIC, string mess = "", TimeoutState timeoutState = TimeoutState.TIMEOUT_NONE, float serverCheckTime = 0f)
     {
         if (MessageAction.IsConnected() && MessageAction.IsKeyChangeCompleted())

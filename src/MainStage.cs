@@ -1372,9 +1372,9 @@ public class MainStage : BasicStage {
     }
 
     /// <summary>
-    /// A balance update during a game waits for the game's score step: games with their own hook take
-    /// it (the bet debit they still apply at once), and during a round of the other games a win is kept
-    /// for UpdatePlayerAttribute() while the debit applies at once. Outside a round it applies at once.
+    /// A balance update during a round waits for the game's score step: HALLOWEEN's and SANGO's hooks take
+    /// it, the games with a kept update keep it (the bet debit they still apply at once), and the others'
+    /// win is kept for UpdatePlayerAttribute() while the debit applies at once. Between rounds it applies at once.
     /// </summary>
     private void Switch_To_Game_UpdatePlayerAttribute(List<UpdateAttribute> list) {
         UIManager ui = UIManager.instance;
@@ -1382,8 +1382,6 @@ public class MainStage : BasicStage {
             ui.GetUI<HalloweenUI>().MoneyUpdateByBroadcase(list);
         } else if (ui.IsUIExistAndActive<SangoUI>()) {
             ui.GetUI<SangoUI>().MoneyUpdateByBroadcase(list);
-        } else if (ui.IsUIExistAndActive<MinerUI>()) {
-            ui.GetUI<MinerUI>().MoneyUpdateByBroadcase(list);
         } else if (ui.IsUIExistAndActive<BallUI>()) {
             KeepForScore(ui.GetUI<BallUI>().waitDebit, list, ref ui.GetUI<BallUI>().m_dataScoreMoneyUpdate);
         } else if (ui.IsUIExistAndActive<FruitTrayUI>() && ui.GetUI<FruitTrayUI>().IsPlaying()) {
@@ -1413,7 +1411,7 @@ public class MainStage : BasicStage {
     }
 
     private void KeepForScore(bool waitDebit, List<UpdateAttribute> list, ref List<UpdateAttribute> kept) {
-        if (waitDebit) UpdatePlayerAttribute(list);
+        if (waitDebit || !MainStageUI.GameInterface.isPlaying()) UpdatePlayerAttribute(list);
         else kept = list;
     }
     #endregion

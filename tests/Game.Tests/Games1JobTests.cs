@@ -119,13 +119,23 @@ public class Games1JobTests
         run.Server.Settings.MinerFreeMax = run.Server.Settings.MinerFreeMin;   // the shortest free game: two bombs, three free spins
         GameServer.State state = run.Server.State;
         GameServer.Character player = state.FindCharacter(c => c.Name == "Player01");
-        var output = run.Run(PlayerRun.EnterLobby().Concat(Command("bonus:", "bonus")).Concat(Sit("MINER", 3, "MinerUI")).Concat(new[]
+        long sub = run.Server.Settings.Gold - 50;
+        var output = run.Run(PlayerRun.EnterLobby().Concat(Command("bonus:", "bonus")).Concat(Sit("MINER", 3, "MinerUI"))
+            // The coins taken at the table but 50 show at once, and a spin over them only offers to buy coins; given back.
+            .Concat(new[] { $"tap {Miner}/Menu/Buttons/Bet", "tap Canvas/UIRoot/Layer_Fifth/MarqueeUI/HideTopGroup/Hide&Open" })
+            .Concat(Command("gold:", $"gold sub {sub}")).Concat(new[]
         {
+            $"tree {Money}", $"tap {Miner}/Menu/Buttons/Spin", "until 5 Buy coins", $"tree {Box}", $"tap {Box}/ButtonS/Button_Right",
+        }).Concat(Command("gold:", $"gold add {sub}")).Concat(new[]
+        {
+            "until 5 txt \"100,000\"",
             // The spin blows the mine open stage after stage into the free game: the player picks the first bomb, the
             // game the others when the countdown ends.
-            $"tap {Miner}/Menu/Buttons/Bet", $"tap {Miner}/Menu/Buttons/Spin", "until 60 Countdown", $"tap {Miner}/BombGame/Bomb1", "wait 4",
+            $"tap {Miner}/Menu/Buttons/Spin", "until 60 Countdown", $"tap {Miner}/BombGame/Bomb1", "wait 4",
             $"tree {Miner}/BombGame", "until 90 Won \"", $"tree {Miner}/FreeGame", "until 10 GetScore", $"tree {Miner}/Info",
-            $"tap {Miner}/Menu/Buttons/GetScore", "wait 3", "tap Canvas/UIRoot/Layer_Fifth/MarqueeUI/HideTopGroup/Hide&Open", "wait 1", $"tree {Money}",
+            $"tap {Miner}/Menu/Buttons/GetScore", "wait 3", $"tree {Money}",
+            // A spin after the win (it wins too), its win taken.
+            $"tap {Miner}/Menu/Buttons/Spin", "until 20 GetScore", $"tap {Miner}/Menu/Buttons/GetScore", "wait 3", $"tree {Money}",
         }).ToArray());
 
         var bombs = PlayerRun.Screen(output, "BombGame");
@@ -133,11 +143,16 @@ public class Games1JobTests
         GameServer.Machine machine = state.Machines("MINER", "")[2];
         GameServer.Day today = machine.Days[0];
         Assert.Equal(1, today.Bonus);
+        Assert.Equal(2, today.Spins);
         Assert.Empty(player.MinerOrders);
         Assert.Equal(run.Server.Settings.Gold - today.Bet + today.Payout, player.Gold);
-        Assert.Equal(today.Payout.ToString(), player.GameLogs.Single(l => l.gameName == "MINER").score);
+        Assert.Contains("txt \"50\"", output);
+        Assert.Contains("You do not have enough coins for this bet. Buy coins?", PlayerRun.Screen(output, "MessageWindow"));
+        Assert.DoesNotContain("not shown: txt", output);
+        string bonus = player.GameLogs.First(l => l.gameName == "MINER").score;
         Assert.Contains("Won \"", PlayerRun.Screen(output, "FreeGame"));
-        Assert.Contains($"Score \"{today.Payout}\"", PlayerRun.Screen(output, "Info"));
+        Assert.Contains($"Score \"{bonus}\"", PlayerRun.Screen(output, "Info"));
+        Assert.Contains($"txt \"{run.Server.Settings.Gold - today.Bet / 2 + long.Parse(bonus):N0}\"", output);
         Assert.Contains($"txt \"{player.Gold:N0}\"", PlayerRun.Screen(output, "Money"));
     }
 }

@@ -9,6 +9,8 @@ using UnityEngine;
 public class MagicGameNetwork : MonoBehaviour
 {
     public bool isOffLine;
+    private List<int> m_screen = new List<int>();
+    private int m_unfullCount;
 
     public void SendSpin(Action<Response> setResponse, int betcount, MAGICOption option)
     {
@@ -36,8 +38,21 @@ public class MagicGameNetwork : MonoBehaviour
         }
         MessageHandler.instance.send(MessageTypeID.C_MAGIC_SLOT_SPIN, MessageTypeID.S_MAGIC_SLOT_SPIN, request, r =>
         {
-            MagicRecord.SetOneData((SMAGICSpinResponse)r, ref UIManager.instance.GetUI<MagicUI>().mMagicGameManager.mOneRecordData);
-            setResponse(new Response((SMAGICSpinResponse)r));
+            SMAGICSpinResponse reply = (SMAGICSpinResponse)r;
+            if (!MessageErrorCodeManager.instance.CheckReturnSucess(reply.getErrorCode().ToString()))
+            {
+                // A refused spin (MONEY_NOT_ENOUGH...) shows its message and stops the reels on the last screen, winning nothing.
+                reply.setScreensymbol(m_screen);
+                reply.setUnfullCount(m_unfullCount);
+                reply.setScore("0");
+            }
+            else
+            {
+                m_screen = reply.getScreensymbol();
+                m_unfullCount = reply.getUnfullCount();
+                MagicRecord.SetOneData(reply, ref UIManager.instance.GetUI<MagicUI>().mMagicGameManager.mOneRecordData);
+            }
+            setResponse(new Response(reply));
         });
     }
 }

@@ -59,11 +59,16 @@ public class Games3JobTests
         }).Concat(Auto($"{Magic}/Menu/Buttons/Auto/AutoPlay", $"{Magic}/Menu/Buttons/Auto/AutoPlayStop", "Unfull \"2\"")).ToArray(), _ =>
         {
             // Once the server has the stop of auto-play (the last win taken by auto-play), the screen is to show its coins,
-            // and the round its end (the spin button; the round is in the history then).
+            // and the round its end (the spin button; the round is in the history then). Then the coins taken at the table
+            // but 50 show at once, and a spin over them only offers to buy coins.
             lock (state)
             {
                 if (machine.Days.Count == 0 || machine.Days[0].Spins < 3 || player.AutoSpin != null) return null;
                 return new[] { $"until 20 txt \"{player.Gold:N0}\"", $"tree {Money}", "until 5 Spin" }
+                    .Concat(Debugging($"gold sub {player.Gold - 50}", "gold: 50")).Concat(new[]
+                    {
+                        "until 5 txt \"50\"", $"tap {Magic}/Menu/Buttons/Start/Spin", "until 5 Buy coins", $"tree {Box}", $"tap {Box}/ButtonS/Button_Right", "wait 1",
+                    })
                     .Concat(HistoryAndLeave($"{Magic}/Menu/Buttons/History", "Button_Right", "SeatListUI")).ToArray();
             }
         });
@@ -81,8 +86,11 @@ public class Games3JobTests
         Assert.Equal(1, today.Bonus);
         Assert.Equal(3 * run.Server.Settings.MagicOneBet, today.Bet);
         Assert.True(today.Payout >= int.Parse(round.Groups[3].Value));
-        Assert.Equal(run.Server.Settings.Gold - today.Bet + today.Payout, player.Gold);
-        Assert.Contains($"txt \"{player.Gold:N0}\"", PlayerRun.Screen(output, "Money"));
+        Assert.Contains($"txt \"{run.Server.Settings.Gold - today.Bet + today.Payout:N0}\"", output);
+        // The spin over the coins left took nothing.
+        Assert.Equal(50, player.Gold);
+        Assert.DoesNotContain("not shown: txt", output);
+        Assert.Contains("You do not have enough coins for this bet. Buy coins?", PlayerRun.Screen(output, "MessageWindow"));
         var history = PlayerRun.Screen(output, "MagicRecord");
         Assert.Contains("TotalRotation \"3\"", history);
         Assert.Contains($"TotalBetQuota \"{today.Bet:N0}\"", history);
@@ -110,6 +118,10 @@ public class Games3JobTests
             {
                 if (machine.Days.Count == 0 || machine.Days[0].Spins < 3 || player.AutoSpin != null) return null;
                 return new[] { "until 20 BoardBtn", $"tap {Yzwz}/StateBtnSpin/BtnScore", $"until 20 txt \"{player.Gold:N0}\"", $"tree {Money}" }
+                    .Concat(Debugging($"gold sub {player.Gold - 50}", "gold: 50")).Concat(new[]
+                    {
+                        "until 5 txt \"50\"", $"tap {Yzwz}/StateBtnSpin/BtnStart", "until 5 Buy coins", $"tree {Box}", $"tap {Box}/ButtonS/Button_Right",
+                    })
                     .Concat(HistoryAndLeave($"{Yzwz}/BtnRecord", "Button_Left", "Kept")).ToArray();
             }
         });
@@ -118,8 +130,11 @@ public class Games3JobTests
         GameServer.Day today = machine.Days[0];
         Assert.Equal(3, today.Spins);
         Assert.Equal(3 * 2 * run.Server.Settings.YzwzOneBet, today.Bet);
-        Assert.Equal(run.Server.Settings.Gold - today.Bet + today.Payout, player.Gold);
-        Assert.Contains($"txt \"{player.Gold:N0}\"", PlayerRun.Screen(output, "Money"));
+        Assert.Contains($"txt \"{run.Server.Settings.Gold - today.Bet + today.Payout:N0}\"", output);
+        // Coins taken at the table but 50 show at once; the spin over them took nothing.
+        Assert.Equal(50, player.Gold);
+        Assert.DoesNotContain("not shown: txt", output);
+        Assert.Contains("You do not have enough coins for this bet. Buy coins?", PlayerRun.Screen(output, "MessageWindow"));
         var history = PlayerRun.Screen(output, "MagicRecord");
         Assert.Contains("TotalRotation \"3\"", history);
         Assert.Contains($"TotalBetQuota \"{today.Bet:N0}\"", history);
@@ -147,7 +162,8 @@ public class Games3JobTests
         {
             lock (state)
             {
-                return machine.Days.Count == 0 ? null : new[] { $"until 20 txt \"{player.Gold:N0}\"", $"tree {Money}" };
+                // (today's day is there from the history the game asks for on entering: wait for the spin's coins)
+                return machine.Days.Count == 0 || machine.Days[0].Spins == 0 ? null : new[] { $"until 20 txt \"{player.Gold:N0}\"", $"tree {Money}" };
             }
         });
 

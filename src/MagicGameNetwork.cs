@@ -44,6 +44,7 @@ public class MagicGameNetwork : MonoBehaviour
                 // A refused spin (MONEY_NOT_ENOUGH...) shows its message and stops the reels on the last screen, winning nothing.
                 reply.setScreensymbol(m_screen);
                 reply.setUnfullCount(m_unfullCount);
+                reply.setLine(new MAGICLineResult { lines = new List<MAGICBingoLine>() });
                 reply.setScore("0");
             }
             else

@@ -134,7 +134,7 @@ public class Games1JobTests
             $"tap {Miner}/Menu/Buttons/Spin", "until 60 Countdown", $"tap {Miner}/BombGame/Bomb1", "wait 4",
             $"tree {Miner}/BombGame", "until 90 Won \"", $"tree {Miner}/FreeGame", "until 10 GetScore", $"tree {Miner}/Info",
             $"tap {Miner}/Menu/Buttons/GetScore", "wait 3", $"tree {Money}",
-            // A spin after the win (it wins too), its win taken.
+            // A spin after the win, its win taken (on this seed it wins).
             $"tap {Miner}/Menu/Buttons/Spin", "until 20 GetScore", $"tap {Miner}/Menu/Buttons/GetScore", "wait 3", $"tree {Money}",
         }).ToArray());
 

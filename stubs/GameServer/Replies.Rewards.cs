@@ -1,6 +1,7 @@
 // The server stand-in's reward part: rank lists, daily login reward, daily roulette, daily missions and month check-ins,
-// invite codes and downline, red envelopes. What each character claimed is kept in State.Rewards.cs; Rewards.Play is
-// what a game's round calls so that it counts for the rank lists' wins and the daily missions.
+// invite codes and downline, red envelopes. What each character claimed is kept in State.Rewards.cs; Rewards.Bet and
+// Rewards.Pay are how every game's round takes its bet and pays its win, so that it counts in the coin log, the game
+// records, the rank lists' wins and the daily missions.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -78,15 +79,10 @@ namespace GameServer
         }
 
         /// <summary>
-        /// What a game's round calls on the server (for instance after a spin of BALL: Rewards.Play(s, "BALL", win)): the win
-        /// counts for the rank lists and a round and its win for the daily missions of that game.
+        /// What a game's round counts (Pay calls it): the win for the rank lists and a round and its win for the daily
+        /// missions of that game.
         /// </summary>
-        public static void Play(Session s, string game, long win)
-        {
-            Play(s.Server, s.Player, game, win);
-        }
-
-        public static void Play(Server server, Character c, string game, long win)
+        private static void Play(Server server, Character c, string game, long win)
         {
             c.Wins += win;
             Count(server, c, "SPIN", game, 1);

@@ -13,7 +13,7 @@ namespace GameServer
 
     public partial class Character
     {
-        /// <summary>Coins won in games (the rank lists' wins); a game's round adds to it through Rewards.Play.</summary>
+        /// <summary>Coins won in games (the rank lists' wins); a game's round adds to it through Rewards.Pay.</summary>
         public long Wins;
 
         // Daily login reward: days reached and claimed in the five-day run, the last day counted and the last claim.

@@ -9,6 +9,7 @@ public class TableGames2JobTests
     const string Last = "Canvas/UIRoot/Layer_Last";
     const string Mgdh = Last + "/MGDH_UI";
     const string Panel = Mgdh + "/GameRoot/MGDH_Panel(Clone)";
+    const string Board = Panel + "/ChallengeBoard";
     const string Quanotra = Last + "/QuanotraUI";
     const string Box = "Canvas/UIRoot/Layer_MessageBox/MessageBoxUI/TransformPanel/SystemWindow/MessageWindow";
     const string LobbyReturn = "tap Canvas/UIRoot/Layer_Fifth/MainStageUI/GameInfoUI/LobbyReturn";
@@ -125,7 +126,17 @@ public class TableGames2JobTests
             "until 40 GrandSlamBG",
         }).Concat(Debug("mgdh deal 0,2,4,6,8,9,11,13,15,17,18,20,22 27,27,27,28,28,28,30,30,30,31,31,31,33 24,33")).Concat(new[]
         {
-            $"tree {Mgdh}/BetMenu", "until 20 Mahjong_Player(Clone)_24", "wait 1", Tile(24), "until 30 StartBtn", "wait 1", "tree",
+            $"tree {Mgdh}/BetMenu", "until 20 Mahjong_Player(Clone)_24", "wait 1", Tile(24), "until 30 LobbyReturn", "wait 1",
+        }).Concat(Debug("mgdh deal 0,0,0,1,2,3,9,10,11,18,19,20,27 4,4,4,7,7,7,22,22,22,28,28,28,13 27")).Concat(new[]
+        {
+            // The next hand the player wins on its first draw. The guess board offers Challenge and Score; Challenge offers Small
+            // and Big. The server draws 35 and 36, flowers, which keep the win, then 23, a big tile: Big doubles the win, and
+            // Score banks it.
+            $"tap {Mgdh}/BetMenu/StartBtn", "until 15 EnterTile", $"tap {Panel}/PlayerSide_front/EnterTile", "until 10 Win", "wait 1",
+            $"tap {Panel}/ChowPongBar/Bar/Win", "until 30 Challenge", "wait 1", $"tree {Board}", $"tap {Board}/Choice/Challenge", "wait 1", $"tree {Board}",
+            $"tap {Board}/Small", "until 5 Choice", $"tap {Board}/Choice/Challenge", "wait 1", $"tap {Board}/Big", "until 5 Choice",
+            $"tap {Board}/Choice/Challenge", "wait 1", $"tap {Board}/Big", "until 5 Choice", $"tree {Board}", $"tap {Board}/Choice/Score",
+            "until 30 LobbyReturn", "wait 1", "tree",
         }).ToArray());
 
         // Drawing 29 after the pong of 13, with a 13 still held, offers the win and no kong (the client adds only the tile
@@ -139,17 +150,29 @@ public class TableGames2JobTests
         var slam = PlayerRun.Screen(output, "BetMenu");
         Assert.Contains("GrandSlamBG", slam);
         Assert.Contains("8 \"2000\"", slam);
-        // Its hand took no bet; the server's seat won it, which ended it: the bet menu is back to a normal hand.
+        // Its hand took no bet; the server's seat won it, which ended it: the next hand is a normal one.
+        // The guess board: Challenge and Score, then Small and Big in their place; the server's tiles (newest first) in its
+        // history, and the hand's 300 doubled; Score banked it.
+        var boards = Regex.Matches(output, "(?m)^ChallengeBoard\n(  .*\n)*").Select(m => m.Value).ToList();
+        Assert.Contains("  Choice\n    Challenge\n    Score\n", boards[0]);
+        Assert.DoesNotContain("Small", boards[0]);
+        Assert.Contains("  Small\n  Big\n", boards[1]);
+        Assert.DoesNotContain("Choice", boards[1]);
+        var guesses = state.MgdhTable(machine).Guesses;
+        Assert.Equal(new[] { 23, 36, 35 }, guesses.Select(g => g.paiID));
+        Assert.Equal(guesses.Select(g => g.paiID).Reverse(), Regex.Matches(boards[2], @"Mahjong_Player\(Clone\)_(\d+)").Select(m => int.Parse(m.Groups[1].Value)));
+        Assert.Equal("600", Text(boards[2], "scoreText"));
         GameServer.Day today = machine.Days[0];
-        Assert.Equal(2, today.Spins);
+        Assert.Equal(3, today.Spins);
         Assert.Equal(1, today.Bonus);
-        Assert.Equal(300, today.Bet);
-        Assert.Equal(30000, today.Payout);
-        Assert.Equal(run.Server.Settings.Gold - 300 + 30000, player.Gold);
-        Assert.Equal(2, player.GameLogs.Count(g => g.gameName == "MGDH"));
-        Assert.Equal(30000, player.Wins);
+        Assert.Equal(600, today.Bet);
+        Assert.Equal(30600, today.Payout);
+        Assert.Equal(run.Server.Settings.Gold - 600 + 30600, player.Gold);
+        Assert.Equal(3, player.GameLogs.Count(g => g.gameName == "MGDH"));
+        Assert.Equal(30600, player.Wins);
         var screen = PlayerRun.LastScreen(output);
         Assert.DoesNotContain("GrandSlamBG", screen);
+        Assert.DoesNotContain("ChallengeBoard", screen);
         Assert.Equal($"{player.Gold:N0}", Text(screen, "txt"));
         Assert.False(state.MgdhTable(machine).GrandSlam);
     }

@@ -89,14 +89,14 @@ public class AMFDymic<T> : AMFConfigLoader where T : class, new()
             {
                 IList list = (IList)Activator.CreateInstance(field.FieldType);
                 // A list field must be generic with one type argument, and its AMF value must be
-                // an object array. IConvertible elements are added as they are, and any other
-                // element is mapped from its own table.
+                // an object array. IConvertible elements are converted to the element type, and any
+                // other element is mapped from its own table.
                 Type subType = field.FieldType.GetGenericArguments()[0];
                 foreach (object subEntry in (object[])(entry.Value))
                 {
                     if (new List<Type>(subType.GetInterfaces()).Contains(typeof(IConvertible)))
                     {
-                        list.Add(subEntry);
+                        list.Add(Convert.ChangeType(subEntry, subType));
                     }
                     else
                     {

@@ -20,7 +20,8 @@ public class AMFunction
         {
             object vobj = new object();
             vobj = GetEntryValue(objAMF, myFileds[i].Name);
-            SetValue(myFileds[i], vobj);
+            if (vobj != null)
+                SetValue(myFileds[i], vobj);
 
             myFileds[i].SetValue(value, vobj);
         }

@@ -292,9 +292,10 @@ public class ActiveAdsController
             else if (www.texture != null)
             {
                 // The response is matched to a banner by searching the URL for the file name. If
-                // one name is contained in the other, the vertical branch wins. A texture whose
+                // one name is contained in the other, the longer matching name wins. A texture whose
                 // URL matches neither name reports nothing.
-                if (www.url.Contains(adData.verticalBanner))
+                if (www.url.Contains(adData.verticalBanner) &&
+                    !(adData.HorizontalBanner.Length > adData.verticalBanner.Length && www.url.Contains(adData.HorizontalBanner)))
                 {
                     // Pivot at the bottom-left corner, with the rect covering the whole texture.
                     verticalSprite = Sprite.Create(www.texture, new Rect(0, 0, www.texture.width, www.texture.height), Vector2.zero);

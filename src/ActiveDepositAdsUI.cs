@@ -78,9 +78,9 @@ public class ActiveDepositAdsUI : UIBase
     }
     void clickDepositNowtBtn(GameObject obj)
     {
-        // This checks only the deposit mode setting, not isOfficalWeb. On Windows or OSX with a
-        // non-web mode, the store path below is still taken.
-        if (UtilityConfig.GetGameSetting().e_DepositMode == DepositMode.OfficalWeb)
+        // This checks the deposit mode setting and isOfficalWeb, so Windows and OSX always open
+        // the web deposit page.
+        if (isOfficalWeb || UtilityConfig.GetGameSetting().e_DepositMode == DepositMode.OfficalWeb)
         {
             UIManager.instance.AsyShowUI<DepositUI>((p) => {
                 DepositUIComponent.instance.SwitchPage(0);

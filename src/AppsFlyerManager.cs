@@ -27,11 +27,11 @@ public class AppsFlyerManager : MonoBehaviour
 
     public void Start()
     {
-        AndroidJavaObject aj = new AndroidJavaObject("android.telephony.TelephonyManager");
-        string imei = aj.Call<string>("getDeviceId");
-        Debuger.Log("AppsFlyerManager get IMEI = " + imei);
         AndroidJavaClass unityClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
         AndroidJavaObject currentActivity = unityClass.GetStatic<AndroidJavaObject>("currentActivity");
+        AndroidJavaObject aj = currentActivity.Call<AndroidJavaObject>("getSystemService", "phone");
+        string imei = aj.Call<string>("getDeviceId");
+        Debuger.Log("AppsFlyerManager get IMEI = " + imei);
         AndroidJavaObject contentResolver = currentActivity.Call<AndroidJavaObject>("getContentResolver");
         AndroidJavaClass secure = new AndroidJavaClass("android.provider.Settings$Secure");
         string android_id = secure.CallStatic<string>("getString", contentResolver, "android_id");

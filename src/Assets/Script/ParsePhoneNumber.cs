@@ -20,9 +20,9 @@ namespace Assets.Script
                 foreach (string data in dataText)
                 {
                     string[] nameAndPhone = data.Split(new Char[] { '|' }, StringSplitOptions.RemoveEmptyEntries);
-                    // An entry with only one part after splitting on '|' is skipped. Any parts
-                    // after the second are ignored.
-                    if (nameAndPhone.Count() == 1)
+                    // An entry with fewer than two parts after splitting on '|' is skipped. Any
+                    // parts after the second are ignored.
+                    if (nameAndPhone.Count() < 2)
                         continue;
                     Contact contact = new Contact();
                     contact.setName(nameAndPhone[0]);

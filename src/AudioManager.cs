@@ -169,7 +169,7 @@ public class AudioManager
 					for (int i = 0; i < playingAudioObjects.Count; i++)
 					{
 						AudioObject audioObject = playingAudioObjects[i];
-						if (audioObject != null && audioObject.audioID != m_NowBGMState)
+						if (audioObject != null && audioObject.audioID != m_NowBGMState && !((m_NowBGMState == "Lobby_MU_Random" || m_NowBGMState == "Lobby_MU_Circle") && audioObject.audioID.StartsWith("Play_event_LobbyMU")))
 						{
 							audioObject.Stop();
 						}

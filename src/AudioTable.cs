@@ -42,12 +42,11 @@ public class AudioTable : MonoBehaviour
         // merging into it.
         AudioList = new Dictionary<string, AudioData>();
 
-        // Lines are split on '\n' only, so a trailing '\r' stays on the last column, the audio
-        // file name.
+        // Lines are split on '\n', and a trailing '\r' is removed from each line before parsing.
         string[] strLine = data.Split('\n');
         for (int i = 0; i < strLine.Length; ++i)
         {
-            ParseData(strLine[i]);
+            ParseData(strLine[i].TrimEnd('\r'));
         }
     }
 

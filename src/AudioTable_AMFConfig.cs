@@ -93,9 +93,10 @@ public class AudioTable_AMFConfig : AMFConfigLoader
                     info.setAudioId(((Hashtable)tmpInfo)["audioId"].ToString());
                     info.setAudioName(((Hashtable)tmpInfo)["audioName"].ToString());
                     info.setLoop((bool)((Hashtable)tmpInfo)["loop"]);
-                    // BGM must also be present and a bool, because a missing key yields null and
-                    // the cast then fails.
-                    info.setisBGM((bool)((Hashtable)tmpInfo)["BGM"]);
+                    // BGM, when present, must be a bool. A missing key yields null and leaves the
+                    // info as not BGM.
+                    object bgm = ((Hashtable)tmpInfo)["BGM"];
+                    info.setisBGM(bgm != null && (bool)bgm);
 
                     // The first info with a given id wins across all games. A later duplicate,
                     // even in another game, is left out of that game's id list.

@@ -41,9 +41,9 @@ public class AudioTable_Old : MonoBehaviour {
         // Replaces the map on every call, so a reload drops earlier entries instead of merging.
         AudioList = new Dictionary<string, AudioData>();
         AudioData range_data;
-        // Splits on '\n' only, so a '\r' from CRLF line endings stays at the end of each line's
-        // last column.
-        string[] range_str  = range_file.Split('\n');
+        // Splits on both '\r' and '\n', so CRLF line endings leave empty entries between lines,
+        // which are skipped.
+        string[] range_str  = range_file.Split(new char[] { '\r', '\n' });
 
         for (int range_i = 0; range_i < range_str.Length; range_i++) {
             ParseData(range_str[range_i]);

@@ -27,7 +27,7 @@ public class AutoFlashController : MonoBehaviour
 
     #region Member Stuff
 
-    private static Material flashMaterial = null;
+    private Material flashMaterial = null;
 
     private const string sSpeed = "_Speed";
     private const string sStrength = "_Strength";

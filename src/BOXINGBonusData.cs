@@ -71,9 +71,9 @@ public class BOXINGBonusData : IScreen, IMystery, ILine
             result[order[i]] = mysteryScreen[i];
         }
 
-        // wildWheel must be 0 to 4; the whole column it names is cleared to 0, so wheel 0 zeroes
+        // wildWheel is -1 for none, else 0 to 4; the whole column it names is cleared to 0, so wheel 0 zeroes
         // slots 14 to 18.
-        foreach (var w in wheel[wildWheel])
+        foreach (var w in wildWheel < 0 ? Array.Empty<int>() : wheel[wildWheel])
         {
             result[w] = 0;
         }

@@ -23,7 +23,7 @@ public class BOXINGSeatInfo : DMBasicSeatInfo, ISeatInfoHistory
 
 	List<int> ISeatInfoHistory.GetHistorysCount() {
 		// Works on a copy, so dropping the first entry leaves the stored list unchanged.
-		List<int> tempList = new List<int>( getUnopenlist() );
+		List<int> tempList = new List<int>( getUnopenlist() ?? new List<int>() );
 
 		if( tempList.Count > 0) {
 			tempList.RemoveAt(0);

@@ -87,6 +87,7 @@ public class BacrUI : UIBase, MainStageUI.MainStageInterface,IGameController
         SBacrInitData msg = obj as SBacrInitData;
 
         InstanceMaker<Bacr_DataBase>.Instance.BacrGameResult = msg.gameRecordList;
+        GameUI.TableSettingInfor = msg.tableSetting;
         //開始時如果沒有資訊
         if (msg.roundNumber==string.Empty)
         {
@@ -94,6 +95,7 @@ public class BacrUI : UIBase, MainStageUI.MainStageInterface,IGameController
             BacrLog("局號空.. 目前無遊戲進行");
             //開啟系統快捷鍵
             HotKeyManager.CloseSystemHotKey = false;
+            isInit=true;
             return;
         }
 
@@ -101,7 +103,6 @@ public class BacrUI : UIBase, MainStageUI.MainStageInterface,IGameController
         GameUI.WaitServerTime.gameObject.SetActive(false);
         GameUI.PokerShow.SetMask(false);
         GameUI.isWaitingServer = false;
-        GameUI.TableSettingInfor = msg.tableSetting;
       
 
         // Forces the next reveal to reload every card texture from the card list loaded just

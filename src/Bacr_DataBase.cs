@@ -214,6 +214,11 @@ public class Bacr_DataBase : InstanceMaker<Bacr_DataBase>
                                                 , cplayerSwitchZone, LoginZone, null, true, ModuleIDType.LOBBY, string.Empty, TimeoutState.TIMEOUT_NONE, 0f);
 
         }
+        else
+        {
+            UIManager.instance.GetUI<BacrUI>(true).RemoveMessage();
+            UIManager.instance.GetUI<BacrUI>(true).hideUI();
+        }
     }
     public void LoginZone(object obj)
     {
@@ -225,6 +230,11 @@ public class Bacr_DataBase : InstanceMaker<Bacr_DataBase>
             CPlayerLoginZoneRequest loginZone = new CPlayerLoginZoneRequest(User.instance.guid, User.instance.verifyCode);
 
             MessageHandler.instance.send(MessageTypeID.C_PLAYER_LOGIN_ZONE_REQUEST, MessageTypeID.S_PLAYER_LOGIN_ZONE_RESULT, loginZone, DoSeatVerify, null, true, ModuleIDType.GAME_TYPE_ONLY, User.instance.ModuleID, TimeoutState.TIMEOUT_NONE, 0f);
+        }
+        else
+        {
+            UIManager.instance.GetUI<BacrUI>(true).RemoveMessage();
+            UIManager.instance.GetUI<BacrUI>(true).hideUI();
         }
     }
     public void DoSeatVerify(object obj)
@@ -260,6 +270,11 @@ public class Bacr_DataBase : InstanceMaker<Bacr_DataBase>
                      }
                  }
                 , null, true, ModuleIDType.GAME_TYPE_ONLY, User.instance.ModuleID, TimeoutState.NONE, 0f);
+        }
+        else
+        {
+            UIManager.instance.GetUI<BacrUI>(true).RemoveMessage();
+            UIManager.instance.GetUI<BacrUI>(true).hideUI();
         }
     }
 

@@ -346,7 +346,7 @@ public static class Bacr_RoadMapRule
                         xAxis = Num;
                         p = false;
                     }
-                    if (RecordDir)
+                    if (RecordDir && LongDir.ContainsKey(xAxis))
                     {
                         //记录牌局方向
                         LongDir[xAxis]++;
@@ -481,7 +481,16 @@ public static class Bacr_RoadMapRule
         }
 
         byte[] temp = result.ToArray();
-        CleanNouse(ref temp);
+        if (temp.Length > 0)
+        {
+            CleanNouse(ref temp);
+        }
+        else
+        {
+            AskPos[Ask_num].x = 10000;
+            AskPos[Ask_num].y = 10000;
+            Ask_num++;
+        }
 
         BacrGameResult[] value = new BacrGameResult[temp.Length];
 
@@ -523,14 +532,17 @@ public static class Bacr_RoadMapRule
     /// <param name="_arry"></param>
     private static void ArrayfrontPush(ref byte[,] _arry)
     {
-        // Shifts columns left by one. The last column keeps its old contents until it is written
-        // over.
+        // Shifts columns left by one and clears the last column.
         for (int i = 1; i < _arry.GetLength(0); i++)
         {
             for (int j = 0; j < _arry.GetLength(1); j++)
             {
                 _arry[i - 1, j] = _arry[i, j];
             }
+        }
+        for (int j = 0; j < _arry.GetLength(1); j++)
+        {
+            _arry[_arry.GetLength(0) - 1, j] = 0;
         }
     }
 

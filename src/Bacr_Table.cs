@@ -378,12 +378,12 @@ public class Bacr_Table : MonoBehaviour
                     RefleshSelfChip(ChipPosType.Self);
                 };
         // A chip that would push the area past its limit clamps the bet to the limit. totalBet
-        // still grows by the whole limit, not by the difference added, and the stack is rebuilt
+        // grows by the difference added, and the stack is rebuilt
         // from the clamped amount.
         if (Bet_money[area] + ChipVaule[num] > ChipLimit[(byte)area])
         {
+            totalBet += ChipLimit[(byte)area] - Bet_money[area];
             Bet_money[area] = ChipLimit[(byte)area];
-            totalBet += ChipLimit[(byte)area];
             ad();
         }
         else

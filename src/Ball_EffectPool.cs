@@ -12,6 +12,9 @@ public class Ball_EffectPool : MonoBehaviour
 	public GameObject GetEffect (Ball_EffectPool.EffectType type)
 	{
 		// Fills the pool if GetEffect runs before Start has done so.
+		if (this.Effect_Pool == null) {
+			this.Effect_Pool = new List<GameObject> ();
+		}
 		if (this.Effect_Pool.Count == 0) {
 			this.CreatEffect ();
 		}

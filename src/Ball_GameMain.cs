@@ -850,7 +850,7 @@ public class Ball_GameMain : MonoBehaviour
         }
         else
         {
-            if (CheckScatter(final_List))
+            if (Bouns.Title.activeInHierarchy && CheckScatter(final_List))
             {
                 yield return new WaitForSeconds(2f);
             }
@@ -910,6 +910,7 @@ public class Ball_GameMain : MonoBehaviour
                 // bigwild holds 1-based column numbers, so i + 1 is looked up. The index found
                 // chooses which WildImage is shown for that column.
                 var index = SpinResPack.bigwild.IndexOf(i + 1);
+                if (index >= 0)
                 new InvokeCoroutine(this, 0.5f, delegate
                 {
                     WildImage[index].GetComponent<RectTransform>().anchoredPosition = new Vector3(-110 + re * 160, 20, -600);

@@ -1468,7 +1468,10 @@ public class BankUI : UIBase, RLBtnInterface,EnterInterface
         }
         // Commas are stripped so input typed with thousands separators is accepted. Zero and
         // negative amounts are rejected.
-        value = Convert.ToInt64(input.Replace(",", string.Empty));
+        if (long.TryParse(input.Replace(",", string.Empty), out value) == false)
+        {
+            return false;
+        }
         if (value <= 0)
         {
             //下注<=0

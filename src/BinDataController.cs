@@ -105,7 +105,9 @@ public class BinDataController
                 while (file.EndOfStream != true)
                 {
                     string[] content = file.ReadLine().Split(char.Parse("_"));
-                    ftp_dir.Add(content[0], content[1]);
+                    if (content.Length < 2)
+                        continue;
+                    ftp_dir[content[0]] = content[1];
                 }
                 file.Close();
                 comparitem();

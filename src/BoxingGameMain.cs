@@ -39,6 +39,7 @@ public class BoxingGameMain : MonoBehaviour
     public float[] bombProbabilitys;
     public int[] bombRandoms;
     public GearsGameObject startGears;
+    private Stack<int>[] lastScreen;
 
     /// <summary>
     /// 連線的益智結構
@@ -133,6 +134,8 @@ public class BoxingGameMain : MonoBehaviour
         ISpinResponse response = null;
         EffectPositionUpdate();
         yield return Spin(delegate (object r) { response = (ISpinResponse)r; });
+        if (response == null)
+            yield break;
         yield return Wins(response);
         yield return WaitScore(response);
         // Restores the base music after a bomb round, because BombShow changed it.
@@ -185,7 +188,12 @@ public class BoxingGameMain : MonoBehaviour
 
         //回傳錯誤代碼
         if (!MessageErrorCodeManager.instance.CheckReturnSucess(response.getErrorCode().ToString(), MessageBoxPos.ToLobby))
+        {
+            // A refused spin stops the reels on the board they left.
+            setScreen(lastScreen.Select(s => new Stack<int>(s.Reverse())).ToArray());
+            yield return new WaitWhile(() => isSpining);
             yield break;
+        }
 
         //bomb
         yield return BombShow(response);
@@ -195,6 +203,7 @@ public class BoxingGameMain : MonoBehaviour
 
         // The stop symbols are handed over only after the bomb show, so the reels cannot stop
         // before it ends.
+        lastScreen = response.getScreen();
         setScreen(response.getScreen());
         setResponse(response);
         if (response.getBombScreen().Count > 0)
@@ -756,6 +765,7 @@ public class BoxingGameMain : MonoBehaviour
     {
         slotMenu.SetMachineNum(machineNum);
         this.unbonusCount.text = unbonusCount.ToString();
+        lastScreen = screen.Select(s => new Stack<int>(s.Reverse())).ToArray();
         for (int i = 0; i < screen.Length; i++)
         {
             if (i >= slotMachine.Symbols.Length)

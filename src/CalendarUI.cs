@@ -177,7 +177,14 @@ public class CalendarUI : MonoBehaviour
             this.m_MonthScroll.Init(this.m_CalendarPrefab.transform as RectTransform, 5, 14);
             this.m_MonthScroll.CreateItems();
         }
-        if (!this.m_DayScroll.isInited)
+        // Day rows follow the month being opened, so they are rebuilt on every opening.
+        this.m_Year = this.m_SelectDateTime.Year;
+        this.m_Month = this.m_SelectDateTime.Month;
+        this.m_Day = this.m_SelectDateTime.Day;
+        if (this.m_DayScroll.isInited)
+        {
+            this.m_DayScroll.ClearItems();
+        }
         {
             int dayCount = this.GetDayCount();
             this.m_DayScroll.Init(this.m_CalendarPrefab.transform as RectTransform, 5, dayCount + 2);

@@ -174,7 +174,7 @@ public class CardLevelController : MonoBehaviour
             num = index + 1;
             this.NowCarNum = num;
             this.CardImageAnimator.SetTrigger(this.Animation_Nums[this.NowCarNum].ToString());
-            if ((int)User.instance.userData.Card >= this.NowCarNum)
+            if ((int)User.instance.userData.Card >= this.NowCarNum + 1)
             {
                 this.info.text = StringTable_AMFConfig.instance.GetString(60200763);
                 return;

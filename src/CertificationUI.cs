@@ -471,6 +471,7 @@ public class CertificationUI : UIBase
             callMessageBoxUI(msg, (object o) =>
             {
                 resetInputText();
+                UIManager.instance.SetWaitingUIshow(false);
             });
             return;
         }

@@ -29,9 +29,8 @@ public class ChatChannel : MonoBehaviour
     private IEnumerator JoinRandomChannel()
     {
         yield return chatmain.Network.JoinRandomChannel();
-        // The dropdown holds only public channels but this index is taken from the full channel
-        // list, so the two line up only while every channel is public.
-        dropdown.value = chatmain.Network.channels.channelInfos.Select((info) => info.channelID).ToList().IndexOf(chatmain.Network.randomChannel.channel);
+        // The index is looked up in the public channels only, matching the dropdown options.
+        dropdown.value = chatmain.Network.channels.channelInfos.Where((info) => info.type == ChannelType.Public).Select((info) => info.channelID).ToList().IndexOf(chatmain.Network.randomChannel.channel);
         roomData = new ChannelRoomData(chatmain.Network.randomChannel.channel, chatmain.Network.randomChannel.name);
         // Called directly to reload messages for the new room; it does nothing while the object is
         // inactive.
@@ -43,8 +42,8 @@ public class ChatChannel : MonoBehaviour
         // Only a mouse-button release switches channel; a value change set from code, such as the
         // one in JoinRandomChannel, is ignored here.
         if (Input.GetMouseButtonUp(0) == false) { return; }
-        // The index is looked up in the full channel list, not the filtered dropdown options.
-        StartCoroutine(OnChannelChangeCoroutine(chatmain.Network.channels.channelInfos[index].channelID));
+        // The index is looked up in the public channels only, matching the dropdown options.
+        StartCoroutine(OnChannelChangeCoroutine(chatmain.Network.channels.channelInfos.Where((info) => info.type == ChannelType.Public).ToList()[index].channelID));
     }
 
     private IEnumerator OnChannelChangeCoroutine(int channelID)

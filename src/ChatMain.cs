@@ -111,7 +111,7 @@ public class ChatMain : MonoBehaviour
     public void OnDrag(BaseEventData data)
     {
         PointerEventData pointer = data as PointerEventData;
-        RectTransform rectTransform = data.selectedObject.transform.parent as RectTransform;
+        RectTransform rectTransform = pointer.pointerDrag.transform.parent as RectTransform;
         rectTransform.anchoredPosition += Vector2.Scale(pointer.delta, Vector2.up);
         // Vertical drag only, clamped to -300 to 300 on anchored y.
         if (rectTransform.anchoredPosition.y > 300f) rectTransform.anchoredPosition = new Vector2(rectTransform.anchoredPosition.x, 300f);

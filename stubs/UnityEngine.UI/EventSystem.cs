@@ -60,6 +60,7 @@ namespace UnityEngine.EventSystems
     {
         public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
         public Vector2 delta { get; set; }
+        public GameObject pointerDrag { get; set; }
     }
 
     public interface IEventSystemHandler { }

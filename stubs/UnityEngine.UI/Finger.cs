@@ -37,7 +37,7 @@ namespace UnityEngine.EventSystems
             var drag = ExecuteEvents.GetEventHandler<IDragHandler>(go);
             if (!Usable(go) || drag == null) return false;
             var es = EventSystem.current;
-            var e = new PointerEventData(es);
+            var e = new PointerEventData(es) { pointerDrag = drag };
             for (var t = go.transform; t != null; t = t.parent) ExecuteEvents.Execute(t.gameObject, e, ExecuteEvents.pointerEnterHandler);
             var press = ExecuteEvents.ExecuteHierarchy(go, e, ExecuteEvents.pointerDownHandler);
             ExecuteEvents.Execute(drag, e, ExecuteEvents.beginDragHandler);

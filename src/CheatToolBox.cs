@@ -179,7 +179,10 @@ public class CheatToolBox : MonoBehaviour
         if (CommandDropDown.gameObject.activeSelf)
         {
             int index = CommandDropDown.value;
-            command = Commands[index].command;
+            if (Commands != null && index >= 0 && index < Commands.Count)
+            {
+                command = Commands[index].command;
+            }
         }
         else if (CommandInputField.gameObject.activeSelf)
         {

@@ -115,10 +115,10 @@ public class DailyRewardUIViewModel : MonoBehaviour
 
     private int index;
     /// <summary>
-    /// These Color constructors clamp each channel to 1, so both resolve to white with full alpha.
+    /// Channels are given as 0-255 bytes and converted to Color through Color32.
     /// </summary>
-    private Color _green = new Color(91, 234, 116, 255);
-    private Color _blue = new Color(53,129,204,255);
+    private Color _green = new Color32(91, 234, 116, 255);
+    private Color _blue = new Color32(53,129,204,255);
 
     [HideInInspector]
     public List<Day> days = new List<Day>();

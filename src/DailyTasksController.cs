@@ -34,6 +34,8 @@ public class DailyTasksController
 
     private List<int> showCompleteList;
 
+    private Action pendingInitCallBack;
+
     /* prefabName */
     private const string sDailyTasksMonthPage = "DailyTasksMonthPage";
     private const string sDailyTasksDailyPage = "DailyTasksDailyPage";
@@ -55,7 +57,16 @@ public class DailyTasksController
     {
         // The response handler captures gameSprite and initCallBack so the UI can be built only
         // after the server answers; no waiting UI is shown for this first request.
-        request_C_GET_MONTH_DAILY_MISSION_REQUEST(obj => receive_S_GET_MONTH_DAILY_MISSION_RESPONSE_CheckTasksData(obj, gameSprite, initCallBack), false);
+        bool initDone = false;
+        Action runInit = () =>
+        {
+            if (initDone) { return; }
+            initDone = true;
+            pendingInitCallBack = null;
+            if (initCallBack != null) { initCallBack(); }
+        };
+        pendingInitCallBack = runInit;
+        request_C_GET_MONTH_DAILY_MISSION_REQUEST(obj => receive_S_GET_MONTH_DAILY_MISSION_RESPONSE_CheckTasksData(obj, gameSprite, runInit), false);
     }
 
     /* N_Lobby通知 Lobby load/unload DailyTasksUI/tasksManager. */
@@ -293,16 +304,18 @@ public class DailyTasksController
     /* 接收S指定首次初始化月登入所有資訊, 存取並建立SimpleMonthCheckData */
     private void receive_S_GET_MONTH_DAILY_MISSION_RESPONSE_CheckTasksData(object obj, List<Sprite> gameSprite, System.Action initCallBack)
     {
-        // A reply of another type or a failed error code aborts init without running initCallBack,
-        // so the lobby's continuation never runs.
+        // A reply of another type or a failed error code aborts init but still runs initCallBack,
+        // so the lobby's continuation goes on.
         var res = obj as SMonthDailyMissionDataMessage;
         if (res == null)
         {
+            if (initCallBack != null) { initCallBack(); }
             return;
         }
 
         if (!MessageErrorCodeManager.instance.CheckReturnSucess(res.getErrorCode().ToString(), MessageBoxPos.ToLobby))
         {
+            if (initCallBack != null) { initCallBack(); }
             return;
         }
 
@@ -322,6 +335,7 @@ public class DailyTasksController
         }
         else
         {
+            lobbyTempSprite = gameSprite == null ? null : new List<Sprite>(gameSprite);
             UIManager.instance.AsyShowUI<DailyTasksUI>((ui) =>
             {
                 dailyTasksUI = ui as DailyTasksUI;
@@ -368,6 +382,7 @@ public class DailyTasksController
     {
         string message = "C_GET_MONTH_DAILY_MISSION_REQUEST time out.";
         Debuger.Log(message);
+        if (pendingInitCallBack != null) { pendingInitCallBack(); }
     }
 
     /* 當N_收到S回傳的領獎資料, 播放獎勵動畫 */
@@ -551,8 +566,7 @@ public class DailyTasksController
             {
                 dailyTasksUI = ui as DailyTasksUI;
                 tasksManager = dailyTasksUI.tasksManager;
-                // Uses sprites saved when init found the feature closed; they are null if init
-                // never reached that branch.
+                // Uses sprites saved at init; they are null if init never got a valid reply.
                 tasksManager.initManager(lobbyTempSprite);
                 MessageHandler.instance.AddBoradcastListener(MessageTypeID.S_UPDATE_DAILY_MISSION_PROGRESS, receive_S_UPDATE_DAILY_MISSION_PROGRESS);
                 Debuger.Log("Init DailyTasksUI finish.");

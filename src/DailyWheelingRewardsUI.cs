@@ -487,6 +487,7 @@ public partial class DailyWheelingRewardsUI: UIBase
 
         // Set only after the 1 s fade has finished, so the popup is never hidden mid-fade.
         IsPlayerGetReward = true;
+        _GetRewardRunCoroutine = null;
         FinishToClose();
 
         yield break;

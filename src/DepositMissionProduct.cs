@@ -303,6 +303,10 @@ public class DepositMissionProduct : MonoBehaviour
     /// </summary>
     private void SetRightInfo()
     {
+        if (missionProductDataTop.getBonusList() == null || missionProductDataMid.getBonusList() == null || missionProductDataBot.getBonusList() == null)
+        {
+            return;
+        }
         for (int i = 0; i < missionProductDataTop.getBonusList().Count; i++)
         {
             if (missionProductDataTop.getBonusList()[i].IsAvailable() && !missionProductDataTop.getBonusList()[i].IsChecked() || !missionProductDataTop.getBonusList()[i].IsAvailable() && !missionProductDataTop.getBonusList()[i].IsChecked())

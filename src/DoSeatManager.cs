@@ -162,9 +162,18 @@ public class DoSeatManager : InstanceMaker<DoSeatManager> {
                     }
                     AudioVideoManager.instance.AudioPlayAction(246);
                     // The intro video clicks and the delayed UI opening run only while the
-                    // "VideoPlayTape" pref is not 1. When it is 1, nothing in this branch opens
-                    // the game UI.
-                    if (PlayerPrefs.GetInt("VideoPlayTape") != 1)
+                    // "VideoPlayTape" pref is not 1. When it is 1, or no video UI exists, the
+                    // game UI opens directly.
+                    if (VideoAnimatorUI.Instance == null || PlayerPrefs.GetInt("VideoPlayTape") == 1)
+                    {
+                        LoadingCanvasControler.HideReturn();
+                        UIManager.instance.AsyShowUI<GameNameUI>((ui) =>
+                        {
+                            ui.OnBeforeShow(result);
+                            callback(result);
+                        }, true);
+                    }
+                    else if (PlayerPrefs.GetInt("VideoPlayTape") != 1)
                     {
                         VideoAnimatorUI.Instance.AddClick(0);
                         VideoAnimatorUI.Instance.AddClick(6f);

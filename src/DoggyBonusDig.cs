@@ -83,7 +83,7 @@ public class DoggyBonusDig : MonoBehaviour
 			btnlock = false;
 
 			// The first dig turn enables OnClick; before it, clicks are ignored.
-			if (!m_IsInit && i == 0)
+			if (!m_IsInit)
 			{
 				m_IsInit = true;
 			}

@@ -878,6 +878,8 @@ public partial class DoggyGameMain : MonoBehaviour
                     doggySymbolWayShowStop = stopSymbol;
                     doggySpineWayShowStop = stopSpine;
                 });
+                // Way has already run its own stop actions by the time it returns.
+                doggySymbolWayShowStop = doggySpineWayShowStop = null;
                 yield return new WaitForSeconds(autoplayWinDelay);
                 // Clears the previous way before the next one is shown.
                 full();

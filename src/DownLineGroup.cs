@@ -119,8 +119,8 @@ public class DownLineGroup : MonoBehaviour
             // pending does not request that page again.
             m_NowPage++;
             ((CGetDownlineCommInfoRequest)package).setSubDistributorId(m_PlayerID);
-            ((CGetDownlineCommInfoRequest)package).setPage(1);
-            ((CGetDownlineCommInfoRequest)package).setMaxPerPage(PageCount);
+            ((CGetDownlineCommInfoRequest)package).setPage(m_NowPage);
+            ((CGetDownlineCommInfoRequest)package).setMaxPerPage(m_MaxPerPage);
             MessageHandler.instance.send(MessageTypeID.C_INVITE_CODE_GET_DOWNLINE_COMM_REQUEST, MessageTypeID.S_INVITE_CODE_GET_DOWNLINE_COMM_RESPONSE, package, ReceiveuestMoreContent);
         }
     }

@@ -32,10 +32,10 @@ public class EXStringApply : MonoBehaviour
                     textLabel.text = exText.Replace("\\n","\n");            //把文案中的換行符號置換
                 }
 
-                if (stringFormat)
+                if (stringFormat && args != null)
                 {
-                    // The text is formatted only when stringFormat is set, and after the line
-                    // breaks have been replaced.
+                    // The text is formatted only when stringFormat is set and args have been given,
+                    // and after the line breaks have been replaced.
                     textLabel.text = string.Format(textLabel.text, args);
                 }
             }

@@ -32,6 +32,8 @@ public partial class ElfGamemain : MonoBehaviour
 
     public bool isOffline;
 
+    private System.Collections.Generic.Stack<int>[] lastScreen;
+
     IEnumerator Play()
     {
         isPlaying = true;
@@ -63,6 +65,10 @@ public partial class ElfGamemain : MonoBehaviour
         hideAllLine();
         ISpinResponse response = null;
         yield return Spin(r => response = (ISpinResponse)r);
+        if (response == null)
+        {
+            yield break;
+        }
         yield return Wins(response);
         yield return WaitScore(response);
         System.GC.Collect();
@@ -114,10 +120,13 @@ public partial class ElfGamemain : MonoBehaviour
         // 檢查Response
         if (!MessageErrorCodeManager.instance.CheckReturnSucess(response.getErrorCode().ToString(), MessageBoxPos.ToLobby))
         {
-            // On an error this leaves without calling setResponse. Process then passes a null
-            // response to Wins and WaitScore.
+            // On an error the reels stop on the board they left, and this leaves without calling
+            // setResponse, so Process stops at the null response.
+            setScreen(lastScreen.Select(s => new System.Collections.Generic.Stack<int>(s.Reverse())).ToArray());
+            yield return new WaitWhile(() => isSpining);
             yield break;
         }
+        lastScreen = response.getScreen();
         setScreen(response.getScreen());
         setResponse(response);
         MagicRecord.SetOneData<SELFHistoryDataResponse>(response, ref slotMenu.mOneRecordData);
@@ -155,7 +164,7 @@ public partial class ElfGamemain : MonoBehaviour
 
 
         yield return new WaitForSeconds(0.1f);
-        if(_respone.getBonus() != null)
+        if(_respone != null && _respone.getBonus() != null)
         {
             yield return FreeSpins(_respone);
             yield return new WaitForSeconds(0.5f);
@@ -633,6 +642,7 @@ public partial class ElfGamemain : MonoBehaviour
     {
         slotMenu.SetMachineNum(machineNum);
         this.unbonusCount.text = unbonusCount.ToString();
+        lastScreen = screen.Select(s => new System.Collections.Generic.Stack<int>(s.Reverse())).ToArray();
         setScreen(screen);
     }
 

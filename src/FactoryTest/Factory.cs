@@ -100,8 +100,9 @@ namespace FactoryTest
             t.Fire();
             --this.Workers;
           }
-          // Hands one queued action to a newly available worker.
-          this.DequeueTask();
+          // Hands queued actions to available workers.
+          while (this.m_queueAction.Count > 0 && this.m_queueWorker.Count > 0)
+            this.DequeueTask();
         }
       })).Start();
     }
@@ -118,6 +119,8 @@ namespace FactoryTest
       if (this.TryEnqueue(action))
       {
         Interlocked.Increment(ref this.m_actionEnqueues);
+        if (this.m_queueWorker.Count > 0)
+          this.DequeueTask();
         return true;
       }
       Interlocked.Increment(ref this.m_actionThrows);

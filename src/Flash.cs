@@ -10,7 +10,7 @@ public class Flash : MonoBehaviour
     private void OnEnable()
     {
         // Falls back to this object's Image when none is assigned in the Inspector.
-        Image = Image ?? GetComponent<Image>();
+        if (Image == null) Image = GetComponent<Image>();
         CancelInvoke();
         Image.enabled = true;
         InvokeAction.InvokeRepeating(this, () =>

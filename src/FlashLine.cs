@@ -180,7 +180,7 @@ public class FlashLine : BaseMeshEffect {
 	}
 
 	/// <summary>
-	/// Waits a frame, then restores gradient colours of every quad; each quad needs at least two
+	/// Waits a frame, then restores the colours of every quad; a gradient quad needs at least two
 	/// originalColor entries.
 	/// </summary>
 	public IEnumerator ResetAll()
@@ -188,8 +188,15 @@ public class FlashLine : BaseMeshEffect {
 		yield return null;
 		for(int i = 0 ; i < quads.Count ; ++i)
 		{
-			quads[i].gradientColor[0] = quads[i].originalColor[0];
-			quads[i].gradientColor[1] = quads[i].originalColor[1];
+			if (!quads[i].useGradient)
+			{
+				quads[i].texColor = quads[i].originalColor[0];
+			}
+			else
+			{
+				quads[i].gradientColor[0] = quads[i].originalColor[0];
+				quads[i].gradientColor[1] = quads[i].originalColor[1];
+			}
 		}
 		cpo();
 	}

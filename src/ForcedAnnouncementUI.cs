@@ -50,7 +50,7 @@ public class ForcedAnnouncementUI : UIBase
         // 設定警語內容
         text.text = args[0].ToString();
         // 調整 ScrollContent 大小
-        GetUIComponent<ScrollRect>("Frame/ScrollRect_Content").content.sizeDelta = new Vector2(0, text.minHeight);
+        GetUIComponent<ScrollRect>("Frame/ScrollRect_Content").content.sizeDelta = new Vector2(0, text.preferredHeight);
     }
 
     public override bool HandleEvent(GameEventArgs evt)

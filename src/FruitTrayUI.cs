@@ -134,6 +134,7 @@ public class FruitTrayUI : GameUI, MainStageUI.MainStageInterface, IGameControll
 
             MainStageUI mainui = UIManager.instance.GetUI<MainStageUI>();
             mainui.IfNoMoney_Call_RegisterUI();
+            isAutoPlay = false;
             ReSet();
             return;
         }
@@ -424,7 +425,11 @@ public class FruitTrayUI : GameUI, MainStageUI.MainStageInterface, IGameControll
         MagicRecord.SetOneData<SFruitSpinResponse, SFruitHistoryDataResponse>(response, ref mOneRecordData);
         if (!isServerCloseAndIneedTest)
             if (response == null || !MessageErrorCodeManager.instance.CheckReturnSucess(response.getErrorCode().ToString(), MessageBoxPos.Msg))
+            {
+                isAutoPlay = false;
+                ReSet();
                 return;
+            }
 
         FruitSpinScoreData result = response.getResult();
 

@@ -29,6 +29,6 @@ public class SFruitSpinResponse : ISpinResponseHistory
 
     public List<int> getUnopen()
     {
-        return new List<int> { result.getUnfullCount() };
+        return new List<int> { result == null ? 0 : result.getUnfullCount() };
     }
 }

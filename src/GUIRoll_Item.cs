@@ -113,7 +113,7 @@ public class GUIRoll_Item : MonoBehaviour {
 
 	void SetAllPosition () {
 		//set base position
-		int needitemcount = _items.Count + (_items.Count + 1) % 2;
+		int needitemcount = _items.Count + 1 + _items.Count % 2;
 		int middle = needitemcount / 2;
 		centerindex = middle;
 		_basepos = new Vector3[needitemcount];
@@ -135,7 +135,7 @@ public class GUIRoll_Item : MonoBehaviour {
 	public void OffestBasePosition(int iOffest)
 	{
 		//set base position
-		int needitemcount = _items.Count + (_items.Count + 1) % 2;
+		int needitemcount = _items.Count + 1 + _items.Count % 2;
 		int middle = needitemcount / 2;
 		centerindex = middle;
 		_basepos = new Vector3[needitemcount];

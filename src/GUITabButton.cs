@@ -48,7 +48,7 @@ public class GUITabButton
             {
                 _tabbutton[oldindex].GetComponentInChildren<Button>().interactable = false;
                 if (_untabclick != null)
-                    _untabclick(go);
+                    _untabclick(_tabbutton[oldindex]);
             }
             oldindex = index;
 

@@ -220,7 +220,7 @@ public class GameLimitInfo : InstanceMaker<GameLimitInfo>
         switch (dicData[0])
         {
             case 0://第0順位
-                strtext = StringTable_AMFConfig.instance.GetString(6003001);
+                strtext = StringTable_AMFConfig.instance.GetString(6003000);
                 break;
             case 1://為第一順位的設定就代表可以玩了
                 return;

@@ -700,7 +700,7 @@ public class GameMain: MonoBehaviour
 			string showText = string.Format(text, "cdn_1");
 			messbox.ShowSystemWindow(showText, MessageBoxType.BOX_OK, (object obj) => { CheckVersion(); });
 		}
-		else if(Localfirst_VerNum < First_VerNum || LocalSecond_VerNum < Second_VerNum)
+		else if(Localfirst_VerNum < First_VerNum || (Localfirst_VerNum == First_VerNum && LocalSecond_VerNum < Second_VerNum))
         {
 			updateType = (int)UpdateType.Necessary;
             UtilityConfig.GetGameSetting().e_GameRelease = GameRelease.Old;

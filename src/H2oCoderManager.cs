@@ -57,7 +57,7 @@ public class H2oCoderManager
         // The encoded packet layout, in order, is: start flag (2 bytes), length (4 bytes), module
         // id bytes, message type (4 bytes), encode byte (1), decode byte (1), then the body.
         // Multi-byte integers are written in reversed BitConverter order.
-        byte[] bodyByte = null;
+        byte[] bodyByte = new byte[0];
         // codeType keeps 0 unless encoding succeeds. If it stays 0, the decode-method byte written
         // below is 0 instead of 0x02.
         byte codeType = 0;

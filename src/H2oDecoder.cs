@@ -17,7 +17,7 @@ public class H2oDecoder
   {
     if (buffer == null)
       throw new Exception("ByteBuffer is null !");
-    return H2oDecoder.decode(buffer.GetBuffer());
+    return H2oDecoder.decode(buffer.ToArray());
   }
 
   private static object decode(H2oBuffer buffer)
@@ -90,6 +90,27 @@ public class H2oDecoder
     return (object) H2oInputStream.readString(buffer);
   }
 
+  private static object toEnumIfNeeded(Type type, object obj)
+  {
+    if (obj is string && type != (Type) null && type.IsEnum)
+      return Enum.Parse(type, (string) obj);
+    return obj;
+  }
+
+  private static Array createJaggedArray(Type elementType, int[] dimensions, int depth)
+  {
+    Type type = elementType;
+    for (int index = depth + 1; index < dimensions.Length; ++index)
+      type = type.MakeArrayType();
+    Array array = Array.CreateInstance(type, dimensions[depth]);
+    if (depth < dimensions.Length - 1)
+    {
+      for (int index = 0; index < dimensions[depth]; ++index)
+        array.SetValue((object) H2oDecoder.createJaggedArray(elementType, dimensions, depth + 1), index);
+    }
+    return array;
+  }
+
   private static object decodeArray(H2oBuffer buffer, Type fieldType)
   {
     int num1 = (int) H2oInputStream.readRawVarint(buffer);
@@ -148,7 +169,7 @@ public class H2oDecoder
         throw new Exception("bad array length:" + (object) numArray[index]);
     }
     int num4 = (int) H2oInputStream.readRawVarint(buffer);
-    object instance = Array.CreateInstance(type, numArray);
+    object instance = (object) H2oDecoder.createJaggedArray(type, numArray, 0);
     for (int index1 = 0; index1 < num4; ++index1)
     {
       int num5 = (int) H2oInputStream.readRawVarint(buffer);
@@ -167,6 +188,7 @@ public class H2oDecoder
   private static object decodeCollection(H2oBuffer buffer, Type fieldType)
   {
     int length = (int) H2oInputStream.readRawVarint(buffer);
+    Type elementType = fieldType.IsGenericType ? fieldType.GetGenericArguments()[0] : (Type) null;
     IList instance = (IList) Activator.CreateInstance(fieldType, new object[1]
     {
       (object) length
@@ -187,7 +209,7 @@ public class H2oDecoder
       }
       else
       {
-        instance.Add(H2oDecoder.decode(buffer, tagWireType, fieldType.GetGenericArguments()[0]));
+        instance.Add(H2oDecoder.toEnumIfNeeded(elementType, H2oDecoder.decode(buffer, tagWireType, elementType)));
         --num;
         if (num != 0)
         {
@@ -206,12 +228,14 @@ public class H2oDecoder
   {
     int num = (int) H2oInputStream.readRawVarint(buffer);
     IDictionary instance = (IDictionary) Activator.CreateInstance(fieldType);
+    Type keyType = fieldType.IsGenericType ? fieldType.GetGenericArguments()[0] : (Type) null;
+    Type valueType = fieldType.IsGenericType ? fieldType.GetGenericArguments()[1] : (Type) null;
     for (int index = 0; index < num; ++index)
     {
       int type1 = (int) H2oInputStream.readRawVarint(buffer);
-      object key = H2oDecoder.decode(buffer, type1, fieldType);
+      object key = H2oDecoder.toEnumIfNeeded(keyType, H2oDecoder.decode(buffer, type1, keyType));
       int type2 = (int) H2oInputStream.readRawVarint(buffer);
-      object obj = H2oDecoder.decode(buffer, type2, fieldType.GetGenericArguments()[1]);
+      object obj = H2oDecoder.toEnumIfNeeded(valueType, H2oDecoder.decode(buffer, type2, valueType));
       instance.Add(key, obj);
     }
     return (object) instance;
@@ -349,19 +373,19 @@ public class H2oDecoder
     int num = CodedInfo.typeClassMapping[CodedInfo.primitiveToObject(field.FieldType)];
     if (num != objType)
     {
-      if ((object) field.GetType() == (object) typeof (byte))
+      if ((object) field.FieldType == (object) typeof (byte))
         return (object) (byte) H2oDecoder.objectToLong(objType, obj);
-      if ((object) field.GetType() == (object) typeof (char))
+      if ((object) field.FieldType == (object) typeof (char))
         return (object) (char) H2oDecoder.objectToLong(objType, obj);
-      if ((object) field.GetType() == (object) typeof (short))
+      if ((object) field.FieldType == (object) typeof (short))
         return (object) (short) H2oDecoder.objectToLong(objType, obj);
-      if ((object) field.GetType() == (object) typeof (int))
+      if ((object) field.FieldType == (object) typeof (int))
         return (object) (int) H2oDecoder.objectToLong(objType, obj);
-      if ((object) field.GetType() == (object) typeof (long))
+      if ((object) field.FieldType == (object) typeof (long))
         return (object) H2oDecoder.objectToLong(objType, obj);
-      if ((object) field.GetType() == (object) typeof (float))
+      if ((object) field.FieldType == (object) typeof (float))
         return (object) (float) H2oDecoder.objectToDouble(objType, obj);
-      if ((object) field.GetType() == (object) typeof (double))
+      if ((object) field.FieldType == (object) typeof (double))
         return (object) H2oDecoder.objectToDouble(objType, obj);
     }
     return obj;

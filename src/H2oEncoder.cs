@@ -224,7 +224,7 @@ public class H2oEncoder
   {
     if (!clz.IsArray)
       return (Type) null;
-    int length = (obj as Array).Length;
+    int length = obj == null ? 0 : (obj as Array).Length;
     if (dimension == dimensionsList.Count)
     {
       dimensionsList.Add(length);

@@ -59,7 +59,7 @@ public class H2oOutputStream
   protected internal static void writeRawVarint(H2oBuffer buffer, int index, long value)
   {
     int srcLength = 0;
-    byte[] src = new byte[8];
+    byte[] src = new byte[10];
     while (true)
     {
       if ((value & -128L) != 0L)

@@ -509,7 +509,7 @@ public class HalloweenGameMain : MonoBehaviour
         List<Slot3X3HalloweenLightStat> nowLight = lights[slotMenu.SlotBet.Bet - 1];
         for (int i = 0; i < nowLight.Count; i++)
         {
-            DoubleLight[nowLight[i].lightType - 1].TwinkleFirst(nowLight[i].stat);
+            DoubleLight[nowLight[i].lightType == 0 ? 0 : nowLight[i].lightType - 1].TwinkleFirst(nowLight[i].stat);
         }
         Now_lightstats = nowLight;
 

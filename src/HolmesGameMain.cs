@@ -68,6 +68,7 @@ public class HolmesGameMain : MonoBehaviour
     public Animator TurntableAnimator;
     private bool isRouletteSpin = false;
     private int RoundCount = 0;
+    private List<int> lastScreen;
 
     public GearsGameObject startGears;
 
@@ -102,11 +103,15 @@ public class HolmesGameMain : MonoBehaviour
 
         ISpinResponse response = null;
         // Process depends on Spin calling setResponse; if the error-code check fails Spin exits
-        // early, response stays null and Wins will throw on it.
+        // early, response stays null and the spin ends here.
         yield return Spin(r =>
         {
             response = (ISpinResponse)r;
         });
+        if (response == null)
+        {
+            yield break;
+        }
 
         yield return Wins(response);
 
@@ -184,10 +189,14 @@ public class HolmesGameMain : MonoBehaviour
         yield return new WaitWhile(() => response == null);
         if (!MessageErrorCodeManager.instance.CheckReturnSucess(response.getErrorCode().ToString(), MessageBoxPos.ToLobby))
         {
+            // A refused spin stops the reels on the board they left.
+            setScreen(getScreenToGame(lastScreen, false));
+            yield return new WaitWhile(() => isSpining);
             yield break;
         }
         var Response = response as SHOLMESSpinResponse;
         // The final symbols are set only after the server reply, which the reels then stop on.
+        lastScreen = response.getScreenList();
         slotMachine.setTempScreen(response.getScreenList(), false);
         setScreen(getScreenToGame(response.getScreenList(), false));
         setResponse(response);
@@ -626,6 +635,7 @@ public class HolmesGameMain : MonoBehaviour
     {
         slotMenu.SetMachineNum(machineNum);
         this.unbonusCount.text = unbonusCount.ToString();
+        lastScreen = screensymbol;
         slotMachine.setTempScreen(screensymbol, false);
         setScreen(screen);
     }

@@ -21,6 +21,7 @@ public class Holmes_VAULT_Door : MonoBehaviour
         m_Btn.gameObject.SetActive(true);
         Effect[0].SetActive(false);
         Effect[1].SetActive(false);
+        Choose.gameObject.SetActive(false);
         m_Btn.interactable = true;
     }
     public void SetScore(long score, bool isClick = false)

@@ -28,6 +28,7 @@ public partial class HunterGameMain : MonoBehaviour {
     public Button betMax;
     public Button autoplaySet;
     bool respinLock;
+    Func<object> respinBigWin;
     public bool isPlaying { get; private set; }
     public float freegameStartBreak;
     public float freegameendwait;
@@ -190,6 +191,8 @@ public partial class HunterGameMain : MonoBehaviour {
         if(slotMenu.isAutoPlay) {
             wheel = -1;
         }
+        var stakes = wheelSpins.Select(s => s.betMoney).ToArray();
+        respinBigWin = () => slotMenu.BigWin(stakes[wheel]);
         foreach(var w in wheelSpins) {
             w.betMoney = 0;
         }
@@ -225,7 +228,7 @@ public partial class HunterGameMain : MonoBehaviour {
                 yield return slotMenu.BigWin();
             }
             else {
-                yield return slotMenu.BigWin(wheelSpins[wheel].betMoney);
+                yield return slotMenu.BigWin(stakes[wheel]);
             }
         }
 
@@ -421,7 +424,7 @@ public partial class HunterGameMain : MonoBehaviour {
 
                 yield return slotMenu.BigWin();
             } else {
-                yield return slotMenu.BigWin(wheelSpins[wheel].betMoney);
+                yield return respinBigWin();
             }
 
 

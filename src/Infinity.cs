@@ -416,8 +416,28 @@ public class Infinity : MonoBehaviour
 
 		this.topbuilding = true;
 		var temp = this.list[p_index];
-		this.list.RemoveAt(p_index);
+		var wasAbove = p_index < this.FirstShowIndex;
+		var wasBelow = p_index > this.LastShowIndex;
+		this.Remove(p_index);
 		this.list.Insert(0 , temp);
+		if (wasAbove)
+		{
+			this.FirstShowIndex ++;
+			this.LastShowIndex ++;
+		}
+		else if (this.LastShowIndex >= 0)
+		{
+			this.FirstShowIndex ++;
+			this.LastShowIndex ++;
+			var height = (int)temp.CreateClone(this.scrollRect.content).GetComponent<LayoutElement>().minHeight;
+			temp.RemoveClone();
+			this.layoutGroup.padding.top += height;
+			if (wasBelow)
+			{
+				this.scrollRect.content.anchoredPosition = new Vector2(this.scrollRect.content.anchoredPosition.x, this.scrollRect.content.anchoredPosition.y + height);
+				this.scrollRect.content.sizeDelta = new Vector2(this.scrollRect.content.sizeDelta.x , this.scrollRect.content.sizeDelta.y + height);
+			}
+		}
 		this.topbuilding = false;
 	}
 

@@ -116,7 +116,7 @@ public class InviteFriendEntry : MonoBehaviour, IInfiniteItem {
             Friend1.tick.SetActive(!Friend1.tick.activeSelf);
 
             // Every contact sharing this contact's phone number gets the same tick state.
-            var list = GetSamePhoneIndex(Friend1.name.text);
+            var list = GetSamePhoneIndex(itemIndex * 2);
             for (int i=0;i<list.Count;i++)
             {
                 Friendlist[list[i]].selected = Friend1.tick.activeSelf;
@@ -129,7 +129,7 @@ public class InviteFriendEntry : MonoBehaviour, IInfiniteItem {
             Friend2.tick.SetActive(!Friend2.tick.activeSelf);
 
 
-            var list = GetSamePhoneIndex(Friend2.name.text);
+            var list = GetSamePhoneIndex(itemIndex * 2 + 1);
             for (int i = 0; i < list.Count; i++)
             {
                 Friendlist[list[i]].selected = Friend2.tick.activeSelf;
@@ -148,15 +148,11 @@ public class InviteFriendEntry : MonoBehaviour, IInfiniteItem {
     /// <summary>
     /// 联系人有多个相同的手机号时，检索出相同手机号的联系人下标
     /// </summary>
-    /// <param name="name"></param>
+    /// <param name="index"></param>
     /// <returns></returns>
-    private List<int> GetSamePhoneIndex(string name)
+    private List<int> GetSamePhoneIndex(int index)
     {
         var list = new List<int>();
-
-        // Matches by display name, so with duplicate names the first entry's phone is used; a
-        // missing name gives index -1 and throws.
-        var index = Friendlist.FindIndex(x => x.Name == name);
 
         var Phone = Friendlist[index].Phone;
 

@@ -100,6 +100,7 @@ public class InvitorFriendGroup : MonoBehaviour
         SGetSubDistributorsInfoResponse sGetSubDistributorsInfoResponse = obj as SGetSubDistributorsInfoResponse;
         if (!MessageErrorCodeManager.instance.CheckReturnSucess(sGetSubDistributorsInfoResponse.getErrorCode().ToString(), MessageBoxPos.Msg))
         {
+            UIManager.instance.SetWaitingUIshow(false, 0, false, 0f);
             return;
         }
         List<SubDistributorInfo> subDistributors = sGetSubDistributorsInfoResponse.getSubDistributors();

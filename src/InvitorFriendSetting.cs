@@ -115,8 +115,8 @@ public class InvitorFriendSetting : MonoBehaviour, RLBtnInterface, EnterInterfac
         m_Name = Data.getName();
         m_SettingObj = obj;
         // Upper limit for the quota: codes still free at the parent plus those already given to
-        // this sub. E.g. 5 free, 8 given, 3 used gives 5 + 8 - 3 = 10.
-        HighCount = m_InvitorFriendGroup.getm_InviteCodeNum() + m_Codecount - m_Usecount;
+        // this sub. E.g. 5 free, 8 given, 3 used gives 5 + 8 = 13.
+        HighCount = m_InvitorFriendGroup.getm_InviteCodeNum() + m_Codecount;
         m_Quota_Input.placeholder.GetComponent<Text>().text = string.Format(StringTable_AMFConfig.instance.GetString(1404025), m_Usecount, HighCount);
         m_Reward_Input.placeholder.GetComponent<Text>().text = string.Format(StringTable_AMFConfig.instance.GetString(1404025), 0, m_InvitorFriendGroup.getdesignatedLeveMoneyComm());
         m_Amount_Input.placeholder.GetComponent<Text>().text = string.Format(StringTable_AMFConfig.instance.GetString(1404025), 0, m_InvitorFriendGroup.getlevelUpMoneyComm());

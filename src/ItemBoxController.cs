@@ -136,7 +136,7 @@ public class ItemBoxController
     public void UpdateItemList(ItemBoxUI.PageType type = ItemBoxUI.PageType.AccountBackpack)
     {
         long NowSecond = User.instance.GameTime;
-        haveGoldCoinCard = false;
+        if (type == ItemBoxUI.PageType.CharacterBackpack) haveGoldCoinCard = false;
         switch (type)
         {
             case ItemBoxUI.PageType.AccountBackpack:
@@ -214,7 +214,7 @@ public class ItemBoxController
                             User.instance.userData.UnSortItemDic[User.instance.userData.UnSortItemList[i].getSn()] = User.instance.userData.UnSortItemList[i];
                         ItemData a_ItemData = GetItem(User.instance.userData.UnSortItemList[i].getItemId());
                         // Class 5 marks a gold coin card. The flag is reset at the start of each
-                        // update and set by either list.
+                        // character backpack update and set by either list.
                         if (a_ItemData.classId == 5)
                         {
                             haveGoldCoinCard = true;
@@ -1131,8 +1131,8 @@ public class ItemBoxController
     private void checkItemInZip(string fileName)
     {
         // A missing icon triggers at most 11 archive downloads per session. Nothing is started
-        // while a reload is running or when the name is empty.
-        if (DownloadTimes > 10 || IsReloading || string.IsNullOrEmpty(fileName))
+        // while a download pass or a reload is running or when the name is empty.
+        if (DownloadTimes > 10 || IsReloading || IsStartloading || string.IsNullOrEmpty(fileName))
         {
             return;
         }
@@ -1183,6 +1183,8 @@ public class ItemBoxController
                 }
             }
         }
+        // No archive holds the icon, so nothing was started and later calls are not blocked.
+        IsStartloading = false;
     }
 
     /*從伺服器取得道具list和道具data*/
@@ -1248,6 +1250,7 @@ public class ItemBoxController
         // The remote list is retried twice. The copy bundled in Resources is used after that.
         if (ItemList_DownLoadTimes < 2)
         {
+            IsStartloading = false;
             SetDonwLoadInfo(IsLoadingStage);
             ItemList_DownLoadTimes++;
             Debuger.Log("重新下載ItemListJson");

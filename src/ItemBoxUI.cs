@@ -1006,11 +1006,13 @@ public class ItemBoxUI : UIBase, RLBtnInterface, EnterInterface
 
         if (recvObj == null)
         {
+            UIManager.instance.SetWaitingUIshow(false, 0);
             return;
         }
 
         if (!MessageErrorCodeManager.instance.CheckReturnSucess(recvObj.getErrorCode().ToString(), MessageBoxPos.Msg))
         {
+            UIManager.instance.SetWaitingUIshow(false, 0);
             return;
         }
 
@@ -1271,6 +1273,8 @@ public class ItemBoxUI : UIBase, RLBtnInterface, EnterInterface
 			
 			// When a later part fails, a summary is still shown if earlier parts already cashed
 			// something. A failure on the first part shows nothing.
+			Wait.SetActive(false);
+			HotKeyManager.CloseEscBtn = false;
 			if(Temp_ChangeGoldCardList.Count != 0 && Temp_ChangeGoldCardValue != 0){
                 action();
 			}

@@ -28,7 +28,7 @@ public class KOWCSeatInfo : DMBasicSeatInfo, ISeatInfoHistory
 	/// </summary>
 	List<int> ISeatInfoHistory.GetHistorysCount()
 	{
-		List<int> list = new List<int>(getUnopenlist());
+		List<int> list = new List<int>(getUnopenlist() ?? new List<int>());
 		if (list.Count > 0)
 		{
 			list.RemoveAt(0);

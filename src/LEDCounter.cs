@@ -16,6 +16,7 @@ public class LEDCounter : MonoBehaviour
 	private System.Action CallBack;
 	bool isOnTime = true;
 	bool isTenOnTime = true;
+	Coroutine tenCounterRoutine;
 
 	public void StartCounter(int sec)
     {
@@ -96,7 +97,7 @@ public class LEDCounter : MonoBehaviour
 		if (isTenOnTime == true)
 		{
 			isTenOnTime = false;
-			StartCoroutine(StartTenCounterProcess());
+			tenCounterRoutine = StartCoroutine(StartTenCounterProcess());
 		}
 	}
 
@@ -158,6 +159,10 @@ public class LEDCounter : MonoBehaviour
 		isTenOnTime = true;
 		numberText.gameObject.SetActive(false);
 		bgImg.gameObject.SetActive(false);
-		StopCoroutine(StartTenCounterProcess());
+		if (tenCounterRoutine != null)
+		{
+			StopCoroutine(tenCounterRoutine);
+			tenCounterRoutine = null;
+		}
 	}
 }

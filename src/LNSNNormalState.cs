@@ -635,9 +635,9 @@ public class LNSNNormalState : LNSNStateBase
         int showWildLen = showWildAry.Length;
         for (int i = 0; i < showWildLen; i++)
         {
-            // Assumes the dragon list has at least five entries, one per reel; a null or shorter
-            // list throws here.
-            showWildAry[i] = infoList[i].showild;
+            // A null dragon list shows no wild; otherwise it must have at least five entries, one
+            // per reel, and a shorter list throws here.
+            showWildAry[i] = infoList != null && infoList[i].showild;
         }
         // Must run after showWildAry is filled, since anticipation skips reels that show a wild.
         CheckListenCards(spinResponse.getScreensymbol());
@@ -652,8 +652,8 @@ public class LNSNNormalState : LNSNStateBase
 
     bool CheckDragonInfo(List<LNSNDragonInfo> p_info)
     {
-        // Copying p_info throws on null before the null check below is ever reached.
-        List<LNSNDragonInfo> infoList = new List<LNSNDragonInfo>(p_info);
+        // A null p_info leaves infoList null, so no dragon is reported.
+        List<LNSNDragonInfo> infoList = p_info != null ? new List<LNSNDragonInfo>(p_info) : null;
         if (infoList != null)
         {
             for (int i = 0; i < infoList.Count; i++)

@@ -28,6 +28,10 @@ public class LNSNSeatInfo : DMBasicSeatInfo, ISeatInfoHistory
 	/// </summary>
 	List<int> ISeatInfoHistory.GetHistorysCount()
 	{
+		if (getUnopenlist() == null)
+		{
+			return new List<int>();
+		}
 		List<int> list = new List<int>(getUnopenlist());
 		if (list.Count > 0)
 		{

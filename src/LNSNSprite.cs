@@ -29,6 +29,7 @@ public class LNSNSprite : MonoBehaviour
     [SerializeField]
     private int playCycle;
     private float countDownTimer;
+    private bool playRequested; //Start前已要求播放
 
     public bool isSwimDragon;
 
@@ -42,8 +43,11 @@ public class LNSNSprite : MonoBehaviour
 
         if (!isCustom)
         {
-            isLoop = false;
-            isStartAnimation = false;
+            if (!playRequested)
+            {
+                isLoop = false;
+                isStartAnimation = false;
+            }
             // Non-custom mode plays the whole list in one second, e.g. 12 sprites give 1/12 ≈
             // 0.083 s per frame.
             playSpeedRate = CalcuatePlaySpeedRate(spriteListCount);
@@ -55,7 +59,14 @@ public class LNSNSprite : MonoBehaviour
             playSpeedRate = CalcuatePlaySpeedRate(OneSecondPlaySpriteCount);
         }
        
-        spriteIndex = 0;
+        if (!playRequested)
+        {
+            spriteIndex = 0;
+        }
+        else
+        {
+            countDownTimer = playSpeedRate;
+        }
     }
 
     /// <summary>
@@ -91,6 +102,7 @@ public class LNSNSprite : MonoBehaviour
         // the modulo.
         spriteIndex = startIndex == -1 ? 0 : startIndex;
         isStartAnimation = true;
+        playRequested = true;
         // Setting the timer to the full rate makes the first Update show a frame at once instead
         // of waiting one interval.
         countDownTimer = playSpeedRate;

@@ -116,9 +116,9 @@ public class LeaveMGDH : MessageReceiveBase
                         {
                             gametype = UIManager.instance.GetUI<MainStageUI>().ResumGametype;
                         }
-                        // The money condition is checked against User.instance.GameType, not the
-                        // resume override chosen above.
-                        var condition = CommonFunc.CheckIntoGameCondition(User.instance.GameType);
+                        // The money condition is checked against the game type chosen above,
+                        // including any resume override.
+                        var condition = CommonFunc.CheckIntoGameCondition(gametype);
                         // When money is short, the level select UI opens, and this table's UI is
                         // hidden only once that UI is shown. The machine data request is skipped.
                         if (condition == CommonFunc.HallConditionType.MONEY_IS_NOT_ENOUGH)
@@ -138,7 +138,7 @@ public class LeaveMGDH : MessageReceiveBase
                         request.setPageFrom(1);
                         request.setPageTo(3);
                         request.setGamename(User.instance.GameName);
-                        request.setHalltype(User.instance.GameType);
+                        request.setHalltype(gametype);
                         MessageHandler.instance.sendByGameType(MessageTypeID.C_LOBBY_HALL_MACHINEDATA_REQUEST, request, module);
                     }
                 }

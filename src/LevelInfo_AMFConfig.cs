@@ -175,11 +175,10 @@ public class LevelInfo_AMFConfig : AMFConfigLoader
 	public int GetMaxVipLevel()
 	{
 		vipLevelUpInfoList.Sort (delegate(VIPLevelUpInfo x, VIPLevelUpInfo y) {
-			// This leaves the list in descending level order until another Min call re-sorts it,
-			// which changes the scans below.
-			return -x.getLevel().CompareTo(y.getLevel());
+			// Sorted ascending like GetMinVipLevel, so the scans below keep their order.
+			return x.getLevel().CompareTo(y.getLevel());
 		});
-		return vipLevelUpInfoList [0].getLevel ();
+		return vipLevelUpInfoList [vipLevelUpInfoList.Count - 1].getLevel ();
 	}
 	/// <summary>
 	/// 根據VIP等級查對應等級表，取得等級相關資訊。

@@ -36,8 +36,8 @@ public class LinesController : MonoBehaviour
     }
     public UIMeshLine AddLine(LinesController.Line line)
     {
-        // A reused line keeps its own point count, so the loop below covers only the points both
-        // sides have.
+        // A reused line is only taken when its point count matches, so the loop below covers only
+        // the points both sides have.
         UIMeshLine line2 = this.GetLine(line.points.Length);
         for (int i = 0; i < line2.GetPointCount(); i++)
         {
@@ -74,7 +74,7 @@ public class LinesController : MonoBehaviour
         for (int i = 0; i < array.Length; i++)
         {
             UIMeshLine uIMeshLine2 = array[i];
-            if (!uIMeshLine2.enabled)
+            if (!uIMeshLine2.enabled && uIMeshLine2.GetPointCount() == count)
             {
                 uIMeshLine = uIMeshLine2;
                 break;

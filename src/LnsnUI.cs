@@ -451,7 +451,7 @@ public class LnsnUI : GameUI, MainStageUI.MainStageInterface, IGameController, I
         // current stake in TempBetCount so resetTempBetCount can restore it later.
         if (ItemBoxController.Instance.IsUseGameCard)
         {
-            (this as ItemCardInterface).Item_BetMaxClick(slotMachine.gameData.BetMax);
+            (this as ItemCardInterface).Item_BetMaxClick(ItemBoxController.Instance.getGameCard_MaxBet);
             return;
         }
 
@@ -659,11 +659,13 @@ public class LnsnUI : GameUI, MainStageUI.MainStageInterface, IGameController, I
     public void ReSet()
     {
         // If the server asked for a pause while a spin was in progress, the stored callback runs
-        // here, when the machine returns to idle. It is not cleared, so every later ReSet calls it
-        // again.
+        // here, when the machine returns to idle. It is cleared before it runs, so it runs only
+        // once.
         if (ServerHaveClose != null)
         {
-            ServerHaveClose();
+            System.Action onClose = ServerHaveClose;
+            ServerHaveClose = null;
+            onClose();
         }
         slotMachine.gameData.state = LNSN_Game_State.NOT_STARTED;
         slotMachine.gameData.Score = 0;
@@ -746,7 +748,8 @@ public class LnsnUI : GameUI, MainStageUI.MainStageInterface, IGameController, I
         slotMachine.gameData.AutoPlayData.IsAutoPlay = false;
         if (!isPlaying())
         {
-            ServerHaveClose();
+            ServerHaveClose = null;
+            onGameIdle();
         }
     }
 

@@ -16,12 +16,12 @@ public class Loader<T>
     {
         // Once a clone exists, later calls return it unchanged, so the parent arguments of a later
         // Load(parent, ...) are ignored.
-        return clone ?? (clone = Object.Instantiate(prototype));
+        return clone != null ? clone : (clone = Object.Instantiate(prototype));
     }
 
     public T Load(Transform parent, bool worldPositionStays)
     {
-        return clone ?? (clone = Object.Instantiate(prototype, parent, worldPositionStays));
+        return clone != null ? clone : (clone = Object.Instantiate(prototype, parent, worldPositionStays));
     }
 
     public void Destroy()

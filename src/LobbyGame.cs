@@ -76,6 +76,7 @@ public class LobbyGame : MonoBehaviour {
 		st.pressedSprite = Btn_Open;
 
 		ABname = LobbyGameControl.GetAeestBundleType(GameType);
+		m_GameTexture.gameObject.GetComponent<Button>().interactable = true;
 		CheckAssetBundle(GameType,isOpen);
 		m_GameTexture.gameObject.GetComponent<Button>().spriteState = st;
 
@@ -123,7 +124,7 @@ public class LobbyGame : MonoBehaviour {
 			case LobbyGameStatus.COMINGSOON:
 				GameObjectUtil.SetGobjActive(m_Comingsoon, true);
 				// Coming-soon and maintenance tiles cannot be entered. SetGameType never sets
-				// interactable back to true, so a later status change does not re-enable the tile.
+				// interactable back to true; SetLobbyGame resets it before each status is applied.
 				m_GameTexture.gameObject.GetComponent<Button>().interactable = false;
 				break;
 			//MAINTAIN---------------------
@@ -220,8 +221,13 @@ public class LobbyGame : MonoBehaviour {
         yield return _uwr.SendWebRequest();
 		
 		string _fileSizeStr = _uwr.GetResponseHeader("Content-Length");
+		if (_uwr.isHttpError || _uwr.isNetworkError || string.IsNullOrEmpty(_fileSizeStr))
+		{
+			Debug.Log("Error While Getting Length: " + _uwr.error);
+			yield break;
+		}
 		// float.Parse throws if the Content-Length header is missing, for example after a failed
-		// request. The request is parsed before its error state is checked.
+		// request. The error state and the header are checked before parsing.
 		float _fileSizeInt = float.Parse(_fileSizeStr);
 
 		// Bytes become megabytes: 5,242,880 bytes gives "5.0".

@@ -34,6 +34,7 @@ public class LobbyGameControl : MonoBehaviour {
                 // Clearing makes CompareLists re-add every entry and report a change, so a size
                 // change always rebuilds.
                 HallTypeDataDic.Clear();
+                TempList = list;
             }
 
             //if 資料比較不同更新 / 如果是強制檢查就不判斷

@@ -179,11 +179,15 @@ public class MGDHSeatData : ISeatInfo, ISeatInfoHistory
         gender = seatInfo.IsGender();
     }
     /// <summary>
-    /// Throws when hisotry is null, while GetUnbonusCount and GetHistorysCount fall back to
-    /// defaults.
+    /// Returns an empty list when hisotry is null, as GetUnbonusCount and GetHistorysCount also
+    /// fall back to defaults.
     /// </summary>
     public List<int> getUnopenlist()
     {
+        if (hisotry == null)
+        {
+            return new List<int>();
+        }
         return hisotry.mgdh_history;
     }
     public int GetUnbonusCount()

@@ -188,6 +188,8 @@ public class MGDH_BetMenu : MonoBehaviour, MainStageUI.MainStageInterface
             AudioManager.instance.BGM_Change(BGM.BGM_MGDH_List, 0.6f, true);
 
         ShowMainStageUI();
+        // A round cut off when the table was closed never reached the end of Begin.
+        m_IsPlaying = false;
 
         paramsMap = initParams; 
 
@@ -423,7 +425,7 @@ public class MGDH_BetMenu : MonoBehaviour, MainStageUI.MainStageInterface
     {
         // StartLock blocks a second start (Enter key, auto-play or a click) during the 0.2 s delay
         // before StartMGDH clears it.
-        if (StartLock)
+        if (StartLock || m_IsPlaying)
             return;
 
         StartLock = true;

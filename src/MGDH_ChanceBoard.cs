@@ -127,6 +127,7 @@ public class MGDH_ChanceBoard : MonoBehaviour
             Destroy(tile);
         }
         tiles.Clear();
+        clickedTiles.Clear();
         for (int i = 0; i < 10; i++)
         {
             // Tiles are laid out tileWidth apart. For example, tile 9 sits at x = 9 × 93 = 837.
@@ -243,6 +244,7 @@ public class MGDH_ChanceBoard : MonoBehaviour
     {
         // Once three picks are made, or the round has ended early, further taps are ignored.
         if (clickCount == 3) return;//点击了三次，但是未收到胡牌，会没法玩
+        if (!remainIndex.Contains(go.transform.parent.GetComponent<TileData>().index)) return;
         isClicked = true;
         // The button sits under the tile, so the index is read from the parent's TileData.
         clickIndex = go.transform.parent.GetComponent<TileData>().index;

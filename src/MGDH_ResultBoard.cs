@@ -41,6 +41,8 @@ public class MGDH_ResultBoard : MonoBehaviour {
 
 	private GameObject m_FangInfoPrefab;
 
+	private Vector3[] m_BaoTileBasePos;
+
 	void Start () {
 
 		foreach(TileData Tile in baoTile){
@@ -68,6 +70,7 @@ public class MGDH_ResultBoard : MonoBehaviour {
 		
 
 		SetPlayerWin (playerWin);
+		ResetBaoTilePos ();
 		// Inner bonus tiles are shown only when both lists have the same length; each shown one
 		// lifts its outer tile 53 units.
 		if(baoTileIDs.Count == bao_InsideTileIDs.Count )
@@ -158,6 +161,18 @@ public class MGDH_ResultBoard : MonoBehaviour {
 		break;					
 		} 
 	}
+	private void ResetBaoTilePos(){
+		if(m_BaoTileBasePos == null){
+			m_BaoTileBasePos = new Vector3[baoTile.Length];
+			for(int i=0;i<baoTile.Length;i++){
+				m_BaoTileBasePos[i] = baoTile[i].GetComponent<RectTransform>().localPosition;
+			}
+		}
+		for(int i=0;i<baoTile.Length && i<m_BaoTileBasePos.Length;i++){
+			baoTile[i].GetComponent<RectTransform>().localPosition = m_BaoTileBasePos[i];
+		}
+	}
+
 	public void SetPlayerWin(bool playerWin){
 		m_NPCWinFlag.SetActive (!playerWin);
 		m_PlayerWinFlag.SetActive (playerWin);

@@ -112,6 +112,7 @@ public class MGDH_UI : GameUI, IGameController
         removeEventListener(MessageTypeID.S_GAME_DRAW_BACK, this);
         removeEventListener(MessageTypeID.S_MGDH_GAME_HISTORY_RECORD, this);
     
+        m_MsgQ = new ConcurrentQueue<GameEventArgs>();
         BetMenu.RemovePanel();
         // Clears the seat so the closed table is no longer treated as current.
         User.instance.seatData.CurrentSeatData = null;

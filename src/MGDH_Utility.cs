@@ -564,7 +564,7 @@ public class MGDH_Utility
             {
                 // Relies on the dictionary giving keys in ascending order, which holds here
                 // because hands arrive sorted.
-                if (tileIDCount.Key - last < 3)
+                if (tileIDCount.Key - last < 3 || (tileIDCount.Key - i * 9) % 8 != 0)
                 {
                     return false;
                 }

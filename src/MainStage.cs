@@ -1552,10 +1552,12 @@ public class MainStage : BasicStage {
         string winStr = string.Empty;
 
         // A reply without a winner adds the placeholder line only in debug-log builds. Without
-        // debug logging, the code below reads luckyItem.
-        if (response.luckyItem == null && UtilityConfig.GetGameSetting().Debuglog) {
-            winStr = StringTable_AMFConfig.instance.GetString(60200747);
-            LotteryController.AddList(winStr);
+        // debug logging, such a reply is ignored.
+        if (response.luckyItem == null) {
+            if (UtilityConfig.GetGameSetting().Debuglog) {
+                winStr = StringTable_AMFConfig.instance.GetString(60200747);
+                LotteryController.AddList(winStr);
+            }
             return;
            
         }

@@ -140,6 +140,7 @@ public class MainTainUI : MonoBehaviour
         {
             Debuger.LogError(e.ToString());
             Debuger.LogError(e.Message);
+            CloseMainTain();
         }
     }
 

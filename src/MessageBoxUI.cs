@@ -403,6 +403,7 @@ public class MessageBoxUI : UIBase
         else
         {
             m_bNetworkFailBlock = false;
+            HideMsgBoxUI();
         }
     }
 

@@ -79,7 +79,9 @@ public class MessageHandler : MonoBehaviour
                 if (start)
                 {
                     start = false;
-                    MessageHandler.instance.send(msgTypeIDSend, msgTypeIDReceive, message,
+                    received = false;
+                    result = null;
+                    bool sent = MessageHandler.instance.send(msgTypeIDSend, msgTypeIDReceive, message,
                         r =>
                         {
                             result = r;
@@ -87,9 +89,11 @@ public class MessageHandler : MonoBehaviour
                         },
                         r =>
                         {
-                            result = r;
+                            result = null;
                             received = true;
                         }, needShowWaitUI, mid, gameTypeMID, timeoutState, timeout);
+                    if (!sent)
+                        received = true;
                 }
                 // Resetting start after a reply lets the same Send object be yielded again to
                 // issue a fresh request instead of returning at once.

@@ -387,7 +387,7 @@ public class MinerGameMain : MonoBehaviour
         /// </summary>
         IEnumerator FreeStagesWin(IMinerSlotResponse response)
         {
-                if (response.getFreeStages().Length <= 0)
+                if (response.getFreeStages() == null || response.getFreeStages().Length <= 0)
                 {
                         yield break;
                 }

@@ -207,11 +207,13 @@ public partial class MonsterGameMain : MonoBehaviour
         yield return Spin(spin);
         slotMenu.LockAllstopBtn();
         // The bonus round (pick phase plus free spins) runs only when the server sends a bonus.
-        var spinResult = (SMONSTERSpinResponse)spin.result;
+        var spinResult = spin == null ? null : (SMONSTERSpinResponse)spin.result;
 
         yield return new WaitForSeconds(0.1f);
        
         AllStopAddSpeed();
+        if (spinResult == null)
+            yield break;
         if (spinResult.getBouns() != null)
         {
             AudioManager.instance.BGM_Change(BGM.event_empty,0.8f,true);

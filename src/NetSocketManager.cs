@@ -53,6 +53,8 @@ public class NetSocketManager : IDisposable
     public bool StartClient()
     {
         CipherHandler.initial();
+        tempStream.SetLength(0);
+        tempStream.Position = 0;
 
         if (SocketConnect())
         {
@@ -191,6 +193,10 @@ public class NetSocketManager : IDisposable
         catch (Exception e)
         {
             Debuger.LogError("ReceiveCallback Exception : " + e.ToString());
+            if (ar != null && ((StateObject)ar.AsyncState).workSocket == client)
+            {
+                Dispose();
+            }
         }
     }
 
@@ -328,7 +334,7 @@ public class NetSocketManager : IDisposable
         {
             MemoryStream memoryStream = ObjHandler.sendHandle(stream);
             byte[] buffer = memoryStream.GetBuffer();
-            int iSocketSucessReturnNum = client.Send(buffer);
+            int iSocketSucessReturnNum = client.Send(buffer, 0, (int)memoryStream.Length, SocketFlags.None);
             if (iSocketSucessReturnNum < 1)
             {
                 Debuger.LogWarning(string.Format("NetSocketManager.SendData:{0}", "343 : buffer.Length = " + buffer.Length));

@@ -480,7 +480,7 @@ public class PachinSlotAnimController : MonoBehaviour
     public void ShowSpinAnim()
     {
         m_Anim.SetInteger("Spin", m_AnimData != null ? m_AnimData.m_AfterSpin : 0);
-        m_ThisSpinName = m_AnimData.m_AfterSpin.ToString();
+        m_ThisSpinName = m_AnimData != null ? m_AnimData.m_AfterSpin.ToString() : "0";
         m_Anim.SetInteger("Auto1", m_AnimData != null ? m_AnimData.m_Auto1 : 0);
         m_Anim.SetInteger("Auto2", m_AnimData != null ? m_AnimData.m_Auto2 : 0);
         m_Anim.SetInteger("Auto3", m_AnimData != null ? m_AnimData.m_Auto3 : 0);
@@ -513,7 +513,7 @@ public class PachinSlotAnimController : MonoBehaviour
         {
             if (m_ThisSpinName != string.Empty)
             {
-                if (m_AnimData.m_Auto1.ToString() == GlobalManager.m_NowSpineName ||
+                if (m_AnimData == null || m_AnimData.m_Auto1.ToString() == GlobalManager.m_NowSpineName ||
                 m_AnimData.m_Auto2.ToString() == GlobalManager.m_NowSpineName ||
                 m_AnimData.m_AfterStop1.ToString() == GlobalManager.m_NowSpineName ||
                 m_AnimData.m_AfterStop2.ToString() == GlobalManager.m_NowSpineName ||
@@ -917,7 +917,7 @@ public class PachinSlotAnimController : MonoBehaviour
             {
                 m_IsRoundEnd = true;
             }
-            else if (m_AnimData.m_DirectStop)
+            else if (m_AnimData != null && m_AnimData.m_DirectStop)
             {
                 m_IsRoundEnd = true;
             }

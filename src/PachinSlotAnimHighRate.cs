@@ -70,8 +70,8 @@ public class PachinSlotAnimHighRate : PachinSlotAnimBase
                     m_AfterStop3 = 101007;
                 else if (currentShow == 4004)  //<<7轉中獎
                 {
-                    // Spins 5 and 7 share right-stop cue 101006 and differ only in the ending.
-                    m_AfterStop3 = 101006;
+                    // Spin 7 uses right-stop cue 101008, the same cue as the other seven-spin branch.
+                    m_AfterStop3 = 101008;
                     m_Ending = 608;
                 }
             }

@@ -10,6 +10,7 @@ public class PachinSlotBonusItem : ExtraBonusItemBase
 
         if (!initialized)
         {
+            initialized = true;
             // Builds a 3x3 grid of mini symbols, three under each of the first three grid columns,
             // each starting at index -1.
             for (int i = 0; i < 3; i++)

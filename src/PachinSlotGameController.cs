@@ -752,9 +752,12 @@ public class PachinSlotGameController : PachinSlotRules, ItemCard3DInterface
 
     private void ShowWinFlash()
     {
-        m_UI.m_SpinCost = m_SpinResponse.getNextSpinBetCount();
+        if (m_SpinResponse != null)
+        {
+            m_UI.m_SpinCost = m_SpinResponse.getNextSpinBetCount();
 
-        m_PachinSlotRBB.SetBonusRoundData(m_SpinResponse);
+            m_PachinSlotRBB.SetBonusRoundData(m_SpinResponse);
+        }
 
         // Auto-play stops when the end-of-round rule matches the next scene or a stop was queued;
         // after a timeout, auto-stop always ends here.

@@ -551,8 +551,8 @@ public class PachinSlotRules : MonoBehaviour
       this.SetWinType(PachinSlotGameController.emRewardType.下三連);
       return this.SetBingoDown(btnIdx, r[0]);
     }
-    // This takes the distance value dev[0] and uses it as a strip index.
-    int index = this.OffsetIdx(dev[0], 1);
+    // Checks the symbol after the target position r[0].
+    int index = this.OffsetIdx(r[0], 1);
     if (this.m_ScrollData[btnIdx, index] == 6)
     {
       this.SetWinType(btnIdx != 0 ? PachinSlotGameController.emRewardType.上三斜 : PachinSlotGameController.emRewardType.下三斜);
@@ -626,7 +626,7 @@ public class PachinSlotRules : MonoBehaviour
 
   /// <summary>
   /// Tries candidates r[idx], r[idx+1], ... until the finished screen holds fewer than two lines.
-  /// idx can run past the end of r if every candidate gives two lines.
+  /// If every candidate gives two lines, the last candidate in r is used.
   /// </summary>
   private int CheckOtherLink(int btnIdx, float[] rz, int[] r, int idx, int offset)
   {
@@ -643,7 +643,7 @@ public class PachinSlotRules : MonoBehaviour
         ++num;
       if (tempBingo[0, 2] == tempBingo[1, 1] && tempBingo[0, 2] == tempBingo[2, 0])
         ++num;
-      if (num >= 2)
+      if (num >= 2 && idx < r.Length - 1)
         ++idx;
     }
     return this.OffsetIdx(r[idx], offset);

@@ -23,11 +23,13 @@ public class PachinSlotSpineManager : MonoBehaviour
         if(Input.GetKeyUp(KeyCode.A))
         {
             m_SkeletonAnim.skeletonDataAsset = m_DataAsset[0];
+            m_SkeletonAnim.Initialize(true);
             m_ShowAnimator.runtimeAnimatorController = m_Animator[0];
         }
         if (Input.GetKeyUp(KeyCode.S))
         {
             m_SkeletonAnim.skeletonDataAsset = m_DataAsset[1];
+            m_SkeletonAnim.Initialize(true);
             m_ShowAnimator.runtimeAnimatorController = m_Animator[1];
 
         }

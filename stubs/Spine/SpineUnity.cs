@@ -95,9 +95,15 @@ namespace Spine.Unity
         {
             get
             {
-                if (state == null && skeletonDataAsset != null) state = SpineLoop.Add(this, skeletonDataAsset);
+                Initialize(false);
                 return state;
             }
+        }
+
+        public void Initialize(bool overwrite)
+        {
+            if (state != null && !overwrite || skeletonDataAsset == null) return;
+            state = SpineLoop.Add(this, skeletonDataAsset);
         }
     }
 }

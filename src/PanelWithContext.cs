@@ -104,8 +104,8 @@ public class PanelWithContext : MonoBehaviour
                     {
                         // The scroll position is derived from the entry index. For example, with a
                         // panel height of 500, index 2 and a frame size of -37.5, the value is
-                        // (500 + 75) / 500.
-                        m_Context_Scrollbar.value = (m_Panel.GetComponent<RectTransform>().rect.height - ContextFrameTargetPosition) / m_Panel.GetComponent<RectTransform>().rect.height;
+                        // (500 - 75) / 500.
+                        m_Context_Scrollbar.value = (m_Panel.GetComponent<RectTransform>().rect.height + ContextFrameTargetPosition) / m_Panel.GetComponent<RectTransform>().rect.height;
                     }
 
                     Effect_Mask_ToRange = Target_GO.GetComponent<RectTransform>().rect.height - Context_Range;

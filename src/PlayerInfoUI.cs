@@ -1046,13 +1046,14 @@ public class PlayerInfoUI : UIBase, pageUpDown, EnterInterface
     /// <param name="response"></param>
     private void ResetPassdWordResult(string response)
     {
-        // An empty response shows a message and clears the form. Unlike the other failure paths,
-        // it leaves the waiting indicator as it is.
+        // An empty response shows a message and clears the form. Like the other failure paths,
+        // it hides the waiting indicator.
         if (string.IsNullOrEmpty(response))
         {
             callMessageBoxUI(StringTable_AMFConfig.instance.GetString(1405015), (a) =>
             {
                 ClearData();
+                UIManager.instance.SetWaitingUIshow(false);
             });
             return;
         }

@@ -91,6 +91,7 @@ public class PreDownloadStage : BasicStage
             // m_LoadCnt counts bundles handled so far; the recursion below stops once it reaches
             // the bundle count.
             m_LoadCnt++;
+            m_NowIdx++;
             if (m_LoadCnt < ResourceCenter.m_LobbyBundles.Length)
             {
                 CheckBundleResources();

@@ -26,6 +26,9 @@ public class Quanotra_Gamehall : MonoBehaviour
 
     double mSec;
 
+    // Activity hall text before any session lines are appended.
+    string m_ActivityInfoBase = string.Empty;
+
     void Awake()
     {
         // The list order fixes which button each slot holds; HALL_GM starts hidden and is shown
@@ -78,6 +81,7 @@ public class Quanotra_Gamehall : MonoBehaviour
                     // Info is reset here, and setActivityTime then appends one line per session to
                     // this text.
                     HALL_ACTIVITY.Info.text = string.Format(StringTable_AMFConfig.instance.GetString(6010010), hallOptions[i].getBiggestPrizeGoldCoin().ToString("N0"));
+                    m_ActivityInfoBase = HALL_ACTIVITY.Info.text;
                     HALL_ACTIVITY.mbtn.onClick.RemoveAllListeners();
                     HALL_ACTIVITY.HallType = hallOptions[i].getHalltype();
                     HALL_ACTIVITY.mbtn.onClick.AddListener(() =>
@@ -409,6 +413,7 @@ public class Quanotra_Gamehall : MonoBehaviour
             // Cancel before rebuilding, because setActivityTime only resets the locked state when
             // nothing is invoking.
             CancelInvoke();
+            HALL_ACTIVITY.Info.text = m_ActivityInfoBase;
             setActivityTime(m_ActivityTimes);
             setActivityTime(m_ExtraActivityTimes, true);
         }

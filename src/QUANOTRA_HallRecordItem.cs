@@ -66,6 +66,7 @@ public class Quanotra_HallRecordItem : MonoBehaviour, LoopScrollRectItem
         }
 
         gameObject.SetActive(true);
+        setData(itemIndex);
     }
 
     private void setData(int index)

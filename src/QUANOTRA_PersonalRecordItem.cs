@@ -64,6 +64,7 @@ public class Quanotra_PersonalRecordItem : MonoBehaviour, LoopScrollRectItem
         }
 
         gameObject.SetActive(true);
+        setData(itemIndex);
     }
 
     private void setData(int index)

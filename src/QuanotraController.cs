@@ -1338,6 +1338,16 @@ public class QuanotraController : MonoBehaviour
 
     private void updatePlayerItem()
     {
+        // Once the result has been shown, the buffered lists are passed on in order and cleared.
+        if (isUpdateItem && m_dataItemUpdate.Count > 0)
+        {
+            MainStage mainStage = (MainStage)StageManager.instance.getStageByType(StageType.STAGE_MAIN);
+            for (int i = 0; i < m_dataItemUpdate.Count; i++)
+            {
+                mainStage.UpdatePlayerItem(m_dataItemUpdate[i]);
+            }
+            m_dataItemUpdate.Clear();
+        }
         UpdatePlayer_Voucher();
     }
     #endregion

@@ -188,8 +188,9 @@ public class Quanotra_Record : MonoBehaviour
             ItemData itemData = null;
             string _tempString = string.Empty;
             itemData = ItemBoxController.Instance.GetItem(_item.getItemId());
+            if (itemData == null) continue;
             string printResult = string.Empty;
-            // Unlike the personal list, a missing ItemData is not checked here, and each record is
+            // A record without ItemData is skipped, and each record is
             // expected to carry an item.
             if (itemData.classId == 5)
             {

@@ -63,9 +63,9 @@ public class RankListUI : UIBase
 		}
 
 		RankListBase.ShowRankData studenData = nowRankPage.RankDataList;
-		// Once the cache time has passed, the next expiry is set before the request goes out, so a
-		// failed request still holds this page until then.
-		if (serverTime > studenData.updateTime)//如果現在時間大於目前要求得的時間，就再跟server拿新資料
+		// Once the cache time has passed, or no table data has arrived yet, the next expiry is set
+		// before the request goes out.
+		if (serverTime > studenData.updateTime || studenData.lastRankTableData == null)//如果現在時間大於目前要求得的時間，就再跟server拿新資料
 		{
 			rankType = typeInt;
 			long newupdateTime = serverTime + pass_Time;
@@ -81,8 +81,7 @@ public class RankListUI : UIBase
 				rankType = typeInt;
 				ReSetDropdown();
 			}
-			// On a fresh cache the table is drawn from cached data, which still holds null if no
-			// response has come back yet.
+			// On a fresh cache the table is drawn from cached data.
 			changeTopPages(studenData.lastRankTableData);
 		}
 
@@ -181,16 +180,20 @@ public class RankListUI : UIBase
 		RankingResponse g_data = obj as RankingResponse;
 		if (g_data == null)
 		{
+			UIManager.instance.SetWaitingUIshow(false);
 			return;
 		}
 		// Error code 120001 is let through like success; other failures show the error and stop,
-		// leaving the waiting overlay up.
+		// clearing the waiting overlay.
 		if (g_data.getErrorCode() == 120001)
 		{
 
 		}
 		else if (!MessageErrorCodeManager.instance.CheckReturnSucess(g_data.getErrorCode().ToString(), MessageBoxPos.Msg))
+		{
+			UIManager.instance.SetWaitingUIshow(false);
 			return;
+		}
 		// 設定 QM 下拉選單到自己排名的榜單名稱上
 
 		List<RankTableInfo> v_ranktableinfo = g_data.getRankTableInfos();

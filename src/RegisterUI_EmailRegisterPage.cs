@@ -165,7 +165,9 @@ public class RegisterUI_EmailRegisterPage : MonoBehaviour
 
         if (!emailAgreeRuleSelectObj.activeSelf)
         {
-            RegisterUIController.instance.CallMessageBoxUI(StringTable_AMFConfig.instance.GetString(1102020), null);
+            RegisterUIController.instance.CallMessageBoxUI(StringTable_AMFConfig.instance.GetString(1102020), delegate (object a) {
+                emailRegisterButton.interactable = true;
+            });
             return;
         }
 

@@ -74,8 +74,8 @@ public class RegisterUI_PhoneRegisterPage : MonoBehaviour
     public void RegisterButtonClick()
     {
         Register_Phone();
-        // Disabled immediately against repeat submits; nothing in this class re-enables it after a
-        // failed check.
+        // Disabled immediately against repeat submits; the agreement check's message box re-enables
+        // it after that check fails.
         phoneRegisterButton.interactable = false;
     }
 
@@ -237,7 +237,7 @@ public class RegisterUI_PhoneRegisterPage : MonoBehaviour
 
     /// <summary>
     /// When the count reaches zero this flips to the over-time state; the button itself is
-    /// re-enabled later in CheckVerifyCodeInput.
+    /// re-enabled through CheckVerifyCodeInput.
     /// </summary>
     private void UpdateTimerText()
     {
@@ -247,6 +247,7 @@ public class RegisterUI_PhoneRegisterPage : MonoBehaviour
         {
             isStartTimer = false;
             isOverTime = true;
+            CheckVerifyCodeInput();
             return;
         }
 
@@ -345,7 +346,7 @@ public class RegisterUI_PhoneRegisterPage : MonoBehaviour
 
     private void Register_Phone()
     {
-        // The verify field is locked first; only the bad-format path unlocks it again.
+        // The verify field is locked first; the bad-format and agreement paths unlock it again.
         verifyCode = phoneVerifyCodeInputField.text;
         phoneVerifyCodeInputField.interactable = false;
 
@@ -364,7 +365,11 @@ public class RegisterUI_PhoneRegisterPage : MonoBehaviour
         //是否勾選「遊戲規則」
         if (!phoneAgreeRuleSelectObj.activeSelf)
         {
-            RegisterUIController.instance.CallMessageBoxUI(StringTable_AMFConfig.instance.GetString(1102020));
+            RegisterUIController.instance.CallMessageBoxUI(StringTable_AMFConfig.instance.GetString(1102020), (obj) =>
+            {
+                phoneVerifyCodeInputField.interactable = true;
+                phoneRegisterButton.interactable = true;
+            });
             return;
         }
 

@@ -38,6 +38,7 @@ public class RemindChatWindow : UIBase
 
     private RemindChatWindowData data;                                                  // 抓取 Prefab 上的資料介面 
     private FadeState state;                                                            // 淡化狀態
+    private Coroutine delayTimerRoutine;                                                // 倒數計時協程
 
     public RemindChatWindow() : base(Layer.First) { }
 
@@ -249,7 +250,8 @@ public class RemindChatWindow : UIBase
         {
             isReceiveMsg = false;
             // Starts the quiet-period countdown once all stored messages are shown.
-            chatMsg.StartCoroutine(DelayTimer());
+            if (delayTimerRoutine != null) chatMsg.StopCoroutine(delayTimerRoutine);
+            delayTimerRoutine = chatMsg.StartCoroutine(DelayTimer());
         }
     }
 

@@ -232,7 +232,11 @@ public class ResourceCenter : MonoBehaviour
     if (!string.IsNullOrEmpty(Path.GetExtension(info.completePath)))
       info.extension = string.Empty;
     Debuger.Log((object) "Check Extension Over");
-    this.StartCoroutine(this.LoadAsyncAsset(info, (Action<UnityEngine.Object>) (o => info.successcallback((object) o))));
+    this.StartCoroutine(this.LoadAsyncAsset(info, (Action<UnityEngine.Object>) (o =>
+    {
+      if (info.successcallback != null)
+        info.successcallback((object) o);
+    })));
   }
 
   private IEnumerator LoadAsyncAsset(

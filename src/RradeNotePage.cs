@@ -386,9 +386,16 @@ public class RradeNotePage : MonoBehaviour
 
                 //修改已撈取過的資料中流水號 (NowLogFlag-1)
                 int m_NowLogFlagUpdate = (m_NowLogFlag - 1);
-                string m_SQLcmd = string.Format("UPDATE TradeNoteLog SET LogFlag = '{0}' WHERE UserID = '{1}' AND LogFlag = '{2}';", 
-                    m_NowLogFlagUpdate, EscapeSqlValue(User.instance.str_guid), m_NowLogFlag);
-                SQLiteDynamic<TradeNoteLog>.TExecuteQuery(m_SQLcmd);
+                if (m_NowLogFlagUpdate >= 0)
+                {
+                    string m_SQLcmd = string.Format("UPDATE TradeNoteLog SET LogFlag = '{0}' WHERE UserID = '{1}' AND LogFlag = '{2}';", 
+                        m_NowLogFlagUpdate, EscapeSqlValue(User.instance.str_guid), m_NowLogFlag);
+                    SQLiteDynamic<TradeNoteLog>.TExecuteQuery(m_SQLcmd);
+                }
+                else
+                {
+                    IsLogUpdateFinish = true;
+                }
             }
         }
         else

@@ -73,6 +73,22 @@ public class SGConfirmEntry : MonoBehaviour, IInfiniteItem
 
     private const string m_sItemPrefab = "ItemEntry";
 
+    private Texture2D m_CreatedTexture;
+    private Sprite m_CreatedHead;
+
+    void OnDestroy()
+    {
+        ReleaseCreatedHead();
+    }
+
+    private void ReleaseCreatedHead()
+    {
+        if (m_CreatedHead != null) Destroy(m_CreatedHead);
+        if (m_CreatedTexture != null) Destroy(m_CreatedTexture);
+        m_CreatedHead = null;
+        m_CreatedTexture = null;
+    }
+
     public void CreateData(int index)
     {
         itemIndex = index;
@@ -123,6 +139,7 @@ public class SGConfirmEntry : MonoBehaviour, IInfiniteItem
     public Sprite SetHeadSprite(string a_facephoto_name)
     {
         Sprite tempSprit = null;
+        ReleaseCreatedHead();
 
         // Only the built-in "head" sprites load directly; "head7" and any other name go through
         // the player photo path below.
@@ -138,6 +155,8 @@ public class SGConfirmEntry : MonoBehaviour, IInfiniteItem
             // until the player photo arrives.
             Texture2D temTexture = new Texture2D(200, 200, TextureFormat.RGBA32, false);
             tempSprit = Sprite.Create(temTexture, new Rect(0f, 0f, temTexture.width, temTexture.height), new Vector2(0.5f, 0.5f), 100f);
+            m_CreatedTexture = temTexture;
+            m_CreatedHead = tempSprit;
             tempSprit.texture.Resize(souceSprit.texture.width, souceSprit.texture.height);
             tempSprit.texture.SetPixels32(souceSprit.texture.GetPixels32());
             tempSprit.texture.Apply();
@@ -146,6 +165,7 @@ public class SGConfirmEntry : MonoBehaviour, IInfiniteItem
             // updates in place when the photo loads.
             ResourceCenter.instance.GetPlayerSprite(a_facephoto_name, delegate (Image image, Sprite sprite)
             {
+                if (tempSprit == null || temTexture == null) return;
                 tempSprit.texture.Resize(sprite.texture.width, sprite.texture.height);
                 tempSprit.texture.SetPixels32(sprite.texture.GetPixels32());
                 tempSprit.texture.Apply();

@@ -142,6 +142,10 @@ public class SGRecordGroup : MonoBehaviour
         {
             UpdateRecordSQLData(Response.recordData);
         }
+        else
+        {
+            UIManager.instance.SetWaitingUIshow(false);
+        }
     }
 
     private void UpdateRecordSQLData(List<NotifyData> list)

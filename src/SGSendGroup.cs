@@ -279,7 +279,7 @@ public class SGSendGroup : MonoBehaviour
 				ItemData item = ItemBoxController.Instance.GetItem(sSimpleItem.getItemId());
 				// Lists only tradeable items outside class 5 that either have no useGame or are
 				// refined.
-				if ((string.IsNullOrEmpty(item.useGame) || sSimpleItem.getRefineLevel() != 0) && item.classId != 5 && item.canTrade == 1)
+				if (item != null && (string.IsNullOrEmpty(item.useGame) || sSimpleItem.getRefineLevel() != 0) && item.classId != 5 && item.canTrade == 1)
 				{
 					m_cpSGItemBoxGroup.DicItemInBackpack.Add(sSimpleItem2);
 				}

@@ -135,8 +135,8 @@ public class SSgjsSpinResult : ISpinResponseHistory, SangoGameMain.ISpinResponse
             {
                 value += (int)payLineList[i].getScore();
             }
-            // int.Parse here has no fallback, unlike getWinJpValue.
-            value += int.Parse(winJpValue);
+            // getWinJpValue falls back to 0 when the text is missing or not a whole number.
+            value += (int)getWinJpValue();
             return value;
         }
 
@@ -184,7 +184,7 @@ public class SSgjsSpinResult : ISpinResponseHistory, SangoGameMain.ISpinResponse
             {
                 value += (int)payLineList[i].getScore();
             }
-            value += int.Parse(winJpValue);
+            value += (int)getWinJpValue();
             return value;
         }
 

@@ -63,6 +63,8 @@ public class SangoFlagGamemain : MonoBehaviour
     void OnEnable()
     {
         isSend = false;
+        m_Stage = 0;
+        isEnd = false;
 
         m_totalscore = 0;
         // The array order fixes the button index sent to the server and used in SetButtonState.

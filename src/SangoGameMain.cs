@@ -75,6 +75,7 @@ public class SangoGameMain : MonoBehaviour
     SGAutoPlayData m_sgautoplaydata = new SGAutoPlayData();     //自動續玩資料
 
     private Stack<int>[] Temp_Screen;                               //回跑得Screen
+    private Stack<int>[] lastScreen;
 
     public GearsGameObject startGears;
 
@@ -156,10 +157,12 @@ public class SangoGameMain : MonoBehaviour
         ISpinResponse response = null;
         slotMachine.stopDelay = slotMenu.isAutoPlay ? 0.8f : 1;
         yield return Spin((r) => response = (ISpinResponse)r, false);
+        if (response == null)
+            yield break;
         yield return Wins(response, false);
         // Process casts to SSgjsSpinResult. The offline TestResponse is not that type, so this
         // cast yields null.
-        if ((response as SSgjsSpinResult).getWinJpValue() > 0)
+        if (response is SSgjsSpinResult && (response as SSgjsSpinResult).getWinJpValue() > 0)
         {
             yield return slotMenu.CheckAutoPlayJPStop();
             yield return StartJPWin((int)(response as SSgjsSpinResult).getWinJpValue());
@@ -240,15 +243,18 @@ public class SangoGameMain : MonoBehaviour
         // the lobby.
         yield return new WaitWhile(() => response == null);
 
-        // On a failed error code the spin stops here without setting the response, so callers
-        // continue with a null response.
+        // On a failed error code the reels stop on the board they left and the spin stops here
+        // without setting the response, so callers see a null response and stop.
         if (!MessageErrorCodeManager.instance.CheckReturnSucess(response.getErrorCode().ToString(), MessageBoxPos.ToLobby))
         {
+            setScreen(lastScreen.Select(s => new Stack<int>(s.Reverse())).ToArray());
+            yield return new WaitWhile(() => isSpining);
             yield break;
         }
 
         // The screen is handed to the spinning reels only after the server answers. The reels spin
         // until then.
+        lastScreen = response.getScreen();
         setScreen(response.getScreen());
         setResponse(response);
         if (!isFreeGame)
@@ -284,7 +290,7 @@ public class SangoGameMain : MonoBehaviour
     IEnumerator Wins(ISpinResponse response, bool isFreeGame)
     {
         SSgjsSpinResult result = (response as SSgjsSpinResult);
-        m_gamekind = (SGBonusEventType)result.getEventType();
+        m_gamekind = result != null ? (SGBonusEventType)result.getEventType() : (SGBonusEventType)0;
 
         if (m_gamekind == SGBonusEventType.EVENT_BONUS_GAME_STAMP)
         {
@@ -319,7 +325,7 @@ public class SangoGameMain : MonoBehaviour
             }
         }
 
-        if (result.getWildEffectPosList() != null &&
+        if (result != null && result.getWildEffectPosList() != null &&
             result.getWildEffectPosList().Count > 0)
         {
             for (int i = 0; i < result.getWildEffectPosList().Count; i++)
@@ -462,6 +468,8 @@ public class SangoGameMain : MonoBehaviour
     {
         ISpinResponse response = null;
         yield return Spin((r) => response = (ISpinResponse)r, true);
+        if (response == null)
+            yield break;
         yield return Wins(response, true);
 
         yield return new WaitForSeconds(0.1f);
@@ -663,6 +671,7 @@ public class SangoGameMain : MonoBehaviour
             }
         }
 
+        bool isJpAdded = false;
         for (int i = 0; i < LineList.Count; i++)
         {
             int PayLineIndex = LineList[i].getPayLineIndex();
@@ -677,9 +686,12 @@ public class SangoGameMain : MonoBehaviour
 
             if (!isFreeGame)
             {
-                // The jackpot value is added once per winning pay line, so several lines add it
-                // several times.
-                slotMenu.Score += (int)(response as SSgjsSpinResult).getWinJpValue();
+                // The jackpot value is added once, with the first winning pay line.
+                if (!isJpAdded)
+                {
+                    slotMenu.Score += (int)(response as SSgjsSpinResult).getWinJpValue();
+                    isJpAdded = true;
+                }
                 slotMenu.Score += (int)LineList[i].getScore();
             }
             else
@@ -799,6 +811,7 @@ public class SangoGameMain : MonoBehaviour
 
         this.unbonusCount.text = unbonusCount.ToString();
 
+        lastScreen = screen.Select(s => new Stack<int>(s.Reverse())).ToArray();
         setScreen(screen, false);
     }
 

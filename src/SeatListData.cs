@@ -172,8 +172,9 @@ public class SeatListData
     {
         SMGDHGameRollBackResponse sRollBackData = obj as SMGDHGameRollBackResponse;
         int error = sRollBackData.getErrorCode();
-        // The rollback still enters the game even if the error check fails.
-        MessageErrorCodeManager.instance.CheckReturnSucess(error.ToString(), MessageBoxPos.Msg);
+        // The rollback enters the game only when the error check succeeds.
+        if (!MessageErrorCodeManager.instance.CheckReturnSucess(error.ToString(), MessageBoxPos.Msg))
+            return;
 
         RollBackResponse(sRollBackData);
     }

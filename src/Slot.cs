@@ -20,9 +20,9 @@ public class Slot : MonoBehaviour
             {
                 // References are filled lazily so the setter also works from OnValidate in the
                 // editor before Awake.
-                VerticalLayoutGroup = VerticalLayoutGroup ?? GetComponentInChildren<VerticalLayoutGroup>();
-                RectTransform = RectTransform ?? VerticalLayoutGroup.GetComponent<RectTransform>();
-                LayoutElement = LayoutElement ?? GetComponentInChildren<LayoutElement>();
+                VerticalLayoutGroup = VerticalLayoutGroup ? VerticalLayoutGroup : GetComponentInChildren<VerticalLayoutGroup>();
+                RectTransform = RectTransform ? RectTransform : VerticalLayoutGroup.GetComponent<RectTransform>();
+                LayoutElement = LayoutElement ? LayoutElement : GetComponentInChildren<LayoutElement>();
                 RectTransform.anchoredPosition = new Vector2(RectTransform.anchoredPosition.x, (LayoutElement.minHeight + VerticalLayoutGroup.spacing) * (1 - (TurnPercent = value)));
             }
         }

@@ -79,7 +79,10 @@ public class SlotHistoryBase : ISlotHistory
 
 	public void reset()
 	{
-		bounscount++;
+		totalbet = 0L;
+		payout = 0L;
+		bounscount = 0;
+		spin = 0;
 	}
 
 	public void incr()

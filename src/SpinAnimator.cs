@@ -135,9 +135,9 @@ public class SpinAnimator : Gears<Spin>
             if (spinNow.Stack && spinsPlaying[i] == null)
                 continue;
 
-            // Reached only when a reel is playing or has a waiting spin, so spinFoward is not null
+            // spinFoward is null when the reel is idle with nothing waiting; such a reel is skipped
             // here.
-            if ((spinNow.Insert || spinNow.Add) && spinsWaiting[i].Count == 0 && !TurnGroups[spinFoward.TurnGroupIndex].Turns[TurnGroups[spinFoward.TurnGroupIndex].Turns.Length-1].Loop)
+            if ((spinNow.Insert || spinNow.Add) && spinsWaiting[i].Count == 0 && (spinFoward == null || !TurnGroups[spinFoward.TurnGroupIndex].Turns[TurnGroups[spinFoward.TurnGroupIndex].Turns.Length-1].Loop))
                 continue ;
 
             if (spinsPlaying[i] == null)
@@ -191,7 +191,7 @@ public class SpinAnimator : Gears<Spin>
         turnEvent.OnStart.Invoke();
         // Preset results are used only in the final, non-looping stages, when the remaining stages
         // are too few to scroll a placed symbol past the visible cells.
-        if(!turnGroup.Turns[turnGroup.Turns.Length - 1].Loop && SlotMachine.Slots[slotIndex].transform.childCount <= turnGroup.Turns.Length&& result[slotIndex] != null && result[slotIndex].Count > 0)
+        if(!turnGroup.Turns[turnGroup.Turns.Length - 1].Loop && SlotMachine.Slots[slotIndex].transform.childCount <= turnGroup.Turns.Length&& slotIndex < result.Length && result[slotIndex] != null && result[slotIndex].Count > 0)
         {
             SlotMachine.TurnCreators[slotIndex](result[slotIndex].Dequeue());
         } else

@@ -155,15 +155,15 @@ public class SpinRotation : MonoBehaviour
 
         if (mIsFixedElement)
         {
-            float mindot = 1;
+            float mindot = -1;
 
             for (int i = 0; i < m_ElementList.Count; i++)
             {
                 float newdot = Vector3.Dot(m_RotItem.up, (m_ElementList[i].position - m_RotItem.position).normalized);
 
-                // With fixed elements, the lowest dot with the ring's up axis marks the element
-                // lying furthest against that axis.
-                if (newdot <= mindot)
+                // With fixed elements, the highest dot with the ring's up axis marks the element
+                // lying closest to that axis.
+                if (newdot >= mindot)
                 {
                     mindot = newdot;
                     recordNearest = fornearest;

@@ -29,6 +29,8 @@ public class SpritSheet : GearsSprite
                 int currentIndex = index;
                 enabled = false;
                 index = currentIndex;
+                if (!DontNativeSize)
+                    image.SetNativeSize();
             }
         }, Rate, Rate);
     }

@@ -265,6 +265,11 @@ public class StickerManager : MonoBehaviour
         // Expects "[Theme/name@code]"; the path becomes "Sticker/Theme/Theme/name@code" relative
         // to the theme folder prefix.
         var arr = GetStringArrayFromOriginal(Message);
+        if (arr.Length < 2)
+        {
+            Debuger.LogError("No this Sticker!");
+            return null;
+        }
         string sendString = arr[0] + "/" + arr[0] + "@" + arr[1];
         var image = Resources.Load<Sprite>("Sticker/" + sendString);
         if (image == null)

@@ -108,9 +108,16 @@ public class TextBullet : UIBase
 
     private Text CookingBullet(string bulletString, Text text)
     {
-        // Text and size code are split at the first '@'. With no '@', IndexOf returns -1 and the
-        // whole string is handed to int.Parse, which throws if the string is not a number.
+        // Text and size code are split at the first '@'. With no '@', the whole string is shown as
+        // plain white text.
         int indexOfCommand = bulletString.IndexOf('@');
+        if (indexOfCommand < 0)
+        {
+            text.text = bulletString;
+            text.fontSize = 18;
+            text.color = Color.white;
+            return text;
+        }
         int number = int.Parse(bulletString.Substring(indexOfCommand + 1));
         bulletString = bulletString.Substring(0, indexOfCommand);
 

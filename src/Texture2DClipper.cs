@@ -33,6 +33,7 @@ public class Texture2DClipper : MonoBehaviour {
             tex.ReadPixels(new Rect(mLeftDown, new Vector2(width, height)), 0, 0, false);
 
             var bytes = tex.EncodeToJPG();
+            Destroy(tex);
 
             ClipDone(bytes);
         }

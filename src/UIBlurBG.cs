@@ -213,7 +213,7 @@ public class UIBlurBG : MonoBehaviour
     public void OnBounsUIShow(GameObject ob)
     {
         // The sprite is remembered so ShowFormer can restore it after the bonus UI closes.
-        m_FormerSprite = m_BG.sprite;
+        m_FormerSprite = UIManager.instance.m_MaskType == MaskType.iPhoneX ? m_BG.sprite : m_PadBG[0].sprite;
         OnUIShow(ob, Layer.Last);
     }
 

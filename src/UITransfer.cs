@@ -85,6 +85,10 @@ public class UITransfer : MonoBehaviour
             yield return null;
         }
 
+        if (!m_bHiding)
+        {
+            yield break;
+        }
         UIManager.instance.hideUI(type);
         m_bHiding = false;
     }

@@ -36,6 +36,7 @@ namespace Utility.CommonTool
         public delegate IEnumerator RoutineMethod<T1, T2, T3, T4>(T1 arg1, T2 arg2, T3 arg3, T4 arg4);
 
         static CoroutineManager m_AttachScript = null;
+        static int m_RunGeneration = 0;
         static WaitForEndOfFrame m_YieldObject = new WaitForEndOfFrame();
         static Dictionary<int, CoroutineTask> m_Tasks = new Dictionary<int, CoroutineTask>();
 
@@ -53,15 +54,16 @@ namespace Utility.CommonTool
 
         void Awake()
         {
-            // Later instances never replace the first host.
-            m_AttachScript = m_AttachScript ?? this;
+            // Later instances never replace a live host.
+            if (m_AttachScript == null)
+                m_AttachScript = this;
         }
 
         public static void Initialization()
         {
             Running = false;
-            // This drops tasks started earlier. Each call also starts another Run loop on the
-            // host.
+            // This drops tasks started earlier. Each call starts a new Run loop on the host and
+            // ends any earlier one.
             m_Tasks = new Dictionary<int, CoroutineTask>();
             Running = true;
             Debuger.Log("CoroutineManager Severice On");
@@ -76,7 +78,8 @@ namespace Utility.CommonTool
 
         static IEnumerator Run()
         {
-            while (Running)
+            int generation = ++m_RunGeneration;
+            while (Running && generation == m_RunGeneration)
             {
                 // Iterating over a snapshot of the keys lets tasks be stopped or started while a
                 // pass runs. Handles removed meanwhile are skipped by the ContainsKey checks.

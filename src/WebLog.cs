@@ -55,8 +55,9 @@ public class WebLog : InstanceMaker<WebLog> {
         Byte[] bytesSent = Encoding.UTF8.GetBytes(template);
 
         // Create a socket connection with the specified server and port.
-        Socket s = ConnectSocket(host, 80);
-        s.Send(bytesSent, bytesSent.Length, 0);
+        using (Socket s = ConnectSocket(host, 80)) {
+            s.Send(bytesSent, bytesSent.Length, 0);
+        }
     }
 
     class Log {

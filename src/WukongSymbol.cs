@@ -63,7 +63,7 @@ public class WukongSymbol : MonoBehaviour
             God_BG.sprite = GodStructs[symbolID - 1].God_BG;
             God_Farm.sprite = GodStructs[symbolID - 1].God_Farm;
             God_Light.sprite = GodStructs[symbolID - 1].God_Light;
-            God_Image.sprite = GodStructs[symbolID - 1].God_Light;
+            God_Image.sprite = GodStructs[symbolID - 1].God_Image;
         }
         else
         {

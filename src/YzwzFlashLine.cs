@@ -44,6 +44,7 @@ public class YzwzFlashLine : MonoBehaviour
             m_gradient.topColor = m_color;
             m_gradient.bottomColor = new Color(0.3529412f, 0.3529412f, 0.3529412f, 1);
             m_gradient.enabled = true;
+            yield return new WaitForSeconds(p_flashRate);
         }
     }
 

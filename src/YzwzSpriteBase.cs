@@ -23,6 +23,7 @@ public class YzwzSpriteBase : MonoBehaviour
     private int spriteListCount; // record spriteList size
 
     [SerializeField] private bool m_isLoop;
+    private bool m_playRequested; // set once PlaySpriteAnimation has been called
 
     public bool IsLoop
     {
@@ -48,8 +49,11 @@ public class YzwzSpriteBase : MonoBehaviour
         // init in editor list
         if (isCustom == false)
         {
-            m_isLoop = false;
-            isStartAnimation = false;
+            if (!m_playRequested)
+            {
+                m_isLoop = false;
+                isStartAnimation = false;
+            }
             playSpeedRate = CalcuatePlaySpeedRate(spriteListCount);
         }
         else
@@ -57,7 +61,10 @@ public class YzwzSpriteBase : MonoBehaviour
             playSpeedRate = CalcuatePlaySpeedRate(OneSecondPlaySpriteCount);
         }
 
-        spriteIndex = 0;
+        if (!m_playRequested)
+        {
+            spriteIndex = 0;
+        }
     }
 
     // calcuate playSpeedRate = one / play sprite count
@@ -90,6 +97,7 @@ public class YzwzSpriteBase : MonoBehaviour
 
         m_isLoop = p_isLoop;
         isStartAnimation = true;
+        m_playRequested = true;
         // Setting the timer to the full interval makes the first frame show on the next Update.
         countDownTimer = playSpeedRate;
     }
@@ -105,7 +113,7 @@ public class YzwzSpriteBase : MonoBehaviour
             spriteIndex = setLastIndex ? spriteLastIndex : spriteListCount - 1;
         }
 
-        image.sprite = spriteList[spriteIndex];
+        image.sprite = spriteList[spriteIndex % spriteList.Count];
 
         if (OnAnimationFinished != null)
         {

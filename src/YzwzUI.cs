@@ -761,7 +761,7 @@ public class YzwzUI : GameUI, MainStageUI.MainStageInterface, IGameController, I
         // can be restored later.
         if (ItemBoxController.Instance.IsUseGameCard == true)
         {
-            ((ItemCardInterface)this).Item_BetMaxClick(slotMachine.GameData.BetMax);
+            ((ItemCardInterface)this).Item_BetMaxClick(ItemBoxController.Instance.getGameCard_MaxBet);
             return;
         }
 

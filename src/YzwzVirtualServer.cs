@@ -162,7 +162,7 @@ public class YzwzVirtualServer
             }
             bounsResult.freegame = bonuss;
         }
-        return null;
+        return bounsResult;
     }
 
 };

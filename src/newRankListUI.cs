@@ -158,6 +158,7 @@ public class newRankListUI : UIBase
         }
         else if (!MessageErrorCodeManager.instance.CheckReturnSucess(res.getErrorCode().ToString(), MessageBoxPos.Msg))
         {
+            UIManager.instance.SetWaitingUIshow(false, 0, false);
             return;
         }
 
@@ -229,7 +230,13 @@ public class newRankListUI : UIBase
                                                       req, false, ModuleIDType.RANKHANDLER);
         yield return response;
         RankingResponse res = response.result;
-        if (res == null) yield break;  
+        if (res == null)
+        {
+            m_General.RankDataList.setUpdateTime(0);
+            Isfirst = false;
+            UIManager.instance.SetWaitingUIshow(false, 0, false);
+            yield break;
+        }
         if (res.getErrorCode() == 120001)
         {
         }
@@ -280,7 +287,12 @@ public class newRankListUI : UIBase
                                                                 req, false, ModuleIDType.RANKHANDLER);
             yield return response;
             res = response.result;
-            if (res == null) yield break;
+            if (res == null)
+            {
+                Isfirst = false;
+                UIManager.instance.SetWaitingUIshow(false, 0, false);
+                yield break;
+            }
             if (res.getErrorCode() == 120001)
             {
             }

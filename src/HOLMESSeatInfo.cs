@@ -12,7 +12,7 @@ public class HOLMESSeatInfo : DMBasicSeatInfo, ISeatInfoHistory
 
 	List<int> ISeatInfoHistory.GetHistorysCount()
 	{
-		List<int> tempList = new List<int>(unopenlist);
+		List<int> tempList = new List<int>(unopenlist ?? new List<int>());
 		if (tempList.Count > 0) tempList.RemoveAt(0);
 		return tempList;
 	}

@@ -143,11 +143,11 @@ public class Slot3X3HalloweenSeatData : ISeatInfoHistory, IHalloweenLight, ISeat
 
     /// <summary>
     /// Returns a copy, so callers can change it without touching history_all. It throws if history
-    /// or history_all is null.
+    /// is null; a null history_all gives an empty list.
     /// </summary>
     List<int> ISeatInfoHistory.GetHistorysCount()
     {
-        var temp = new List<int>(getUnopenlist());
+        var temp = new List<int>(getUnopenlist() ?? new List<int>());
         return temp;
     }
 

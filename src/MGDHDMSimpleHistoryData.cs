@@ -50,10 +50,15 @@ public class MGDHDMSimpleHistoryData : ISeatInfoHistory
     }
 
     /// <summary>
-    /// Unlike the two methods below, this throws NullReferenceException when data is null.
+    /// Returns an empty list when data is null, as the two methods below also fall back to
+    /// defaults.
     /// </summary>
     public List<int> getUnopenlist()
     {
+        if (data == null)
+        {
+            return new List<int>();
+        }
         return data.mgdh_history;
     }
     public int GetUnbonusCount()

@@ -69,8 +69,7 @@ public class Quanotra_Shop : MonoBehaviour
             return;
         }
         // Kept in a field because REQUEST runs later from the confirm box and reads it there.
-        count = int.Parse(m_InputFile.text);
-        if (count <= 0)
+        if (!int.TryParse(m_InputFile.text, out count) || count <= 0)
         {
             instance.ShowSystemWindow(StringTable_AMFConfig.instance.GetString(6010023));
             return;

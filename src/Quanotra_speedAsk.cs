@@ -39,8 +39,7 @@ public class Quanotra_speedAsk : MonoBehaviour
             return;
         }
 
-        int speed = int.Parse(m_InputFile.text);
-        if (speed <= 0)
+        if (!int.TryParse(m_InputFile.text, out int speed) || speed <= 0)
         {
             instance.ShowSystemWindow(StringTable_AMFConfig.instance.GetString(6010048));
             return;

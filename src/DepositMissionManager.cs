@@ -662,8 +662,8 @@ public class DepositMissionManager : MonoBehaviour
     }
 
     /// <summary>
-    /// True when no task in any tier is both available and unchecked. Empty tier lists count as
-    /// clear. It reads depositMissioinResult, which must have been stored first.
+    /// True when no task in any tier is both available and unchecked. Empty or missing tier lists
+    /// count as clear. It reads depositMissioinResult, which must have been stored first.
     /// </summary>
     private bool IsMissionAllClear()
     {
@@ -672,7 +672,7 @@ public class DepositMissionManager : MonoBehaviour
         SDepositExchangeProduct missionData_Bot = depositMissioinResult.getBotProduct();
 
         List<SDepositExchangeBonus> missionTaskTopList = missionData_Top.getBonusList();
-        foreach (SDepositExchangeBonus task in missionTaskTopList)
+        foreach (SDepositExchangeBonus task in missionTaskTopList ?? new List<SDepositExchangeBonus>())
         {
             if (task.IsAvailable() && !task.IsChecked())
             {
@@ -681,7 +681,7 @@ public class DepositMissionManager : MonoBehaviour
         }
 
         List<SDepositExchangeBonus> missionTaskMidList = missionData_Mid.getBonusList();
-        foreach (SDepositExchangeBonus task in missionTaskMidList)
+        foreach (SDepositExchangeBonus task in missionTaskMidList ?? new List<SDepositExchangeBonus>())
         {
             if (task.IsAvailable() && !task.IsChecked())
             {
@@ -690,7 +690,7 @@ public class DepositMissionManager : MonoBehaviour
         }
 
         List<SDepositExchangeBonus> missionTaskBotList = missionData_Bot.getBonusList();
-        foreach (SDepositExchangeBonus task in missionTaskBotList)
+        foreach (SDepositExchangeBonus task in missionTaskBotList ?? new List<SDepositExchangeBonus>())
         {
             if(task.IsAvailable() && !task.IsChecked())
             {

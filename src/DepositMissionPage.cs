@@ -126,6 +126,10 @@ public class DepositMissionPage : MonoBehaviour
         List<SDepositExchangeBonus> _topTierList = p_result.getTopProduct().getBonusList();
         List<SDepositExchangeBonus> _midTierList = p_result.getMidProduct().getBonusList();
         List<SDepositExchangeBonus> _botTierList = p_result.getBotProduct().getBonusList();
+        if (_topTierList == null || _midTierList == null || _botTierList == null)
+        {
+            return 0;
+        }
         int _totalIndex = 0;    //紀錄當前順位
        int _totalListCount = 0;      //三張進度卡中的最大數
         // If the top list is empty, the maximum starts from 0 and the mid and bot loops take over.

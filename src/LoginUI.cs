@@ -239,6 +239,7 @@ public class LoginUI : UIBase
                 {
                     Phone_reset();
                 }
+                UIManager.instance.SetWaitingUIshow(false);
             });
             return;
         }

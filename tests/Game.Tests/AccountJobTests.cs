@@ -84,6 +84,23 @@ public class AccountJobTests
     }
 
     [Fact]
+    public void RegisterBeforeTickingTheRulesAsksForThemAndRegistersOnceTicked()
+    {
+        using var run = new PlayerRun();
+        var steps = RegisterPhone("0912345678", "abc12345", run.Server.Settings.SmsCode).ToList();
+        steps.Remove($"tap {Register}/AgreeRuleBtn");
+        var output = run.Run(steps.Concat(new[]
+        {
+            "until 5 Button_OK", "tree", $"tap {Box}/ButtonS/Button_OK", "wait 1",
+            $"tap {Register}/AgreeRuleBtn", $"tap {Register}/RegisterBtn", "until 10 FirstUserPage", "tree",
+        }).ToArray());
+        // The rules unticked: the game asks for them; once ticked, the same form registers.
+        Assert.Contains("Message \"Please agree to the terms of use first.\"", output);
+        Assert.Contains("CreatePlayerUI", PlayerRun.LastScreen(output));
+        Assert.Equal("abc12345", run.Server.State.Accounts.Single(a => a.Name == "0912345678").Password);
+    }
+
+    [Fact]
     public void WrongSmsCodeGetsTheGamesMessageAndRegistersNothing()
     {
         using var run = new PlayerRun();

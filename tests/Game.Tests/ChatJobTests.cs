@@ -44,6 +44,16 @@ public class ChatJobTests
         Assert.Equal(new[] { ("Left", "Player01", "Hello from one"), ("Right", "", "Hi back") }, Lines(second.Result).Take(2));
     }
 
+    // Words in brackets with an at-sign are no sticker: the line shows as typed, and the next line follows it.
+    [Fact]
+    public void BracketedLineWithAnAtSignShowsAsText()
+    {
+        using var run = new PlayerRun();
+        var output = run.Run(OpenChat("player01").Concat(Say("[Team] mail me@home [ok]")).Concat(new[] { "wait 1" }).Concat(Say("Hello again"))
+            .Concat(new[] { "wait 2", "tree" }).ToArray());
+        Assert.Equal(new[] { ("Right", "", "[Team] mail me@home [ok]"), ("Right", "", "Hello again") }, Lines(output));
+    }
+
     // The player search refuses a name nobody has; a private line to a player who is offline waits in the server until
     // it logs in, then sits in its chat store as an unread talk.
     [Fact]

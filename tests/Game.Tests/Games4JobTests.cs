@@ -214,4 +214,85 @@ public class Games4JobTests
         Assert.False(machine.Kept);
         Assert.Equal("Player01", machine.Player.Name);
     }
+
+    [Fact]
+    public void FruitAutoPlayThatRunsOutOfCoinsEndsSoTheNextSpinIsOneSpin()
+    {
+        const string Fruit = "Canvas/UIRoot/Layer_Last/FruitTrayUI";
+        using var run = new PlayerRun();
+        GameServer.State state = run.Server.State;
+        GameServer.Machine machine = state.Machines("FRUIT", null)[1];
+        // Coins for one spin at the player's highest bet (20, ten coins on each of 8 lines).
+        state.FindCharacter(c => c.Name == "Player01").Gold = 1600;
+        int spins = 0;
+        var output = run.Run(PlayerRun.EnterLobby().Append(Tile("FRUIT")).Append("until 5 SeatListEntry").Concat(Sit(2, "FruitTrayUI")).Concat(new[]
+        {
+            $"tap {Fruit}/StateBtnAutoPlay/BtnAutoPlay", $"type {Auto}/AutoRound/InputField 5", $"tap {Auto}/StartBtn", "until 60 Buy coins", $"tree {Box}",
+        }).ToArray(), shown =>
+        {
+            if (!shown.Contains("Buy coins?")) return null;
+            lock (state) spins = machine.Days[0].Spins;
+            // The player turns the offer down, takes coins at the debug window and spins once by hand.
+            return new[]
+            {
+                $"tap {Box}/ButtonS/Button_Right", "wait 0.5", "tap Canvas/UIRoot/Layer_Fifth/MainStageUI/DebugUI", "until 5 CommandInput",
+                $"type {Debug}/CommandInput gold add 100000", $"tap {Debug}/Enter", "until 5 gold:", "tap Canvas/UIRoot/Layer_Fifth/MainStageUI/DebugUI",
+                "wait 1", $"tap {Fruit}/StateBtnSpin/BtnStart", "wait 10", $"tree {Fruit}",
+            };
+        });
+
+        // Auto-play ended with the coins; the spin by hand is one spin only.
+        Assert.Contains("You do not have enough coins for this bet. Buy coins?", output);
+        Assert.InRange(spins, 1, 3);
+        Assert.Equal(spins + 1, machine.Days[0].Spins);
+    }
+
+    [Fact]
+    public void HolmesSpinTheServerRefusesEndsThereAndTheNextSpinPlays()
+    {
+        const string Holmes = "Canvas/UIRoot/Layer_Last/HolmesUI";
+        const string Menu = Holmes + "/SlotMenu/Buttons";
+        using var run = new PlayerRun();
+        GameServer.State state = run.Server.State;
+        GameServer.Machine machine = state.Machines("HOLMES", null)[1];
+        var output = run.Run(PlayerRun.EnterLobby().Append(Tile("HOLMES")).Append("until 5 SeatListEntry").Concat(Sit(2, "HolmesUI")).Append($"tree {Menu}").ToArray(), shown =>
+        {
+            if (!shown.Contains("Buttons\n")) return null;
+            // The coins were spent elsewhere, so the server refuses the spin; coins taken at the debug window then pay the next.
+            lock (state) state.FindCharacter(c => c.Name == "Player01").Gold = 0;
+            return new[]
+            {
+                $"tap {Menu}/Bet", $"tap {Menu}/Spin", "until 10 that many coins", $"tree {Box}", $"tap {Box}/ButtonS/Button_OK", "wait 1",
+                "tap Canvas/UIRoot/Layer_Fifth/MainStageUI/DebugUI", "until 5 CommandInput", $"type {Debug}/CommandInput gold add 100000", $"tap {Debug}/Enter",
+                "until 5 gold:", "tap Canvas/UIRoot/Layer_Fifth/MainStageUI/DebugUI", "wait 1", $"tap {Menu}/Spin", "wait 5",
+            };
+        });
+
+        Assert.Contains("You do not have that many coins.", PlayerRun.Screen(output, "MessageWindow"));
+        Assert.Equal(1, machine.Days.Sum(d => d.Spins));
+    }
+
+    [Fact]
+    public void FruitSpinTheServerRefusesEndsThereAndTheNextSpinPlays()
+    {
+        const string Fruit = "Canvas/UIRoot/Layer_Last/FruitTrayUI";
+        using var run = new PlayerRun();
+        GameServer.State state = run.Server.State;
+        GameServer.Machine machine = state.Machines("FRUIT", null)[1];
+        var output = run.Run(PlayerRun.EnterLobby().Append(Tile("FRUIT")).Append("until 5 SeatListEntry").Concat(Sit(2, "FruitTrayUI")).Append($"tree {Fruit}/StateBtnSpin").ToArray(), shown =>
+        {
+            if (!shown.Contains("StateBtnSpin\n")) return null;
+            // The coins were spent elsewhere, so the server refuses the spin; coins taken at the debug window then pay the next.
+            lock (state) state.FindCharacter(c => c.Name == "Player01").Gold = 0;
+            return new[]
+            {
+                $"tap {Fruit}/StateBtnSpin/BtnStart", "until 10 that many coins", $"tree {Box}", $"tap {Box}/ButtonS/Button_OK", "wait 1",
+                "tap Canvas/UIRoot/Layer_Fifth/MainStageUI/DebugUI", "until 5 CommandInput", $"type {Debug}/CommandInput gold add 100000", $"tap {Debug}/Enter",
+                "until 5 gold:", "tap Canvas/UIRoot/Layer_Fifth/MainStageUI/DebugUI", "wait 1", $"tap {Fruit}/StateBtnSpin/BtnStart", "wait 5",
+            };
+        });
+
+        Assert.Contains("You do not have that many coins.", PlayerRun.Screen(output, "MessageWindow"));
+        Assert.Equal(1, machine.Days.Sum(d => d.Spins));
+    }
 }

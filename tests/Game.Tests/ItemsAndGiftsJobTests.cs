@@ -91,20 +91,33 @@ public class ItemsAndGiftsJobTests
             c.Items.RemoveAll(i => i.itemId == "GOLD_COIN" && System.Convert.ToInt64(i.dynamicValues[0]) == 5000);
             accountList(s, o);
         };
+        var cashIn = GameServer.Replies.Handlers[MessageTypeID.C_ZONE_BATCH_CHANGE_GOLD_COIN_CARD_RQUEST];
+        // Nor does it hold the other coin cards when the cash-in of all of them comes, which it refuses.
+        GameServer.Replies.Handlers[MessageTypeID.C_ZONE_BATCH_CHANGE_GOLD_COIN_CARD_RQUEST] = (s, o) =>
+        {
+            c.Items.RemoveAll(i => i.itemId == "GOLD_COIN");
+            cashIn(s, o);
+        };
         try
         {
             var screen = PlayerRun.LastScreen(run.Run(PlayerRun.EnterLobby().Concat(new[]
             {
                 "tap Canvas/UIRoot/Layer_Fifth/MainStageUI/ItemBox", "until 5 Count", $"tap {Box}/Backpack/PageTag/CharacterBackpackTag", "until 3 5,000",
                 $"tap {Grid}/Item 1", "until 3 You do not have this item.", "tree",
+                $"tap {Ok}", "wait 1", $"tap {Box}/GetAllCoinBtn", "until 3 Turn all", $"tap {Yes}", "wait 2", $"tree {Box}", "key Escape", "wait 1",
+                "tree Canvas/UIRoot/Layer_Third",
             }).ToArray()));
             Assert.Contains("You do not have this item.", screen);
             Assert.Contains("\"100,000\"", screen);
             Assert.Equal(100000, c.Gold);
+            // The refused cash-in takes its waiting cover off the item box, and Escape closes the box again.
+            Assert.DoesNotContain("\n  Wait\n", PlayerRun.Screen(screen, "ItemBoxUI"));
+            Assert.DoesNotContain("ItemBoxUI", PlayerRun.Screen(screen, "Layer_Third"));
         }
         finally
         {
             GameServer.Replies.Handlers[MessageTypeID.C_ITEM_GET_ACCOUNT_ITEM_LIST_REQUEST] = accountList;
+            GameServer.Replies.Handlers[MessageTypeID.C_ZONE_BATCH_CHANGE_GOLD_COIN_CARD_RQUEST] = cashIn;
         }
     }
 

@@ -68,6 +68,20 @@ public class MoneyJobTests
         Assert.Equal(0, account.Characters[0].BankGold);
     }
 
+    // An amount with a mistyped letter is refused with the message of an empty amount, and nothing moves.
+    [Fact]
+    public void BankRefusesAnAmountThatIsNotANumber()
+    {
+        using var run = new PlayerRun();
+        var account = Player01(run);
+        account.BankPassword = "ABC12345";
+        var output = run.Run(InLobby(new[] { $"tap {Lobby}/Bank", "until 5 BankRecordBtn", $"tap {Msg}/Button_OK", "wait 0.2",
+            $"type {Bank}/GoldTool/GoldInput 5o0", $"tap {Bank}/GoldTool/DepositBtn", "until 5 Please enter an amount of coins." }));
+        Assert.DoesNotContain("not shown", output);
+        Assert.Equal(100000, account.Characters[0].Gold);
+        Assert.Equal(0, account.Characters[0].BankGold);
+    }
+
     [Fact]
     public void BankPasswordJobSetsItOnTheSelectScreenChangesItAndResetsAForgottenOneBySms()
     {

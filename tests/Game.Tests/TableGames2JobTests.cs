@@ -203,6 +203,25 @@ public class TableGames2JobTests
         Assert.Empty(machine.Player.Kept);
     }
 
+    // A seat that another player took after the seat list showed it free: the server refuses it, and the list stays.
+    [Fact]
+    public void MahjongSeatTakenMeanwhileKeepsTheSeatList()
+    {
+        using var run = new PlayerRun();
+        GameServer.State state = run.Server.State;
+        GameServer.Machine machine = state.Machines("MGDH", "NORMAL")[1];
+        var output = run.Run(PlayerRun.EnterLobby().Concat(SitAtMahjong.Take(5)).Concat(new[] { "until 5 EnterBtn", $"tree {Last}/SeatListUI/SeatHistory/State" }).ToArray(), o =>
+        {
+            if (!o.Contains("EnterBtn")) return null;
+            lock (state) machine.Player = state.FindCharacter(c => c.Name == "Player02");
+            return new[] { $"tap {Last}/SeatListUI/SeatHistory/State/EnterBtn", "wait 3", "tree" };
+        });
+        var screen = PlayerRun.LastScreen(output);
+        Assert.Contains("SeatListUI", screen);
+        Assert.DoesNotContain("MGDH_UI", screen);
+        Assert.Equal("Player02", machine.Player.Name);
+    }
+
     [Fact]
     public void PlayQuanotra()
     {

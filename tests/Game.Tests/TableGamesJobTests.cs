@@ -74,4 +74,38 @@ public class TableGamesJobTests
         Assert.Empty(run.Server.State.BacrTables[0].Bets);
         Assert.Equal(100000, run.Server.State.Accounts.Single(a => a.Name == "player02").Characters[0].Gold);
     }
+
+    // A chip past the tie limit bets only up to the limit (20,000 of 60,000), so the coins left still take 80,000 on banker.
+    [Fact]
+    public void BaccaratChipClampedAtTheAreaLimitCountsOnlyTheLimitAgainstTheCoins()
+    {
+        using var run = new PlayerRun();
+        var output = run.Run(SitAtBaccarat().Concat(new[]
+        {
+            $"tap {Bacr}/Chips/3", $"tap {Bacr}/Table/Tie/Bet", $"tap {Bacr}/Chips/4", $"tap {Bacr}/Table/Tie/Bet",
+            $"tap {Bacr}/Table/Banker/Bet", $"tap {Bacr}/Chips/3", $"tap {Bacr}/Table/Banker/Bet", $"tap {Bacr}/Table/Banker/Bet",
+            $"tap {Bacr}/Table/Banker/Bet", $"tree {Bacr}",
+        }).ToArray());
+        var screen = output.Substring(output.LastIndexOf("BacrUI\n"));
+        Assert.DoesNotContain("Not enough coins.", screen);
+        Assert.Equal("20,000", Text(screen.Substring(screen.IndexOf("Tie\n")), "Text"));
+        Assert.Equal("80,000", Text(screen.Substring(screen.IndexOf("Banker\n")), "Text"));
+    }
+
+    // A full table refuses the seat: the table's screen closes and the player stays in the hall.
+    [Fact]
+    public void BaccaratFullTableRefusesTheSeatAndThePlayerStaysInTheHall()
+    {
+        using var run = new PlayerRun();
+        run.Server.Settings.BacrMaxUser = 0;
+        var output = run.Run(PlayerRun.EnterLobby("player02").Concat(new[]
+        {
+            "tap Canvas/UIRoot/Layer_Fifth/MainStageUI/Grid/BACR/Game", "until 5 BACR_01",
+            "tap Canvas/UIRoot/Layer_Last/HallChoiceUI/GridPlane/BACR_01", "wait 3", "tree",
+        }).ToArray());
+        var screen = PlayerRun.LastScreen(output);
+        Assert.DoesNotContain("BacrUI", screen);
+        Assert.Contains("BACR_01", screen);
+        Assert.Null(run.Server.State.Accounts.Single(a => a.Name == "player02").Characters[0].BacrTable);
+    }
 }

@@ -678,7 +678,9 @@ public class Bacr_Table : MonoBehaviour
             ResetTablePostion();
             if (gameUI.ServerCloseIdle != null)
             {
-                gameUI.ServerCloseIdle();
+                Action onClose = gameUI.ServerCloseIdle;
+                gameUI.ServerCloseIdle = null;
+                onClose();
             }
         });
     }

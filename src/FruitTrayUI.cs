@@ -1288,7 +1288,7 @@ public class FruitTrayUI : GameUI, MainStageUI.MainStageInterface, IGameControll
     public void BtnBetMaxClick()
     {
         if (ItemBoxController.Instance.IsUseGameCard)
-            ((ItemCardInterface)this).Item_BetMaxClick(betMax);
+            ((ItemCardInterface)this).Item_BetMaxClick(ItemBoxController.Instance.getGameCard_MaxBet);
         else
         {
             SetBetMax();
@@ -1312,7 +1312,11 @@ public class FruitTrayUI : GameUI, MainStageUI.MainStageInterface, IGameControll
     private void ReSet()
     {
         if (ServerHaveClose != null)
-            ServerHaveClose();
+        {
+            System.Action onClose = ServerHaveClose;
+            ServerHaveClose = null;
+            onClose();
+        }
         m_ItemCardInterface.resetTempBetCount();
         stateBtnSpin.gearsGameObject.Index = 0;
         GetUIComponent<StateGameObject>("StateBtnAutoPlay").gearsGameObject.Index = 0;
@@ -1373,7 +1377,10 @@ public class FruitTrayUI : GameUI, MainStageUI.MainStageInterface, IGameControll
         isAutoPlay = false;
         // If idle, the close runs now; otherwise ReSet runs it when the current spin ends.
         if (!IsPlaying())
-            ServerHaveClose();
+        {
+            ServerHaveClose = null;
+            onGameIdle();
+        }
     }
 
     #endregion

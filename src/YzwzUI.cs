@@ -998,7 +998,12 @@ public class YzwzUI : GameUI, MainStageUI.MainStageInterface, IGameController, I
     public void ReSet()
     {
         //只要重新轉就會重置
-        if (ServerHaveClose != null) ServerHaveClose();
+        if (ServerHaveClose != null)
+        {
+            System.Action onClose = ServerHaveClose;
+            ServerHaveClose = null;
+            onClose();
+        }
 
         slotMachine.GameData.State = YZWZ_Game_State.NOT_STARTED;
         slotMachine.GameData.Score = 0;
@@ -1080,7 +1085,8 @@ public class YzwzUI : GameUI, MainStageUI.MainStageInterface, IGameController, I
         
         if (isPlaying() == false)
         {
-            ServerHaveClose();
+            ServerHaveClose = null;
+            onGameIdle();
         }
     }
 

@@ -1351,9 +1351,16 @@ public class BankUI : UIBase, RLBtnInterface,EnterInterface
                 // is merged with the older one by lowering every row of this user from
                 // m_NowLogFlag to m_NowLogFlag - 1, so the next UpdateCheck sees one flag fewer.
                 // Example: rows flagged 2 become 1, and the following pass reads flag 1 as current
-                // and flag 0 as the previous block.
-                string strSQL = string.Format("UPDATE BankRecordLog SET LogFlag = '{0}' WHERE UserID = '{1}' AND LogFlag = '{2}';", newLogFlag, toSqlText(User.instance.str_guid), m_NowLogFlag);
-                SQLiteDynamic<BankRecordLog>.TExecuteQuery(strSQL);
+                // and flag 0 as the previous block. At flag 0 nothing is left to merge, as below.
+                if (newLogFlag >= 0)
+                {
+                    string strSQL = string.Format("UPDATE BankRecordLog SET LogFlag = '{0}' WHERE UserID = '{1}' AND LogFlag = '{2}';", newLogFlag, toSqlText(User.instance.str_guid), m_NowLogFlag);
+                    SQLiteDynamic<BankRecordLog>.TExecuteQuery(strSQL);
+                }
+                else
+                {
+                    IsLogUpdateFinish = true;
+                }
                 // ========= 到此為止 =========
             }
         }

@@ -150,7 +150,11 @@ public class newRankListUI : UIBase
     private void RecvRankListData(object obj)
     {
         RankingResponse res = obj as RankingResponse;
-        if (res == null) return;
+        if (res == null)
+        {
+            UIManager.instance.SetWaitingUIshow(false, 0, false);
+            return;
+        }
 
         // Error code 120001 is treated like success and falls through to use the response data.
         if (res.getErrorCode() == 120001)

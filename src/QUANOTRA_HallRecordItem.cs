@@ -80,6 +80,8 @@ public class Quanotra_HallRecordItem : MonoBehaviour, LoopScrollRectItem
         ItemData itemData = null;
         string specialTxt = string.Empty;
         itemData = ItemBoxController.Instance.GetItem(item.getItemId());
+        if (itemData == null)
+            return;
 
         string showDetail = string.Empty;
 

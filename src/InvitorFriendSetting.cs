@@ -171,16 +171,13 @@ public class InvitorFriendSetting : MonoBehaviour, RLBtnInterface, EnterInterfac
 
     private void ConfirmClick()
     {
-        // All three fields are required; an empty one stops before int.Parse.
-        if (string.IsNullOrEmpty(m_Quota_Input.text) || string.IsNullOrEmpty(m_Reward_Input.text) || string.IsNullOrEmpty(m_Amount_Input.text))
+        // All three fields are required; an empty or non-numeric one is refused.
+        if (!int.TryParse(m_Quota_Input.text, out m_Quota) || !int.TryParse(m_Reward_Input.text, out m_Reward) || !int.TryParse(m_Amount_Input.text, out m_Amount))
         {
             string sMsg = StringTable_AMFConfig.instance.GetString(1404026);
             MessageBox(sMsg);
             return;
         }
-        m_Quota = int.Parse(m_Quota_Input.text);
-        m_Reward = int.Parse(m_Reward_Input.text);
-        m_Amount = int.Parse(m_Amount_Input.text);
         // Checks run in this order and stop at the first failure: over the limit, zero for a new
         // sub, negative, below codes already used, then each amount outside 0 to its cap.
         if (m_Quota > HighCount)

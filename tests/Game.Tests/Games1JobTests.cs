@@ -75,6 +75,27 @@ public class Games1JobTests
     }
 
     [Fact]
+    public void BoxingSpinTheServerRefusesEndsThereAndTheNextSpinPlays()
+    {
+        const string Menu = "Canvas/UIRoot/Layer_Last/BoxingUI/Menu/Buttons";
+        using var run = new PlayerRun();
+        GameServer.State state = run.Server.State;
+        GameServer.Machine machine = state.Machines("BOXING", "")[1];
+        var output = run.Run(PlayerRun.EnterLobby().Concat(Sit("BOXING", 2, "BoxingUI")).Append($"tree {Menu}").ToArray(), shown =>
+        {
+            if (!shown.Contains("Buttons\n")) return null;
+            // The coins were spent elsewhere, so the server refuses the spin and the reels stop; coins taken at the debug
+            // window then pay the next.
+            lock (state) state.FindCharacter(c => c.Name == "Player01").Gold = 0;
+            return new[] { $"tap {Menu}/Bet", $"tap {Menu}/Spin", "until 10 that many coins", $"tree {Box}", $"tap {Box}/ButtonS/Button_OK", "wait 1" }
+                .Concat(Command("gold:", "gold add 100000")).Concat(new[] { "wait 4", $"tap {Menu}/Spin", "wait 5" }).ToArray();
+        });
+
+        Assert.Contains("You do not have that many coins.", PlayerRun.Screen(output, "MessageWindow"));
+        Assert.Equal(1, machine.Days.Sum(d => d.Spins));
+    }
+
+    [Fact]
     public void PlayDoggy()
     {
         const string Doggy = "Canvas/UIRoot/Layer_Last/DoggyUI(Clone)";

@@ -47,40 +47,40 @@ public class Ball_EffectPool : MonoBehaviour
 		// The pool holds 15 each of Dust, Broken and Aim, 5 Bomb, and 3 BigWild, for 53 objects in
 		// total.
 		for (int i = 0; i < 15; i++) {
-			GameObject gameObject = global::UnityEngine.Object.Instantiate<GameObject> (this.DropDust, this.EffectGroup.transform, false);
-			gameObject.SetActive (false);
-			gameObject.transform.localPosition = Vector3.zero;
-			gameObject.transform.localScale = gameObject.transform.localScale;
-			gameObject.name = Ball_EffectPool.EffectType.Dust.ToString ();
-			this.Effect_Pool.Add (gameObject);
-			GameObject gameObject2 = global::UnityEngine.Object.Instantiate<GameObject> (this.BrokenEffect, this.EffectGroup.transform, false);
-			gameObject2.SetActive (false);
-			gameObject2.transform.localPosition = this.BrokenEffect.transform.localPosition;
-			gameObject2.transform.localScale = this.BrokenEffect.transform.localScale;
-			gameObject2.name = Ball_EffectPool.EffectType.Broken.ToString ();
-			this.Effect_Pool.Add (gameObject2);
-			GameObject gameObject3 = global::UnityEngine.Object.Instantiate<GameObject> (this.AimEffect, this.EffectGroup.transform, false);
-			gameObject3.SetActive (false);
-			gameObject3.transform.localPosition = this.AimEffect.transform.localPosition;
-			gameObject3.name = Ball_EffectPool.EffectType.Aim.ToString ();
-			gameObject3.transform.localScale = gameObject3.transform.localScale;
-			this.Effect_Pool.Add (gameObject3);
+			GameObject dust = global::UnityEngine.Object.Instantiate<GameObject> (this.DropDust, this.EffectGroup.transform, false);
+			dust.SetActive (false);
+			dust.transform.localPosition = Vector3.zero;
+			dust.transform.localScale = dust.transform.localScale;
+			dust.name = Ball_EffectPool.EffectType.Dust.ToString ();
+			this.Effect_Pool.Add (dust);
+			GameObject broken = global::UnityEngine.Object.Instantiate<GameObject> (this.BrokenEffect, this.EffectGroup.transform, false);
+			broken.SetActive (false);
+			broken.transform.localPosition = this.BrokenEffect.transform.localPosition;
+			broken.transform.localScale = this.BrokenEffect.transform.localScale;
+			broken.name = Ball_EffectPool.EffectType.Broken.ToString ();
+			this.Effect_Pool.Add (broken);
+			GameObject aim = global::UnityEngine.Object.Instantiate<GameObject> (this.AimEffect, this.EffectGroup.transform, false);
+			aim.SetActive (false);
+			aim.transform.localPosition = this.AimEffect.transform.localPosition;
+			aim.name = Ball_EffectPool.EffectType.Aim.ToString ();
+			aim.transform.localScale = aim.transform.localScale;
+			this.Effect_Pool.Add (aim);
 		}
 		for (int j = 0; j < 5; j++) {
-			GameObject gameObject4 = global::UnityEngine.Object.Instantiate<GameObject> (this.BombEffect, this.EffectGroup.transform, false);
-			gameObject4.SetActive (false);
-			gameObject4.transform.localPosition = Vector3.zero;
-			gameObject4.name = Ball_EffectPool.EffectType.Bomb.ToString ();
-			gameObject4.transform.localScale = gameObject4.transform.localScale;
-			this.Effect_Pool.Add (gameObject4);
+			GameObject bomb = global::UnityEngine.Object.Instantiate<GameObject> (this.BombEffect, this.EffectGroup.transform, false);
+			bomb.SetActive (false);
+			bomb.transform.localPosition = Vector3.zero;
+			bomb.name = Ball_EffectPool.EffectType.Bomb.ToString ();
+			bomb.transform.localScale = bomb.transform.localScale;
+			this.Effect_Pool.Add (bomb);
 		}
 		for (int k = 0; k < 3; k++) {
-			GameObject gameObject5 = global::UnityEngine.Object.Instantiate<GameObject> (this.BigWildEffect, this.EffectGroup.transform, false);
-			gameObject5.SetActive (false);
-			gameObject5.transform.localPosition = Vector3.zero;
-			gameObject5.name = Ball_EffectPool.EffectType.BigWild.ToString ();
-			gameObject5.transform.localScale = gameObject5.transform.localScale;
-			this.Effect_Pool.Add (gameObject5);
+			GameObject bigWild = global::UnityEngine.Object.Instantiate<GameObject> (this.BigWildEffect, this.EffectGroup.transform, false);
+			bigWild.SetActive (false);
+			bigWild.transform.localPosition = Vector3.zero;
+			bigWild.name = Ball_EffectPool.EffectType.BigWild.ToString ();
+			bigWild.transform.localScale = bigWild.transform.localScale;
+			this.Effect_Pool.Add (bigWild);
 		}
 	}
 

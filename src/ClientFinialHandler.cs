@@ -57,34 +57,34 @@ public class ClientFinialHandler : BaseCipherHandler
 
   private void decode(MemoryStream stream)
   {
-    byte num1 = (byte) stream.ReadByte();
-    if ((int) num1 != (int) sbyte.MaxValue)
+    byte startFlag1 = (byte) stream.ReadByte();
+    if ((int) startFlag1 != (int) sbyte.MaxValue)
     {
       Debuger.Log((object) "start flag 1 is error!");
     }
     else
     {
-      byte num2 = (byte) stream.ReadByte();
-      if ((int) num2 != (int) byte.MaxValue)
+      byte startFlag2 = (byte) stream.ReadByte();
+      if ((int) startFlag2 != (int) byte.MaxValue)
       {
         Debuger.Log((object) "start flag 2 is error!");
       }
       else
       {
-        int num3 = this.streamReadInt(stream);
-        int num4 = (int) stream.Length - (int) stream.Position;
-        if (num4 < num3)
+        int length = this.streamReadInt(stream);
+        int remaining = (int) stream.Length - (int) stream.Position;
+        if (remaining < length)
         {
           Debuger.Log((object) "Data not enough");
         }
         else
         {
-          int num5 = this.streamReadInt(stream);
+          int messageTypeId = this.streamReadInt(stream);
           stream.ReadByte();
           object obj = H2oCoderManager.decodeByte(stream);
           if (obj == null)
-            Debug.LogError((object) string.Format("H2O解碼失敗 MessageTypeID: {0} ({1})", (object) num5, (object) (MessageTypeID) num5));
-          NetAsync.receiveResponese(num5, obj);
+            Debug.LogError((object) string.Format("H2O解碼失敗 MessageTypeID: {0} ({1})", (object) messageTypeId, (object) (MessageTypeID) messageTypeId));
+          NetAsync.receiveResponese(messageTypeId, obj);
         }
       }
     }

@@ -113,12 +113,12 @@ public class H2oDecoder
 
   private static object decodeArray(H2oBuffer buffer, Type fieldType)
   {
-    int num1 = (int) H2oInputStream.readRawVarint(buffer);
-    if (num1 == 0)
+    int count = (int) H2oInputStream.readRawVarint(buffer);
+    if (count == 0)
       return (object) null;
-    int num2 = (int) H2oInputStream.readRawVarint(buffer);
+    int classType = (int) H2oInputStream.readRawVarint(buffer);
     Type type = (Type) null;
-    switch (num2)
+    switch (classType)
     {
       case 0:
         Debuger.LogError((object) "array class type is null!!!");
@@ -146,7 +146,7 @@ public class H2oDecoder
         type = CodedInfo.getRegisteredClass(registerNumber);
         break;
       default:
-        type = CodedInfo.classTypeMapping[num2];
+        type = CodedInfo.classTypeMapping[classType];
         if (type == (Type) null && fieldType != (Type) null)
         {
           if (fieldType.IsArray)
@@ -155,31 +155,31 @@ public class H2oDecoder
             type = typeof (object);
         }
         if (type == (Type) null)
-          throw new Exception("unknow array class type:" + (object) num2);
+          throw new Exception("unknow array class type:" + (object) classType);
         break;
     }
-    int num3 = (int) H2oInputStream.readRawVarint(buffer);
-    if (num3 <= 0 || num3 > 32)
-      throw new Exception("bad array dimensions:" + (object) num3);
-    int[] numArray = new int[num3];
-    for (int index = 0; index < num3; ++index)
+    int dimensionCount = (int) H2oInputStream.readRawVarint(buffer);
+    if (dimensionCount <= 0 || dimensionCount > 32)
+      throw new Exception("bad array dimensions:" + (object) dimensionCount);
+    int[] dimensions = new int[dimensionCount];
+    for (int index = 0; index < dimensionCount; ++index)
     {
-      numArray[index] = (int) H2oInputStream.readRawVarint(buffer);
-      if (numArray[index] < 0)
-        throw new Exception("bad array length:" + (object) numArray[index]);
+      dimensions[index] = (int) H2oInputStream.readRawVarint(buffer);
+      if (dimensions[index] < 0)
+        throw new Exception("bad array length:" + (object) dimensions[index]);
     }
-    int num4 = (int) H2oInputStream.readRawVarint(buffer);
-    object instance = (object) H2oDecoder.createJaggedArray(type, numArray, 0);
-    for (int index1 = 0; index1 < num4; ++index1)
+    int written = (int) H2oInputStream.readRawVarint(buffer);
+    object instance = (object) H2oDecoder.createJaggedArray(type, dimensions, 0);
+    for (int index1 = 0; index1 < written; ++index1)
     {
-      int num5 = (int) H2oInputStream.readRawVarint(buffer);
-      int tagWireType = WireFormat.getTagWireType(num5);
-      Debug.Log((object) ("wtag = " + (object) num5 + " wtype = " + (object) tagWireType + " array=" + instance.ToString()));
+      int tag = (int) H2oInputStream.readRawVarint(buffer);
+      int tagWireType = WireFormat.getTagWireType(tag);
+      Debug.Log((object) ("wtag = " + (object) tag + " wtype = " + (object) tagWireType + " array=" + instance.ToString()));
       object obj = H2oDecoder.decode(buffer, tagWireType, fieldType);
       if (obj != null)
       {
-        int tagFieldNumber = WireFormat.getTagFieldNumber(num5);
-        H2oDecoder.insertArrayObject(instance, obj, numArray, tagFieldNumber);
+        int tagFieldNumber = WireFormat.getTagFieldNumber(tag);
+        H2oDecoder.insertArrayObject(instance, obj, dimensions, tagFieldNumber);
       }
     }
     return instance;

@@ -10,13 +10,13 @@ public class H2oInputStream
 
   protected internal static long readRawVarint(H2oBuffer buffer)
   {
-    int num = 0;
+    int shift = 0;
     long rawVarint = 0;
-    for (; num < 64; num += 7)
+    for (; shift < 64; shift += 7)
     {
-      byte num1 = buffer.get();
-      rawVarint |= (long) ((int) num1 & (int) sbyte.MaxValue) << num;
-      if (((int) num1 & 128) == 0)
+      byte nextByte = buffer.get();
+      rawVarint |= (long) ((int) nextByte & (int) sbyte.MaxValue) << shift;
+      if (((int) nextByte & 128) == 0)
         return rawVarint;
     }
     throw new Exception("malformed varint 64");

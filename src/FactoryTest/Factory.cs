@@ -84,16 +84,16 @@ namespace FactoryTest
       {
         lock (this.m_queueWorker)
         {
-          int num1 = (int) count - (int) this.Workers;
-          for (int index = 0; index < num1; ++index)
+          int added = (int) count - (int) this.Workers;
+          for (int index = 0; index < added; ++index)
           {
             this.m_queueWorker.Enqueue(new Factory.Worker());
             ++this.Workers;
           }
           Factory.Worker t = (Factory.Worker) null;
-          // Runs -num1 times when shrinking. It spins until a busy worker returns, so shrinking
+          // Runs -added times when shrinking. It spins until a busy worker returns, so shrinking
           // waits for running actions.
-          for (int index = 0; index > num1; --index)
+          for (int index = 0; index > added; --index)
           {
             while (!this.m_queueWorker.TryDequeue(out t))
               ;

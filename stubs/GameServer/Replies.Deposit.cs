@@ -17,8 +17,8 @@ namespace GameServer
             On(MessageTypeID.C_PURCHASE_DATA_LIST_REQUEST_IOS, (s, o) => Make<SPurchaseDataListResult_IOS>("purchaseDataList", s.Server.Settings.Products.ConvertAll(Product)));
             On(MessageTypeID.C_ZONE_OPEN_RECHAREGE_PAGE_REQUEST, (s, o) => new SRechargePageResponse { errorCode = OK, cashPoint = s.Account.CashPoint,
                 monthlyFeeEndTime = s.Player.MonthlyFeeEnd, weeklyFeeEndTime = s.Player.WeeklyFeeEnd });
-            // No deposit mission runs on this server (210005: not available).
-            On(MessageTypeID.C_GET_DEPOSIT_EXCHANGE_BONUS_REQUEST, (s, o) => Make<SDepositExchangeBonusResponse>("errorCode", 210005));
+            // No deposit mission runs on this server.
+            On(MessageTypeID.C_GET_DEPOSIT_EXCHANGE_BONUS_REQUEST, (s, o) => Make<SDepositExchangeBonusResponse>("errorCode", (int)MessageErrorCode.DEPOSIT_EXCHANGE_BONUS_NOT_AVAILABLE));
             On(MessageTypeID.C_GET_OP_ID_REQUEST, (s, o) => Make<SOPIDResponse>("errorCode", OK, "opID", s.Account.OpenId));
             OnConfirmed(MessageTypeID.C_BANK_CHANGE_POINT_TO_GOLD_REQUEST, (s, o) => PointToGold(s, (BankRequest)o));
             OnConfirmed(MessageTypeID.C_BANK_MONTHLY_FEE_REQUEST, (s, o) =>

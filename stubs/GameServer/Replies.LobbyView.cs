@@ -71,7 +71,7 @@ namespace GameServer
             On(MessageTypeID.C_FACE_PHOTO_CHANGE_REQUEST, (s, o) =>
             {
                 s.Player.Facephoto = Field<string>(o, "facephoto");
-                return Make<SFacePhotoChangeResponse>("errorCode", 1, "resultFacePhoto", s.Player.Facephoto);
+                return Make<SFacePhotoChangeResponse>("errorCode", OK, "resultFacePhoto", s.Player.Facephoto);
             });
             On(MessageTypeID.C_LOBBY_GET_TERMINATED_ACCOUNT_LIST_REQUEST, (s, o) => Make<SGetTerminatedAccountListResponse>("errorCode", OK, "totalPage", 1,
                 "terminatedAccountDatas", new List<TerminatedAccountData>()));

@@ -7,10 +7,10 @@ using Xunit;
 // settings, and what entering the lobby shows.
 public class AccountJobTests
 {
-    const string L = PlayerRun.Login;
+    const string Login = PlayerRun.Login;
     const string Register = "Canvas/UIRoot/Layer_First/RegisterUI/PhonePage";
     const string Certify = "Canvas/UIRoot/Layer_First/CertificationUI/Phone_CertificationPage/Setting";
-    const string Forgot = L + "/ForgotPasswordPage";
+    const string Forgot = Login + "/ForgotPasswordPage";
     const string Select = "Canvas/UIRoot/Layer_Third/SelectPlayerUI/PlayerList/GridGroup";
     const string Settings = "Canvas/UIRoot/Layer_Third/SystemSettingUI";
     const string Box = "Canvas/UIRoot/Layer_MessageBox/MessageBoxUI/TransformPanel/SystemWindow/MessageWindow";
@@ -23,7 +23,7 @@ public class AccountJobTests
 
     static string[] RegisterPhone(string phone, string password, string code) => new[]
     {
-        "until 10 MainPage", $"tap {L}/MainPage/RegisterBtn", "until 5 PhonePage",
+        "until 10 MainPage", $"tap {Login}/MainPage/RegisterBtn", "until 5 PhonePage",
         $"type {Register}/AccountInput {phone}", $"type {Register}/PasswordInput {password}", $"type {Register}/PasswordConfirmInput {password}",
         $"tap {Register}/SendSMSBtn", "until 5 Code sent", $"type {Register}/VerifyCodeInput {code}", $"tap {Register}/AgreeRuleBtn",
         $"tap {Register}/RegisterBtn",
@@ -33,7 +33,7 @@ public class AccountJobTests
     public void TrialLoginGetsANewTrialAccountWithItsCharacterAndOpensTheLobby()
     {
         using var run = new PlayerRun();
-        var output = run.Run("until 10 MainPage", $"tap {L}/MainPage/TrialAccountLoginBtn", "until 30 m_GameName", "tree");
+        var output = run.Run("until 10 MainPage", $"tap {Login}/MainPage/TrialAccountLoginBtn", "until 30 m_GameName", "tree");
         var trial = run.Server.State.Accounts.Single(a => a.Trial);
         Assert.Single(trial.Characters);
         var lobby = PlayerRun.LastScreen(output);
@@ -48,7 +48,7 @@ public class AccountJobTests
         using var run = new PlayerRun();
         run.Environment["FB_STANDIN_ID"] = "424242";
         const string create = "Canvas/UIRoot/Layer_Third/CreatePlayerUI/FirstUserPage";
-        var output = run.Run("until 10 MainPage", $"tap {L}/MainPage/FBLoginBtn", "until 10 FirstUserPage",
+        var output = run.Run("until 10 MainPage", $"tap {Login}/MainPage/FBLoginBtn", "until 10 FirstUserPage",
             $"type {create}/NameInput Fay", $"tap {create}/ConfirmBtn", "until 30 m_GameName", "tree");
         Assert.Contains("MainStageUI", PlayerRun.LastScreen(output));
         Assert.Equal("Fay", run.Server.State.Accounts.Single(a => a.Name == "fb:424242").Characters.Single().Name);
@@ -60,7 +60,7 @@ public class AccountJobTests
         using var run = new PlayerRun();
         run.Environment["FB_STANDIN_CANCEL"] = "1";
         var count = run.Server.State.Accounts.Count;
-        var screen = PlayerRun.LastScreen(run.Run("until 10 MainPage", $"tap {L}/MainPage/FBLoginBtn", "wait 2", "tree"));
+        var screen = PlayerRun.LastScreen(run.Run("until 10 MainPage", $"tap {Login}/MainPage/FBLoginBtn", "wait 2", "tree"));
         // The game logs the failure and signs out; its waiting circle stays until its own timeout.
         Assert.Contains("FBLoginBtn", screen);
         Assert.Contains("WaitingUI", screen);
@@ -140,11 +140,11 @@ public class AccountJobTests
         run.Server.State.AddCharacter(account, "Phoner", true, "head1");
         string[] LogInWith(string password) => new[]
         {
-            $"type {L}/AccountLoginPage/AccountInput 0911222333", $"type {L}/AccountLoginPage/PasswordInput {password}", $"tap {L}/AccountLoginPage/LoginBtn",
+            $"type {Login}/AccountLoginPage/AccountInput 0911222333", $"type {Login}/AccountLoginPage/PasswordInput {password}", $"tap {Login}/AccountLoginPage/LoginBtn",
         };
         var output = run.Run(new[]
         {
-            "until 10 MainPage", $"tap {L}/MainPage/LoginBtn", "until 5 AccountInput", $"tap {L}/AccountLoginPage/ForgotPasswordBtn",
+            "until 10 MainPage", $"tap {Login}/MainPage/LoginBtn", "until 5 AccountInput", $"tap {Login}/AccountLoginPage/ForgotPasswordBtn",
             "until 5 ForgotPasswordPage", $"tap {Forgot}/SelectPage/PhoneBtn", "until 5 VerifyCodeImage", $"tree {Forgot}",
         }, shown =>
         {
@@ -157,7 +157,7 @@ public class AccountJobTests
                 $"type {Forgot}/PhoneSetPage/VerifyCodeInput {run.Server.Settings.SmsCode}", $"type {Forgot}/PhoneSetPage/PasswordInput new54321",
                 $"type {Forgot}/PhoneSetPage/PasswordConfirmInput new54321", $"tap {Forgot}/PhoneSetPage/ConfirmBtn",
                 "until 5 Your password has been changed", $"tap {Box}/ButtonS/Button_OK",
-                $"tap {L}/MainPage/LoginBtn", "until 5 AccountInput",
+                $"tap {Login}/MainPage/LoginBtn", "until 5 AccountInput",
             }.Concat(LogInWith("old12345")).Concat(new[] { "until 5 Wrong account or password.", "tree", $"tap {Box}/ButtonS/Button_OK" })
              .Concat(LogInWith("new54321")).Concat(new[] { "until 10 Grid0", "tree" }).ToArray() : null;
         });

@@ -45,21 +45,21 @@ public class Games2JobTests
         GameServer.State state = run.Server.State;
         GameServer.Character player = state.FindCharacter(c => c.Name == "Player01");
         GameServer.Machine machine = state.Machines("HALLOWEEN", null)[1];
-        const string H = "Canvas/UIRoot/Layer_Last/newHalloweenUI/Menu";
+        const string Menu = "Canvas/UIRoot/Layer_Last/newHalloweenUI/Menu";
         long bet = 20 * run.Server.Settings.HalloweenOneBet;
         long jackpot = bet * run.Server.Settings.HalloweenJackpotRate;
         var output = run.Run(PlayerRun.EnterLobby().Concat(Enter("halloween overall", "HALLOWEEN", 2, "newHalloweenUI")).Concat(new[]
         {
             // Nine of one symbol: the overall win, collected; nine of a group's top symbol: the jackpot, collected; then a
             // round by hand and three in auto-play.
-            $"tap {H}/Spin", "until 40 GetScore", "wait 1", $"tap {H}/GetScore", "wait 3", $"tree {Lobby}/GameInfoUI/Money",
+            $"tap {Menu}/Spin", "until 40 GetScore", "wait 1", $"tap {Menu}/GetScore", "wait 3", $"tree {Lobby}/GameInfoUI/Money",
         }).Concat(Jackpot("halloween jackpot")).Concat(new[]
         {
-            $"tap {H}/Spin", "until 40 JPWinUI", "tree Canvas/UIRoot/Layer_Third/JPWinUI", "until 40 GetScore", "wait 1", $"tap {H}/GetScore", "wait 3",
+            $"tap {Menu}/Spin", "until 40 JPWinUI", "tree Canvas/UIRoot/Layer_Third/JPWinUI", "until 40 GetScore", "wait 1", $"tap {Menu}/GetScore", "wait 3",
             $"tree {Lobby}/GameInfoUI/Money",
-            $"tap {H}/Spin", "until 20 UnbonusCount \"1\"", "wait 1",
-        }).Concat(AutoPlay($"{H}/AutoPlay", 3)).Concat(new[] { "until 60 UnbonusCount \"4\"", "wait 3" })
-          .Concat(HistoryAndLeave($"{H}/History", "Button_Left")).ToArray());
+            $"tap {Menu}/Spin", "until 20 UnbonusCount \"1\"", "wait 1",
+        }).Concat(AutoPlay($"{Menu}/AutoPlay", 3)).Concat(new[] { "until 60 UnbonusCount \"4\"", "wait 3" })
+          .Concat(HistoryAndLeave($"{Menu}/History", "Button_Left")).ToArray());
 
         // The overall win paid the bet (bet count 20 of HalloweenOneBet) times 100, the jackpot times HalloweenJackpotRate
         // (shown by the jackpot window); each started a new count of spins.
@@ -92,19 +92,19 @@ public class Games2JobTests
         GameServer.State state = run.Server.State;
         GameServer.Character player = state.FindCharacter(c => c.Name == "Player01");
         GameServer.Machine machine = state.Machines("LNSN", null)[2];
-        const string L = "Canvas/UIRoot/Layer_Last/LnsnUI";
+        const string Lnsn = "Canvas/UIRoot/Layer_Last/LnsnUI";
         var output = run.Run(PlayerRun.EnterLobby().Concat(new[]
         {
             $"tap {Lobby}/DebugUI", "until 5 CommandInput", $"type {Debug}/CommandInput lnsn dragon", $"tap {Debug}/Enter", "until 5 dragon comes", $"tap {Lobby}/DebugUI",
         }).Concat(Enter("lnsn bonus", "LNSN", 3, "LnsnUI")).Concat(new[]
         {
             // Jaspers on three reels and a dragon: the bonus's free games, then the score collected; two rounds in auto-play.
-            $"tap {L}/BtnBet", $"tap {L}/StateBtnSpin/BtnStart", "until 90 BtnScore", "wait 1", $"tree {L}/TextScore",
-            $"tap {L}/StateBtnSpin/BtnScore", "wait 3", $"tree {Lobby}/GameInfoUI/Money",
-        }).Concat(AutoPlay($"{L}/StateBtnAutoPlay/BtnAutoPlay", 2)).Concat(new[]
+            $"tap {Lnsn}/BtnBet", $"tap {Lnsn}/StateBtnSpin/BtnStart", "until 90 BtnScore", "wait 1", $"tree {Lnsn}/TextScore",
+            $"tap {Lnsn}/StateBtnSpin/BtnScore", "wait 3", $"tree {Lobby}/GameInfoUI/Money",
+        }).Concat(AutoPlay($"{Lnsn}/StateBtnAutoPlay/BtnAutoPlay", 2)).Concat(new[]
         {
-            "until 40 UnbonusCount \"2\"", "wait 6", $"tap {L}/StateBtnSpin/BtnScore", "wait 2",
-        }).Concat(HistoryAndLeave($"{L}/BtnRecord", "Button_Right")).ToArray());
+            "until 40 UnbonusCount \"2\"", "wait 6", $"tap {Lnsn}/StateBtnSpin/BtnScore", "wait 2",
+        }).Concat(HistoryAndLeave($"{Lnsn}/BtnRecord", "Button_Right")).ToArray());
 
         // The dragon came; the bonus round paid its free games: the score shown went to the coins once collected.
         Assert.False(state.LnsnDragon);
@@ -134,27 +134,27 @@ public class Games2JobTests
         GameServer.State state = run.Server.State;
         GameServer.Character player = state.FindCharacter(c => c.Name == "Player01");
         GameServer.Machine machine = state.Machines("SGJS", null)[3];
-        const string S = "Canvas/UIRoot/Layer_Last/newSangoUI";
+        const string Sango = "Canvas/UIRoot/Layer_Last/newSangoUI";
         long jackpot = run.Server.Settings.SgjsOneBet * run.Server.Settings.SgjsJackpotRate;
         var output = run.Run(PlayerRun.EnterLobby().Concat(Enter("sgjs ball", "SGJS", 4, "newSangoUI")).Concat(new[]
         {
             // The history looked at; three ball symbols: the ball round, its boxes picked by hand until the end comes; its
             // pay collected, and the history again.
-            $"tap {S}/Menu/Bet", $"tap {S}/Menu/History", "until 5 MagicRecord", $"tap {Record}/CloseBtn",
-            $"tap {S}/Menu/Spin", "until 30 BallGame(Clone)", "wait 1",
-        }).Concat(Enumerable.Range(0, 15).SelectMany(i => new[] { $"tap {S}/BallGame(Clone)/Boxes/Box{i:00}", "wait 1" })).Concat(new[]
+            $"tap {Sango}/Menu/Bet", $"tap {Sango}/Menu/History", "until 5 MagicRecord", $"tap {Record}/CloseBtn",
+            $"tap {Sango}/Menu/Spin", "until 30 BallGame(Clone)", "wait 1",
+        }).Concat(Enumerable.Range(0, 15).SelectMany(i => new[] { $"tap {Sango}/BallGame(Clone)/Boxes/Box{i:00}", "wait 1" })).Concat(new[]
         {
-            "until 20 GetScore", "wait 1", $"tree {S}/Menu/ScoreMoney", $"tap {S}/Menu/GetScore", "wait 3", $"tree {Lobby}/GameInfoUI/Money",
-            $"tap {S}/Menu/History", "until 5 MagicRecord", $"tree {Record}", $"tap {Record}/CloseBtn",
+            "until 20 GetScore", "wait 1", $"tree {Sango}/Menu/ScoreMoney", $"tap {Sango}/Menu/GetScore", "wait 3", $"tree {Lobby}/GameInfoUI/Money",
+            $"tap {Sango}/Menu/History", "until 5 MagicRecord", $"tree {Record}", $"tap {Record}/CloseBtn",
         }).Concat(Jackpot("sgjs jackpot")).Concat(new[]
         {
             // Five of symbol 8 on the only pay line: the jackpot, collected.
-            $"tap {S}/Menu/Spin", "until 40 JPWinUI", "tree Canvas/UIRoot/Layer_Third/JPWinUI", "until 40 GetScore", "wait 1",
-            $"tap {S}/Menu/GetScore", "wait 3", $"tree {Lobby}/GameInfoUI/Money",
+            $"tap {Sango}/Menu/Spin", "until 40 JPWinUI", "tree Canvas/UIRoot/Layer_Third/JPWinUI", "until 40 GetScore", "wait 1",
+            $"tap {Sango}/Menu/GetScore", "wait 3", $"tree {Lobby}/GameInfoUI/Money",
             // A round by hand, then two in auto-play.
-            $"tap {S}/Menu/Spin", "until 20 UnbonusCount \"2\"", "wait 1", $"tap {S}/Menu/GetScore", "wait 2",
-        }).Concat(AutoPlay($"{S}/Menu/AutoPlay", 2)).Concat(new[] { "until 30 UnbonusCount \"4\"", "wait 4" })
-          .Concat(HistoryAndLeave($"{S}/Menu/History", "Button_Right")).ToArray());
+            $"tap {Sango}/Menu/Spin", "until 20 UnbonusCount \"2\"", "wait 1", $"tap {Sango}/Menu/GetScore", "wait 2",
+        }).Concat(AutoPlay($"{Sango}/Menu/AutoPlay", 2)).Concat(new[] { "until 30 UnbonusCount \"4\"", "wait 4" })
+          .Concat(HistoryAndLeave($"{Sango}/Menu/History", "Button_Right")).ToArray());
 
         // The ball round's pay, shown and collected, went to the coins.
         long ball = long.Parse(System.Text.RegularExpressions.Regex.Match(output, "(^|\n)ScoreMoney \"([0-9]+)\"").Groups[2].Value);

@@ -4,7 +4,7 @@ using Xunit;
 // Playing HUNTER, MONSTER and XMAS through the seat-list route: the lobby tile, a seat, spins by hand and in auto-play
 // with the bet, the free games (and MONSTER's choose round) that a result starts, the machine's history, leaving or
 // keeping the seat. The debug command "<game> bonus", typed as a player would, makes the next spin start the bonus.
-public class Games5JobTests
+public class HunterMonsterXmasJobTests
 {
     const string Seats = "Canvas/UIRoot/Layer_Last/SeatListUI";
     const string Lobby = "Canvas/UIRoot/Layer_Fifth/MainStageUI";

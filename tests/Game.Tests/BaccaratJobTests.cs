@@ -3,8 +3,8 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
-// The table games: baccarat (BACR), mahjong (MGDH) and the card draw (QUANOTRA), each from its lobby tile.
-public class TableGamesJobTests
+// Baccarat (BACR) from its lobby tile.
+public class BaccaratJobTests
 {
     const string Bacr = "Canvas/UIRoot/Layer_Last/BacrUI";
     const string LeaveButton = "Canvas/UIRoot/Layer_MessageBox/MessageBoxUI/TransformPanel/SystemWindow/MessageWindow/ButtonS/Button_Left";

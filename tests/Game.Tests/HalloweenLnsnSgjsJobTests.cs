@@ -5,7 +5,7 @@ using Xunit;
 // message, rounds with the bet (a debug command typed in the lobby picks the next result that starts the game's bonus;
 // LNSN's comes with a dragon, asked for first),
 // auto-play, the machine's history, leaving or keeping the seat.
-public class Games2JobTests
+public class HalloweenLnsnSgjsJobTests
 {
     const string Lobby = "Canvas/UIRoot/Layer_Fifth/MainStageUI";
     const string Seats = "Canvas/UIRoot/Layer_Last/SeatListUI";

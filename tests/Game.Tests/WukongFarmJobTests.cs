@@ -4,7 +4,7 @@ using Xunit;
 // Playing WUKONG and FARM through the seat-list route: spins with the bet, auto-play, the machine's history, leaving or
 // keeping the seat, and the rounds a result starts (WUKONG's door-picked free games, FARM's apple-tree free game),
 // reached through the "bonus" debug command that makes the next spin's seeded draw one that starts them.
-public class Games6JobTests
+public class WukongFarmJobTests
 {
     const string Seats = "Canvas/UIRoot/Layer_Last/SeatListUI";
     const string Lobby = "Canvas/UIRoot/Layer_Fifth/MainStageUI";

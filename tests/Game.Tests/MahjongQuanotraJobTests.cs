@@ -4,7 +4,7 @@ using Xunit;
 
 // The table games with routes of their own, from their lobby tiles: mahjong (MGDH) against the server's seat, and the
 // card draw (QUANOTRA) with its vouchers.
-public class TableGames2JobTests
+public class MahjongQuanotraJobTests
 {
     const string Last = "Canvas/UIRoot/Layer_Last";
     const string Mgdh = Last + "/MGDH_UI";

@@ -5,7 +5,7 @@ using Xunit;
 // Playing MAGIC and YZWZ through the seat-list route: the lobby tile, a seat, rounds with the bet, a bonus round that a
 // debug command starts (the witch's crystal balls; the free game), auto-play, the machine's history, leaving or keeping
 // the seat.
-public class Games3JobTests
+public class MagicYzwzJobTests
 {
     const string Seats = "Canvas/UIRoot/Layer_Last/SeatListUI";
     const string Magic = "Canvas/UIRoot/Layer_Last/MagicUI";

@@ -4,7 +4,7 @@ using Xunit;
 // Playing BOXING, DOGGY and MINER from the lobby tile through the seat list: spins with the bet, the bonus round a
 // result starts (the "bonus" debug command makes the next spin's seeded draw one that starts it), the machine's history,
 // auto-play, leaving or keeping the seat; the coins shown and the server's coins, days and records agree.
-public class Games1JobTests
+public class BoxingDoggyMinerJobTests
 {
     const string Lobby = "Canvas/UIRoot/Layer_Fifth/MainStageUI";
     const string Seats = "Canvas/UIRoot/Layer_Last/SeatListUI";

@@ -4,7 +4,7 @@ using Xunit;
 // Playing ELF, HOLMES and FRUIT from their lobby tiles: sitting down, spins with the bet, a bonus round (started by the
 // server's debug command "bonus"; FRUIT's jackpot by "fruit jackpot"), auto-play, the machine's history, leaving or
 // keeping the seat.
-public class Games4JobTests
+public class ElfHolmesFruitJobTests
 {
     const string Seats = "Canvas/UIRoot/Layer_Last/SeatListUI";
     const string Money = "Canvas/UIRoot/Layer_Fifth/MainStageUI/GameInfoUI/Money";

@@ -2,7 +2,7 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
-// The first job: start, log in with account and password, pick or create a character, reach the lobby.
+// The login job: start, log in with account and password, pick or create a character, reach the lobby.
 public class LoginJobTests
 {
     static string[] HallNames(string screen) => Regex.Matches(screen, "m_GameName \"([^\"]+)\"").Select(m => m.Groups[1].Value).ToArray();

@@ -17,7 +17,7 @@ public class H2oDecoder
   {
     if (buffer == null)
       throw new Exception("ByteBuffer is null !");
-    return H2oDecoder.decode(buffer.GetBuffer());
+    return H2oDecoder.decode(buffer.ToArray());
   }
 
   private static object decode(H2oBuffer buffer)
@@ -90,14 +90,35 @@ public class H2oDecoder
     return (object) H2oInputStream.readString(buffer);
   }
 
+  private static object toEnumIfNeeded(Type type, object obj)
+  {
+    if (obj is string && type != (Type) null && type.IsEnum)
+      return Enum.Parse(type, (string) obj);
+    return obj;
+  }
+
+  private static Array createJaggedArray(Type elementType, int[] dimensions, int depth)
+  {
+    Type type = elementType;
+    for (int index = depth + 1; index < dimensions.Length; ++index)
+      type = type.MakeArrayType();
+    Array array = Array.CreateInstance(type, dimensions[depth]);
+    if (depth < dimensions.Length - 1)
+    {
+      for (int index = 0; index < dimensions[depth]; ++index)
+        array.SetValue((object) H2oDecoder.createJaggedArray(elementType, dimensions, depth + 1), index);
+    }
+    return array;
+  }
+
   private static object decodeArray(H2oBuffer buffer, Type fieldType)
   {
-    int num1 = (int) H2oInputStream.readRawVarint(buffer);
-    if (num1 == 0)
+    int count = (int) H2oInputStream.readRawVarint(buffer);
+    if (count == 0)
       return (object) null;
-    int num2 = (int) H2oInputStream.readRawVarint(buffer);
+    int classType = (int) H2oInputStream.readRawVarint(buffer);
     Type type = (Type) null;
-    switch (num2)
+    switch (classType)
     {
       case 0:
         Debuger.LogError((object) "array class type is null!!!");
@@ -125,7 +146,7 @@ public class H2oDecoder
         type = CodedInfo.getRegisteredClass(registerNumber);
         break;
       default:
-        type = CodedInfo.classTypeMapping[num2];
+        type = CodedInfo.classTypeMapping[classType];
         if (type == (Type) null && fieldType != (Type) null)
         {
           if (fieldType.IsArray)
@@ -134,31 +155,31 @@ public class H2oDecoder
             type = typeof (object);
         }
         if (type == (Type) null)
-          throw new Exception("unknow array class type:" + (object) num2);
+          throw new Exception("unknow array class type:" + (object) classType);
         break;
     }
-    int num3 = (int) H2oInputStream.readRawVarint(buffer);
-    if (num3 <= 0 || num3 > 32)
-      throw new Exception("bad array dimensions:" + (object) num3);
-    int[] numArray = new int[num3];
-    for (int index = 0; index < num3; ++index)
+    int dimensionCount = (int) H2oInputStream.readRawVarint(buffer);
+    if (dimensionCount <= 0 || dimensionCount > 32)
+      throw new Exception("bad array dimensions:" + (object) dimensionCount);
+    int[] dimensions = new int[dimensionCount];
+    for (int index = 0; index < dimensionCount; ++index)
     {
-      numArray[index] = (int) H2oInputStream.readRawVarint(buffer);
-      if (numArray[index] < 0)
-        throw new Exception("bad array length:" + (object) numArray[index]);
+      dimensions[index] = (int) H2oInputStream.readRawVarint(buffer);
+      if (dimensions[index] < 0)
+        throw new Exception("bad array length:" + (object) dimensions[index]);
     }
-    int num4 = (int) H2oInputStream.readRawVarint(buffer);
-    object instance = Array.CreateInstance(type, numArray);
-    for (int index1 = 0; index1 < num4; ++index1)
+    int written = (int) H2oInputStream.readRawVarint(buffer);
+    object instance = (object) H2oDecoder.createJaggedArray(type, dimensions, 0);
+    for (int index1 = 0; index1 < written; ++index1)
     {
-      int num5 = (int) H2oInputStream.readRawVarint(buffer);
-      int tagWireType = WireFormat.getTagWireType(num5);
-      Debug.Log((object) ("wtag = " + (object) num5 + " wtype = " + (object) tagWireType + " array=" + instance.ToString()));
+      int tag = (int) H2oInputStream.readRawVarint(buffer);
+      int tagWireType = WireFormat.getTagWireType(tag);
+      Debug.Log((object) ("wtag = " + (object) tag + " wtype = " + (object) tagWireType + " array=" + instance.ToString()));
       object obj = H2oDecoder.decode(buffer, tagWireType, fieldType);
       if (obj != null)
       {
-        int tagFieldNumber = WireFormat.getTagFieldNumber(num5);
-        H2oDecoder.insertArrayObject(instance, obj, numArray, tagFieldNumber);
+        int tagFieldNumber = WireFormat.getTagFieldNumber(tag);
+        H2oDecoder.insertArrayObject(instance, obj, dimensions, tagFieldNumber);
       }
     }
     return instance;
@@ -167,6 +188,7 @@ public class H2oDecoder
   private static object decodeCollection(H2oBuffer buffer, Type fieldType)
   {
     int length = (int) H2oInputStream.readRawVarint(buffer);
+    Type elementType = fieldType.IsGenericType ? fieldType.GetGenericArguments()[0] : (Type) null;
     IList instance = (IList) Activator.CreateInstance(fieldType, new object[1]
     {
       (object) length
@@ -187,7 +209,7 @@ public class H2oDecoder
       }
       else
       {
-        instance.Add(H2oDecoder.decode(buffer, tagWireType, fieldType.GetGenericArguments()[0]));
+        instance.Add(H2oDecoder.toEnumIfNeeded(elementType, H2oDecoder.decode(buffer, tagWireType, elementType)));
         --num;
         if (num != 0)
         {
@@ -206,12 +228,14 @@ public class H2oDecoder
   {
     int num = (int) H2oInputStream.readRawVarint(buffer);
     IDictionary instance = (IDictionary) Activator.CreateInstance(fieldType);
+    Type keyType = fieldType.IsGenericType ? fieldType.GetGenericArguments()[0] : (Type) null;
+    Type valueType = fieldType.IsGenericType ? fieldType.GetGenericArguments()[1] : (Type) null;
     for (int index = 0; index < num; ++index)
     {
       int type1 = (int) H2oInputStream.readRawVarint(buffer);
-      object key = H2oDecoder.decode(buffer, type1, fieldType);
+      object key = H2oDecoder.toEnumIfNeeded(keyType, H2oDecoder.decode(buffer, type1, keyType));
       int type2 = (int) H2oInputStream.readRawVarint(buffer);
-      object obj = H2oDecoder.decode(buffer, type2, fieldType.GetGenericArguments()[1]);
+      object obj = H2oDecoder.toEnumIfNeeded(valueType, H2oDecoder.decode(buffer, type2, valueType));
       instance.Add(key, obj);
     }
     return (object) instance;
@@ -349,19 +373,19 @@ public class H2oDecoder
     int num = CodedInfo.typeClassMapping[CodedInfo.primitiveToObject(field.FieldType)];
     if (num != objType)
     {
-      if ((object) field.GetType() == (object) typeof (byte))
+      if ((object) field.FieldType == (object) typeof (byte))
         return (object) (byte) H2oDecoder.objectToLong(objType, obj);
-      if ((object) field.GetType() == (object) typeof (char))
+      if ((object) field.FieldType == (object) typeof (char))
         return (object) (char) H2oDecoder.objectToLong(objType, obj);
-      if ((object) field.GetType() == (object) typeof (short))
+      if ((object) field.FieldType == (object) typeof (short))
         return (object) (short) H2oDecoder.objectToLong(objType, obj);
-      if ((object) field.GetType() == (object) typeof (int))
+      if ((object) field.FieldType == (object) typeof (int))
         return (object) (int) H2oDecoder.objectToLong(objType, obj);
-      if ((object) field.GetType() == (object) typeof (long))
+      if ((object) field.FieldType == (object) typeof (long))
         return (object) H2oDecoder.objectToLong(objType, obj);
-      if ((object) field.GetType() == (object) typeof (float))
+      if ((object) field.FieldType == (object) typeof (float))
         return (object) (float) H2oDecoder.objectToDouble(objType, obj);
-      if ((object) field.GetType() == (object) typeof (double))
+      if ((object) field.FieldType == (object) typeof (double))
         return (object) H2oDecoder.objectToDouble(objType, obj);
     }
     return obj;

@@ -115,8 +115,8 @@ public class InvitorFriendSetting : MonoBehaviour, RLBtnInterface, EnterInterfac
         m_Name = Data.getName();
         m_SettingObj = obj;
         // Upper limit for the quota: codes still free at the parent plus those already given to
-        // this sub. E.g. 5 free, 8 given, 3 used gives 5 + 8 - 3 = 10.
-        HighCount = m_InvitorFriendGroup.getm_InviteCodeNum() + m_Codecount - m_Usecount;
+        // this sub. E.g. 5 free, 8 given, 3 used gives 5 + 8 = 13.
+        HighCount = m_InvitorFriendGroup.getm_InviteCodeNum() + m_Codecount;
         m_Quota_Input.placeholder.GetComponent<Text>().text = string.Format(StringTable_AMFConfig.instance.GetString(1404025), m_Usecount, HighCount);
         m_Reward_Input.placeholder.GetComponent<Text>().text = string.Format(StringTable_AMFConfig.instance.GetString(1404025), 0, m_InvitorFriendGroup.getdesignatedLeveMoneyComm());
         m_Amount_Input.placeholder.GetComponent<Text>().text = string.Format(StringTable_AMFConfig.instance.GetString(1404025), 0, m_InvitorFriendGroup.getlevelUpMoneyComm());
@@ -171,16 +171,13 @@ public class InvitorFriendSetting : MonoBehaviour, RLBtnInterface, EnterInterfac
 
     private void ConfirmClick()
     {
-        // All three fields are required; an empty one stops before int.Parse.
-        if (string.IsNullOrEmpty(m_Quota_Input.text) || string.IsNullOrEmpty(m_Reward_Input.text) || string.IsNullOrEmpty(m_Amount_Input.text))
+        // All three fields are required; an empty or non-numeric one is refused.
+        if (!int.TryParse(m_Quota_Input.text, out m_Quota) || !int.TryParse(m_Reward_Input.text, out m_Reward) || !int.TryParse(m_Amount_Input.text, out m_Amount))
         {
             string sMsg = StringTable_AMFConfig.instance.GetString(1404026);
             MessageBox(sMsg);
             return;
         }
-        m_Quota = int.Parse(m_Quota_Input.text);
-        m_Reward = int.Parse(m_Reward_Input.text);
-        m_Amount = int.Parse(m_Amount_Input.text);
         // Checks run in this order and stop at the first failure: over the limit, zero for a new
         // sub, negative, below codes already used, then each amount outside 0 to its cap.
         if (m_Quota > HighCount)

@@ -66,6 +66,7 @@ public class Quanotra_HallRecordItem : MonoBehaviour, LoopScrollRectItem
         }
 
         gameObject.SetActive(true);
+        setData(itemIndex);
     }
 
     private void setData(int index)
@@ -79,6 +80,8 @@ public class Quanotra_HallRecordItem : MonoBehaviour, LoopScrollRectItem
         ItemData itemData = null;
         string specialTxt = string.Empty;
         itemData = ItemBoxController.Instance.GetItem(item.getItemId());
+        if (itemData == null)
+            return;
 
         string showDetail = string.Empty;
 

@@ -84,24 +84,25 @@ namespace FactoryTest
       {
         lock (this.m_queueWorker)
         {
-          int num1 = (int) count - (int) this.Workers;
-          for (int index = 0; index < num1; ++index)
+          int added = (int) count - (int) this.Workers;
+          for (int index = 0; index < added; ++index)
           {
             this.m_queueWorker.Enqueue(new Factory.Worker());
             ++this.Workers;
           }
           Factory.Worker t = (Factory.Worker) null;
-          // Runs -num1 times when shrinking. It spins until a busy worker returns, so shrinking
+          // Runs -added times when shrinking. It spins until a busy worker returns, so shrinking
           // waits for running actions.
-          for (int index = 0; index > num1; --index)
+          for (int index = 0; index > added; --index)
           {
             while (!this.m_queueWorker.TryDequeue(out t))
               ;
             t.Fire();
             --this.Workers;
           }
-          // Hands one queued action to a newly available worker.
-          this.DequeueTask();
+          // Hands queued actions to available workers.
+          while (this.m_queueAction.Count > 0 && this.m_queueWorker.Count > 0)
+            this.DequeueTask();
         }
       })).Start();
     }
@@ -118,6 +119,8 @@ namespace FactoryTest
       if (this.TryEnqueue(action))
       {
         Interlocked.Increment(ref this.m_actionEnqueues);
+        if (this.m_queueWorker.Count > 0)
+          this.DequeueTask();
         return true;
       }
       Interlocked.Increment(ref this.m_actionThrows);

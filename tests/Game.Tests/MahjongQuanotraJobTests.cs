@@ -4,7 +4,7 @@ using Xunit;
 
 // The table games with routes of their own, from their lobby tiles: mahjong (MGDH) against the server's seat, and the
 // card draw (QUANOTRA) with its vouchers.
-public class TableGames2JobTests
+public class MahjongQuanotraJobTests
 {
     const string Last = "Canvas/UIRoot/Layer_Last";
     const string Mgdh = Last + "/MGDH_UI";
@@ -201,6 +201,25 @@ public class TableGames2JobTests
         Assert.False(machine.Kept);
         Assert.Equal("Player01", machine.Player.Name);
         Assert.Empty(machine.Player.Kept);
+    }
+
+    // A seat that another player took after the seat list showed it free: the server refuses it, and the list stays.
+    [Fact]
+    public void MahjongSeatTakenMeanwhileKeepsTheSeatList()
+    {
+        using var run = new PlayerRun();
+        GameServer.State state = run.Server.State;
+        GameServer.Machine machine = state.Machines("MGDH", "NORMAL")[1];
+        var output = run.Run(PlayerRun.EnterLobby().Concat(SitAtMahjong.Take(5)).Concat(new[] { "until 5 EnterBtn", $"tree {Last}/SeatListUI/SeatHistory/State" }).ToArray(), o =>
+        {
+            if (!o.Contains("EnterBtn")) return null;
+            lock (state) machine.Player = state.FindCharacter(c => c.Name == "Player02");
+            return new[] { $"tap {Last}/SeatListUI/SeatHistory/State/EnterBtn", "wait 3", "tree" };
+        });
+        var screen = PlayerRun.LastScreen(output);
+        Assert.Contains("SeatListUI", screen);
+        Assert.DoesNotContain("MGDH_UI", screen);
+        Assert.Equal("Player02", machine.Player.Name);
     }
 
     [Fact]

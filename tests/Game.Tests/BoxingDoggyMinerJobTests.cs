@@ -4,7 +4,7 @@ using Xunit;
 // Playing BOXING, DOGGY and MINER from the lobby tile through the seat list: spins with the bet, the bonus round a
 // result starts (the "bonus" debug command makes the next spin's seeded draw one that starts it), the machine's history,
 // auto-play, leaving or keeping the seat; the coins shown and the server's coins, days and records agree.
-public class Games1JobTests
+public class BoxingDoggyMinerJobTests
 {
     const string Lobby = "Canvas/UIRoot/Layer_Fifth/MainStageUI";
     const string Seats = "Canvas/UIRoot/Layer_Last/SeatListUI";
@@ -72,6 +72,27 @@ public class Games1JobTests
         // Kept: the seat list shows the machine kept by the player.
         Assert.True(machine.Kept);
         Assert.Contains("nickname \"Player01\"", PlayerRun.Screen(output, "SeatListUI"));
+    }
+
+    [Fact]
+    public void BoxingSpinTheServerRefusesEndsThereAndTheNextSpinPlays()
+    {
+        const string Menu = "Canvas/UIRoot/Layer_Last/BoxingUI/Menu/Buttons";
+        using var run = new PlayerRun();
+        GameServer.State state = run.Server.State;
+        GameServer.Machine machine = state.Machines("BOXING", "")[1];
+        var output = run.Run(PlayerRun.EnterLobby().Concat(Sit("BOXING", 2, "BoxingUI")).Append($"tree {Menu}").ToArray(), shown =>
+        {
+            if (!shown.Contains("Buttons\n")) return null;
+            // The coins were spent elsewhere, so the server refuses the spin and the reels stop; coins taken at the debug
+            // window then pay the next.
+            lock (state) state.FindCharacter(c => c.Name == "Player01").Gold = 0;
+            return new[] { $"tap {Menu}/Bet", $"tap {Menu}/Spin", "until 10 that many coins", $"tree {Box}", $"tap {Box}/ButtonS/Button_OK", "wait 1" }
+                .Concat(Command("gold:", "gold add 100000")).Concat(new[] { "wait 4", $"tap {Menu}/Spin", "wait 5" }).ToArray();
+        });
+
+        Assert.Contains("You do not have that many coins.", PlayerRun.Screen(output, "MessageWindow"));
+        Assert.Equal(1, machine.Days.Sum(d => d.Spins));
     }
 
     [Fact]

@@ -21,7 +21,7 @@ public class ChatChannel : MonoBehaviour
     public IEnumerator Init()
     {
         yield return chatmain.Network.GetChannels();
-        var channelNames = chatmain.Network.channels.channelInfos.Where((info) => info.type == ChannelType.Public).Select((info) => info.name).ToList();
+        var channelNames = PublicChannels().Select((info) => info.name).ToList();
         dropdown.AddOptions(channelNames);
         yield return JoinRandomChannel();
     }
@@ -29,8 +29,7 @@ public class ChatChannel : MonoBehaviour
     private IEnumerator JoinRandomChannel()
     {
         yield return chatmain.Network.JoinRandomChannel();
-        // The index is looked up in the public channels only, matching the dropdown options.
-        dropdown.value = chatmain.Network.channels.channelInfos.Where((info) => info.type == ChannelType.Public).Select((info) => info.channelID).ToList().IndexOf(chatmain.Network.randomChannel.channel);
+        dropdown.value = PublicChannels().FindIndex((info) => info.channelID == chatmain.Network.randomChannel.channel);
         roomData = new ChannelRoomData(chatmain.Network.randomChannel.channel, chatmain.Network.randomChannel.name);
         // Called directly to reload messages for the new room; it does nothing while the object is
         // inactive.
@@ -42,8 +41,16 @@ public class ChatChannel : MonoBehaviour
         // Only a mouse-button release switches channel; a value change set from code, such as the
         // one in JoinRandomChannel, is ignored here.
         if (Input.GetMouseButtonUp(0) == false) { return; }
-        // The index is looked up in the public channels only, matching the dropdown options.
-        StartCoroutine(OnChannelChangeCoroutine(chatmain.Network.channels.channelInfos.Where((info) => info.type == ChannelType.Public).ToList()[index].channelID));
+        StartCoroutine(OnChannelChangeCoroutine(PublicChannels()[index].channelID));
+    }
+
+    /// <summary>
+    /// The channels the dropdown offers, in its order: the public ones only. Its indexes are indexes
+    /// into this list.
+    /// </summary>
+    private List<ChannelInfo> PublicChannels()
+    {
+        return chatmain.Network.channels.channelInfos.Where((info) => info.type == ChannelType.Public).ToList();
     }
 
     private IEnumerator OnChannelChangeCoroutine(int channelID)

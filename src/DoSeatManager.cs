@@ -173,7 +173,7 @@ public class DoSeatManager : InstanceMaker<DoSeatManager> {
                             callback(result);
                         }, true);
                     }
-                    else if (PlayerPrefs.GetInt("VideoPlayTape") != 1)
+                    else
                     {
                         VideoAnimatorUI.Instance.AddClick(0);
                         VideoAnimatorUI.Instance.AddClick(6f);

@@ -216,8 +216,7 @@ public class Bacr_DataBase : InstanceMaker<Bacr_DataBase>
         }
         else
         {
-            UIManager.instance.GetUI<BacrUI>(true).RemoveMessage();
-            UIManager.instance.GetUI<BacrUI>(true).hideUI();
+            LeaveUnseatedTable();
         }
     }
     public void LoginZone(object obj)
@@ -233,8 +232,7 @@ public class Bacr_DataBase : InstanceMaker<Bacr_DataBase>
         }
         else
         {
-            UIManager.instance.GetUI<BacrUI>(true).RemoveMessage();
-            UIManager.instance.GetUI<BacrUI>(true).hideUI();
+            LeaveUnseatedTable();
         }
     }
     public void DoSeatVerify(object obj)
@@ -256,8 +254,7 @@ public class Bacr_DataBase : InstanceMaker<Bacr_DataBase>
                      if (bacrJsonOBJ.errorCode != 1)
                      {
                          Debuger.LogError("入座失敗  錯誤碼:" + bacrJsonOBJ.errorCode);
-                         UIManager.instance.GetUI<BacrUI>(true).RemoveMessage();
-                         UIManager.instance.GetUI<BacrUI>(true).hideUI();
+                         LeaveUnseatedTable();
                      }
                      else if (bacrJsonOBJ.errorCode == 1)
                      {
@@ -273,9 +270,18 @@ public class Bacr_DataBase : InstanceMaker<Bacr_DataBase>
         }
         else
         {
-            UIManager.instance.GetUI<BacrUI>(true).RemoveMessage();
-            UIManager.instance.GetUI<BacrUI>(true).hideUI();
+            LeaveUnseatedTable();
         }
+    }
+
+    /// <summary>
+    /// A seating step failed: the message hooks that DoSetStart registered are removed and the
+    /// table's screen is hidden.
+    /// </summary>
+    private void LeaveUnseatedTable()
+    {
+        UIManager.instance.GetUI<BacrUI>(true).RemoveMessage();
+        UIManager.instance.GetUI<BacrUI>(true).hideUI();
     }
 
 	// 離座

@@ -21,12 +21,12 @@ public class ElfHolmesFruitJobTests
         $"tap {Seats}/Seats/Content/SeatListEntry(Clone)#{n}", $"tap {Seats}/SeatHistory/State/EnterBtn", $"until 10 {ui}", "wait 1",
     };
 
-    // A line typed into the debug command screen, which the lobby's debug button opens and closes; the server's answer
-    // tells of the next spin.
-    static string[] DebugCommand(string line) => new[]
+    // A line typed into the debug command screen, which the lobby's debug button opens and closes once the server's answer
+    // shows (by default it tells of the next spin).
+    static string[] DebugCommand(string line, string reply = "next spin") => new[]
     {
         "tap Canvas/UIRoot/Layer_Fifth/MainStageUI/DebugUI", "until 5 CommandInput", $"type {Debug}/CommandInput {line}", $"tap {Debug}/Enter",
-        "until 5 next spin", "tap Canvas/UIRoot/Layer_Fifth/MainStageUI/DebugUI", "wait 0.5",
+        $"until 5 {reply}", "tap Canvas/UIRoot/Layer_Fifth/MainStageUI/DebugUI", "wait 0.5",
     };
 
     // The in-game back button, then keeping (Button_Left) or leaving (Button_Right) the seat; the seat list comes back.
@@ -233,12 +233,8 @@ public class ElfHolmesFruitJobTests
             if (!shown.Contains("Buy coins?")) return null;
             lock (state) spins = machine.Days[0].Spins;
             // The player turns the offer down, takes coins at the debug window and spins once by hand.
-            return new[]
-            {
-                $"tap {Box}/ButtonS/Button_Right", "wait 0.5", "tap Canvas/UIRoot/Layer_Fifth/MainStageUI/DebugUI", "until 5 CommandInput",
-                $"type {Debug}/CommandInput gold add 100000", $"tap {Debug}/Enter", "until 5 gold:", "tap Canvas/UIRoot/Layer_Fifth/MainStageUI/DebugUI",
-                "wait 1", $"tap {Fruit}/StateBtnSpin/BtnStart", "wait 10", $"tree {Fruit}",
-            };
+            return new[] { $"tap {Box}/ButtonS/Button_Right", "wait 0.5" }.Concat(DebugCommand("gold add 100000", "gold:"))
+                .Concat(new[] { "wait 0.5", $"tap {Fruit}/StateBtnSpin/BtnStart", "wait 10", $"tree {Fruit}" }).ToArray();
         });
 
         // Auto-play ended with the coins; the spin by hand is one spin only.
@@ -260,12 +256,8 @@ public class ElfHolmesFruitJobTests
             if (!shown.Contains("Buttons\n")) return null;
             // The coins were spent elsewhere, so the server refuses the spin; coins taken at the debug window then pay the next.
             lock (state) state.FindCharacter(c => c.Name == "Player01").Gold = 0;
-            return new[]
-            {
-                $"tap {Menu}/Bet", $"tap {Menu}/Spin", "until 10 that many coins", $"tree {Box}", $"tap {Box}/ButtonS/Button_OK", "wait 1",
-                "tap Canvas/UIRoot/Layer_Fifth/MainStageUI/DebugUI", "until 5 CommandInput", $"type {Debug}/CommandInput gold add 100000", $"tap {Debug}/Enter",
-                "until 5 gold:", "tap Canvas/UIRoot/Layer_Fifth/MainStageUI/DebugUI", "wait 1", $"tap {Menu}/Spin", "wait 5",
-            };
+            return new[] { $"tap {Menu}/Bet", $"tap {Menu}/Spin", "until 10 that many coins", $"tree {Box}", $"tap {Box}/ButtonS/Button_OK", "wait 1" }
+                .Concat(DebugCommand("gold add 100000", "gold:")).Concat(new[] { "wait 0.5", $"tap {Menu}/Spin", "wait 5" }).ToArray();
         });
 
         Assert.Contains("You do not have that many coins.", PlayerRun.Screen(output, "MessageWindow"));
@@ -284,12 +276,8 @@ public class ElfHolmesFruitJobTests
             if (!shown.Contains("StateBtnSpin\n")) return null;
             // The coins were spent elsewhere, so the server refuses the spin; coins taken at the debug window then pay the next.
             lock (state) state.FindCharacter(c => c.Name == "Player01").Gold = 0;
-            return new[]
-            {
-                $"tap {Fruit}/StateBtnSpin/BtnStart", "until 10 that many coins", $"tree {Box}", $"tap {Box}/ButtonS/Button_OK", "wait 1",
-                "tap Canvas/UIRoot/Layer_Fifth/MainStageUI/DebugUI", "until 5 CommandInput", $"type {Debug}/CommandInput gold add 100000", $"tap {Debug}/Enter",
-                "until 5 gold:", "tap Canvas/UIRoot/Layer_Fifth/MainStageUI/DebugUI", "wait 1", $"tap {Fruit}/StateBtnSpin/BtnStart", "wait 5",
-            };
+            return new[] { $"tap {Fruit}/StateBtnSpin/BtnStart", "until 10 that many coins", $"tree {Box}", $"tap {Box}/ButtonS/Button_OK", "wait 1" }
+                .Concat(DebugCommand("gold add 100000", "gold:")).Concat(new[] { "wait 0.5", $"tap {Fruit}/StateBtnSpin/BtnStart", "wait 5" }).ToArray();
         });
 
         Assert.Contains("You do not have that many coins.", PlayerRun.Screen(output, "MessageWindow"));

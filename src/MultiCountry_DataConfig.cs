@@ -44,7 +44,7 @@ public class MultiCountry_DataConfig : MonoBehaviour
             case E_Country.ENGLISH:
                 return "http://us.slot-api.example";
             case E_Country.JAPAN:
-                return "http://jp.slot-api.example";
+                return "https://jp.slot-api.example";
             case E_Country.INDONESIA:
                 return "https://id.slot-api.example";
             default:
@@ -149,7 +149,7 @@ public class MultiCountry_DataConfig : MonoBehaviour
         switch (mGamesetting.e_Language)
         {
             case E_Country.JAPAN:
-                return "http://jp.slot-api.example/slot/client_login.php?account={0}&password={1}&server_id=S1";
+                return "https://jp.slot-api.example/slot/client_login.php?account={0}&password={1}&server_id=S1";
             case E_Country.ENGLISH:
                 return "http://us.slot-api.example/slot/slot_client/play_now.php?server_id=S1";
             case E_Country.SIMPLIFIED_CHINESE:

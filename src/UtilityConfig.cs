@@ -43,7 +43,7 @@ public class UtilityConfig
     private static string[] Domain_Formal_TW = new string[]
     {
         //台灣
-        "http://cdn-tw.example"
+        "https://cdn-tw.example"
     };
 
     /// <summary>
@@ -52,7 +52,7 @@ public class UtilityConfig
     private static string[] Domain_Formal_CN = new string[]
     {
         //中國大陸                
-        "http://cdn-cn1.example", "http://cdn-cn2.example"
+        "https://cdn-cn1.example", "https://cdn-cn2.example"
     };
 
     /// <summary>

@@ -149,11 +149,10 @@ public class ItemAnimUI : UIBase
                 //回傳道具無效
                 if (LotteryItemData == null)
                 {
-                    // A null entry consumes its slot without playing; the flag is reset so later
-                    // entries are not blocked, but nothing re-checks the queue here, so remaining
-                    // entries wait for the next Add or TimeUp.
+                    // A null entry consumes its slot without playing; like a finished animation,
+                    // TimeUp then plays the next queued entry, or hides the UI when none is left.
                     m_bAnimIsPlaying = false;
-                    hideUI();
+                    TimeUp(null);
                 }
                 else
                 {
@@ -185,8 +184,8 @@ public class ItemAnimUI : UIBase
 
                 if (AnimData != null)
                 {
-                    // An unknown ItemID yields null itemData and the event is dropped the same way
-                    // as a null entry.
+                    // Only the "Thank" ItemID yields null itemData (an unknown one gets a classId
+                    // 9999 placeholder); that event is dropped the same way as a null entry.
                     itemData = ItemBoxController.Instance.GetItem(AnimData.ItemID);
                 }
 
@@ -194,7 +193,7 @@ public class ItemAnimUI : UIBase
                 if (itemData == null)
                 {
                     m_bAnimIsPlaying = false;
-                    hideUI();
+                    TimeUp(null);
                 }
                 else
                 {
@@ -229,9 +228,9 @@ public class ItemAnimUI : UIBase
                         else
                         {
                             // Items without an animation type are skipped silently, freeing the
-                            // slot.
+                            // slot for the next queued entry.
                             m_bAnimIsPlaying = false;
-                            hideUI();
+                            TimeUp(null);
                         }
                     }
 

@@ -437,7 +437,8 @@ public class ItemAnimUI : UIBase
         if (IsHide())
             showUI();
 
-        // getItem may return null for an unknown id, and itemData.iconId is read without a check.
+        // GetItem gives a classId 9999 placeholder for an unknown id (null only for "Thank"), and
+        // the only caller opens this for an item it found in the table as a box key.
         var itemData = ItemBoxController.Instance.GetItem(ItemData.getItemId());
 
         m_CancelGameCardBtn.GetComponent<ItemCardStar>().SetLv(ItemData.getRefineLevel());

@@ -25,15 +25,15 @@ public class PachinSlotAnimBaddieOBaaJan : PachinSlotAnimBase
 			m_AfterSpin = 609;
 			if (currentShow == 1)
 			{
-				m_AfterStop3 = 601094;
+				m_AfterStop3 = 601091;
 			}
 			else if (currentShow == 2)
 			{
-				m_AfterStop3 = 601095;
+				m_AfterStop3 = 601092;
 			}
 			else if (currentShow == 3)
 			{
-				m_AfterStop3 = 601096;
+				m_AfterStop3 = 601093;
 			}
 			
 		}
@@ -42,15 +42,15 @@ public class PachinSlotAnimBaddieOBaaJan : PachinSlotAnimBase
 			m_AfterSpin = 610;
 			if (currentShow == 4)
 			{
-				m_AfterStop3 = 601091;
+				m_AfterStop3 = 601094;
 			}
 			else if (currentShow == 5)
 			{
-				m_AfterStop3 = 601092;
+				m_AfterStop3 = 601095;
 			}
 			else if (currentShow == 6)
 			{
-				m_AfterStop3 = 601093;
+				m_AfterStop3 = 601096;
 			}
 		}
 		else if (currentShow <= 9)

@@ -412,8 +412,8 @@ public class Bacr_RoadMapUI : MonoBehaviour {
                     break;
                 case Bacr_RoadMapRule.RoadType.Roach:
 
-                    Ask_Sign[i].transform.localPosition = new Vector3(-211 + 13.5f * Bacr_RoadMapRule.AskPos[2].x, -86.5f - 13.5f * Bacr_RoadMapRule.AskPos[2].y, 0);
-                    Ask_SignSprite[i].sprite = mSprite[3] == (byte)Bacr_RoadMapRule.ScoreType.Banker ? mAskSprite[4] : mAskSprite[5];
+                    Ask_Sign[i].transform.localPosition = new Vector3(-211 + 13.5f * Bacr_RoadMapRule.AskPos[3].x, -86.5f - 13.5f * Bacr_RoadMapRule.AskPos[3].y, 0);
+                    Ask_SignSprite[i].sprite = mSprite[4] == (byte)Bacr_RoadMapRule.ScoreType.Banker ? mAskSprite[4] : mAskSprite[5];
                     //解决没有曱甴路的情况
                     if (Bacr_RoadMapRule.AskPos[3].x == 10000)
                     {
@@ -426,8 +426,8 @@ public class Bacr_RoadMapUI : MonoBehaviour {
                     break;
                 case Bacr_RoadMapRule.RoadType.Small:
                     //修正小路问路坐标
-                    Ask_Sign[i].transform.localPosition = new Vector3(276 + 13.5f * Bacr_RoadMapRule.AskPos[3].x, -5.5f - 13.5f * Bacr_RoadMapRule.AskPos[3].y, 0);
-                    Ask_SignSprite[i].sprite = mSprite[4] == (byte)Bacr_RoadMapRule.ScoreType.Banker ? mAskSprite[6] : mAskSprite[7];
+                    Ask_Sign[i].transform.localPosition = new Vector3(276 + 13.5f * Bacr_RoadMapRule.AskPos[2].x, -5.5f - 13.5f * Bacr_RoadMapRule.AskPos[2].y, 0);
+                    Ask_SignSprite[i].sprite = mSprite[3] == (byte)Bacr_RoadMapRule.ScoreType.Banker ? mAskSprite[6] : mAskSprite[7];
                     //解决没有小路的情况
                     if (Bacr_RoadMapRule.AskPos[2].x == 10000)
                     {

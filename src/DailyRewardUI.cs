@@ -244,7 +244,7 @@ public class DailyRewardUI : UIBase
         {
             if (PlayerPrefs.GetInt("DailyRewardWatch" + Accountkey, 0) == 0)
             {
-                DailyBartimes = data.receiveCount - data.RewardIsReceive;
+                DailyBartimes = data.receiveCount - Mathf.Max(data.RewardIsReceive, 1);
             }
             else
             {

@@ -86,6 +86,18 @@ public class RewardsJobTests
     }
 
     [Fact]
+    public void FifthDayWithNothingClaimedFillsTheFourBarsBetweenTheDays()
+    {
+        using var run = new PlayerRun(dailies: true);
+        Character c = Named(run, "Player01");
+        c.LoginDay = DateTime.Now.Date.AddDays(-1);
+        c.LoginDays = 4;
+        run.Run(Lobbied("until 5 Slot6", "wait 8", $"tree {Reward}"));
+        Assert.Contains("NextBar:3", run.Log.ToString());
+        Assert.DoesNotContain("IndexOutOfRangeException", run.Log.ToString());
+    }
+
+    [Fact]
     public void DailyRouletteStopsOnTheServersPrizeAndPaysItOnce()
     {
         using var run = new PlayerRun(dailies: true);

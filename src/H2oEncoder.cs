@@ -77,6 +77,8 @@ public class H2oEncoder
     H2oEncoder.fillArrayList(elementList, intList, 0, clz, obj);
     int count = elementList.Count;
     H2oOutputStream.writeRawVarint(buffer, (long) count);
+    if (count == 0)
+      return;
     int classType = H2oEncoder.getClassType(CodedInfo.primitiveToObject(clz1));
     H2oOutputStream.writeRawVarint(buffer, (long) classType);
     if (classType == 14)

@@ -62,4 +62,18 @@ public class CodecTests
         Assert.Null(H2oCoderManager.decodeByte(new MemoryStream(new byte[] { H2oCoderManager.CODEC_TYPE_H2O }.Concat(unknown).ToArray())));
         Assert.IsType<SLobbyHallListResponse>(H2oCoderManager.decodeByte(new MemoryStream(new byte[] { H2oCoderManager.CODEC_TYPE_H2O }.Concat(frame).ToArray())));
     }
+
+    [Fact]
+    public void EmptyArrayLeavesTheFieldsAfterItReadable()
+    {
+        var stage = new MINERBingoScoreInfo { totalscore = 120, bonusInfos = new Dictionary<int, MINERBonusInfos>
+        {
+            { 7, new MINERBonusInfos { totalRounds = 3, initAmounts = new int[0] } },
+            { 8, new MINERBonusInfos { totalRounds = 4, initAmounts = new[] { 5, 6 } } }
+        } };
+        var decoded = Assert.IsType<MINERBingoScoreInfo>(H2oDecoder.decode(H2oEncoder.encodeToBytes(stage)));
+        Assert.Equal(new[] { 3, 4 }, decoded.bonusInfos.Values.Select(b => b.totalRounds));
+        Assert.Equal(new[] { 5, 6 }, decoded.bonusInfos[8].initAmounts);
+        Assert.Equal(120, decoded.totalscore);
+    }
 }

@@ -21,7 +21,7 @@ public class AMFunction
             object vobj = new object();
             vobj = GetEntryValue(objAMF, myFileds[i].Name);
             if (vobj != null)
-                SetValue(myFileds[i], vobj);
+                SetValue(myFileds[i], ref vobj);
 
             myFileds[i].SetValue(value, vobj);
         }
@@ -46,26 +46,25 @@ public class AMFunction
     /// <param name="value1">fieldInfo</param>
     /// <param name="value2">object.value</param>
     /// <returns></returns>
-    public static bool SetValue(FieldInfo value1, object value2)
+    public static bool SetValue(FieldInfo value1, ref object value2)
     {
-        // Only reports whether the field is int, long, string or bool. The casts act on a local
-        // copy, so the caller's object is unchanged. An unboxing cast throws if the boxed type
-        // differs from the field type.
+        // Converts the caller's object in place when the field is int, long, string or bool and
+        // reports whether it is one of them: the text "5" or the number 5.0 becomes the int 5.
         if (value1.FieldType == typeof(int))
         {
-            value2 = (int)value2;
+            value2 = Convert.ToInt32(value2);
         }
         else if (value1.FieldType == typeof(long))
         {
-            value2 = (long)value2;
+            value2 = Convert.ToInt64(value2);
         }
         else if (value1.FieldType == typeof(string))
         {
-            value2 = (string)value2;
+            value2 = value2?.ToString();
         }
         else if (value1.FieldType == typeof(bool))
         {
-            value2 = (bool)value2;
+            value2 = Convert.ToBoolean(value2);
         }
         else
         {
@@ -93,7 +92,7 @@ public class AMFunction
         {
             object vobj = new object();
             vobj = GetEntryValue(objAMF, myFileds[i].Name);
-            if (SetValue(myFileds[i], vobj))
+            if (SetValue(myFileds[i], ref vobj))
             {
                 myFileds[i].SetValue(target, vobj); 
             }

@@ -76,4 +76,13 @@ public class CodecTests
         Assert.Equal(new[] { 5, 6 }, decoded.bonusInfos[8].initAmounts);
         Assert.Equal(120, decoded.totalscore);
     }
+
+    // The config tables: AMF3 maps copied into fields by name.
+    [Fact]
+    public void ConfigValueOfAnotherTypeTakesTheFieldsType()
+    {
+        var effect = AMFunction.AMFTrans(new AMF.AMFObject { { "rate", 3.0 }, { "effectType", 2 } }, new SGWinScoreEffect());
+        Assert.Equal(3, effect.rate);
+        Assert.Equal("2", effect.effectType);
+    }
 }

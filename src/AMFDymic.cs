@@ -87,11 +87,11 @@ public class AMFDymic<T> : AMFConfigLoader where T : class, new()
             }
             else if (typeList.Contains(typeof(IList)))
             {
-                IList list = (IList)Activator.CreateInstance(field.FieldType);
-                // A list field must be generic with one type argument, and its AMF value must be
-                // an object array. IConvertible elements are converted to the element type, and any
-                // other element is mapped from its own table.
-                Type subType = field.FieldType.GetGenericArguments()[0];
+                IList list = field.FieldType.IsArray ? new ArrayList() : (IList)Activator.CreateInstance(field.FieldType);
+                // A list field must be an array or generic with one type argument, and its AMF value
+                // must be an object array. IConvertible elements are converted to the element type,
+                // and any other element is mapped from its own table.
+                Type subType = field.FieldType.IsArray ? field.FieldType.GetElementType() : field.FieldType.GetGenericArguments()[0];
                 foreach (object subEntry in (object[])(entry.Value))
                 {
                     if (new List<Type>(subType.GetInterfaces()).Contains(typeof(IConvertible)))
@@ -103,7 +103,7 @@ public class AMFDymic<T> : AMFConfigLoader where T : class, new()
                         list.Add(Get(subType, (Hashtable)subEntry));
                     }
                 }
-                field.SetValue(data, list);
+                field.SetValue(data, field.FieldType.IsArray ? ((ArrayList)list).ToArray(subType) : list);
             }
             else
             {

@@ -85,4 +85,18 @@ public class CodecTests
         Assert.Equal(3, effect.rate);
         Assert.Equal("2", effect.effectType);
     }
+
+    public class LimitTable
+    {
+        public Limits dataMap;
+        public class Limits { public Lists BASIC_LV_UP; }
+        public class Lists { public int[] intro; }
+    }
+
+    [Fact]
+    public void ConfigArrayFieldIsFilledAsAListFieldIs()
+    {
+        var limits = GameLimitInfo_AMFConfig.Instance.dataMap.BASIC_LV_UP;
+        Assert.Equal(limits.intro, AMFDymic<LimitTable>.Get("GameLimitInfo.bin").dataMap.BASIC_LV_UP.intro);
+    }
 }

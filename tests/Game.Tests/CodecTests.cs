@@ -62,4 +62,41 @@ public class CodecTests
         Assert.Null(H2oCoderManager.decodeByte(new MemoryStream(new byte[] { H2oCoderManager.CODEC_TYPE_H2O }.Concat(unknown).ToArray())));
         Assert.IsType<SLobbyHallListResponse>(H2oCoderManager.decodeByte(new MemoryStream(new byte[] { H2oCoderManager.CODEC_TYPE_H2O }.Concat(frame).ToArray())));
     }
+
+    [Fact]
+    public void EmptyArrayLeavesTheFieldsAfterItReadable()
+    {
+        var stage = new MINERBingoScoreInfo { totalscore = 120, bonusInfos = new Dictionary<int, MINERBonusInfos>
+        {
+            { 7, new MINERBonusInfos { totalRounds = 3, initAmounts = new int[0] } },
+            { 8, new MINERBonusInfos { totalRounds = 4, initAmounts = new[] { 5, 6 } } }
+        } };
+        var decoded = Assert.IsType<MINERBingoScoreInfo>(H2oDecoder.decode(H2oEncoder.encodeToBytes(stage)));
+        Assert.Equal(new[] { 3, 4 }, decoded.bonusInfos.Values.Select(b => b.totalRounds));
+        Assert.Equal(new[] { 5, 6 }, decoded.bonusInfos[8].initAmounts);
+        Assert.Equal(120, decoded.totalscore);
+    }
+
+    // The config tables: AMF3 maps copied into fields by name.
+    [Fact]
+    public void ConfigValueOfAnotherTypeTakesTheFieldsType()
+    {
+        var effect = AMFunction.AMFTrans(new AMF.AMFObject { { "rate", 3.0 }, { "effectType", 2 } }, new SGWinScoreEffect());
+        Assert.Equal(3, effect.rate);
+        Assert.Equal("2", effect.effectType);
+    }
+
+    public class LimitTable
+    {
+        public Limits dataMap;
+        public class Limits { public Lists BASIC_LV_UP; }
+        public class Lists { public int[] intro; }
+    }
+
+    [Fact]
+    public void ConfigArrayFieldIsFilledAsAListFieldIs()
+    {
+        var limits = GameLimitInfo_AMFConfig.Instance.dataMap.BASIC_LV_UP;
+        Assert.Equal(limits.intro, AMFDymic<LimitTable>.Get("GameLimitInfo.bin").dataMap.BASIC_LV_UP.intro);
+    }
 }

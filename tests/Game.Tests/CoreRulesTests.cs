@@ -1,3 +1,6 @@
+using System.Collections;
+using UnityEngine;
+using Utility.CommonTool;
 using Xunit;
 
 // The engine stand-in and the game's singletons are static: tests run one at a time.
@@ -21,6 +24,45 @@ public class CoreRulesTests
         Assert.Equal(3, thrice);
         Assert.Equal(5, forever);
         Assert.False(TimerManager.instance.checkEventExist(id));
+    }
+
+    static IEnumerator Sleep(float seconds, bool[] woke)
+    {
+        yield return new WaitForSeconds(seconds);
+        woke[0] = true;
+    }
+
+    static IEnumerator CountFrames(int[] frames)
+    {
+        while (true)
+        {
+            frames[0]++;
+            yield return null;
+        }
+    }
+
+    [Fact]
+    public void CoroutineTaskWaitingForSecondsHoldsOnlyItself()
+    {
+        new GameObject("CoroutineHost").AddComponent<CoroutineManager>();
+        CoroutineManager.Initialization();
+        bool[] woke = { false };
+        int[] frames = { 0 };
+        CoroutineManager.StartCoroutine(() => Sleep(1f, woke));
+        CoroutineManager.StartCoroutine(() => CountFrames(frames));
+        for (int i = 0; i < 10; i++)
+        {
+            EngineLoop.Step(0.05f);
+        }
+        Assert.Equal(10, frames[0]);
+        Assert.False(woke[0]);
+        for (int i = 0; i < 20; i++)
+        {
+            EngineLoop.Step(0.05f);
+        }
+        Assert.True(woke[0]);
+        Assert.Equal(30, frames[0]);
+        CoroutineManager.Finalization();
     }
 }
 

@@ -28,6 +28,7 @@ namespace Utility.CommonTool
             public object Target;
             public string MethodName;
             public bool Paused;
+            public bool Waiting;
         }
 
         public delegate IEnumerator RoutineMethod();
@@ -98,21 +99,20 @@ namespace Utility.CommonTool
                     if (task.Paused)
                         continue;
 
-                    // If a task last yielded a Unity YieldInstruction such as WaitForSeconds, the
-                    // whole Run loop waits on it. That delays every later task in this pass too.
-                    if (task.Enumerator.Current is YieldInstruction)
-                        yield return task.Enumerator.Current;
-
-                    // The task may have been stopped while the loop waited.
-                    if (!m_Tasks.ContainsKey(taskHandle)) {
+                    // A task that last yielded a Unity YieldInstruction such as WaitForSeconds is
+                    // skipped until a host coroutine of its own has waited on it; the other tasks
+                    // keep running.
+                    if (task.Waiting)
                         continue;
-                    }
+
                     try
                     {
                         // A task's code before its first yield runs here, not when it is started.
                         // Tasks that finish are removed.
                         if (!task.Enumerator.MoveNext())
                             m_Tasks.Remove(taskHandle);
+                        else if (task.Enumerator.Current is YieldInstruction)
+                            m_AttachScript.StartCoroutine(Wait(task));
                     }
                     catch (Exception ex)
                     {
@@ -141,6 +141,13 @@ namespace Utility.CommonTool
                 // Waiting for the end of the frame gives each task at most one step per frame.
                 yield return m_YieldObject;
             }
+        }
+
+        static IEnumerator Wait(CoroutineTask task)
+        {
+            task.Waiting = true;
+            yield return task.Enumerator.Current;
+            task.Waiting = false;
         }
 
         static void StartCoroutineInternal(CoroutineTask task, Delegate method)

@@ -1065,9 +1065,14 @@ public class YzwzUI : GameUI, MainStageUI.MainStageInterface, IGameController, I
     /// </summary>
     public static void ShowGame(int machineNumber, int unbonusCount,  int[] answer)
     {
+        // showUI reads the seat-verify response, and the machine number from the current seat.
+        SlotGameDoSeatVerifyResponse serverData = new SlotGameDoSeatVerifyResponse();
+        serverData.setUnfull(unbonusCount);
+        serverData.setSymbol(new List<int>(answer));
+        User.instance.seatData.CurrentSeatData.setMachineid(machineNumber);
         UIManager.instance.AsyShowUI<YzwzUI>((UIBase uiBase) =>
         {
-        }, true, machineNumber,  unbonusCount,  answer);
+        }, true, serverData);
     }
 
     public void LastPage()

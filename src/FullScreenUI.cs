@@ -80,7 +80,7 @@ public class FullScreenUI : UIBase
         //多個物件受到該事件時依Layer大小順序執行OnXXX()
         foreach (var result in raycastResults)
         {
-            // The mask may be among the hits too, so it can receive this PointerDown again.
+            // The mask is hidden by now (Hide runs first), so it is not among the hits.
             EventListener.Get(result.gameObject).Invoke(EventTriggerType.PointerDown);
         }
     }

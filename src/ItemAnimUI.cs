@@ -151,7 +151,6 @@ public class ItemAnimUI : UIBase
                 {
                     // A null entry consumes its slot without playing; like a finished animation,
                     // TimeUp then plays the next queued entry, or hides the UI when none is left.
-                    m_bAnimIsPlaying = false;
                     TimeUp(null);
                 }
                 else
@@ -192,7 +191,6 @@ public class ItemAnimUI : UIBase
                 //回傳道具無效
                 if (itemData == null)
                 {
-                    m_bAnimIsPlaying = false;
                     TimeUp(null);
                 }
                 else
@@ -229,7 +227,6 @@ public class ItemAnimUI : UIBase
                         {
                             // Items without an animation type are skipped silently, freeing the
                             // slot for the next queued entry.
-                            m_bAnimIsPlaying = false;
                             TimeUp(null);
                         }
                     }
